@@ -1,0 +1,75 @@
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
+using Braroren.Security.TwinLoad.Localization;
+using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
+
+namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.ViewModels
+{
+    /// <summary>
+    /// Picker for the voice language. Entries are listed alphabetically in English, so English sits
+    /// at row 1, not row 0.
+    /// </summary>
+    public class DetectorVocaleLanguageViewModel : EnumChooserViewModel
+    {
+        DetectorVocalLanguage m_SelectedLanguage;
+        public DetectorVocalLanguage SelectedItem { get { return m_SelectedLanguage; } }
+
+        public DetectorVocaleLanguageViewModel(string title, string description, DetectorVocalLanguage selectedLanguage)
+            : base(title, description)
+        {
+            m_SelectedLanguage = selectedLanguage;
+            SetValues();
+        }
+
+        /// <summary>
+        /// Unlike most pickers here, the fallback is English, row 1, rather than the value at row
+        /// 0.
+        /// </summary>
+        protected override void SetSelectedEnum()
+        {
+            switch (SelectedIndex)
+            {
+                case 0: m_SelectedLanguage = DetectorVocalLanguage.DetectorDutch; break;
+                case 1: m_SelectedLanguage = DetectorVocalLanguage.DetectorEnglish; break;
+                case 2: m_SelectedLanguage = DetectorVocalLanguage.DetectorFrench; break;
+                case 3: m_SelectedLanguage = DetectorVocalLanguage.DetectorGerman; break;
+                case 4: m_SelectedLanguage = DetectorVocalLanguage.DetectorItalian; break;
+                case 5: m_SelectedLanguage = DetectorVocalLanguage.DetectorSpanish; break;
+                default: m_SelectedLanguage = DetectorVocalLanguage.DetectorEnglish; break;
+            }
+        }
+
+        /// <summary>
+        /// The six entries must stay in the same order as the cases in both switches.
+        /// </summary>
+        protected override void SetValues()
+        {
+            Values.Clear();
+            Values.Add(LocalizationStrings.Dutch);
+            Values.Add(LocalizationStrings.English);
+            Values.Add(LocalizationStrings.French);
+            Values.Add(LocalizationStrings.German);
+            Values.Add(LocalizationStrings.Italian);
+            Values.Add(LocalizationStrings.Spanish);
+
+            ApplySelection();
+        }
+
+        /// <summary>
+        /// An unknown stored language shows as English, row 1, matching the fallback in
+        /// SetSelectedEnum.
+        /// </summary>
+        private void ApplySelection()
+        {
+            switch (m_SelectedLanguage)
+            {
+                case DetectorVocalLanguage.DetectorDutch: SelectedIndex = 0; break;
+                case DetectorVocalLanguage.DetectorEnglish: SelectedIndex = 1; break;
+                case DetectorVocalLanguage.DetectorFrench: SelectedIndex = 2; break;
+                case DetectorVocalLanguage.DetectorGerman: SelectedIndex = 3; break;
+                case DetectorVocalLanguage.DetectorItalian: SelectedIndex = 4; break;
+                case DetectorVocalLanguage.DetectorSpanish: SelectedIndex = 5; break;
+                default: SelectedIndex = 1; break;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Runtime.Serialization;
+
+namespace Braroren.Security.TwinLoad.Core.Services.Exception
+{
+    /// <summary>
+    /// Full System names avoid clashing with the enclosing Exception namespace.
+    /// </summary>
+    [System.Serializable]
+    public class DatabaseUpdateServiceException : System.Exception
+    {
+        public DatabaseUpdateServiceException() { }
+        public DatabaseUpdateServiceException(string message) : base(message) { }
+        public DatabaseUpdateServiceException(string message, System.Exception innerException) : base(message, innerException) { }
+        /// <summary>
+        /// Formatters call this constructor when deserializing; without it, deserialization fails.
+        /// </summary>
+        protected DatabaseUpdateServiceException(
+            SerializationInfo info,
+            StreamingContext context) : base(info, context) { }
+    }
+}

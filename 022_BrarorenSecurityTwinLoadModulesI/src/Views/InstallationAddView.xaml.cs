@@ -1,0 +1,51 @@
+using System.Windows;
+using System.Windows.Threading;
+using Braroren.Security.TwinLoad.Core.Utils;
+using Braroren.Security.TwinLoad.Core.Views;
+using Braroren.Security.TwinLoad.Infrastructure.Common;
+using Braroren.Security.TwinLoad.Modules.Installations.ViewModels;
+
+namespace Braroren.Security.TwinLoad.Modules.Installations.Views
+{
+    public partial class InstallationAddView : ModuleViewBase
+    {
+        public InstallationAddView()
+        {
+            InitializeComponent();
+            Loaded += OnViewLoaded;
+            Unloaded += OnViewUnloaded;
+        }
+
+        public InstallationAddView(InstallationAddViewModel viewModel)
+            : this()
+        {
+            DataContext = viewModel;
+        }
+
+        /// <summary>
+        /// Puts the caret in the serial number box when it is shown, otherwise in the access code
+        /// box, so the user can type immediately.
+        /// </summary>
+        private void OnViewLoaded(object sender, RoutedEventArgs e)
+        {
+            if (partialSerialNumberTextBox.Visibility == Visibility.Visible)
+            {
+                partialSerialNumberTextBox.Focus();
+            }
+            else
+            {
+                accessCodePasswordBox.Focus();
+            }
+        }
+
+        /// <summary>
+        /// Both handlers are detached on the first unload, so a view instance loaded again later
+        /// gets no initial focus.
+        /// </summary>
+        private void OnViewUnloaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= OnViewLoaded;
+            Unloaded -= OnViewUnloaded;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Windows;
+using System.Windows.Threading;
+using Braroren.Security.TwinLoad.Core.Utils;
+using Braroren.Security.TwinLoad.Core.Views;
+using Braroren.Security.TwinLoad.Infrastructure.Common;
+using Braroren.Security.TwinLoad.Modules.Installations.ViewModels;
+
+namespace Braroren.Security.TwinLoad.Modules.Installations.Views
+{
+    public partial class InstallationConnectionView : ModuleViewBase
+    {
+        public InstallationConnectionView()
+        {
+            InitializeComponent();
+            Loaded += OnViewLoaded;
+            Unloaded += OnViewUnloaded;
+        }
+
+        public InstallationConnectionView(InstallationConnectionViewModel viewModel)
+            : this()
+        {
+            DataContext = viewModel;
+        }
+
+        /// <summary>
+        /// Puts the caret in the serial number box when it is shown, otherwise in the access code
+        /// box, so typing can start immediately.
+        /// </summary>
+        private void OnViewLoaded(object sender, RoutedEventArgs e)
+        {
+            if (partialSerialNumberTextBox.Visibility == Visibility.Visible)
+            {
+                partialSerialNumberTextBox.Focus();
+            }
+            else
+            {
+                accessCodePasswordBox.Focus();
+            }
+        }
+
+        /// <summary>
+        /// Both handlers are detached on the first unload, so if this view instance is shown again
+        /// it gets no initial focus.
+        /// </summary>
+        private void OnViewUnloaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= OnViewLoaded;
+            Unloaded -= OnViewUnloaded;
+        }
+    }
+}

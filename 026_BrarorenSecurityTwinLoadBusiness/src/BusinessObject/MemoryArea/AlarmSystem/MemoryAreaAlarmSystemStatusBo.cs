@@ -1,0 +1,65 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem
+{
+    #region Using Directives
+
+    using Enumeration;
+    using Exception;
+    using System;
+    using System.Collections.Generic;
+
+    #endregion
+
+    /// <summary>
+    /// <para>BO de la zone mémoire d'état du système d'alarme.</para>
+    /// </summary>
+    [TypeDevice(TypeDevice.AlarmSystem)]
+    [Descriptor(65535)]
+    [TypeMemoryArea(TypeMemoryArea.Status)]
+    public class MemoryAreaAlarmSystemStatusBo : MemoryAreaBo
+    {
+        #region Constructor
+
+        /// <summary>
+        /// <para>Instancie un nouvel objet <see cref="MemoryAreaAlarmSystemStatusBo" />.</para>
+        /// </summary>
+        /// <param name="content">
+        /// <para>Contenu du header.</para>
+        /// </param>
+        public MemoryAreaAlarmSystemStatusBo(byte[] content) : base(content)
+        {
+        }
+
+        /// <summary>
+        /// <para>Instancie un nouvel objet <see cref="MemoryAreaAlarmSystemStatusBo" />.</para>
+        /// </summary>
+        /// <param name="memoryArea">
+        /// <para>Zone mémoire.</para>
+        /// </param>
+        public MemoryAreaAlarmSystemStatusBo(MemoryAreaBo memoryArea) : base(memoryArea)
+        {
+            // A null area skips the type check and is left to the base constructor.
+            if (memoryArea != null)
+            {
+                // Refuses an area whose header is missing or whose type is not Status.
+                if (memoryArea.Header == null || memoryArea.Header.Type != TypeMemoryArea.Status)
+                {
+                    string message = GetType().Name + " - Constructor MemoryAreaAlarmSystemStatusBo - The property 'Type' does not match the expected type.";
+                    m_Logger.Error(message);
+                    throw new MemoryAreaException("The property 'Type' does not match the expected type");
+                }
+            }
+        }
+
+        /// <summary>
+        /// <para>Instancie un nouvel objet <see cref="MemoryAreaAlarmSystemStatusBo" />.</para>
+        /// </summary>
+        /// <param name="parameters">
+        /// <para>Liste des paramètres.</para>
+        /// </param>
+        public MemoryAreaAlarmSystemStatusBo(IDictionary<string, object> parameters) : this(GetParameterMemoryArea(parameters))
+        {
+        }
+
+        #endregion
+    }
+}

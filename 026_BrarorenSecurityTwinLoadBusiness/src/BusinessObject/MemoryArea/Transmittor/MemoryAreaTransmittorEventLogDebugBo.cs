@@ -1,0 +1,43 @@
+using System;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Sorting;
+using System.Collections.Generic;
+
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Transmittor
+{
+    /// <summary>
+    /// Debug event log area of a transmitter, separate from the normal event log area.
+    /// </summary>
+    [Descriptor(0xFFFF)]
+    [TypeDevice(TypeDevice.TT)]
+    [TypeMemoryArea(TypeMemoryArea.EventLogDebug)]
+    public class MemoryAreaTransmittorEventLogDebugBo : MemoryAreaBo
+    {
+       
+
+        public MemoryAreaTransmittorEventLogDebugBo(byte[] content) : base(content)
+        {
+        }
+
+        public MemoryAreaTransmittorEventLogDebugBo(MemoryAreaBo memoryArea) : base(memoryArea)
+        {
+            // A null area passes; a missing header or another area type throws after being logged.
+            if (memoryArea != null && (memoryArea.Header == null || memoryArea.Header.Type != TypeMemoryArea.EventLogDebug))
+            {
+                String message = GetType().Name + " - Constructor MemoryAreaTransmittorEventLogDebugBo - The property 'Type' does not match the expected type.";
+                m_Logger.Error(message);
+                throw new MemoryAreaException("The property 'Type' does not match the expected type");
+            }
+        }
+
+        /// <summary>
+        /// The memory area is read from the parameters, then its type is checked.
+        /// </summary>
+        public MemoryAreaTransmittorEventLogDebugBo(IDictionary<string, object> parameters)
+            : this(GetParameterMemoryArea(parameters))
+        {
+        }
+
+    }
+}

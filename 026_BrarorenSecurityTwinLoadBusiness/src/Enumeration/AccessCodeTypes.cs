@@ -1,0 +1,32 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration
+{
+	#region Enumeration
+
+	/// <summary>
+	/// AccessCodeTypes
+	/// </summary>
+	public enum AccessCodeTypes
+	{
+        /// <summary>
+        /// Master
+        /// </summary>
+        Master = 0,
+
+		/// <summary>
+		/// Installer
+		/// </summary>
+		Installer = 1,
+
+		/// <summary>
+		/// Monitoring operator
+		/// </summary>
+		MonitoringOperator = 2,
+
+		/// <summary>
+		/// Video
+		/// </summary>
+		Video = 3,
+	}
+
+	#endregion Enumeration
+}

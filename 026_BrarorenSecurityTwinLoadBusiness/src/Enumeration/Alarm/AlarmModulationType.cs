@@ -1,0 +1,11 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Alarm
+{
+    /// <summary>
+    /// Explicit values 0 and 1 select between the interior and exterior modulation.
+    /// </summary>
+    public enum AlarmModulationType
+    {
+        Interior = 0,
+        Exterior = 1
+    }
+}

@@ -1,0 +1,100 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem
+{
+    /// <summary>
+    /// Function key codes. They match CommandFunctionKey value for value, so keep both enums in
+    /// step. Each light or relay block steps by 2 per action (Pulse, Off, On, ToggleSwitch, Timer)
+    /// from a base of 10 per block. For example, Relay3Timer = 80 + 8 = 88.
+    /// </summary>
+    public enum AlarmSystemFunctionKey
+    {
+        OffComplete = 21,
+        Alarm = 22,
+        Armed = 23,
+        AlarmSilent = 24,
+        ArmedPartial1 = 25,
+        ArmedPartial2 = 27,
+        FireAlarm = 32,
+        ModePresence = 33,
+        SilentCommand = 36,
+        SignalizationOff = 37,
+        DoorbellChime = 38,
+        AudibleSignalChime = 42,
+        InactiveCommand = 44,
+        LightPulse = 50,
+        LightOff = 52,
+        LightOn = 54,
+        LightToggleSwitch = 56,
+        LightTimer = 58,
+        Relay1Pulse = 60,
+        Relay1Off = 62,
+        Relay1On = 64,
+        Relay1ToggleSwitch = 66,
+        Relay1Timer = 68,
+        Relay2Pulse = 70,
+        Relay2Off = 72,
+        Relay2On = 74,
+        Relay2ToggleSwitch = 76,
+        Relay2Timer = 78,
+        Relay3Pulse = 80,
+        Relay3Off = 82,
+        Relay3On = 84,
+        Relay3ToggleSwitch = 86,
+        Relay3Timer = 88,
+        Relay4Pulse = 90,
+        Relay4Off = 92,
+        Relay4On = 94,
+        Relay4ToggleSwitch = 96,
+        Relay4Timer = 98,
+        AlarmSystemRelay1Pulse = 110,
+        AlarmSystemRelay1Off = 112,
+        AlarmSystemRelay1On = 114,
+        AlarmSystemRelay1ToggleSwitch = 116,
+        AlarmSystemRelay1Timer = 118,
+        AlarmSystemRelay2Pulse = 120,
+        ZoneOff = 121,
+        AlarmSystemRelay2Off = 122,
+        ZoneOn = 123,
+        AlarmSystemRelay2On = 124,
+        AlarmSystemRelay2ToggleSwitch = 126,
+        AlarmSystemRelay2Timer = 128,
+        SystemState = 129,
+        /// <summary>
+        /// OldStopZone codes are 129 + 2 × zone mask, where zone 1 = 1, zone 2 = 2, zone 3 = 4 and
+        /// zone 4 = 8. For example, zones 1+3 give mask 5, so 129 + 10 = 139.
+        /// </summary>
+        OldStopZone1 = 131,
+        OldStopZone2 = 133,
+        OldStopZone12 = 135,
+        OldStopZone3 = 137,
+        OldStopZone13 = 139,
+        OldStopZone23 = 141,
+        OldStopZone123 = 143,
+        OldStopZone4 = 145,
+        OldStopZone14 = 147,
+        OldStopZone24 = 149,
+        OldStopZone124 = 151,
+        OldStopZone34 = 153,
+        OldStopZone134 = 155,
+        OldStopZone234 = 157,
+        OldStopZone1234 = 159,
+        /// <summary>
+        /// OldRunZone codes are 161 + 2 × zone mask, with the same bits as OldStopZone. For
+        /// example, all four zones give mask 15, so 161 + 30 = 191.
+        /// </summary>
+        OldRunZone1 = 163,
+        OldRunZone2 = 165,
+        OldRunZone12 = 167,
+        OldRunZone3 = 169,
+        OldRunZone13 = 171,
+        OldRunZone23 = 173,
+        OldRunZone123 = 175,
+        OldRunZone4 = 177,
+        OldRunZone14 = 179,
+        OldRunZone24 = 181,
+        OldRunZone124 = 183,
+        OldRunZone34 = 185,
+        OldRunZone134 = 187,
+        OldRunZone234 = 189,
+        OldRunZone1234 = 191,
+    }
+}

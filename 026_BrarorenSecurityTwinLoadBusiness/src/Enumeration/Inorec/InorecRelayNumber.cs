@@ -1,0 +1,17 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Inorec
+{
+	/// <summary>
+	/// Relay identifier; Relay1 is 0, so the value is the index minus one.
+	/// </summary>
+	public enum InorecRelayNumber
+	{
+		Relay1,
+		Relay2,
+		Relay3,
+		Relay4,
+		Relay5,
+		Relay6,
+		Relay7,
+		Relay8
+	}
+}

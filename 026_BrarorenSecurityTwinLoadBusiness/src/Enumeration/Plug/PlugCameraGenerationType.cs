@@ -1,0 +1,14 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug
+{
+    /// <summary>
+    /// Camera generation; Unknown is 0, so an unset field reads as Unknown.
+    /// </summary>
+    public enum PlugCameraGenerationType
+    {
+        Unknown,
+        SonyFifthGen,
+        SonySixthGen,
+        BraleniaFirstGen,
+        BraleniaSecondGen,
+    }
+}

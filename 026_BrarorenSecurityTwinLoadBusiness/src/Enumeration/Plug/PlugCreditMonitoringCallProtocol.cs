@@ -1,0 +1,13 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug
+{
+	/// <summary>
+	/// Credit monitoring protocol; values are sparse (0, 2, 8, 10), so they must stay explicit.
+	/// </summary>
+	public enum PlugCreditMonitoringCallProtocol
+	{
+		Vocal,
+		SMS = 2,
+		USSD_old = 8,
+		USSD = 10
+	}
+}

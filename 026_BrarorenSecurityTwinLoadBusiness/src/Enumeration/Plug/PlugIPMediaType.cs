@@ -1,0 +1,11 @@
+namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug
+{
+	/// <summary>
+	/// IP link media; Ethernet is 0.
+	/// </summary>
+	public enum PlugIPMediaType
+	{
+		Ethernet,
+		GPRS
+	}
+}
