@@ -3,6 +3,20 @@ namespace Braroren.Security.TwinLoad.Data.Entity
     #region Contextes
     
     /// <summary>
+    /// There are no comments for DatabaseEntities in the schema.
+    /// </summary>
+    public partial class DatabaseEntities : global::System.Data.Objects.ObjectContext
+    {
+        /// <summary>
+        /// Initializes a new DatabaseEntities object using the connection string found in the 'DatabaseEntities' section of the application configuration file.
+        /// </summary>
+        public DatabaseEntities() : 
+                base("name=DatabaseEntities", "DatabaseEntities")
+        {
+        }
+    }
+    
+    /// <summary>
     /// No Metadata Documentation available.
     /// </summary>
     [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="DatabaseModel", Name="PARAMETERSOFT")]

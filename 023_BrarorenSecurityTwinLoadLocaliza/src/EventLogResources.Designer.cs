@@ -50,7 +50,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Badge N°.
+        ///   Looks up a localized string similar to Badge N°{0}.
         /// </summary>
         public static string AccessCodeNumberBADGE {
             get {
@@ -122,7 +122,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Service code.
+        ///   Looks up a localized string similar to Service code {0}.
         /// </summary>
         public static string AccessCodeNumberCODE_SERVICE {
             get {
@@ -509,7 +509,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Access code no.
+        ///   Looks up a localized string similar to Access code no {0}.
         /// </summary>
         public static string DescriptionAccessCodeNumber {
             get {
@@ -527,7 +527,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Number of acknowledged backup cyclic calls.
+        ///   Looks up a localized string similar to Number of acknowledged backup cyclic calls: {0}.
         /// </summary>
         public static string DescriptionBackupCyclicCallsAcknowledgedNumber {
             get {
@@ -536,7 +536,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Number of performed backup cyclic calls.
+        ///   Looks up a localized string similar to Number of performed backup cyclic calls: {0}.
         /// </summary>
         public static string DescriptionBackupCyclicCallsMadeNumber {
             get {
@@ -545,7 +545,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Number.
+        ///   Looks up a localized string similar to Number {0}.
         /// </summary>
         public static string DescriptionCalledNumber {
             get {
@@ -554,7 +554,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Camera ID.
+        ///   Looks up a localized string similar to Camera ID {0}.
         /// </summary>
         public static string DescriptionCameraID {
             get {
@@ -572,7 +572,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Correspondent.
+        ///   Looks up a localized string similar to Correspondent {0}.
         /// </summary>
         public static string DescriptionCorrespondent {
             get {
@@ -599,7 +599,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Number of acknowledged cyclic calls.
+        ///   Looks up a localized string similar to Number of acknowledged cyclic calls: {0}.
         /// </summary>
         public static string DescriptionCyclicCallsAcknowledgedNumber {
             get {
@@ -608,7 +608,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Number of performed cyclic calls.
+        ///   Looks up a localized string similar to Number of performed cyclic calls: {0}.
         /// </summary>
         public static string DescriptionCyclicCallsMadeNumber {
             get {
@@ -617,7 +617,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Device N°.
+        ///   Looks up a localized string similar to Device N°{0}.
         /// </summary>
         public static string DescriptionDeviceNumber {
             get {
@@ -626,7 +626,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Device Type N°.
+        ///   Looks up a localized string similar to {0} N°{1}.
         /// </summary>
         public static string DescriptionDeviceTypeNumber {
             get {
@@ -644,7 +644,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Firmware update.
+        ///   Looks up a localized string similar to Firmware update {0}.{1}.{2}.
         /// </summary>
         public static string DescriptionFirmwareUpdate {
             get {
@@ -653,7 +653,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Firmware update, Transcap N° {0} : {1}.
+        ///   Looks up a localized string similar to Firmware update, Transcap N° {0}.
         /// </summary>
         public static string DescriptionFirmwareUpdateTranscap {
             get {
@@ -743,7 +743,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Mode switching final system state.
+        ///   Looks up a localized string similar to Mode switching final system state: {0}.
         /// </summary>
         public static string DescriptionModeSwitchingFinalSystemState {
             get {
@@ -752,7 +752,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Mode switching received command.
+        ///   Looks up a localized string similar to Mode switching received command: {0}.
         /// </summary>
         public static string DescriptionModeSwitchingReceivedCommand {
             get {
@@ -761,7 +761,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to New date.
+        ///   Looks up a localized string similar to New date: {0}.
         /// </summary>
         public static string DescriptionNewDate {
             get {
@@ -770,7 +770,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to New time.
+        ///   Looks up a localized string similar to New time: {0}.
         /// </summary>
         public static string DescriptionNewTime {
             get {
@@ -779,7 +779,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Parameter no.
+        ///   Looks up a localized string similar to Parameter no {0}.
         /// </summary>
         public static string DescriptionParameterNumber {
             get {
@@ -788,7 +788,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Transmission module call protocol.
+        ///   Looks up a localized string similar to Transmission module call protocol: {0}.
         /// </summary>
         public static string DescriptionPlugCallProtocol {
             get {
@@ -797,7 +797,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Call type.
+        ///   Looks up a localized string similar to Call type: {0}.
         /// </summary>
         public static string DescriptionPlugCallType {
             get {
@@ -806,7 +806,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Transmission module media.
+        ///   Looks up a localized string similar to Transmission module media: {0}.
         /// </summary>
         public static string DescriptionPlugMedia {
             get {
@@ -1931,7 +1931,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Excel file (*.xlsx)|*.xlsx.
+        ///   Looks up a localized string similar to Excel file (*{0})|*{1}.
         /// </summary>
         public static string ExportExcelFileFilter {
             get {
@@ -2075,7 +2075,7 @@ namespace Braroren.Security.TwinLoad.Localization {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The information about the CORE was not loaded, loading them with Max&#39;Key before exporting with Excel.
+        ///   Looks up a localized string similar to The information about the CORE was not loaded ({0}), loading them with Max&#39;Key before exporting with Excel.
         /// </summary>
         public static string InformationNotUpdated {
             get {
