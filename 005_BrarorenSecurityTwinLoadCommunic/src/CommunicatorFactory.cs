@@ -5,8 +5,10 @@ using Braroren.Security.TwinLoad.Communication.Generic.Communicator.Dongle;
 using Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebService;
 using log4net;
 using Braroren.Security.TwinLoad.Communication.Concrete.Dongle;
+using Braroren.Security.TwinLoad.Communication.Concrete.Dongle.Interop.Enum;
 using Braroren.Security.TwinLoad.Communication.Concrete.Dongle.Interop.Struct;
 using System.Globalization;
+using System.Text;
 
 namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator
 {
@@ -132,7 +134,12 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator
 
             // The AddressInova array is passed by reference, so the UsbDongle shares it with the
             // MediaInfo.
-            return new UsbDongle(mediaInfo.IndexUsb, mediaInfo.Name.ToString(), mediaInfo.Media, mediaInfo.AddressInova);
+            // The name is NUL-padded ASCII; the media values (0x00, 0x01, 0xFF) differ from those of
+            // UsbDongleType, so they are mapped, not cast.
+            return new UsbDongle(mediaInfo.IndexUsb,
+                                 Encoding.ASCII.GetString(mediaInfo.Name).TrimEnd('\0'),
+                                 mediaInfo.Media == EnumMedia.MediaLocal ? UsbDongleType.Local : (mediaInfo.Media == EnumMedia.MediaRadio ? UsbDongleType.Radio : UsbDongleType.Undefined),
+                                 mediaInfo.AddressInova);
         }
 
         private static Device ConvertDeviceInfoToDevice(DeviceInfo deviceInfo)

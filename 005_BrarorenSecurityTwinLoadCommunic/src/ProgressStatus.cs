@@ -54,47 +54,47 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator
                     errorCode = Communicator.ErrorCode.NoError;
                     break;
 
-                case EnumError.DongleErrorSendMessage:
+                case EnumError.ErrorSendMessage:
                     errorCode = Communicator.ErrorCode.DongleErrorSendMessage;
                     break;
 
-                case EnumError.DongleErrorReadMessage:
+                case EnumError.ErrorReadMessage:
                     errorCode = Communicator.ErrorCode.DongleErrorReadMessage;
                     break;
 
-                case EnumError.DongleErrorProductInLocalMode:
+                case EnumError.ErrorProductInLocalMode:
                     errorCode = Communicator.ErrorCode.DongleErrorProductInLocalMode;
                     break;
 
-                case EnumError.DongleErrorBufferOverSize:
+                case EnumError.ErrorBufferOverSize:
                     errorCode = Communicator.ErrorCode.DongleErrorBufferOverSize;
                     break;
 
-                case EnumError.DongleErrorRessourceInavailable:
+                case EnumError.ErrorRessourceInavailable:
                     errorCode = Communicator.ErrorCode.DongleErrorRessourceInavailable;
                     break;
 
-                case EnumError.DongleErrorAddressAlarmSystemUnknow:
+                case EnumError.ErrorAddressAlarmSystemUnknow:
                     errorCode = Communicator.ErrorCode.DongleErrorAddressAlarmSystemUnknow;
                     break;
 
-                case EnumError.DongleErrorSessionTimeOut:
+                case EnumError.ErrorSessionTimeOut:
                     errorCode = Communicator.ErrorCode.DongleErrorSessionTimeOut;
                     break;
 
-                case EnumError.DongleErrorsessionFailed:
+                case EnumError.ErrorSessionFailed:
                     errorCode = Communicator.ErrorCode.DongleErrorsessionFailed;
                     break;
 
-                case EnumError.DongleErrorIdMemoryAreaUnknow:
+                case EnumError.ErrorIdMemoryAreaUnknow:
                     errorCode = Communicator.ErrorCode.DongleErrorIdMemoryAreaUnknow;
                     break;
 
-                case EnumError.DongleErrorRadio:
+                case EnumError.ErrorRadio:
                     errorCode = Communicator.ErrorCode.DongleErrorRadio;
                     break;
 
-                case EnumError.DongleErrorFirmware:
+                case EnumError.ErrorDongleFirmware:
                     errorCode = Communicator.ErrorCode.DongleErrorFirmware;
                     break;
 

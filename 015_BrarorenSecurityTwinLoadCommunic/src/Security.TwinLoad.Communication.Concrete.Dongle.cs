@@ -315,7 +315,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Dongle
                 encoding.GetBytes(accessCodes[0]).CopyTo(codeMaitre, 0);
                 codesAccess.CodeMaitre = codeMaitre;
 
-                encoding.GetBytes(accessCodes[0]).CopyTo(codeInstallateur, 0);
+                encoding.GetBytes(accessCodes[1]).CopyTo(codeInstallateur, 0);
                 codesAccess.CodeInstallateur = codeInstallateur;
             }
 
@@ -527,10 +527,10 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Dongle
                 throw new ArgumentOutOfRangeException("addressDestination", "the parameter addressDestination is greater than " + 3);
             }
 
-            // Two int-sized cells receive output from the native call: the address of the block
-            // and its size in bytes. The block is then copied from that address for tailleDonnee
-            // bytes.
-            IntPtr pointPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
+            // Two cells receive output from the native call: the address of the block (pointer
+            // sized) and its size in bytes (int sized). The block is then copied from that address
+            // for tailleDonnee bytes.
+            IntPtr pointPtr = Marshal.AllocHGlobal(IntPtr.Size);
 
             IntPtr tailleDonneePtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(int)));
 
@@ -542,11 +542,11 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Dongle
                 {
                     int tailleDonnee = Unmanaged.CopyUnmanagedMemoryToStruct<int>(tailleDonneePtr);
 
-                    int point = Unmanaged.CopyUnmanagedMemoryToStruct<int>(pointPtr);
+                    IntPtr point = Marshal.ReadIntPtr(pointPtr);
 
                     // The copy is made before the finally block frees the two cells. After that,
                     // only the managed array holds the data.
-                    resultat = Unmanaged.CopyUnmanagedMemoryToStruct<byte>(new IntPtr(point), tailleDonnee);
+                    resultat = Unmanaged.CopyUnmanagedMemoryToStruct<byte>(point, tailleDonnee);
                 }
                 else
                 {

@@ -54,7 +54,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Dongle
             IntPtr structPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(T)) * obj.Length);
             // A separate cursor walks the block so that structPtr still points at its start when
             // returned.
-            IntPtr tempPtr = new IntPtr(structPtr.ToInt32());
+            IntPtr tempPtr = structPtr;
 
             //Thanks !!! -> http://social.msdn.microsoft.com/Forums/en-US/clr/thread/1ee1fea6-d6c4-40bf-a401-d69830a4c2f9
             for (int i = 0; i < obj.Length; i++)
@@ -64,7 +64,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Dongle
                 Marshal.StructureToPtr(obj[i], tempPtr, false);
                 // Advance by the marshaled size of T, not the managed size, to reach the next
                 // element slot.
-                tempPtr = new IntPtr(tempPtr.ToInt32() + Marshal.SizeOf(typeof(T)));
+                tempPtr = IntPtr.Add(tempPtr, Marshal.SizeOf(typeof(T)));
             }
             return structPtr;
         }
@@ -112,14 +112,14 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Dongle
 
             // Reading walks a copy of the pointer, and the memory behind pnt is neither modified
             // nor freed here.
-            IntPtr structPtr = new IntPtr(pnt.ToInt32());
+            IntPtr structPtr = pnt;
             T[] obj = new T[numberElements];
             for (int i = 0; i < obj.Length; ++i)
             {
                 // The caller must ensure pnt covers numberElements contiguous elements of T in
                 // marshaled layout.
                 obj[i] = (T)Marshal.PtrToStructure(structPtr, typeof(T));
-                structPtr = new IntPtr(structPtr.ToInt32() + Marshal.SizeOf(typeof(T)));
+                structPtr = IntPtr.Add(structPtr, Marshal.SizeOf(typeof(T)));
             }
             return obj;
         } 

@@ -174,12 +174,12 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.Dongle
                     {
                         switch (media.Media)
                         {
-                            case EnumMedia.Local:
+                            case EnumMedia.MediaLocal:
 
                                 communicatorSession = this.OpenDongleLocal(media);
 
                                 break;
-                            case EnumMedia.Radio:
+                            case EnumMedia.MediaRadio:
                             {
                                 // Access codes and the serial number are read once from the
                                 // parameters, and only when a radio medium is met. A list with

@@ -434,12 +434,13 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
                                 transactionInfosDataContract = WebServiceManager.GetPendingRequest(transactionId);
                             }
 
-                            // With NumberPendingRequest at zero, the loop never runs and this
-                            // throws before any status is examined. When the limit is reached, the
+                            // When the limit is reached with the transaction still pending, the
                             // action is reported as a closed session. The SessionClosedException
                             // handler below catches this throw and ends the action with
                             // SetActionUnexceptedDisconnection.
-                            if (testNumberDoneGetPendingRequest == action.NumberPendingRequest)
+                            if (testNumberDoneGetPendingRequest == action.NumberPendingRequest &&
+                                transactionInfosDataContract != null &&
+                                transactionInfosDataContract.Status == TransactionStatus.Pending)
                             {
                                 string exceptionMessage = GetType().Name + " - Method Read - The testNumberDoneGetPendingRequest is equal to " + action.NumberPendingRequest + ".";
                                 m_Logger.Error(exceptionMessage);
@@ -640,10 +641,12 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
                                 transactionInfosDataContract = WebServiceManager.GetPendingRequest(transactionId);
                             }
 
-                            // With NumberPendingRequest at zero, this throws before any status is
-                            // read. The SessionClosedException handler reports it as an unexpected
+                            // When the limit is reached with the transaction still pending, the
+                            // SessionClosedException handler reports it as an unexpected
                             // disconnection.
-                            if (testNumberDoneGetPendingRequest == action.NumberPendingRequest)
+                            if (testNumberDoneGetPendingRequest == action.NumberPendingRequest &&
+                                transactionInfosDataContract != null &&
+                                transactionInfosDataContract.Status == TransactionStatus.Pending)
                             {
                                 exceptionMessage = GetType().Name + " - Method Write - The testNumberDoneGetPendingRequest is equal to " + action.NumberPendingRequest + ".";
                                 m_Logger.Error(exceptionMessage);
