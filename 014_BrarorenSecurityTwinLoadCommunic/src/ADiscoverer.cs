@@ -155,9 +155,8 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Discoverer
             {
                 m_Logger.Info(GetType().Name + " - Stops the thread m_Worker.");
             }
-            // Join is skipped unless the thread is exactly Running; a worker that is blocked or
-            // sleeping reports another state, and Close then goes on without waiting.
-            if (m_Worker != null && m_Worker.ThreadState == ThreadState.Running)
+            // Joins a worker still alive; a background thread never reports exactly Running.
+            if (m_Worker != null && m_Worker.IsAlive)
             {
                 m_Worker.Join();
             }

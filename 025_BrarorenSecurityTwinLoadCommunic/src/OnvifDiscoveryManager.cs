@@ -20,8 +20,10 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Onvif
         public OnvifDiscoveryManager()
         {
             // One UDP discovery client using WS-Discovery April 2005 is reused for every search
-            // and closed only in Dispose.
-            m_DiscoveryClient = new DiscoveryClient(new UdpDiscoveryEndpoint(DiscoveryVersion.WSDiscoveryApril2005));
+            // and closed only in Dispose. The address is the WS-Discovery multicast one unless the
+            // appSetting OnvifDiscoveryAddress gives another.
+            m_DiscoveryClient = new DiscoveryClient(new UdpDiscoveryEndpoint(DiscoveryVersion.WSDiscoveryApril2005,
+                new Uri(System.Configuration.ConfigurationManager.AppSettings["OnvifDiscoveryAddress"] ?? "soap.udp://239.255.255.250:3702")));
             m_OnvifServiceDeviceManager = new OnvifServiceDeviceManager();
         }
 

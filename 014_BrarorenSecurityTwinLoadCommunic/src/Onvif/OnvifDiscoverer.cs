@@ -108,7 +108,13 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Discoverer.Onvif
                 string message = GetType().Name + " - Method LaunchDiscoverer - An ONVIF exception occurs.";
                 m_Logger.Error(message, e);
                 SetDiscoveryOver(action, e.Message);
-            } 
+            }
+            catch (Exception e)
+            {
+                string message = GetType().Name + " - Method LaunchDiscoverer - An exception occurs.";
+                m_Logger.Error(message, e);
+                SetDiscoveryOver(action, e.Message);
+            }
         }
 
         protected override DiscoverAction CreateDiscoverAction(Dictionary<string, Object> parameters)
@@ -200,7 +206,7 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Discoverer.Onvif
         bool camerasAreEquals(DiscoveredDevice x, DiscoveredDevice convertedDevice)
         {
             var test1 = x.Uuid.Equals(convertedDevice.Uuid);
-            var test2 = x.SerialNumber.Equals(convertedDevice.SerialNumber);
+            var test2 = String.Equals(x.SerialNumber, convertedDevice.SerialNumber);
             return (test1 && test2);
         }
 

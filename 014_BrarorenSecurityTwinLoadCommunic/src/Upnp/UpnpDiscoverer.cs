@@ -69,8 +69,8 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Discoverer.Upnp
                 m_Logger.Info("Action [ {Id : " + action.Id + "}, {UpnpType : " + action.UpnpTypes + "}, {UpnpSecondaryDeviceType : " + action.UpnpSecondaryDeviceType + "}.");
             }
 
-            // Only these two exception types are turned into a reported end of discovery. Any
-            // other exception propagates to the caller.
+            // Any exception is turned into a reported end of discovery, so none ends the worker
+            // thread.
             try
             {
                 LaunchesUpnpDeviceDiscovery(action);
@@ -86,6 +86,12 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Discoverer.Upnp
                 string message = GetType().Name + " - Method LaunchDiscoverer - An UPnP exception occurs.";
                 m_Logger.Error(message, upnpEx);
                 SetDiscoveryOver(action, upnpEx.Message);
+            }
+            catch (Exception ex)
+            {
+                string message = GetType().Name + " - Method LaunchDiscoverer - An exception occurs.";
+                m_Logger.Error(message, ex);
+                SetDiscoveryOver(action, ex.Message);
             }
         }
 
