@@ -16,7 +16,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
         /// <typeparam name="TValue">Type of the returned value.</typeparam>
         /// <param name="selector">The expression of the property.</param>
         /// <returns></returns>
-        public static MemberInfo GetMemberInfo<T, TValue>(Expression<Func<T, TValue>> selector)
+        public static MemberInfo GetMemberInfo<T, TValue>(this Expression<Func<T, TValue>> selector)
         {
             // The parameter is already a lambda, so the LambdaExpression branch always runs and
             // unwraps to the body.

@@ -26,6 +26,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		/// Video
 		/// </summary>
 		Video = 3,
+		User = 4,
+		USER_NORMAL_LEVEL = 5,
+		USER_HIGH_LEVEL = 6,
+		ENGINEER = 7,
+		MENU_ACCESS = 8,
+		ValidateTestMode = 9
 	}
 
 	#endregion Enumeration

@@ -16,6 +16,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		/// Active
 		/// </summary>
 		Active = 1,
+		Unknown = 2
 	}
 
 	#endregion Enumeration

@@ -28,6 +28,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// <summary>
         /// Remote control
         /// </summary>
-        RemoteControl = 4
+        RemoteControl = 4,
+        LAC_X = 5,
+        RTC = 6
     }
 }

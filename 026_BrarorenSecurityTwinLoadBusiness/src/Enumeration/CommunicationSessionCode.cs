@@ -54,5 +54,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		/// Failure : TwinLoad outside the local communication PAN ID
 		/// </summary>
 		OutOfReach,
+		NotSupported = 10,
+		DongleError = 11,
+		UnlimitedTimeReached = 12
 	}
 }

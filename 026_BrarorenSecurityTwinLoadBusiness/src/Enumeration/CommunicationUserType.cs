@@ -29,5 +29,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// Client.
         /// </summary>
         Client = 3,
+        Administrator = 4,
+        Assistance = 5,
+        Video = 6
     }
 }

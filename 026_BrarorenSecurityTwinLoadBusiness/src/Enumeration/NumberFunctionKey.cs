@@ -23,6 +23,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		/// <summary>
 		/// Key 4.
 		/// </summary>
-		Key4 = 3
+		Key4 = 3,
+		Unknown = 4
     }
 }

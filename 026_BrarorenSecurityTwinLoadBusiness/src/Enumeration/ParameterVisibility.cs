@@ -21,6 +21,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		/// Read-Only
 		/// </summary>
 		ReadOnly = 2,
+		HiddenData = 3
 	}
 
 	#endregion Enumeration

@@ -28,6 +28,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		/// <summary>
 		/// Radio Relay4
 		/// </summary>
-		Relay4 = 4
+		Relay4 = 4,
+		ChannelUndefined = 5,
+		AlarmSystem = 6
     }
 }

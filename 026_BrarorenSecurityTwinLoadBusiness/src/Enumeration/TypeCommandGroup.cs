@@ -13,6 +13,10 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         Pulse,
         Contactor,
         OnOffTimer,
-        Timer
+        Timer,
+        Group12_RunStop = 5,
+        Standard = 6,
+        Stop = 7,
+        Unlock = 8
     }
 }

@@ -9,6 +9,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     {
         Unknow,
         Relay,
-        Inorec
+        Inorec,
+        TransceiverGeneric = 3,
+        OneAndTwoWay = 4
     }
 }

@@ -375,5 +375,82 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         [WritingDelay(0)]                // Writing delay time between each frame in ms
 		All = (65535),
         #endregion
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		Statistics = 1,
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		Version = 2,
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		ControlledRelaysSettings = 3,
+		[IsOptional(true)]
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		CardReader = 7,
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		IplineKernel = 8,
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		ModuleKernel = 9,
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		ModuleProduct = 10,
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		ProductKernel = 11,
+		[IsOptional(true)]
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		MEMORY_AREA_TYPE_POWER_SUPPLY = 13,
+		[IsOptional(true)]
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		MEMORY_AREA_TYPE_DEVICE_IDENTIFICATION = 15,
+		[IsOptional(true)]
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		MEMORY_AREA_TYPE_PARAMETERS_PROTECTIONS = 18,
+		[IsOptional(true)]
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		MEMORY_AREA_TYPE_FACTORY_PARAMETERS = 19,
+		[IsOptional(true)]
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		MEMORY_AREA_TYPE_HARDWARE_IDENTIFICATION = 20,
+		[IsOptional(true)]
+		[IntervalPendingRequest(1000)]
+		[NumberPendingRequest(120)]
+		[TimeOutSession(120)]
+		[WritingDelay(0)]
+		MEMORY_AREA_TYPE_INSTALLATION_ID = 22
     }
 }

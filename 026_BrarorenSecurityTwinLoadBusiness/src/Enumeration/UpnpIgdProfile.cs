@@ -10,6 +10,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// services.
         /// </summary>
         WANIPConnection = 0,
-        WANPPPConnection = 1
+        WANPPPConnection = 1,
+        EchosUv200 = 2,
+        Unknown = 3
     }
 }

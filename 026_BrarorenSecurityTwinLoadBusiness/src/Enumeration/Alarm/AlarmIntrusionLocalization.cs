@@ -17,6 +17,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// <summary>
         /// Always: Siren does 3 sounds to locate the alarm. LED flashes alternately all the time
         /// </summary>
-        ActiveAlways = 2
+        ActiveAlways = 2,
+        InteriorAndExteriorSounding = 3
     }
 }

@@ -6,6 +6,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     public enum AlarmModulationType
     {
         Interior = 0,
-        Exterior = 1
+        Exterior = 1,
+        BasedOnChallenge = 2,
+        Fixed = 3,
+        FullMode = 4
     }
 }

@@ -16,6 +16,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// the system is armed (The contact checking corresponds to the disconnection contact of the traffic light during
         /// its activation)
         /// </summary>
-        Armed = 1
+        Armed = 1,
+        Disabled = 2,
+        MomentaryCycles = 3,
+        UninterruptedCycle = 4
     }
 }

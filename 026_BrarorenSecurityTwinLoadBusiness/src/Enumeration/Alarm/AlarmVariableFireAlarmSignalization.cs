@@ -17,6 +17,11 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// <summary>
         /// Fire alarm signalization (DAF): 3 sounds triggering and vocal triggering
         /// </summary>
-        Inactive = 2
+        Inactive = 2,
+        FireAlarmSignalizationOnlyVisual = 3,
+        Always = 4,
+        FlashingBuzzer = 5,
+        IntermittentMode = 6,
+        PowerfulWarnerSiren = 7
     }
 }

@@ -23,6 +23,27 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         VocalMessage2 = 5,
         VocalMessage3 = 6,
         VocalMessage4 = 7,
-        VocalMessage5 = 8
+        VocalMessage5 = 8,
+        ContinuousBuzzActivated = 9,
+        ContinuousBuzzActivatedOnDoubleGesture = 10,
+        ContinuousFlashingLightActivated = 11,
+        ContinuousLedActivated = 12,
+        FlashOff = 13,
+        FlashWithFlashBuzzer = 14,
+        FlashWithStarFlashBuzzer = 15,
+        ImpulseBuzzer = 16,
+        IndicationVocal = 17,
+        IntermittentBuzzActivated = 18,
+        IntermittentBuzzActivatedOnDoubleGesture = 19,
+        IntermittentLedActivated = 20,
+        Intrusion = 21,
+        SirenActivatedOnDoubleGesture = 22,
+        Temperature = 23,
+        VocalOff = 24,
+        VocalWithComplementaryFlashBuzzer = 25,
+        VocalWithFlashBuzzer = 26,
+        VocalWithFlashImpulseBuzzer = 27,
+        VocalWithImpulseBuzzer = 28,
+        VocalWithStarVocalBuzzer = 29
     }
 }

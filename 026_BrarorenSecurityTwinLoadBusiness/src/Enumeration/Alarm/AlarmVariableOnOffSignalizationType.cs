@@ -26,6 +26,18 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// <summary>
         /// Flash
         /// </summary>
-        Flash = 5
+        Flash = 5,
+        ActivatedState = 6,
+        ActivatedContinuousFlashingLight = 7,
+        ActivatedIntermittentBuzz = 8,
+        ActivatedIntermittentBuzzAndFlashingLight = 9,
+        ActivatedIntermittentFlashingLight = 10,
+        CompensatoryFlash = 11,
+        EvolvingFlash = 12,
+        EvolvingSentence = 13,
+        ImpulseBuzzer = 14,
+        ImpulseBuzzerWithCompensatoryFlash = 15,
+        OnOff1 = 16,
+        Siren = 17
     }
 }

@@ -17,6 +17,16 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// <summary>
         /// Vocal: Message saying "the system is armed" every 60 s when the system is armed
         /// </summary>
-        Vocal = 2
+        Vocal = 2,
+        ProtectionWarningVisualAudio = 3,
+        ImpulseBuzzer = 4,
+        Fault = 5,
+        FlashOff = 6,
+        Lighting = 7,
+        SensitiveWarningWithContinuousLedActivated = 8,
+        SoundIndicatorBuzzWithContinuousLedActivated = 9,
+        Triggering = 10,
+        VocalOff = 11,
+        WhenDetectionAndAlarm = 12
     }
 }

@@ -32,6 +32,31 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// <summary>
         /// Flash
         /// </summary>
-        Flash = 7
+        Flash = 7,
+        Acoustic = 8,
+        AcousticLight = 9,
+        ContinuouslyActivatedFlashingLightInAlarm = 10,
+        ContinuouslyActivatedInAlarm = 11,
+        Dissuasion = 12,
+        EvolutiveFlash = 13,
+        EvolutiveSentence = 14,
+        FlashOff = 15,
+        FlashVocalOff = 16,
+        Immediate = 17,
+        ImpulseBuzzer = 18,
+        ImpulseBuzzerAndEvolutiveFlash = 19,
+        InstantRadioTrigger = 20,
+        IntermittentContinuouslyActivatedBuzzAndFlashingLightInAlarm = 21,
+        IntermittentContinuouslyActivatedBuzzInAlarm = 22,
+        IntermittentContinuouslyActivatedFlashingLightInAlarm = 23,
+        IntermittentContinuouslyActivatedInAlarm = 24,
+        IntermittentContinuouslyActivatedSirenInAlarm = 25,
+        Stored = 26,
+        TriggeringInArmedPresenceOnlyVisualAudio = 27,
+        TriggeringInArmedPresenceVisualAudioVocal = 28,
+        UnauthorisedShunt = 29,
+        UnauthorisedShuntWithActivateFlash = 30,
+        UnauthorisedShuntWithEvolutiveFlash = 31,
+        VocalOff = 32
     }
 }

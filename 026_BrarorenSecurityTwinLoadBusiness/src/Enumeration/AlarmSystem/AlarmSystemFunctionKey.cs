@@ -96,5 +96,11 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         OldRunZone134 = 187,
         OldRunZone234 = 189,
         OldRunZone1234 = 191,
+        Badge = 192,
+        Password = 193,
+        Code = 194,
+        ServiceLevel = 195,
+        FUNCTION_KEY_F1 = 196,
+        FUNCTION_KEY_F3 = 197
     }
 }

@@ -9,6 +9,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         EventLogAndVocalMessage,
         EventLogAndVocalMessageAndVocalTransmissionIfBackup,
         EventLogAndVocalMessageAndVocalTransmissionIfBackupAndConfirmationAndPreAlarmsIfTotal,
-        EventLogAndVocalMessageAndVocalTransmissionIfBackupAndAndPreAlarms
+        EventLogAndVocalMessageAndVocalTransmissionIfBackupAndAndPreAlarms,
+        Unused = 4
     }
 }

@@ -7,6 +7,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     {
         Inactive,
         SignalizationAndTransmission,
-        Signalization
+        Signalization,
+        DependsOnStatus = 3
     }
 }

@@ -7,6 +7,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     {
         ServiceCode,
         HandBadge,
-        ProxyBadge
+        ProxyBadge,
+        None = 3,
+        TransmittorBadge = 4
     }
 }

@@ -6,6 +6,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     public enum AlarmSystemTypeOfSoundIndicationForIntrusionProtectionCommands
     {
         Inactive,
-        Vocale
+        Vocale,
+        ConfirmTriggering = 2
     }
 }

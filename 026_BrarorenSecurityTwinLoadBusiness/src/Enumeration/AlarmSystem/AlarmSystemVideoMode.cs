@@ -8,6 +8,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         Unconfigured,
         Expert,
         PlugAndPlayCamera,
-        PlugAndPlayTotal
+        PlugAndPlayTotal,
+        RecordingLowDefinitionVideo = 4,
+        Sequential = 5,
+        SignalingOnIPWithHttpUpload = 6
     }
 }

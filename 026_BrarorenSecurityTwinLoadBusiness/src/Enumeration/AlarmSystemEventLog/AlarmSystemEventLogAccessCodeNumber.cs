@@ -84,5 +84,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         appBADGE30,
         appBADGE31,
         appBADGE32,
+        LOG_EVENT_ACCESS_CODE_NUMBER_INTERNET_SYNCHRONISATION = 72
     }
 }

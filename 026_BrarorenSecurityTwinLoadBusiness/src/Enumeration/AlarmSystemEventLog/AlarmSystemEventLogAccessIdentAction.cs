@@ -8,6 +8,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         appIDENT_ACCES_SUPPRIMER = 0,
         appIDENT_ACCES_AJOUTER,
         appIDENT_ACCES_MODIFIER,
-        appIDENT_ACCES_RAZ
+        appIDENT_ACCES_RAZ,
+        LOG_EVENT_ACTION_SERVICE_CODE_ENABLE = 4
     }
 }

@@ -6,6 +6,10 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     public enum AlarmSystemEventLogAccessType
     {
         Local = 0,
-        Distant
+        Distant,
+        Card = 2,
+        Active = 3,
+        Inactive = 4,
+        LOG_EVENT_ACCESS_TYPE_SPECIAL_SYSTEM = 5
     }
 }

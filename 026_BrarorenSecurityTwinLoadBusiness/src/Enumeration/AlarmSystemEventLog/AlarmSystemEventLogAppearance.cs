@@ -6,6 +6,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     public enum AlarmSystemEventLogAppearance
     {
         Disappearance = 0,
-        Appearance
+        Appearance,
+        Edited = 2,
+        Trivial = 3,
+        LOG_EVENT_APPEARANCE_INCORRECT_ACCESS_CODE = 4
     }
 }

@@ -25,5 +25,19 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         appAPPAREIL_TT_RADIO = 22,
         appAPPAREIL_NOAPP = 23,
         appAPPAREIL_TRANSCAP = 24,
+        ETHERNET = 25,
+        GSM = 26,
+        RTC = 27,
+        TSEP_RTC = 28,
+        USB_INTERFACE_HOMME_MACHINE = 29,
+        MENU_DEFAUT = 30,
+        alimentationAuxiliaire = 31,
+        boitierSauvegarde = 32,
+        emetteurSauvegarde = 33,
+        magnetique = 34,
+        systemeAlarmeSauvegarde = 35,
+        vibration = 36,
+        prisecommande = 37,
+        telecommande = 38
     }
 }

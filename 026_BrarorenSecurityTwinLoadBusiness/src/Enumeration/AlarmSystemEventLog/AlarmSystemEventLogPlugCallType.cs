@@ -12,6 +12,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         appelCyclique,
         appelTest,
         appelMarcheArret,
-        appelTelegestion
+        appelTelegestion,
+        SMSDL = 8
     }
 }

@@ -6,6 +6,10 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// Beginning = 0, End = 1.
         /// </summary>
         Beginning = 0,
-        End
+        End,
+        FirstCall = 2,
+        SecondCall = 3,
+        Short = 4,
+        Long = 5
     }
 }

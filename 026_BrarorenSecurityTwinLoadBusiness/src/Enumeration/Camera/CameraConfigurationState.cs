@@ -9,6 +9,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         Unreachable,
         Unauthorized,
         Unconfigurated,
-        Configurated
+        Configurated,
+        Busy = 5
     }
 }

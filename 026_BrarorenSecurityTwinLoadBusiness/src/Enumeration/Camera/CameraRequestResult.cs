@@ -7,6 +7,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// </summary>
         Unknown = 0,
         Unauthorized401,
-        Ok200
+        Ok200,
+        NotConfigured = 3
     }
 }

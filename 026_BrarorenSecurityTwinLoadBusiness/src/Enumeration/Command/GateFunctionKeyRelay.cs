@@ -15,6 +15,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         GateFunctionKeyRelayThreeSecondsFive,
         GateFunctionKeyRelayFourSeconds,
         GateFunctionKeyRelayFourSecondsFive,
-        GateFunctionKeyRelayFiveSeconds
+        GateFunctionKeyRelayFiveSeconds,
+        Any = 11
     }
 }

@@ -9,5 +9,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         Prealarm = 2,
         Dissuasion = 3, // wording dissuasif in TWIN
         Warning = 4, // wording avertissement in TWIN
+        None = 5
     }
 }

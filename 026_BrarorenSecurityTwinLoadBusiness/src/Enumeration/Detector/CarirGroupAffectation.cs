@@ -13,6 +13,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         SixthGroup,
         SeventhGroup,
         EighthGroup,
-        AllGroups
+        AllGroups,
+        None = 0
     }
 }

@@ -8,6 +8,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         FourMeters = 1,
         EightMeters,
         TwelveMeters,
-        FifteenMeters
+        FifteenMeters,
+        L47 = 5
     }
 }

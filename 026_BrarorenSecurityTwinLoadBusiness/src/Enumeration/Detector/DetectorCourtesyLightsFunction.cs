@@ -6,6 +6,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     public enum DetectorCourtesyLightsFunction
     {
         Never = 1,
-        HandBadgeDetection
+        HandBadgeDetection,
+        Always = 3
     }
 }

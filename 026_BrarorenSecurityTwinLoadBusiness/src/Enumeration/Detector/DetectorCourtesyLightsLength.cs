@@ -10,6 +10,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         SixSeconds,
         EightSeconds,
         TenSeconds,
-        TwelveSeconds
+        TwelveSeconds,
+        Sec30 = 7
     }
 }

@@ -8,5 +8,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         Immediate = 0,
         Delayed = 1,
         Combined = 2,
+        FastDetector = 3
     }
 }

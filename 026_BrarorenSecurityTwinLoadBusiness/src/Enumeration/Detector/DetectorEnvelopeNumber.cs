@@ -9,6 +9,10 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         Intrusion = 1, // wording intrusif in TWIN
         Prealarm = 2,
         Dissuasion = 3, // wording dissuasif in TWIN
-        Warning = 4 // wording avertissement in TWIN
+        Warning = 4, // wording avertissement in TWIN
+        ContextNotSet = 5,
+        Unconnected = 6,
+        WithShockPec = 7,
+        WithoutShockPec = 8
     }
 }

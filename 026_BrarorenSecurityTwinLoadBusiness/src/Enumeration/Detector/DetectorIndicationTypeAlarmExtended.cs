@@ -12,6 +12,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         VocalMessage3,
         VocalMessage4,
         VocalMessage5,
-        Alarm
+        Alarm,
+        FourFlash = 9
     }
 }

@@ -6,6 +6,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     public enum DetectorSoundIndicationLevel
     {
         Weak = 1,
-        Strong
+        Strong,
+        NormalIndication = 3
     }
 }

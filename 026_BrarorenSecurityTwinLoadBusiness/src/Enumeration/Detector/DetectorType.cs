@@ -17,6 +17,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         HeatDetector,
         CALIR,
         CARIR,
-        OtherDetector
+        OtherDetector,
+        InputCard = 12,
+        Tilt = 13
     }
 }

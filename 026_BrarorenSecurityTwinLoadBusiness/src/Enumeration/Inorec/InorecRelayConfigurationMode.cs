@@ -15,6 +15,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		RelayMin90S,
 		RelayMin3Min,
 		RelayMin15Min,
-		RelayMin30Min
+		RelayMin30Min,
+		Pulse3s = 11,
+		Pulse5s = 12,
+		Pulse30s = 13,
+		Pulse1m = 14,
+		Pulse5m = 15,
+		GroupType = 16
 	}
 }

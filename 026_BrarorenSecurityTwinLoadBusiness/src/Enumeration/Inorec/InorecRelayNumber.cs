@@ -12,6 +12,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		Relay5,
 		Relay6,
 		Relay7,
-		Relay8
+		Relay8,
+		Nine = 9,
+		Ten = 10,
+		Eleven = 11,
+		Twelve = 12,
+		Thirteen = 13,
+		Fourteen = 14,
+		Fifteen = 15,
+		Sixteen = 16
 	}
 }

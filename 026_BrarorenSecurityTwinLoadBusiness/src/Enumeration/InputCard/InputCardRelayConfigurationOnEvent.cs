@@ -20,6 +20,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		LineSwitchingGSM,
 		LineSwitchingIP,
 		MainTTLoss,
-		All
+		All,
+		None = 15
 	}
 }

@@ -6,6 +6,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 	public enum PlugBackupCyclicCallConditionType
 	{
 		WhenMainMediaIsBroken = 0,
-		Always = 1
+		Always = 1,
+		ByIP = 2,
+		Disabled = 3
 	}
 }

@@ -7,6 +7,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 	{
 		Day = 0,
 		Hour = 1,
-		Minute = 2
+		Minute = 2,
+		None = 3
 	}
 }

@@ -10,5 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         SonySixthGen,
         BraleniaFirstGen,
         BraleniaSecondGen,
+        Dahua = 5,
+        Ipro = 6,
+        SieType = 7,
+        TruvisionType = 8
     }
 }

@@ -8,6 +8,11 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		Vocal,
 		SMS = 2,
 		USSD_old = 8,
-		USSD = 10
+		USSD = 10,
+		ContactID = 11,
+		IETF = 12,
+		Mms = 13,
+		NoCall = 14,
+		Viewcom = 15
 	}
 }

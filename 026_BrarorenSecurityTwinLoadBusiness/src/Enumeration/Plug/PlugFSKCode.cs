@@ -56,5 +56,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         CallTest = 40,
         CallCycle = 41,
         CallConfigurationEdition = 42,
+        AlarmInMemory = 43
     }
 }

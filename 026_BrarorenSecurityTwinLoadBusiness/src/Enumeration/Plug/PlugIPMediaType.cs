@@ -6,6 +6,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 	public enum PlugIPMediaType
 	{
 		Ethernet,
-		GPRS
+		GPRS,
+		ADSLOverGSM = 2,
+		None = 3
 	}
 }

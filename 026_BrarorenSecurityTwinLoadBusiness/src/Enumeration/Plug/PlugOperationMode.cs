@@ -7,5 +7,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     {
         Principal,
         Backup,
+        None = 2,
+        Data = 3,
+        Voice = 4
     }
 }

@@ -29,6 +29,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
 		UtcMinus3,
 		UtcMinus2,
 		UtcMinus1,
-        Utc
+        Utc,
+        None = 24
     }
 }

@@ -7,5 +7,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
     {
         RTC,
         GSM,
+        None = 2
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Sorting;
 using System.Collections.Generic;
 
 namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Transmittor
