@@ -815,16 +815,16 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 m_Logger.Info(GetType().Name + " - Method ConvertByteToTypeCommandDevice called.");
             }
 
-            // Only 0x01 maps to ActionReader. Any other stored byte reads back as None, and a
+            // Only 0x01 maps to Relay. Any other stored byte reads back as CommandReceptor, and a
             // later Set writes it back as 0x00.
             switch (type)
             {
                 case 0x00:
-                    return TypeCommandDevice.None;
+                    return TypeCommandDevice.CommandReceptor;
                 case 0x01:
-                    return TypeCommandDevice.ActionReader;
+                    return TypeCommandDevice.Relay;
                 default:
-                    return TypeCommandDevice.None;
+                    return TypeCommandDevice.CommandReceptor;
             }
         }
 
@@ -840,23 +840,23 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 m_Logger.Info(GetType().Name + " - Method ConvertByteToTypeCommandChannel called.");
             }
 
-            // This mapping must mirror ConvertTypeCommandChannelToByte. For example, Nfc is stored
+            // This mapping must mirror ConvertTypeCommandChannelToByte. For example, Relay3 is stored
             // as 0x03 and read back from 0x03. Changing one side without the other changes what is
-            // read back. Unknown bytes read as None.
+            // read back. Unknown bytes read as Light.
             switch (type)
             {
                 case 0x0:
-                    return TypeCommandChannel.None;
+                    return TypeCommandChannel.Light;
                 case 0x1:
-                    return TypeCommandChannel.Mosaic;
+                    return TypeCommandChannel.Relay1;
                 case 0x2:
-                    return TypeCommandChannel.Uhf;
+                    return TypeCommandChannel.Relay2;
                 case 0x3:
-                    return TypeCommandChannel.Nfc;
+                    return TypeCommandChannel.Relay3;
                 case 0x4:
-                    return TypeCommandChannel.Code;
+                    return TypeCommandChannel.Relay4;
                 default:
-                    return TypeCommandChannel.None;
+                    return TypeCommandChannel.Light;
             }
         }
 
@@ -872,13 +872,13 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 m_Logger.Info(GetType().Name + " - Method ConvertTypeCommandDeviceToByte called.");
             }
 
-            // Any TypeCommandDevice value other than ActionReader is stored as 0x00, the same byte
-            // as None.
+            // Any TypeCommandDevice value other than Relay is stored as 0x00, the same byte
+            // as CommandReceptor.
             switch (type)
             {
-                case TypeCommandDevice.None:
+                case TypeCommandDevice.CommandReceptor:
                     return 0x00;
-                case TypeCommandDevice.ActionReader:
+                case TypeCommandDevice.Relay:
                     return 0x01;
                 default:
                     return 0x00;
@@ -898,18 +898,18 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             }
 
             // Any TypeCommandChannel value not listed here is stored as 0x00 and reads back as
-            // None.
+            // Light.
             switch (type)
             {
-                case TypeCommandChannel.None:
+                case TypeCommandChannel.Light:
                     return 0x00;
-                case TypeCommandChannel.Mosaic:
+                case TypeCommandChannel.Relay1:
                     return 0x01;
-                case TypeCommandChannel.Uhf:
+                case TypeCommandChannel.Relay2:
                     return 0x02;
-                case TypeCommandChannel.Nfc:
+                case TypeCommandChannel.Relay3:
                     return 0x03;
-                case TypeCommandChannel.Code:
+                case TypeCommandChannel.Relay4:
                     return 0x04;
                 default:
                     return 0x00;

@@ -304,7 +304,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             {
                 try
                 {
-                    lock (this.m_AccessLockDAO)
+                    lock (m_AccessLockDAO)
                     {
                         // Open connection and starts transaction
                         m_CommandDeviceDAO.Context.Open();
@@ -652,7 +652,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
 
 
 
-            // The type group passes through the byte table, so only the five known values survive
+            // The type group passes through the byte table, so only the nine known values survive
             // a write and a later read.
             CommandDeviceDO cmdDeviceDataObject = new CommandDeviceDO(commandDevice.Id,
                                                                       commandDevice.CommandChannelId,
@@ -717,20 +717,28 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             switch (type)
             {
                 case ((byte)0):
-                    return TypeCommandGroup.APPLICATION;
+                    return TypeCommandGroup.OnOff;
                 case ((byte)1):
-                    return TypeCommandGroup.DRIVER;
+                    return TypeCommandGroup.Pulse;
                 case ((byte)2):
-                    return TypeCommandGroup.PLC;
+                    return TypeCommandGroup.Contactor;
                 case ((byte)3):
-                    return TypeCommandGroup.TIMER;
+                    return TypeCommandGroup.OnOffTimer;
                 case ((byte)4):
-                    return TypeCommandGroup.TRIGGER;
+                    return TypeCommandGroup.Timer;
+                case ((byte)5):
+                    return TypeCommandGroup.Group12_RunStop;
+                case ((byte)6):
+                    return TypeCommandGroup.Standard;
+                case ((byte)7):
+                    return TypeCommandGroup.Stop;
+                case ((byte)8):
+                    return TypeCommandGroup.Unlock;
                 default:
-                    // Any byte outside 0 to 4 is read as APPLICATION, so a stored 7 comes back as
-                    // APPLICATION and is written as 0 by the next Set. This table and
+                    // Any byte outside 0 to 8 is read as OnOff, so a stored 12 comes back as
+                    // OnOff and is written as 0 by the next Set. This table and
                     // ConvertTypeCommandGroupToByte must keep the same numbers in both directions.
-                    return TypeCommandGroup.APPLICATION;
+                    return TypeCommandGroup.OnOff;
             }
         }
 
@@ -749,19 +757,27 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
 
             switch (type)
             {
-                case (TypeCommandGroup.APPLICATION):
+                case (TypeCommandGroup.OnOff):
                     return ((byte)0);
-                case (TypeCommandGroup.DRIVER):
+                case (TypeCommandGroup.Pulse):
                     return ((byte)1);
-                case (TypeCommandGroup.PLC):
+                case (TypeCommandGroup.Contactor):
                     return ((byte)2);
-                case (TypeCommandGroup.TIMER):
+                case (TypeCommandGroup.OnOffTimer):
                     return ((byte)3);
-                case (TypeCommandGroup.TRIGGER):
+                case (TypeCommandGroup.Timer):
                     return ((byte)4);
+                case (TypeCommandGroup.Group12_RunStop):
+                    return ((byte)5);
+                case (TypeCommandGroup.Standard):
+                    return ((byte)6);
+                case (TypeCommandGroup.Stop):
+                    return ((byte)7);
+                case (TypeCommandGroup.Unlock):
+                    return ((byte)8);
                 default:
-                    // An enum value outside the five listed is stored as 0, the same byte as
-                    // APPLICATION, so it reads back as APPLICATION.
+                    // An enum value outside the nine listed is stored as 0, the same byte as
+                    // OnOff, so it reads back as OnOff.
                     return ((byte)0);
             }
         }

@@ -2,8 +2,6 @@ using System;
 using log4net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using Braroren.Security.TwinLoad.Business.DAO;
-using Braroren.Security.TwinLoad.Business.Domain;
 
 
 namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl

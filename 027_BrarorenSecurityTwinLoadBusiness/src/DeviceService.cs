@@ -13,6 +13,7 @@ using Braroren.Security.TwinLoad.Data.DAO.DataObject;
 using Braroren.Security.TwinLoad.Data.DAO.Exception;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
+using CommandDeviceBo = Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.CommandDeviceBo;
 
 
 #endregion
@@ -1355,7 +1356,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     // Only the alarm system kind receives RefCode. A null memoryAreas gives a null
                     // dictionary rather than an empty one.
                     return new AlarmSystemDeviceBo(device.Id, device.InstallationId, device.AddressInova, device.DateLastLogin, memoryAreas != null ? this.ConvertToDictionary(memoryAreas) : null, device.RefCode);
-                case TypeDevice.Transmittor:
+                case TypeDevice.TT:
                     return new TransmittorDeviceBo(device.Id, device.InstallationId, device.AddressInova, device.DateLastLogin, memoryAreas != null ? this.ConvertToDictionary(memoryAreas) : null);
                 case TypeDevice.Alarm:
                     return new AlarmDeviceBo(device.Id, device.InstallationId, device.AddressInova, device.DateLastLogin, memoryAreas != null ? this.ConvertToDictionary(memoryAreas) : null);
@@ -1412,9 +1413,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
         /// <returns>TypeDevice corresponding to the byte</returns>
         private TypeDevice ConvertByteToTypeDevice(byte type)
         {
-            if (this.m_Logger.IsInfoEnabled)
+            if (m_Logger.IsInfoEnabled)
             {
-                this.m_Logger.Info(this.GetType().Name + " - Method ConvertByteToTypeDevice called.");
+                m_Logger.Info(this.GetType().Name + " - Method ConvertByteToTypeDevice called.");
             }
 
             // These byte codes are what the database stores, so this switch and
@@ -1429,7 +1430,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 case 1:
                     return TypeDevice.AlarmSystem;
                 case 2:
-                    return TypeDevice.Transmittor;
+                    return TypeDevice.TT;
                 case 3:
                     return TypeDevice.Alarm;
                 case 4:
@@ -1456,9 +1457,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
         /// <returns>Byte corresponding to the device type</returns>
         private byte ConvertTypeDeviceToByte(TypeDevice type)
         {
-            if (this.m_Logger.IsInfoEnabled)
+            if (m_Logger.IsInfoEnabled)
             {
-                this.m_Logger.Info(this.GetType().Name + " - Method ConvertTypeDeviceToByte called.");
+                m_Logger.Info(this.GetType().Name + " - Method ConvertTypeDeviceToByte called.");
             }
 
             // Mirror of ConvertByteToTypeDevice. A kind not listed here is stored as 0 and comes
@@ -1470,7 +1471,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     return 0;
                 case TypeDevice.AlarmSystem:
                     return 1;
-                case TypeDevice.Transmittor:
+                case TypeDevice.TT:
                     return 2;
                 case TypeDevice.Alarm:
                     return 3;

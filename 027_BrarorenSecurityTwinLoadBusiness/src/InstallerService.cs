@@ -666,7 +666,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             {
                 m_Logger.Info(this.GetType().Name + " - Convert InstallerBo to InstallerDO.");
                 m_Logger.Info("InstallerBo [ {Id : " + installer.Id.ToString()
-                    + "} , {Company : " + installer.Company.ToString()
+                    + "} , {Company : " + installer.Company
                     + "} , {LastName : " + installer.LastName
                     + "} , {FirstName : " + installer.FirstName
                     + "} , {Phone : " + installer.Phone
@@ -688,7 +688,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
 
             return new InstallerDO(installer.Id, installer.Company, installer.LastName
                 , installer.FirstName, installer.Phone, installer.Email, installer.Address
-                , installer.ImageContact.ToArray(), installer.BralaraSystemNumber, (byte)installer.Civility
+                , installer.ImageContact != null ? installer.ImageContact.ToArray() : null, installer.BralaraSystemNumber, (byte)installer.Civility
                 , installer.MobilePhone, installer.Fax, installer.AddressComplement, installer.PostalCode
                 , installer.City, installer.Country, installer.ContactNumber, installer.Password, installer.DateLastEdition);
 
@@ -716,7 +716,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             {
                 m_Logger.Info(this.GetType().Name + " - Convert InstallerBo to InstallerDO.");
                 m_Logger.Info("InstallerDO [ {Id : " + installer.Id.ToString()
-                    + "} , {Company : " + installer.Company.ToString()
+                    + "} , {Company : " + installer.Company
                     + "} , {LastName : " + installer.LastName
                     + "} , {FirstName : " + installer.FirstName
                     + "} , {Phone : " + installer.Phone
@@ -738,7 +738,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             
             return new InstallerBo(installer.Id, installer.Company, installer.LastName
                 , installer.FirstName, installer.Phone, installer.Email, installer.Address
-				, installer.ImageContact.ToArray(), installer.BralaraSystemNumber, (ContactCivility)installer.Civility
+				, installer.ImageContact != null ? installer.ImageContact.ToArray() : null, installer.BralaraSystemNumber, (ContactCivility)installer.Civility
                 , installer.MobilePhone, installer.Fax, installer.AddressComplement, installer.PostalCode
                 , installer.City, installer.Country, installer.ContactNumber, installer.Password, installer.DateLastEdition);
         }
