@@ -12,6 +12,24 @@ namespace Braroren.Security.TwinLoad.Infrastructure.Services.DialogService
         Ok,
         Cancel,
         Yes,
-        No
+        No,
+        /// <summary>
+        /// A launching dialog finished with errors.
+        /// </summary>
+        Error,
+        /// <summary>
+        /// A launching dialog finished with exceptions.
+        /// </summary>
+        Exception,
+        /// <summary>
+        /// The dialog was closed with its close button.
+        /// </summary>
+        Close,
+        Warning,
+        Upgrade,
+        /// <summary>
+        /// The import choice dialog asks for the copy of an old client database.
+        /// </summary>
+        ImportOldClient
     }
 }
