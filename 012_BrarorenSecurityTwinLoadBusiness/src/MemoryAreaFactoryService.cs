@@ -46,8 +46,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesImpl
             if (m_Logger.IsInfoEnabled)
             {
                 // Logs the runtime class returned, which shows which versioned memory area was
-                // picked for this device type.
-                m_Logger.Info(GetType().Name + " - GetVersionedMemoryArea returns " + versionedMemoryArea.GetType());
+                // picked for this device type (null when no class has the dictionary constructor).
+                m_Logger.Info(GetType().Name + " - GetVersionedMemoryArea returns " + (versionedMemoryArea == null ? "null" : versionedMemoryArea.GetType().ToString()));
             }
 
             return versionedMemoryArea;

@@ -5,7 +5,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Device;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device
 {

@@ -8,16 +8,16 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Business class for the common production memory area for devices (transmittors & receivers).
     /// </summary>
-    [TypeDevice(TypeDevice.TransmittorCvm),
-    TypeDevice(TypeDevice.TransmittorCx),
-    TypeDevice(TypeDevice.TransmittorRs),
-    TypeDevice(TypeDevice.TransmittorIp)]
-    [TypeDevice(TypeDevice.ReceiverBtAg300Wifi),
-    TypeDevice(TypeDevice.ReceiverBtAg300MtoWifi),
-    TypeDevice(TypeDevice.ReceiverBtAg300Mto),
-    TypeDevice(TypeDevice.ReceiverBtAg300)]
+    [TypeDevice(TypeDevice.TT),
+    TypeDevice(TypeDevice.Detector),
+    TypeDevice(TypeDevice.Command),
+    TypeDevice(TypeDevice.Alarm)]
+    [TypeDevice(TypeDevice.Relay),
+    TypeDevice(TypeDevice.Plug),
+    TypeDevice(TypeDevice.Inorec),
+    TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(1)]
-    [TypeMemoryArea(TypeMemoryArea.CommonProductionInformationCoded)]
+    [TypeMemoryArea(TypeMemoryArea.Production)]
     public class MemoryAreaCommonProduction1Bo : MemoryAreaCommonProductionBo
     {
         #region Private constants

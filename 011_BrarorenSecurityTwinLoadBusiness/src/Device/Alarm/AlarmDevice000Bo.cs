@@ -19,176 +19,176 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Defines the <see cref="AlarmDevice000Bo"/> class.
     /// </summary>
     [Descriptor(0)]
-    [TypeDevice(TypeDevice.AlarmIntrusion)]
+    [TypeDevice(TypeDevice.Alarm)]
     public sealed class AlarmDevice000Bo : AlarmDeviceBo, IAlarmDeviceBo
     {
         /// <summary>
         /// Gets or sets the language of the message listened on intrusion.
         /// </summary>
-        [ParameterLocking("VocalLanguageLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("VocalLanguageLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemVocalLanguage VocalLanguage { get { return unchecked((AlarmSystemVocalLanguage)(-1)); } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the active zone of this device.
         /// </summary>
-        [ParameterLocking("ActiveZonesLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("ActiveZonesLock", TypeMemoryArea.UserParameters)]
         public BinaryZoneContainer ActiveZones { get { return null; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the partially active zone 1 of this device.
         /// </summary>
-        [ParameterLocking("PartiallyActiveZones1Lock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("PartiallyActiveZones1Lock", TypeMemoryArea.UserParameters)]
         public BinaryZoneContainer PartiallyActiveZones1 { get { return null; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the partially active zone 2 of this device.
         /// </summary>
-        [ParameterLocking("PartiallyActiveZones2Lock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("PartiallyActiveZones2Lock", TypeMemoryArea.UserParameters)]
         public BinaryZoneContainer PartiallyActiveZones2 { get { return null; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the type of siren remote control.
         /// </summary>
-        [ParameterLocking("IntrusionTriggerTypeLock", TypeMemoryArea.AreaE)]
-        public AlarmIntrusionTriggerType IntrusionTriggerType { get { return AlarmIntrusionTriggerType.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("IntrusionTriggerTypeLock", TypeMemoryArea.UserParameters)]
+        public AlarmIntrusionTriggerType IntrusionTriggerType { get { return AlarmIntrusionTriggerType.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the security signalisation (audio sound).
         /// </summary>
-        [ParameterLocking("SelfProtectionSignalizationLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("SelfProtectionSignalizationLock", TypeMemoryArea.UserParameters)]
         public AlarmSelfProtectionSignalization SelfProtectionSignalization { get { return AlarmSelfProtectionSignalization.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
         
         /// <summary>
         /// Gets or sets the siren transmission of medical warning (restricted to central command).
         /// </summary>
-        [ParameterLocking("TriggerOnMedicalAlertLock", TypeMemoryArea.AreaE)]
-        public AlarmSystemFunctionState TriggerOnMedicalAlert { get { return AlarmSystemFunctionState.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("TriggerOnMedicalAlertLock", TypeMemoryArea.UserParameters)]
+        public AlarmSystemFunctionState TriggerOnMedicalAlert { get { return AlarmSystemFunctionState.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the siren transmission of technical warnings (restricted to central command).
         /// </summary>
-        [ParameterLocking("TriggerOnTechnicalAlarmsLock", TypeMemoryArea.AreaE)]
-        public AlarmSystemFunctionState TriggerOnTechnicalAlarms { get { return AlarmSystemFunctionState.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("TriggerOnTechnicalAlarmsLock", TypeMemoryArea.UserParameters)]
+        public AlarmSystemFunctionState TriggerOnTechnicalAlarms { get { return AlarmSystemFunctionState.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the handling of auto-disconnection monitoring.
         /// </summary>
-        [ParameterLocking("SelfMonitoringDisconnectionHandlingLock", TypeMemoryArea.AreaE)]
-        public AlarmSelfMonitoringDisconnectionHandling SelfMonitoringDisconnectionHandling { get { return AlarmSelfMonitoringDisconnectionHandling.GenerateAlarm; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("SelfMonitoringDisconnectionHandlingLock", TypeMemoryArea.UserParameters)]
+        public AlarmSelfMonitoringDisconnectionHandling SelfMonitoringDisconnectionHandling { get { return AlarmSelfMonitoringDisconnectionHandling.TriggeringAlways; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the state of the radio anti-tampering.
         /// </summary>
-        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.AreaE)]
-        public AlarmSystemFunctionState RadioAntiTamperSystem { get { return AlarmSystemFunctionState.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.UserParameters)]
+        public AlarmSystemFunctionState RadioAntiTamperSystem { get { return AlarmSystemFunctionState.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the state of the anti-mask system.
         /// </summary>
-        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.AreaE)]
-        public AlarmSystemFunctionState AntiMaskSystem { get { return AlarmSystemFunctionState.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.UserParameters)]
+        public AlarmSystemFunctionState AntiMaskSystem { get { return AlarmSystemFunctionState.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets DualBand control type in installer mode.
         /// </summary>
-        [ParameterLocking("DualBandControlInInstallationModeLock", TypeMemoryArea.AreaE)]
-        public DualBandControlType DualBandControlInInstallationMode { get { return DualBandControlType.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("DualBandControlInInstallationModeLock", TypeMemoryArea.UserParameters)]
+        public DualBandControlType DualBandControlInInstallationMode { get { return DualBandControlType.SingleBandControl; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the device sounding delay.
         /// </summary>
-        [ParameterLocking("IntrusionBellSoundingDelayLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("IntrusionBellSoundingDelayLock", TypeMemoryArea.UserParameters)]
         public byte IntrusionBellSoundingDelay { get { return 0; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the device sounding duration.
         /// </summary>
-        [ParameterLocking("IntrusionBellSoundingDurationLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("IntrusionBellSoundingDurationLock", TypeMemoryArea.UserParameters)]
         public byte IntrusionBellSoundingDuration { get { return 0; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the intrusion flash duration.
         /// </summary>
-        [ParameterLocking("IntrusionFlashDurationLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("IntrusionFlashDurationLock", TypeMemoryArea.UserParameters)]
         public byte IntrusionFlashDuration { get { return 0; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the parameter of presence indication.
         /// </summary>
-        [ParameterLocking("IntrusionPresenceIndicationLock", TypeMemoryArea.AreaE)]
-        public AlarmIntrusionPresenceIndication IntrusionPresenceIndication { get { return AlarmIntrusionPresenceIndication.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("IntrusionPresenceIndicationLock", TypeMemoryArea.UserParameters)]
+        public AlarmIntrusionPresenceIndication IntrusionPresenceIndication { get { return AlarmIntrusionPresenceIndication.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the parameter of exterior signal (which allows localization).
         /// </summary>
-        [ParameterLocking("IntrusionLocalizationLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("IntrusionLocalizationLock", TypeMemoryArea.UserParameters)]
         public AlarmIntrusionLocalization IntrusionLocalization { get { return AlarmIntrusionLocalization.InteriorAndExteriorSounding; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the acknowledgment sound level.
         /// </summary>
-        [ParameterLocking("AcknowledgmentSoundLevelLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("AcknowledgmentSoundLevelLock", TypeMemoryArea.UserParameters)]
         public byte AcknowledgmentSoundLevel { get { return 0; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the signalization type of siren on OFF.
         /// </summary>
-        [ParameterLocking("OnOffSignalizationTypeLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("OnOffSignalizationTypeLock", TypeMemoryArea.UserParameters)]
         public AlarmVariableOnOffSignalizationType OnOffSignalizationType { get { return AlarmVariableOnOffSignalizationType.Siren; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable active protection report.
         /// </summary>
-        [ParameterLocking("ActiveProtectionWarningLock", TypeMemoryArea.AreaE)]
-        public AlarmVariableProtectionWarning ActiveProtectionWarning { get { return AlarmVariableProtectionWarning.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("ActiveProtectionWarningLock", TypeMemoryArea.UserParameters)]
+        public AlarmVariableProtectionWarning ActiveProtectionWarning { get { return AlarmVariableProtectionWarning.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable triggering management on presence in activated mode.
         /// </summary>
-        [ParameterLocking("TriggeringInArmedPresenceLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("TriggeringInArmedPresenceLock", TypeMemoryArea.UserParameters)]
         public AlarmVariableTriggeringInArmedPresence TriggeringInArmedPresence { get { return AlarmVariableTriggeringInArmedPresence.InstantRadioTrigger; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable fire alarm type.
         /// </summary>
-        [ParameterLocking("FireAlarmSignalizationLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("FireAlarmSignalizationLock", TypeMemoryArea.UserParameters)]
         public AlarmVariableFireAlarmSignalization FireAlarmSignalization { get { return AlarmVariableFireAlarmSignalization.PowerfulWarnerSiren; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable wanrning indicator types.
         /// </summary>
-        [ParameterLocking("IndicationTypeWarningLock", TypeMemoryArea.AreaE)]
-        public AlarmVariableIndicationType IndicationTypeWarning { get { return AlarmVariableIndicationType.SirenSounding; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("IndicationTypeWarningLock", TypeMemoryArea.UserParameters)]
+        public AlarmVariableIndicationType IndicationTypeWarning { get { return AlarmVariableIndicationType.Audible; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable deterrence indication types.
         /// </summary>
-        [ParameterLocking("IndicationTypeDeterrenceLock", TypeMemoryArea.AreaE)]
-        public AlarmVariableIndicationType IndicationTypeDeterrence { get { return AlarmVariableIndicationType.SirenSounding; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("IndicationTypeDeterrenceLock", TypeMemoryArea.UserParameters)]
+        public AlarmVariableIndicationType IndicationTypeDeterrence { get { return AlarmVariableIndicationType.Audible; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable prealarm indication types.
         /// </summary>
-        [ParameterLocking("IndicationTypePrealarmLock", TypeMemoryArea.AreaE)]
-        public AlarmVariableIndicationType IndicationTypePrealarm { get { return AlarmVariableIndicationType.SirenSounding; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("IndicationTypePrealarmLock", TypeMemoryArea.UserParameters)]
+        public AlarmVariableIndicationType IndicationTypePrealarm { get { return AlarmVariableIndicationType.Audible; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable bell sounding attenuated power.
         /// </summary>
-        [ParameterLocking("BellSoundingAttenuatedPowerLock", TypeMemoryArea.AreaE)]
-        public AlarmSystemFunctionState BellSoundingAttenuatedPower { get { return AlarmSystemFunctionState.Disabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("BellSoundingAttenuatedPowerLock", TypeMemoryArea.UserParameters)]
+        public AlarmSystemFunctionState BellSoundingAttenuatedPower { get { return AlarmSystemFunctionState.Inactive; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
         
         /// <summary>
         /// Gets or sets the variable modulation type.
         /// </summary>
-        [ParameterLocking("ModulationTypeLock", TypeMemoryArea.AreaE)]
+        [ParameterLocking("ModulationTypeLock", TypeMemoryArea.UserParameters)]
         public AlarmModulationType ModulationType { get { return AlarmModulationType.FullMode; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         /// <summary>
         /// Gets or sets the variable activation on audible signal and doorbell.
         /// </summary>
-        [ParameterLocking("ActivationOnAudibleSignalAndDoorbellLock", TypeMemoryArea.AreaE)]
-        public AlarmSystemFunctionState ActivationOnAudibleSignalAndDoorbell { get { return AlarmSystemFunctionState.Enabled; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
+        [ParameterLocking("ActivationOnAudibleSignalAndDoorbellLock", TypeMemoryArea.UserParameters)]
+        public AlarmSystemFunctionState ActivationOnAudibleSignalAndDoorbell { get { return AlarmSystemFunctionState.Active; } set { this.SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); } }
 
         #region Variable alarm
 

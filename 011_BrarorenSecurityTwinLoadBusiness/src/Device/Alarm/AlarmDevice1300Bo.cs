@@ -21,7 +21,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         ///   <para>Object encapsulation of RadioAntiTamperSystemExtended</para>
         /// </summary>
-        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.AlarmMemoryArea)]
+        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionStateExtended RadioAntiTamperSystemExtended
         {
             get
@@ -54,7 +54,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         ///   <para>Object encapsulation of AntiMaskSystemExtended</para>
         /// </summary>
-        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.AlarmMemoryArea)]
+        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionStateExtended AntiMaskSystemExtended
         {
             get

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Factory;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Alarm;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Factory;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Alarm
 {
@@ -16,7 +14,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     ///   <para>Document: Alarm Interior Device GraphicD840 description_V01-00</para>
     ///   <para>Project  : ILP | SIX Graphical</para>
     /// </remarks>
-    [TypeDevice(TypeDevice.AlarmInteriorDevice)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(4868)]
     public class AlarmDevice1304Bo : AlarmDevice1300Bo
     {
@@ -48,7 +46,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
                 // Fallback choices used before the memory areas and factory options are available;
                 // a new list is built on each read.
-                return new List<AlarmVariableOnOffSignalizationType>(){AlarmVariableOnOffSignalizationType.Off, AlarmVariableOnOffSignalizationType.OnOff1};
+                return new List<AlarmVariableOnOffSignalizationType>(){AlarmVariableOnOffSignalizationType.Inactive, AlarmVariableOnOffSignalizationType.OnOff1};
             }
         }
 
@@ -108,7 +106,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 }
 
                 // Fallback offers only off and vocal signalling for fire alarms.
-                return new List<AlarmVariableFireAlarmSignalization>(){AlarmVariableFireAlarmSignalization.Off, AlarmVariableFireAlarmSignalization.OnVocal};
+                return new List<AlarmVariableFireAlarmSignalization>(){AlarmVariableFireAlarmSignalization.Inactive, AlarmVariableFireAlarmSignalization.AudibleAndVocale};
             }
         }
         #endregion

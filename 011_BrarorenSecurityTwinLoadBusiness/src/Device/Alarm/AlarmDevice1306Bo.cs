@@ -11,7 +11,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Manage alarm device version 1.3.06.
     /// </summary>
-    [TypeDevice(Services.ServicesContract.Enumeration.TypeDevice.AlarmUnitsIntrusion)]
+    [TypeDevice(Services.ServicesContract.Enumeration.TypeDevice.Alarm)]
     [Descriptor(4870)]
     public class AlarmDevice1306Bo : AlarmDevice1300Bo
     {
@@ -50,8 +50,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // not change later results.
                 return new List<AlarmVariableOnOffSignalizationType>
                        {
-                           AlarmVariableOnOffSignalizationType.OnOffSignalizationVisualAudio,
-                           AlarmVariableOnOffSignalizationType.OnOffSignalizationVocal
+                           AlarmVariableOnOffSignalizationType.AudibleAndFlash,
+                           AlarmVariableOnOffSignalizationType.Vocal
                        };
             }
         }
@@ -78,7 +78,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return new List<AlarmVariableProtectionWarning>
                        {
                            AlarmVariableProtectionWarning.ProtectionWarningVisualAudio,
-                           AlarmVariableProtectionWarning.ProtectionWarningVocal                       
+                           AlarmVariableProtectionWarning.Vocal                       
                        };
             }
         }
@@ -105,7 +105,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return new List<AlarmVariableTriggeringInArmedPresence>
                        {
                            AlarmVariableTriggeringInArmedPresence.TriggeringInArmedPresenceOnlyVisualAudio,
-                           AlarmVariableTriggeringInArmedPresence.TriggeringInArmedPresenceOnlyVocal,
+                           AlarmVariableTriggeringInArmedPresence.Vocal,
                            AlarmVariableTriggeringInArmedPresence.TriggeringInArmedPresenceVisualAudioVocal
                        };
             }
@@ -130,7 +130,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // Without known options, both siren with flash and voice indications are offered.
                 return new List<AlarmVariableIndicationType>
                        {
-                           AlarmVariableIndicationType.IndicationSirenFlash,
+                           AlarmVariableIndicationType.AudibleAndFlash,
                            AlarmVariableIndicationType.IndicationVocal                      
                        };
             }
@@ -158,7 +158,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return new List<AlarmVariableFireAlarmSignalization>
                        {
                            AlarmVariableFireAlarmSignalization.FireAlarmSignalizationOnlyVisual,
-                           AlarmVariableFireAlarmSignalization.FireAlarmSignalizationVisualVocal                      
+                           AlarmVariableFireAlarmSignalization.AudibleAndVocale                      
                        };
             }
         }

@@ -487,7 +487,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 // This is the only setting whose fallback is Enabled rather than the value 0.
-                return AlarmUserParameters != null ? AlarmUserParameters.ActivationOnAudibleSignalAndDoorbell : AlarmSystemFunctionState.Enabled;
+                return AlarmUserParameters != null ? AlarmUserParameters.ActivationOnAudibleSignalAndDoorbell : AlarmSystemFunctionState.Active;
             }
             set
             {
@@ -590,7 +590,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // that number to equal the size of DeviceDefaultMemoryAreas. With the five default
             // areas, a device whose mandatory blocks number four or six is rejected here, before
             // any block is cast to a versioned layout.
-            if (MemoryBlocks.Keys.Count(x => !x.IsOptional(TypeDevice.AlarmOutdoor300)) != DeviceDefaultMemoryAreas.Count)
+            if (MemoryBlocks.Keys.Count(x => !x.IsOptional(TypeDevice.Alarm)) != DeviceDefaultMemoryAreas.Count)
             {
                 string error = GetType().Name + @" - Method AssertMemoryBlocksAreCorrectAndUpdated - The property 'MemoryBlocks' does not match the expected size.";
                 m_Logger.Error(error);
@@ -599,7 +599,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             // All four blocks are mapped with the same device type constant, so every subclass
             // gets the layouts chosen for this type, whatever its IsInteriorAlarmDevice value.
-            const TypeDevice device = TypeDevice.AlarmOutdoor300;
+            const TypeDevice device = TypeDevice.Alarm;
             MemoryAreaBo memoryAreaBo;
 
             TypeMemoryArea tma = TypeMemoryArea.Learning;

@@ -33,7 +33,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmUserParameters.GetAlarmVariableOnOffSignalizationTypes(AlarmFactoryOptions.AlarmHasFlash, AlarmFactoryOptions.AlarmHasVocal);
                 // Fallback when the areas are not loaded: Silent and Vocal, without Flash, even
                 // though the unit may turn out to have a flash.
-                return new List<AlarmVariableOnOffSignalizationType>() { AlarmVariableOnOffSignalizationType.Silent, AlarmVariableOnOffSignalizationType.Vocal };
+                return new List<AlarmVariableOnOffSignalizationType>() { AlarmVariableOnOffSignalizationType.Inactive, AlarmVariableOnOffSignalizationType.Vocal };
             }
         }
         public override IList<AlarmVariableProtectionWarning> AlarmVariableProtectionWarnings
@@ -44,7 +44,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // the protection warning choices.
                 if (AlarmUserParameters != null && AlarmFactoryOptions != null)
                     return AlarmUserParameters.GetAlarmVariableProtectionWarnings(AlarmFactoryOptions.AlarmHasVocal);
-                return new List<AlarmVariableProtectionWarning>() { AlarmVariableProtectionWarning.Silent, AlarmVariableProtectionWarning.Vocal };
+                return new List<AlarmVariableProtectionWarning>() { AlarmVariableProtectionWarning.Inactive, AlarmVariableProtectionWarning.Vocal };
             }
         }
         public override IList<AlarmVariableTriggeringInArmedPresence> AlarmVariableTriggeringsInArmedPresence
@@ -54,7 +54,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 if (AlarmUserParameters != null && AlarmFactoryOptions != null)
                     return AlarmUserParameters.GetAlarmVariableTriggeringsInArmedPresence(AlarmFactoryOptions.AlarmHasFlash, AlarmFactoryOptions.AlarmHasVocal);
                 // Unlike the on/off fallback, this one does include Flash, giving three entries.
-                return new List<AlarmVariableTriggeringInArmedPresence>() { AlarmVariableTriggeringInArmedPresence.Silent, AlarmVariableTriggeringInArmedPresence.Flash, AlarmVariableTriggeringInArmedPresence.Vocal };
+                return new List<AlarmVariableTriggeringInArmedPresence>() { AlarmVariableTriggeringInArmedPresence.Inactive, AlarmVariableTriggeringInArmedPresence.Flash, AlarmVariableTriggeringInArmedPresence.Vocal };
             }
         }
         public override IList<AlarmVariableIndicationType> AlarmVariableIndicationTypes
@@ -63,7 +63,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 if (AlarmUserParameters != null && AlarmFactoryOptions != null)
                     return AlarmUserParameters.GetAlarmVariableIndicationTypes(AlarmFactoryOptions.AlarmHasFlash, AlarmFactoryOptions.AlarmHasVocal);
-                return new List<AlarmVariableIndicationType>() { AlarmVariableIndicationType.No, AlarmVariableIndicationType.Yes };
+                return new List<AlarmVariableIndicationType>() { AlarmVariableIndicationType.Inactive, AlarmVariableIndicationType.Audible };
             }
         }
         public override IList<AlarmVariableFireAlarmSignalization> AlarmVariableFireAlarmSignalizationTypes
@@ -74,7 +74,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmUserParameters.GetAlarmVariableFireAlarmSignalizationTypes(AlarmFactoryOptions.AlarmHasFlash, AlarmFactoryOptions.AlarmHasVocal);
                 // Silent is the only fire signalling option offered until the options are loaded,
                 // so nothing audible can be picked early.
-                return new List<AlarmVariableFireAlarmSignalization>() { AlarmVariableFireAlarmSignalization.Silent };
+                return new List<AlarmVariableFireAlarmSignalization>() { AlarmVariableFireAlarmSignalization.Inactive };
             }
         }
         #region Constructor / Factory

@@ -439,7 +439,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemStatus.SystemMode;
                 }
 
-                return AlarmSystemSystemMode.Disarmed;
+                return AlarmSystemSystemMode.Stopped;
             }
 
             set
@@ -755,7 +755,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.EntryRoute;
                 }
 
-                return AlarmSystemFunctionState.Deactivated;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -780,7 +780,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.ExitRoute;
                 }
 
-                return AlarmSystemFunctionState.Deactivated;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -830,7 +830,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.InstallationModeAPTransmissionAutorisation;
                 }
 
-                return AlarmSystemFunctionState.Deactivated;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -932,7 +932,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.BlueLEDSignalization;
                 }
 
-                return AlarmSystemFunctionState.Activated;
+                return AlarmSystemFunctionState.Active;
             }
 
             set
@@ -1057,7 +1057,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.ProtectionActiveWarning;
                 }
 
-                return AlarmSystemFunctionState.Deactivated;
+                return AlarmSystemFunctionState.Inactive;
             }
             set
             {
@@ -1107,7 +1107,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.SoundIndicationWarning;
                 }
 
-                return AlarmSystemAudibleSoundIndication.ConfirmOperation;
+                return AlarmSystemAudibleSoundIndication.Audible;
             }
 
             set
@@ -1132,7 +1132,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.SoundIndicationDeterrence;
                 }
 
-                return AlarmSystemAudibleSoundIndication.ConfirmOperation;
+                return AlarmSystemAudibleSoundIndication.Audible;
             }
 
             set
@@ -1157,7 +1157,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.SoundIndicationPrealarm;
                 }
 
-                return AlarmSystemAudibleSoundIndication.ConfirmOperation;
+                return AlarmSystemAudibleSoundIndication.Audible;
             }
 
             set
@@ -1332,7 +1332,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.BellSoundingIntrusionTriggered;
                 }
 
-                return AlarmSystemFunctionState.Deactivated;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -1357,7 +1357,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.BellSoundingPZInhibition;
                 }
 
-                return AlarmSystemFunctionState.Deactivated;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -1382,7 +1382,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return AlarmSystemUserParameters.BellSoundingAttenuatedPower;
                 }
 
-                return AlarmSystemFunctionState.Deactivated;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -2004,7 +2004,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // inhibition state was already the requested one.
                 AlarmSystemLearning.SetConnectedAlarmInhibitionState(deviceIndex, isInhibited);
 
-                FireDeviceInhibitionStateChanged(TypeDevice.AlarmDevice, deviceIndex);
+                FireDeviceInhibitionStateChanged(TypeDevice.Alarm, deviceIndex);
             }
         }
 
@@ -2194,7 +2194,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 AlarmSystemLearning.SetConnectedCommandInhibitionState(deviceIndex, isInhibited);
 
-                FireDeviceInhibitionStateChanged(TypeDevice.CommandDevice, deviceIndex);
+                FireDeviceInhibitionStateChanged(TypeDevice.Command, deviceIndex);
             }
         }
 
@@ -2250,7 +2250,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Detector inhibition is an enum state, so only Activated counts as an anomaly. The SD
             // card check applies only to CARIR detectors.
             return (GetConnectedDetectorDefaultRadioAnomaly(connectedDetectorIndex) || GetConnectedDetectorPowerSupply1Anomaly(connectedDetectorIndex) ||
-                GetConnectedDetectorSelfMonitoringAnomaly(connectedDetectorIndex) || GetConnectedDetectorInhibited(connectedDetectorIndex) == AlarmSystemFunctionState.Activated ||
+                GetConnectedDetectorSelfMonitoringAnomaly(connectedDetectorIndex) || GetConnectedDetectorInhibited(connectedDetectorIndex) == AlarmSystemFunctionState.Active ||
                 (GetConnectedDetectorIsCarir(connectedDetectorIndex) && GetConnectedDetectorSdCardAnomaly(connectedDetectorIndex)));
         }
 
@@ -2378,7 +2378,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemLearning.GetConnectedDetectorInhibited(connectedDetectorIndex);
             }
 
-            return AlarmSystemFunctionState.Deactivated;
+            return AlarmSystemFunctionState.Inactive;
         }
 
         /// <summary>
@@ -2397,7 +2397,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 AlarmSystemLearning.SetConnectedDetectorInhibitionState(deviceIndex, isInhibited);
 
-                FireDeviceInhibitionStateChanged(TypeDevice.DetectorDevice, deviceIndex);
+                FireDeviceInhibitionStateChanged(TypeDevice.Detector, deviceIndex);
             }
         }
 
@@ -2485,7 +2485,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemLearning.GetConnectedDetectorDelay(connectedDetectorIndex);
             }
 
-            return DetectorDelay.NoDelay;
+            return DetectorDelay.Immediate;
         }
 
         /// <summary>
@@ -2524,7 +2524,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemLearning.GetConnectedDetectorEjected(connectedDetectorIndex);
             }
 
-            return AlarmSystemFunctionState.Deactivated;
+            return AlarmSystemFunctionState.Inactive;
         }
 
         /// <summary>
@@ -2544,7 +2544,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemLearning.GetConnectedDetectorEjectable(connectedDetectorIndex);
             }
 
-            return DetectorEjectableState.NotAuthorized;
+            return DetectorEjectableState.Unejectable;
         }
 
         /// <summary>
@@ -2583,7 +2583,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemLearning.GetConnectedDetectorDoorbell(connectedDetectorIndex);
             }
 
-            return AlarmSystemFunctionState.Deactivated;
+            return AlarmSystemFunctionState.Inactive;
         }
 
         /// <summary>
@@ -2725,7 +2725,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemLearning.GetConnectedDetectorViewSnapshot(connectedDetectorIndex);
             }
 
-            return AlarmSystemFunctionState.Deactivated;
+            return AlarmSystemFunctionState.Inactive;
         }
 
         /// <summary>
@@ -2810,7 +2810,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemLearning.GetInputCardDelay();
             }
 
-            return DetectorDelay.NoDelay;
+            return DetectorDelay.Immediate;
         }
 
         /// <summary>
@@ -3159,7 +3159,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 AlarmSystemLearning.SetConnectedTransmittorInhibitionState(deviceIndex, isInhibited);
 
-                FireDeviceInhibitionStateChanged(TypeDevice.GenericTransmittorDevice, deviceIndex);
+                FireDeviceInhibitionStateChanged(TypeDevice.TT, deviceIndex);
             }
         }
 
@@ -3333,7 +3333,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 AlarmSystemLearning.SetConnectedInorecInhibitionState(deviceIndex, isInhibited);
 
-                FireDeviceInhibitionStateChanged(TypeDevice.GenericTransceiverDevice, deviceIndex);
+                FireDeviceInhibitionStateChanged(TypeDevice.Inorec, deviceIndex);
             }
         }
 
@@ -4146,7 +4146,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 return AlarmSystemUserParameters.GetRelayAPAuthorisation();
             }
 
-            return AlarmSystemFunctionState.Deactivated;
+            return AlarmSystemFunctionState.Inactive;
         }
 
         /// <summary>
@@ -4182,7 +4182,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 return AlarmSystemUserParameters.GetWiredEntryProgrammation();
             }
-            return InputCardWiredEntryProgrammation.Unset;
+            return InputCardWiredEntryProgrammation.Inactive;
         }
 
         /// <summary>
@@ -4258,7 +4258,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         [ParameterLocking("RelayConfiguration1Lock", TypeMemoryArea.FactoryOptions)]
         public InputCardRelayConfiguration GetRelayConfiguration1()
         {
-            return GetRelayConfiguration(RelayConfiguration.First);
+            return GetRelayConfiguration(RelayConfiguration.Configuration1);
         }
 
         /// <summary>
@@ -4268,7 +4268,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         [ParameterLocking("RelayConfiguration2Lock", TypeMemoryArea.FactoryOptions)]
         public InputCardRelayConfiguration GetRelayConfiguration2()
         {
-            return GetRelayConfiguration(RelayConfiguration.Second);
+            return GetRelayConfiguration(RelayConfiguration.Configuration2);
         }
 
         /// <summary>
@@ -4297,7 +4297,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <param name="inputCardRelayConfiguration">The new first relay configuration.</param>
         public void SetRelayConfiguration1(InputCardRelayConfiguration inputCardRelayConfiguration)
         {
-            SetRelayConfiguration(RelayConfiguration.First, inputCardRelayConfiguration);
+            SetRelayConfiguration(RelayConfiguration.Configuration1, inputCardRelayConfiguration);
         }
 
         /// <summary>
@@ -4306,7 +4306,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <param name="inputCardRelayConfiguration">The new second relay configuration.</param>
         public void SetRelayConfiguration2(InputCardRelayConfiguration inputCardRelayConfiguration)
         {
-            SetRelayConfiguration(RelayConfiguration.Second, inputCardRelayConfiguration);
+            SetRelayConfiguration(RelayConfiguration.Configuration2, inputCardRelayConfiguration);
         }
 
         /// <summary>

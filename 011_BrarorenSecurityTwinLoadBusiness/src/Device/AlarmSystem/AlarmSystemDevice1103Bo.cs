@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem
@@ -26,7 +25,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <value>
         /// The alarm system rearmament.
         /// </value>
-        [ParameterLocking("SystemRearmamentLock", TypeMemoryArea.UserParametersMemoryArea)]
+        [ParameterLocking("SystemRearmamentLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState SystemRearmament
         {
             // Reads the value from the 1103 user parameters area; when that area is missing or is

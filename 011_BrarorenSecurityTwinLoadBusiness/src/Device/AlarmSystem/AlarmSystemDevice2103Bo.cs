@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 
@@ -57,7 +56,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <value>
         /// The active zones signalization.
         /// </value>
-        [ParameterLocking("ActiveZonesSignalizationLock", TypeMemoryArea.UserParametersMemoryArea)]
+        [ParameterLocking("ActiveZonesSignalizationLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemActiveZonesSignalizationType ActiveZonesSignalization
         {
             // Falls back to the enum default when the user parameters are not the 2103 layout,
@@ -82,7 +81,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <value>
         /// The radio anti-tamper system extended.
         /// </value>
-        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.UserParametersMemoryArea)]
+        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemAntiTamperDetectionSystemExtended RadioAntiTamperSystemExtended
         {
             // Shares the "RadioAntiTamperSystemLock" lock name with the non-extended anti-tamper
@@ -106,7 +105,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <value>
         /// The anti mask system extended.
         /// </value>
-        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.UserParametersMemoryArea)]
+        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemAntiTamperDetectionSystemExtended AntiMaskSystemExtended
         {
             // Shares the "AntiMaskSystemLock" lock name with the non-extended anti-mask setting;

@@ -5,7 +5,6 @@ using System.Globalization;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
@@ -105,7 +104,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <value>
         /// The anomaly sound signalization.
         /// </value>
-        [ParameterLocking("AnomalySoundSignalizationLock", TypeMemoryArea.UserParametersMemoryArea)]
+        [ParameterLocking("AnomalySoundSignalizationLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState AnomalySoundSignalization
         {
             // Returns the enum default unless the user parameters area is the 3103 layout.
@@ -305,7 +304,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Without that area, every detector reads as Disable.
-            return AlarmSystemFunctionState.Disable;
+            return AlarmSystemFunctionState.Inactive;
         }
 
         /// <summary>
@@ -348,7 +347,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Without the 1100 learning area, every detector's visibility reads as Disable.
-            return AlarmSystemFunctionState.Disable;
+            return AlarmSystemFunctionState.Inactive;
         }
 
         #endregion

@@ -7,6 +7,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
+    using CommandDeviceBo = Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.CommandDeviceBo;
 
     /// <summary>
     /// The business object corresponding to the 000 command device specified in the doors API, in client.

@@ -10,15 +10,12 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Command;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Database.Query;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
-using Braroren.Security.TwinLoad.BusinessObject;
-using Braroren.Security.TwinLoad.Common.Utils.Lib;
-using Braroren.Security.TwinLoad.Core.Assembly.CoreContract;
 using log4net;
+using CommandDeviceBo = Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.CommandDeviceBo;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Command
 {
@@ -262,7 +259,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.EnvelopeNumber;
                 }
 
-                return DetectorEnvelopeNumber.Unknown;
+                return DetectorEnvelopeNumber.ContextNotSet;
             }
             set
             {
@@ -411,11 +408,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration1);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key1);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration1, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key1, value);
             }
         }
 
@@ -424,11 +421,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration2);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key2);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration2, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key2, value);
             }
         }
 
@@ -437,11 +434,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration3);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key3);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration3, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key3, value);
             }
         }
 
@@ -450,11 +447,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration4);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key4);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration4, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key4, value);
             }
         }
 
@@ -463,11 +460,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration5);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key5);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration5, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key5, value);
             }
         }
 
@@ -476,11 +473,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration6);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key6);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration6, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key6, value);
             }
         }
 
@@ -489,11 +486,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration7);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key7);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration7, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key7, value);
             }
         }
 
@@ -502,11 +499,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration8);
+                return GetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key8);
             }
             set
             {
-                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.FunctionKeyConfiguration8, value);
+                SetFunctionKeyConfiguration(NumberFunctionKeyExtended.Key8, value);
             }
         }
 

@@ -9,6 +9,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
+    using CommandDeviceBo = Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.CommandDeviceBo;
 
     /// <summary>
     /// The business object corresponding to the 900 command device specified in the doors API, in client.
@@ -35,7 +36,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // Disabled is returned when the user parameters are not the 900 class, including
                 // when they are null, so a read never fails.
-                return (UserParameters as MemoryAreaCommandUserParameters900Bo)?.BacklightOnIrDetection ?? AlarmSystemFunctionState.Disabled;
+                return (UserParameters as MemoryAreaCommandUserParameters900Bo)?.BacklightOnIrDetection ?? AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -60,7 +61,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 // Falls back to Disabled under the same conditions as the backlight setting.
-                return (UserParameters as MemoryAreaCommandUserParameters900Bo)?.NormalModeVocaleLanguageActivation ?? AlarmSystemFunctionState.Disabled;
+                return (UserParameters as MemoryAreaCommandUserParameters900Bo)?.NormalModeVocaleLanguageActivation ?? AlarmSystemFunctionState.Inactive;
             }
 
             set

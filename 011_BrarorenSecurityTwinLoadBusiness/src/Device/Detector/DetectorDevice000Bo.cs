@@ -100,7 +100,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // Every parameter is reported as None, whatever the selector, so this detector hides
             // none of its settings.
-            return ParameterVisibility.None;
+            return ParameterVisibility.NotVisible;
         }
 
 

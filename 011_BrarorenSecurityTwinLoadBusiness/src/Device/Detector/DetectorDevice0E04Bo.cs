@@ -16,7 +16,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Carries the same TypeDevice as its base, DetectorDevice704Bo. The Descriptor value and the
     /// firmware filters tell it apart.
     /// </summary>
-    [TypeDevice(TypeDevice.DetectorDevice704)]
+    [TypeDevice(TypeDevice.Detector)]
     [Descriptor(2048 + 1024 + 512 + 4)]
     [FilterPrincipalFirmware(".Det-Ext-Basic", false)]
     [FilterRadioFirmware(".Radio-Det-Ext")]
@@ -43,7 +43,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// This property uses the "IndicationTypeAlarmLock" marker in the Configuration area,
         /// although its value is read from UserParameters.
         /// </summary>
-        [ParameterLockingAttribute("IndicationTypeAlarmLock", TypeMemoryArea.Configuration)]
+        [ParameterLockingAttribute("IndicationTypeAlarmLock", TypeMemoryArea.UserParameters)]
             public DetectorIndicationTypeAlarmExtended IndicationTypeAlarmExtended
             {
                 get

@@ -4,7 +4,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Detector;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Keypad;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
@@ -14,7 +13,7 @@ using System.Linq;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Detector
 {
-    [TypeDevice(TypeDevice.DetectorCarir)]
+    [TypeDevice(TypeDevice.Detector)]
     [Descriptor(1796)]
     [FilterPrincipalFirmware(".Det-Ext", false)]
     [FilterRadioFirmware(".Radio-Det-Ext")]
@@ -65,7 +64,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                            {
                                TypeMemoryArea.UserParameters,
                                TypeMemoryArea.Learning,
-                               TypeMemoryArea.FactoryOption,
+                               TypeMemoryArea.FactoryOptions,
                                TypeMemoryArea.Version,
                                TypeMemoryArea.AfterSalesService,
                                TypeMemoryArea.FactorySettings,
@@ -309,7 +308,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.HandBadgeRange;
                 }
 
-                return DetectorHandBadgeRange.Max;
+                return DetectorHandBadgeRange.Long;
             }
 
             set
@@ -334,7 +333,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.InhibitionSuppression;
                 }
 
-                return CarirFunctionState.Activated;
+                return CarirFunctionState.Active;
             }
 
             set
@@ -359,7 +358,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.DetectionMode;
                 }
 
-                return CarirFunctionState.Deactivated;
+                return CarirFunctionState.Inactive;
             }
 
             set
@@ -384,7 +383,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.AntiMaskSystem;
                 }
 
-                return CarirFunctionState.Deactivated;
+                return CarirFunctionState.Inactive;
             }
 
             set
@@ -459,7 +458,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.DetectionSensitivity;
                 }
 
-                return DetectorDetectionSensitivity.Standard;
+                return DetectorDetectionSensitivity.Medium;
             }
 
             set
@@ -484,7 +483,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.IndicationTypeAlarm;
                 }
 
-                return DetectorIndicationTypeAlarm.Silent;
+                return DetectorIndicationTypeAlarm.Inactive;
             }
 
             set
@@ -534,7 +533,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.TestModeDetectionVisualIndication;
                 }
 
-                return CarirFunctionState.Deactivated;
+                return CarirFunctionState.Inactive;
             }
 
             set
@@ -559,7 +558,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.WelcomingMessage;
                 }
 
-                return CarirFunctionState.Deactivated;
+                return CarirFunctionState.Inactive;
             }
 
             set
@@ -609,7 +608,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.MovieTakingIndication;
                 }
 
-                return DetectorMovieTakingIndication.Indication;
+                return DetectorMovieTakingIndication.Active;
             }
 
             set
@@ -634,7 +633,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.LightIndicationOnAlarm;
                 }
 
-                return CarirFunctionState.Deactivated;
+                return CarirFunctionState.Inactive;
             }
 
             set
@@ -659,7 +658,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.TestingMovie;
                 }
 
-                return DetectorTestingMovie.Activated;
+                return DetectorTestingMovie.Always;
             }
 
             set
@@ -684,7 +683,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.DistanceImageAuthorization;
                 }
 
-                return CarirFunctionStateReversed.Activated;
+                return CarirFunctionStateReversed.Active;
             }
 
             set
@@ -709,7 +708,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     return UserParameters.MovieLength;
                 }
 
-                return DetectorMovieLength.SixSec;
+                return DetectorMovieLength.SixSeconds;
             }
 
             set
@@ -871,42 +870,42 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 case 1:
                     {
-                        return CarirGroupAffectation.Zone1;
+                        return CarirGroupAffectation.FirstGroup;
                     }
 
                 case 2:
                     {
-                        return CarirGroupAffectation.Zone2;
+                        return CarirGroupAffectation.SecondGroup;
                     }
 
                 case 3:
                     {
-                        return CarirGroupAffectation.Zone3;
+                        return CarirGroupAffectation.ThirdGroup;
                     }
 
                 case 4:
                     {
-                        return CarirGroupAffectation.Zone4;
+                        return CarirGroupAffectation.FourthGroup;
                     }
 
                 case 5:
                     {
-                        return CarirGroupAffectation.Zone5;
+                        return CarirGroupAffectation.FifthGroup;
                     }
 
                 case 6:
                     {
-                        return CarirGroupAffectation.Zone6;
+                        return CarirGroupAffectation.SixthGroup;
                     }
 
                 case 7:
                     {
-                        return CarirGroupAffectation.Zone7;
+                        return CarirGroupAffectation.SeventhGroup;
                     }
 
                 case 8:
                     {
-                        return CarirGroupAffectation.Zone8;
+                        return CarirGroupAffectation.EighthGroup;
                     }
 
                 default:
@@ -1014,6 +1013,84 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Gets or sets the length of access codes in digits. The detector holds no access codes
+        /// memory area: the length reads 0 and is not stored.
+        /// </summary>
+        public byte AccessCodesLength
+        {
+            get
+            {
+                return 0;
+            }
+            set
+            {
+            }
+        }
+
+        /// <inheritdoc />
+        public string GetAccessCode(AccessCodeTypes type)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetAccessCode called.");
+            }
+
+            // No access codes memory area on this device.
+            return null;
+        }
+
+        /// <inheritdoc />
+        public bool GetAccessCodeIsDefault(AccessCodeTypes type)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetAccessCodeIsDefault called.");
+            }
+
+            return false;
+        }
+
+        /// <inheritdoc />
+        public string GetAccessCodeDefault(AccessCodeTypes type)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetAccessCodeDefault called.");
+            }
+
+            return string.Empty;
+        }
+
+        /// <inheritdoc />
+        public string GetAccessCodeDefault(AccessCodeTypes accessCodeTypes, int length)
+        {
+            return GetAccessCodeDefault(accessCodeTypes).Substring(0, length);
+        }
+
+        /// <inheritdoc />
+        public void SetAccessCode(AccessCodeTypes type, string code)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - SetAccessCode called.");
+            }
+
+            // No access codes memory area on this device: nothing is written.
+        }
+
+        /// <inheritdoc />
+        public byte AccessCodesLengthMin()
+        {
+            return 0;
+        }
+
+        /// <inheritdoc />
+        public byte AccessCodesLengthMax()
+        {
+            return 0;
         }
 
         /// <inheritdoc />
@@ -1147,13 +1224,13 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             MemoryAreaBo memoryAreaBo;
             // Every area is versioned against the camera detector type, the same type declared by
             // the class attribute.
-            var typeDevice = TypeDevice.DetectorCarir;
+            var typeDevice = TypeDevice.Detector;
 
             // Only non-optional keys are counted, so optional areas for this device type may be
             // present or absent without failing; the count must equal the seven default areas. For
             // example, seven mandatory areas plus one optional one pass, but six mandatory areas
             // fail even when an optional one is added.
-            if (MemoryBlocks.Keys.Count(p => !p.IsOptional(TypeDevice.DetectorCarir)) != DeviceDefaultMemoryAreas.Count)
+            if (MemoryBlocks.Keys.Count(p => !p.IsOptional(TypeDevice.Detector)) != DeviceDefaultMemoryAreas.Count)
             {
                 var message = GetType().Name + " - Method AssertMemoryBlocksAreCorrectAndUpdated - The property 'MemoryBlocks' does not match the expected size.";
                 m_Logger.Error(message);
@@ -1204,7 +1281,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             #region FactoryOptions
 
-            typeMemoryArea = TypeMemoryArea.FactoryOption;
+            typeMemoryArea = TypeMemoryArea.FactoryOptions;
 
             if (MemoryBlocks.TryGetValue(typeMemoryArea, out memoryAreaBo))
             {

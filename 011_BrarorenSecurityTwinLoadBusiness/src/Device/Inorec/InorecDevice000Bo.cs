@@ -17,7 +17,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// </summary>
     /// <inheritdoc cref="IInorecDeviceBo"/>
     /// <inheritdoc cref="InorecDeviceBo"/>
-    [TypeDevice(TypeDevice.InorecDevice)]
+    [TypeDevice(TypeDevice.Inorec)]
     [Descriptor(0x0000)]
     public sealed class InorecDevice000Bo : InorecDeviceBo, IInorecDeviceBo
     {
@@ -26,13 +26,13 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines when the acknowledgment report of a remote control is enabled.
         /// </summary>
-        [ParameterLocking("AcknowledgmentReportLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("AcknowledgmentReportLock", TypeMemoryArea.FactoryOptions)]
         public AlarmSystemFunctionState AcknowledgmentReport
         {
             // Older model: every parameter returns a fixed default and no memory area is read.
             get
             {
-                return AlarmSystemFunctionState.Enabled;
+                return AlarmSystemFunctionState.Active;
             }
 
             set
@@ -46,12 +46,12 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines when the radio anti-tamper system is enabled.
         /// </summary>
-        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.FactoryOptions)]
         public AlarmSystemFunctionState RadioAntiTamperSystem
         {
             get
             {
-                return AlarmSystemFunctionState.Enabled;
+                return AlarmSystemFunctionState.Active;
             }
 
             set
@@ -63,12 +63,12 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines if the dual band is enabled or not.
         /// </summary>
-        [ParameterLocking("DualBandControlLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("DualBandControlLock", TypeMemoryArea.FactoryOptions)]
         public DualBandControlType DualBandControl
         {
             get
             {
-                return DualBandControlType.Disabled;
+                return DualBandControlType.SingleBandControl;
             }
 
             set
@@ -80,12 +80,12 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines if the switchover by the radio contact is enabled.
         /// </summary>
-        [ParameterLocking("LineSwitchingRTCLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("LineSwitchingRTCLock", TypeMemoryArea.FactoryOptions)]
         public AlarmSystemFunctionState LineSwitchingRTC
         {
             get
             {
-                return AlarmSystemFunctionState.Disabled;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -97,12 +97,12 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines if the self-protection magnetoresistive sensor is active.
         /// </summary>
-        [ParameterLocking("InhibitionSelfProtectionMagnetoresistiveLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("InhibitionSelfProtectionMagnetoresistiveLock", TypeMemoryArea.FactoryOptions)]
         public AlarmSystemFunctionState InhibitionSelfProtectionMagnetoresistive
         {
             get
             {
-                return AlarmSystemFunctionState.Disabled;
+                return AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -114,7 +114,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 1 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration1Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration1Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration1
         {
             get
@@ -133,7 +133,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 2 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration2Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration2Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration2
         {
             get
@@ -150,7 +150,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 3 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration3Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration3Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration3
         {
             get
@@ -167,7 +167,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 4 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration4Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration4Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration4
         {
             get
@@ -184,7 +184,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 5 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration5Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration5Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration5
         {
             get
@@ -201,7 +201,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 6 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration6Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration6Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration6
         {
             get
@@ -218,7 +218,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 7 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration7Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration7Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration7
         {
             get
@@ -235,7 +235,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Gets or sets the INOREC relay 8 configuration.
         /// </summary>
-        [ParameterLocking("RelayConfiguration8Lock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RelayConfiguration8Lock", TypeMemoryArea.FactoryOptions)]
         public InorecRelayConfiguration RelayConfiguration8
         {
             get
@@ -342,7 +342,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         public ParameterVisibility GetParameterVisibility<TValue>(Expression<Func<InorecDevice502Bo, TValue>> selector)
         {
             // Every parameter is reported hidden for this model, whatever the selector picks.
-            return ParameterVisibility.Hidden;
+            return ParameterVisibility.NotVisible;
         }
         #endregion Operations
 

@@ -12,7 +12,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// Derived Device for Company 'Braroren' product TWINLOAD Device Type 'Inorec' and Device Index '1502'.
 	/// </summary>
     /// <inheritdoc cref="InorecDevice502Bo"/>
-    [TypeDevice(TypeDevice.InorecDevice)]
+    [TypeDevice(TypeDevice.Inorec)]
     [Descriptor(0x1502)]
     public class InorecDevice1502Bo : InorecDevice502Bo
     {

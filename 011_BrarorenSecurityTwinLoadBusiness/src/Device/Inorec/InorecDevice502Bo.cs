@@ -12,7 +12,7 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Inorec
 {
-    [TypeDevice(TypeDevice.Inorec502)]
+    [TypeDevice(TypeDevice.Inorec)]
     [Descriptor(1282)]
     public class InorecDevice502Bo : InorecDeviceBo, IInorecDeviceBo, IDeviceBo
     {
@@ -74,7 +74,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     TypeMemoryArea.UserParameters,
                     TypeMemoryArea.Learning,
                     TypeMemoryArea.FactoryOptions,
-                    TypeMemoryArea.Production1
+                    TypeMemoryArea.Production
                 };
             }
         }
@@ -102,7 +102,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // Before the user parameters are loaded this reads as Enabled; writes are ignored
                 // until then.
-                return UserParameters == null ? AlarmSystemFunctionState.Enabled : UserParameters.AcknowledgmentReport;
+                return UserParameters == null ? AlarmSystemFunctionState.Active : UserParameters.AcknowledgmentReport;
             }
 
             set
@@ -120,7 +120,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 // Defaults to Disabled while the user parameters are absent.
-                return UserParameters == null ? AlarmSystemFunctionState.Disabled : UserParameters.RadioAntiTamperSystem;
+                return UserParameters == null ? AlarmSystemFunctionState.Inactive : UserParameters.RadioAntiTamperSystem;
             }
 
             set
@@ -136,7 +136,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 // Defaults to Disabled while the user parameters are absent.
-                return UserParameters == null ? DualBandControlType.Disabled : UserParameters.DualBandControl;
+                return UserParameters == null ? DualBandControlType.SingleBandControl : UserParameters.DualBandControl;
             }
 
             set
@@ -152,7 +152,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 // Defaults to Disabled while the user parameters are absent.
-                return UserParameters == null ? AlarmSystemFunctionState.Disabled : UserParameters.LineSwitchingRTC;
+                return UserParameters == null ? AlarmSystemFunctionState.Inactive : UserParameters.LineSwitchingRTC;
             }
 
             set
@@ -169,7 +169,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // Unlike most parameters here this one defaults to Enabled when the user
                 // parameters are absent.
-                return UserParameters == null ? AlarmSystemFunctionState.Enabled : UserParameters.InhibitionSelfProtectionMagnetoresistive;
+                return UserParameters == null ? AlarmSystemFunctionState.Active : UserParameters.InhibitionSelfProtectionMagnetoresistive;
             }
 
             set
@@ -328,7 +328,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             MemoryAreaBo memoryArea;
-            const TypeDevice typeDevice = TypeDevice.Inorec502;
+            const TypeDevice typeDevice = TypeDevice.Inorec;
 
             // The typed properties are null until this method assigns them; every parameter getter
             // falls back to a default while UserParameters is null.
@@ -380,7 +380,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 throw new DeviceException("The expected 'FactoryOptions' memory area does not exist.");
             }
 
-            memoryAreaType = TypeMemoryArea.Production1;
+            memoryAreaType = TypeMemoryArea.Production;
             // Production must be assigned here before AddressInova, CodedReference or
             // ManufacturingDate can return device values; until then they give the stored address
             // or 0.

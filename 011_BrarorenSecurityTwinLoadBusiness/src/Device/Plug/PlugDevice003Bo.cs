@@ -13,7 +13,7 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug
 {
-	[TypeDeviceAttribute(TypeDevice.AlarmControlUnitPlug3)]
+	[TypeDeviceAttribute(TypeDevice.Plug)]
 	[DescriptorAttribute(3)]
 	public partial class PlugDevice003Bo : PlugDeviceBo, IPlugDeviceBo, IPluggableDevice003Bo
 	{
@@ -178,7 +178,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			// when no user parameters are bound.
 			get
 			{
-				return PlugUserParameters != null ? PlugUserParameters.RemoteMonitoringCall : AlarmSystemFunctionState.Enabled;
+				return PlugUserParameters != null ? PlugUserParameters.RemoteMonitoringCall : AlarmSystemFunctionState.Active;
 			}
 			set
 			{
@@ -270,7 +270,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			{
 				// The three media supervision switches fall back to Enabled when no user
 				// parameters are bound.
-				return PlugUserParameters != null ? PlugUserParameters.MediaSupervisionADSL : AlarmSystemFunctionState.Enabled;
+				return PlugUserParameters != null ? PlugUserParameters.MediaSupervisionADSL : AlarmSystemFunctionState.Active;
 			}
 			set
 			{
@@ -284,7 +284,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 		{
 			get
 			{
-				return PlugUserParameters != null ? PlugUserParameters.MediaSupervisionGSM : AlarmSystemFunctionState.Enabled;
+				return PlugUserParameters != null ? PlugUserParameters.MediaSupervisionGSM : AlarmSystemFunctionState.Active;
 			}
 			set
 			{
@@ -298,7 +298,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 		{
 			get
 			{
-				return PlugUserParameters != null ? PlugUserParameters.MediaSupervisionRTC : AlarmSystemFunctionState.Enabled;
+				return PlugUserParameters != null ? PlugUserParameters.MediaSupervisionRTC : AlarmSystemFunctionState.Active;
 			}
 			set
 			{
@@ -323,7 +323,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 		/// </summary>
 		public AlarmSystemVocalLanguage PlugVocalLanguage
 		{
-			get { return PlugUserParameters != null ? PlugUserParameters.PlugVocalLanguage : AlarmSystemVocalLanguage.Undefined; }
+			get { return PlugUserParameters != null ? PlugUserParameters.PlugVocalLanguage : AlarmSystemVocalLanguage.Unknown; }
 			set
 			{
 				if (PlugUserParameters != null)
@@ -711,7 +711,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 				// DHCP falls back to Enabled when no user parameters are bound.
 				return PlugUserParameters != null
 					? PlugUserParameters.DHCPServiceState
-					: AlarmSystemFunctionState.Enabled;
+					: AlarmSystemFunctionState.Active;
 			}
 			set
 			{
@@ -1375,7 +1375,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			MemoryAreaBo memoryArea;
 			// Every area is converted for this device type, so the casts below expect the versions
 			// that belong to AlarmControlUnitPlug3.
-			var type = TypeDevice.AlarmControlUnitPlug3;
+			var type = TypeDevice.Plug;
 
 			// Only non-optional blocks are counted, so extra optional areas are allowed, but the
 			// required count must equal the four entries of DeviceDefaultMemoryAreas; for example,

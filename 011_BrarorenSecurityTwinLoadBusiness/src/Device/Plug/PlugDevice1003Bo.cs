@@ -16,7 +16,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// parameter area. When the loaded area has another type, every getter returns a default and
     /// every setter does nothing.
     /// </summary>
-    [TypeDevice(TypeDevice.PlugDevice1003)]
+    [TypeDevice(TypeDevice.Plug)]
     [Descriptor(4096 + 3)]
     public class PlugDevice1003Bo : PlugDevice003Bo, IPluggableDevice1003Bo
     {

@@ -17,7 +17,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Carries the same TypeDevice value as PlugDevice1003Bo, so the two are set apart only by the
     /// Descriptor value or by their runtime type.
     /// </summary>
-    [TypeDevice(TypeDevice.PlugDevice1003)]
+    [TypeDevice(TypeDevice.Plug)]
     [Descriptor(8192 + 3)]
     public class PlugDevice2003Bo : PlugDevice1003Bo, IPluggableDevice2003Bo
     {
@@ -163,7 +163,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         return memory.Vds2465PermanentConnexion;
                     }
 
-                    return AlarmSystemFunctionState.Disabled;
+                    return AlarmSystemFunctionState.Inactive;
                 }
                 set
                 {
@@ -191,7 +191,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         return memory.IntrusionTransmissionDelay;
                     }
 
-                    return AlarmSystemFunctionState.Disabled;
+                    return AlarmSystemFunctionState.Inactive;
                 }
                 set
                 {

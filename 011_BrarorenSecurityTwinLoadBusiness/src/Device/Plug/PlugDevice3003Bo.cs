@@ -104,7 +104,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 MemoryAreaPlugUserParameters3003Bo memoryAreaPlugUser = PlugUserParameters as MemoryAreaPlugUserParameters3003Bo;
                 if (null != memoryAreaPlugUser) return memoryAreaPlugUser.VDSAddressAddition;
                 // Without 3003 parameters the address addition reports Off.
-                return AlarmSystemFunctionState.Off;
+                return AlarmSystemFunctionState.Inactive;
             }
             set
             {

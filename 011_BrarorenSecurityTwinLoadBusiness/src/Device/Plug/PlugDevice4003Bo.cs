@@ -40,7 +40,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaPlugUserParameters4003Bo memoryAreaPlugUser = PlugUserParameters as MemoryAreaPlugUserParameters4003Bo;
                 if (null != memoryAreaPlugUser) return memoryAreaPlugUser.DeviceNameVdsTransmission;
-                return AlarmSystemFunctionState.Off;
+                return AlarmSystemFunctionState.Inactive;
             }
             set
             {

@@ -13,7 +13,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// </summary>
     /// <inheritdoc cref="IRelayDeviceBo"/>
     /// <inheritdoc cref="RelayDeviceBo"/>
-    [TypeDevice(TypeDevice.RelayDevice)]
+    [TypeDevice(TypeDevice.Relay)]
     [Descriptor(0x0000)]
     public sealed class RelayDevice000Bo : RelayDeviceBo, IRelayDeviceBo
     {

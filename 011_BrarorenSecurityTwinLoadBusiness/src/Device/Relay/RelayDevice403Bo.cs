@@ -18,7 +18,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// </summary>
     /// <inheritdoc cref="RelayDevice000Bo"/>
     /// <inheritdoc cref="RelayDevice401Bo"/>
-    [TypeDevice(TypeDevice.RelayDevice)]
+    [TypeDevice(TypeDevice.Relay)]
     [Descriptor(0x0403)]
     public class RelayDevice403Bo : RelayDeviceBo, IRelayDeviceBo
     {
@@ -95,11 +95,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // device; its count is the number of mandatory areas checked by the assertion.
                 return new List<TypeMemoryArea>
                 {
-                    TypeMemoryArea.F,
-                    TypeMemoryArea.Lvu,
-                    TypeMemoryArea.Dvu,
-                    TypeMemoryArea.Lfo,
-                    TypeMemoryArea.U
+                    TypeMemoryArea.Production,
+                    TypeMemoryArea.UserParameters,
+                    TypeMemoryArea.FactoryOptions,
+                    TypeMemoryArea.FactoryOptions,
+                    TypeMemoryArea.UserParameters
                 };
             }
         }
@@ -107,7 +107,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines if the system must be silent (for inhibition mode) or acoustic warning.
         /// </summary>
-        [ParameterLocking("ModeChangeSignalingLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("ModeChangeSignalingLock", TypeMemoryArea.FactoryOptions)]
         public AlarmSystemFunctionState ModeChangeSignaling
         {
             get
@@ -115,7 +115,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // Default used when the user parameters area has not been mapped yet.
                 if (UserParameters == null)
                 {
-                    return AlarmSystemFunctionState.Enabled;
+                    return AlarmSystemFunctionState.Active;
                 }
                 return UserParameters.ModeChangeSignaling;
             }
@@ -134,7 +134,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines when the radio anti-tamper system is enabled.
         /// </summary>
-        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.FactoryOptions)]
         public AlarmSystemFunctionState RadioAntiTamperSystem
         {
             get
@@ -143,7 +143,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // Enabled.
                 if (UserParameters == null)
                 {
-                    return AlarmSystemFunctionState.Disabled;
+                    return AlarmSystemFunctionState.Inactive;
                 }
                 return UserParameters.RadioAntiTamperSystem;
             }
@@ -161,14 +161,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Determines if the self-protection magnetoresistive sensor is active.
         /// </summary>
-        [ParameterLocking("InhibitionSelfProtectionMagnetoresistiveLock", TypeMemoryArea.Dvu)]
+        [ParameterLocking("InhibitionSelfProtectionMagnetoresistiveLock", TypeMemoryArea.FactoryOptions)]
         public AlarmSystemFunctionState InhibitionSelfProtectionMagnetoresistive
         {
             get
             {
                 if (UserParameters == null)
                 {
-                    return AlarmSystemFunctionState.Enabled;
+                    return AlarmSystemFunctionState.Active;
                 }
                 return UserParameters.InhibitionSelfProtectionMagnetoresistive;
             }
@@ -263,11 +263,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 m_Logger.Info(GetType().Name + " - AssertMemoryBlocksAreCorrectAndUpdated called.");
             }
             MemoryAreaBo memoryArea;
-            var typeDevice = TypeDevice.RelayDevice;
+            var typeDevice = TypeDevice.Relay;
             // Optional areas are not counted, so this checks the mandatory count against
             // DeviceDefaultMemoryAreas; different areas with the same count still pass and fail
             // later by key.
-            if (MemoryBlocks.Keys.Where(x => !x.IsOptional(TypeDevice.RelayDevice)).Count() !=
+            if (MemoryBlocks.Keys.Where(x => !x.IsOptional(TypeDevice.Relay)).Count() !=
                 DeviceDefaultMemoryAreas.Count)
             {
                 // do not apply to optionals memory zones (but included to mandatory ones)!
@@ -276,7 +276,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 throw new DeviceException("The property 'MemoryBlocks' does not match the expected size.");
             }
 
-            var memTypeUt = TypeMemoryArea.Lvu;
+            var memTypeUt = TypeMemoryArea.UserParameters;
             if (MemoryBlocks.TryGetValue(memTypeUt, out memoryArea))
             {
                 // Lvu is replaced by its versioned form and cached as UserParameters, so the
@@ -296,7 +296,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             //
             // "Dvu" memory zone
             //
-            var memTypeDvu = TypeMemoryArea.Dvu;
+            var memTypeDvu = TypeMemoryArea.FactoryOptions;
             if (MemoryBlocks.TryGetValue(memTypeDvu, out memoryArea))
             {
                 // Dvu holds the factory options and is the area named by the ParameterLocking
@@ -310,7 +310,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 throw new DeviceException("The expected 'FactoryOptions' memory area does not exist.");
             }
 
-            var memTypeF = TypeMemoryArea.F;
+            var memTypeF = TypeMemoryArea.Production;
             if (MemoryBlocks.TryGetValue(memTypeF, out memoryArea))
             {
                 // Mapping F sets Production, which AddressInova, CodedReference and

@@ -8,7 +8,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Transmittor;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Application;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
@@ -22,7 +21,7 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor
 {
     /// <summary>Business object of 000 transmittor.</summary>
-	[TypeDevice(TypeDevice.TransmittorDevice)]
+	[TypeDevice(TypeDevice.TT)]
 	[Descriptor(0)]
 	public sealed class TransmittorDevice000Bo : TransmittorDeviceBo, ITransmittorDeviceBo, IPluggableDevice003Bo
     {
@@ -52,7 +51,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get { return base.SerialNumberPlug; }
         }
 
-        [ParameterLocking("VocalLanguageLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("VocalLanguageLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemVocalLanguage VocalLanguage
         {
             // The getters return fixed values and never read the memory areas, so a value passed
@@ -65,63 +64,63 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("SoundIndicationLevelLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("SoundIndicationLevelLock", TypeMemoryArea.UserParameters)]
         public byte SoundIndicationLevel
         {
             get { return 4; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("RadioAnomalyHandlingLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("RadioAnomalyHandlingLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState RadioAnomalyHandling
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("InstallationModeAPTransmissionAutorisationLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("InstallationModeAPTransmissionAutorisationLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState InstallationModeAPTransmissionAutorisation
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("LineSwitchingLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("LineSwitchingLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState LineSwitching
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("BlueLEDSignalizationLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("BlueLEDSignalizationLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState BlueLEDSignalization
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("RadioAntiTamperSystemLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState RadioAntiTamperSystem
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("AntiMaskSystemLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionState AntiMaskSystem
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("DualBandControlLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("DualBandControlLock", TypeMemoryArea.UserParameters)]
         public DualBandControlType DualBandControl
         {
-            get { return DualBandControlType.None; }
+            get { return DualBandControlType.SingleBandControl; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("AccessCodesLengthLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("AccessCodesLengthLock", TypeMemoryArea.UserParameters)]
         public byte AccessCodesLength
         {
             get { return 0; }
@@ -188,60 +187,60 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
         public AlarmSystemFunctionState PlugCameraHighDefinition
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
         }
 
-        [ParameterLocking("TensionAnomaliesTransmissionLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("TensionAnomaliesTransmissionLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState TensionAnomaliesTransmission
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
 
-        [ParameterLocking("IPMediaTypeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("IPMediaTypeLock", TypeMemoryArea.UserParametersPlug)]
         public PlugIPMediaType IPMediaType
         {
             get { return PlugIPMediaType.None; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("VocalMediaTypeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("VocalMediaTypeLock", TypeMemoryArea.UserParametersPlug)]
         public PlugVocalMediaType VocalMediaType
         {
             get { return PlugVocalMediaType.None; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("OnOffTransmissionLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("OnOffTransmissionLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState OnOffTransmission
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("OperationModeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("OperationModeLock", TypeMemoryArea.UserParametersPlug)]
         public PlugOperationMode OperationMode
         {
             get { return PlugOperationMode.None; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("RemoteMonitoringCallLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("RemoteMonitoringCallLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState RemoteMonitoringCall
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CallCycleLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CallCycleLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState CallCycle
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("FirstCallCycleHourLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("FirstCallCycleHourLock", TypeMemoryArea.UserParametersPlug)]
         public byte FirstCallCycleHour
         {
             get { return 0; }
@@ -251,14 +250,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// The minute shares the hour's lock name, so locking one locks both.
         /// </summary>
-        [ParameterLocking("FirstCallCycleHourLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("FirstCallCycleHourLock", TypeMemoryArea.UserParametersPlug)]
         public byte FirstCallCycleMinute
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CallCyclePeriodeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CallCyclePeriodeLock", TypeMemoryArea.UserParametersPlug)]
         public PlugCallCyclePeriode CallCyclePeriode
         {
             get { return PlugCallCyclePeriode.None; }
@@ -269,152 +268,152 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// The periodicity shares CallCyclePeriodeLock with CallCyclePeriode. It reports 1, not 0,
         /// which matches BackupCyclicCallPeriodicity below.
         /// </summary>
-        [ParameterLocking("CallCyclePeriodeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CallCyclePeriodeLock", TypeMemoryArea.UserParametersPlug)]
         public byte CallCyclePeriodicity
         {
             get { return 1; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MediaSupervisionADSLLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MediaSupervisionADSLLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState MediaSupervisionADSL
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MediaSupervisionGSMLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MediaSupervisionGSMLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState MediaSupervisionGSM
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MediaSupervisionRTCLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MediaSupervisionRTCLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState MediaSupervisionRTC
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("RTCDiallingCodeForPABXExitLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("RTCDiallingCodeForPABXExitLock", TypeMemoryArea.UserParametersPlug)]
         public String RTCDiallingCodeForPABXExit
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("RingbellsNumberBeforeRTCPickupLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("RingbellsNumberBeforeRTCPickupLock", TypeMemoryArea.UserParametersPlug)]
         public byte RingbellsNumberBeforeRTCPickup
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("RingbellsNumberDoubleCallLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("RingbellsNumberDoubleCallLock", TypeMemoryArea.UserParametersPlug)]
         public byte RingbellsNumberDoubleCall
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CorrespondentCallCycle1Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CorrespondentCallCycle1Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCallCycle CorrespondentCallCycle1
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CorrespondentCallCycle2Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CorrespondentCallCycle2Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCallCycle CorrespondentCallCycle2
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CorrespondentCallCycle3Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CorrespondentCallCycle3Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCallCycle CorrespondentCallCycle3
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("Correspondent1Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent1Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent1
         {
             // Every correspondent getter goes through GetCorrespondent, which returns null for
             // every index, so all eight slots read as empty.
-            get { return GetCorrespondent(NumberCorrespondent.Number1); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent1); }
             // Setting any slot sends the name "SetCorrespondent" to the handler rather than the
             // accessor name, because GetCurrentMethod is evaluated inside SetCorrespondent.
-            set { SetCorrespondent(NumberCorrespondent.Number1, value); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent1, value); }
         }
 
-        [ParameterLocking("Correspondent2Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent2Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent2
         {
-            get { return GetCorrespondent(NumberCorrespondent.Number2); }
-            set { SetCorrespondent(NumberCorrespondent.Number2, value); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent2); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent2, value); }
         }
 
-        [ParameterLocking("Correspondent3Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent3Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent3
         {
-            get { return GetCorrespondent(NumberCorrespondent.Number3); }
-            set { SetCorrespondent(NumberCorrespondent.Number3, value); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent3); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent3, value); }
         }
 
-        [ParameterLocking("Correspondent4Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent4Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent4
         {
-            get { return GetCorrespondent(NumberCorrespondent.Number4); }
-            set { SetCorrespondent(NumberCorrespondent.Number4, value); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent4); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent4, value); }
         }
 
-        [ParameterLocking("Correspondent5Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent5Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent5
         {
-            get { return GetCorrespondent(NumberCorrespondent.Number5); }
-            set { SetCorrespondent(NumberCorrespondent.Number5, value); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent5); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent5, value); }
         }
 
-        [ParameterLocking("Correspondent6Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent6Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent6
         {
-            get { return GetCorrespondent(NumberCorrespondent.Number6); }
-            set { SetCorrespondent(NumberCorrespondent.Number6, value); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent6); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent6, value); }
         }
 
-        [ParameterLocking("Correspondent7Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent7Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent7
         {
-            get { return GetCorrespondent(NumberCorrespondent.Number7); }
-            set { SetCorrespondent(NumberCorrespondent.Number7, value); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent7); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent7, value); }
         }
 
-        [ParameterLocking("Correspondent8Lock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Correspondent8Lock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondent Correspondent8
         {
-            get { return GetCorrespondent(NumberCorrespondent.Number8); }
-            set { SetCorrespondent(NumberCorrespondent.Number8, value); }
+            get { return GetCorrespondent(NumberCorrespondent.Correspondent8); }
+            set { SetCorrespondent(NumberCorrespondent.Correspondent8, value); }
         }
 
-        [ParameterLocking("CorrespondentSystemLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CorrespondentSystemLock", TypeMemoryArea.UserParametersPlug)]
         public PlugCorrespondentSystem CorrespondentSystem
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("GSMAntennaTypeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("GSMAntennaTypeLock", TypeMemoryArea.UserParametersPlug)]
         public PlugGSMAntennaType GSMAntennaType
         {
             // Ant1 is reported as the fixed antenna type.
-            get { return PlugGSMAntennaType.Ant1; }
+            get { return PlugGSMAntennaType.Internal; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
         
-        [ParameterLocking("RingbellsNumberBeforeGSMPickupLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("RingbellsNumberBeforeGSMPickupLock", TypeMemoryArea.UserParametersPlug)]
         public byte RingbellsNumberBeforeGSMPickup
         {
             // Three rings is the fixed default reported.
@@ -422,7 +421,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("GSMPINCodeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("GSMPINCodeLock", TypeMemoryArea.UserParametersPlug)]
         public String GSMPINCode
         {
             get { return string.Empty; }
@@ -432,70 +431,70 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// The PUK shares GSMPINCodeLock with the PIN.
         /// </summary>
-        [ParameterLocking("GSMPINCodeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("GSMPINCodeLock", TypeMemoryArea.UserParametersPlug)]
         public String GSMPUKCode
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("GPRSParametersLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("GPRSParametersLock", TypeMemoryArea.UserParametersPlug)]
         public String GPRSParameterAccessPointName
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("GPRSParametersLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("GPRSParametersLock", TypeMemoryArea.UserParametersPlug)]
         public String GPRSParameterLogin
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("GPRSParametersLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("GPRSParametersLock", TypeMemoryArea.UserParametersPlug)]
         public String GPRSParameterPassword
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MMSParametersLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MMSParametersLock", TypeMemoryArea.UserParametersPlug)]
         public String MMSParameterAccessPointName
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MMSParametersLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MMSParametersLock", TypeMemoryArea.UserParametersPlug)]
         public String MMSParameterLogin
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MMSParametersLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MMSParametersLock", TypeMemoryArea.UserParametersPlug)]
         public String MMSParameterPassword
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MMSParametersLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MMSParametersLock", TypeMemoryArea.UserParametersPlug)]
         public String MMSParameterGateway
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MMSParameterUrlLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MMSParameterUrlLock", TypeMemoryArea.UserParametersPlug)]
         public String MMSParameterUrl
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("MMSParameterPortLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("MMSParameterPortLock", TypeMemoryArea.UserParametersPlug)]
         public UInt16 MMSParameterPort
         {
             // This fixed port is returned as-is and does not depend on any memory area.
@@ -503,86 +502,86 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CreditMonitoringStateLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CreditMonitoringStateLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState CreditMonitoringState
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CreditMonitoringLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CreditMonitoringLock", TypeMemoryArea.UserParametersPlug)]
         public PlugCreditMonitoringCallProtocol CreditMonitoringCallType
         {
             // This fixed protocol is not in the list returned by
             // PlugVariableCreditMonitoringCallProtocol, which is always empty.
-            get { return PlugCreditMonitoringCallProtocol.GSMSMSTB; }
+            get { return PlugCreditMonitoringCallProtocol.SMS; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CreditMonitoringLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CreditMonitoringLock", TypeMemoryArea.UserParametersPlug)]
         public String CreditMonitoringNumber
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("CreditMonitoringLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("CreditMonitoringLock", TypeMemoryArea.UserParametersPlug)]
         public String CreditMonitoringText
         {
             get { return string.Empty; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("SIMValidityStateLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("SIMValidityStateLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState SIMValidityState
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("SIMValidityDateLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("SIMValidityDateLock", TypeMemoryArea.UserParametersPlug)]
         public PlugSimValidityDate SIMValidityDate
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("DHCPServiceStateLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("DHCPServiceStateLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState DHCPServiceState
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("StaticIPAddressLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("StaticIPAddressLock", TypeMemoryArea.UserParametersPlug)]
         public PlugNetworkAddress StaticIPAddress
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("StaticSubnetMaskLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("StaticSubnetMaskLock", TypeMemoryArea.UserParametersPlug)]
         public PlugNetworkAddress StaticSubnetMask
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("StaticGatewayAddressLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("StaticGatewayAddressLock", TypeMemoryArea.UserParametersPlug)]
         public PlugNetworkAddress StaticGatewayAddress
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("PrimaryDNSAddressLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("PrimaryDNSAddressLock", TypeMemoryArea.UserParametersPlug)]
         public PlugNetworkAddress PrimaryDNSAddress
         {
             get { return null; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }   
 
-        [ParameterLocking("SecondaryDNSAddressLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("SecondaryDNSAddressLock", TypeMemoryArea.UserParametersPlug)]
         public PlugNetworkAddress SecondaryDNSAddress
         {
             get { return null; }
@@ -606,43 +605,43 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
         public PlugDownloadAccessType DownloadAccessInstaller
         {
-            get { return PlugDownloadAccessType.NothingNoStart; }
+            get { return PlugDownloadAccessType.Forbidden; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
         public PlugDownloadAccessType DownloadAccessMonitoringOperator
         {
-            get { return PlugDownloadAccessType.NothingNoStart; }
+            get { return PlugDownloadAccessType.Forbidden; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
         public AlarmSystemFunctionState DownloadAccessClient
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
         public AlarmSystemFunctionState AlarmMovieSaving
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
         public AlarmSystemFunctionState AlarmRouting
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
         public AlarmSystemFunctionState AutomaticTimeAdjustement
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
         public AlarmSystemFunctionState AutomaticConnexionToMonitor
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
@@ -664,35 +663,35 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("SectorTransmissionDelayLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("SectorTransmissionDelayLock", TypeMemoryArea.UserParametersPlug)]
         public Byte SectorTransmissionDelay
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("TimezoneInformationLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("TimezoneInformationLock", TypeMemoryArea.UserParametersPlug)]
         public PlugTimezoneInformation TimezoneInformation
         {
             get { return PlugTimezoneInformation.None; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("Vds2465ConnexionPortLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Vds2465ConnexionPortLock", TypeMemoryArea.UserParametersPlug)]
         public UInt16 Vds2465ConnexionPort
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("Vds2465EncryptionKeyNumberLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Vds2465EncryptionKeyNumberLock", TypeMemoryArea.UserParametersPlug)]
         public UInt16 Vds2465EncryptionKeyNumber
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("Vds2465EncryptionKeyLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Vds2465EncryptionKeyLock", TypeMemoryArea.UserParametersPlug)]
         public byte[] Vds2465EncryptionKey
         {
             // Each read allocates a fresh all-zero array of Vds2465EncryptionKeyLength() bytes, so
@@ -701,17 +700,17 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("Vds2465PermanentConnexionLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Vds2465PermanentConnexionLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState Vds2465PermanentConnexion
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("IntrusionTransmissionDelayLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("IntrusionTransmissionDelayLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState IntrusionTransmissionDelay
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
@@ -720,28 +719,28 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get { return 0; }
         }
 
-        [ParameterLocking("VDSAddressAdditionLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("VDSAddressAdditionLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState VDSAddressAddition
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("VDSIPGPRSPortLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("VDSIPGPRSPortLock", TypeMemoryArea.UserParametersPlug)]
         public UInt16 VDSIPPort
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("VDSIPGPRSPortLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("VDSIPGPRSPortLock", TypeMemoryArea.UserParametersPlug)]
         public UInt16 VDSGPRSPort
         {
             get { return 0; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("BackupCyclicCallConditionLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("BackupCyclicCallConditionLock", TypeMemoryArea.UserParametersPlug)]
         public PlugBackupCyclicCallConditionType BackupCyclicCallCondition
         {
             // ByIP is reported as the fixed backup cyclic-call condition.
@@ -749,14 +748,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("BackupCyclicCallPeriodLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("BackupCyclicCallPeriodLock", TypeMemoryArea.UserParametersPlug)]
         public PlugCallCyclePeriode BackupCyclicCallPeriod
         {
             get { return PlugCallCyclePeriode.None; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
-        [ParameterLocking("BackupCyclicCallPeriodLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("BackupCyclicCallPeriodLock", TypeMemoryArea.UserParametersPlug)]
         public byte BackupCyclicCallPeriodicity
         {
             // This matches CallCyclePeriodicity's fixed 1.
@@ -767,17 +766,17 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// This uses the same lock as VDSAddressAddition, so the two are locked together.
         /// </summary>
-        [ParameterLocking("VDSAddressAdditionLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("VDSAddressAdditionLock", TypeMemoryArea.UserParametersPlug)]
         public AlarmSystemFunctionState DeviceNameVdsTransmission
         {
-            get { return AlarmSystemFunctionState.Off; }
+            get { return AlarmSystemFunctionState.Inactive; }
             set { SetParameterForDeprecatedDevice(MethodBase.GetCurrentMethod().Name, value); }
         }
 
         /// <summary>
         /// This shares the VDS 2465 key's lock, so locking one key locks the other.
         /// </summary>
-        [ParameterLocking("Vds2465EncryptionKeyLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Vds2465EncryptionKeyLock", TypeMemoryArea.UserParametersPlug)]
         public byte[] VdsSecurIpInitializationKey
         {
             // Like Vds2465EncryptionKey, each read returns a new zeroed array with the length from
@@ -1040,7 +1039,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>Gets a function key configuration.</summary>
         /// <param name="functionKey">The function key number.</param>
         /// <returns>Function key configuration.</returns>
-        [ParameterLocking("FunctionKeyConfigurationLock", TypeMemoryArea.TransmittorParameters)]
+        [ParameterLocking("FunctionKeyConfigurationLock", TypeMemoryArea.UserParameters)]
         public AlarmSystemFunctionKeyConfiguration GetFunctionKeyConfiguration(NumberFunctionKey functionKey)
         {
             if (m_Logger.IsInfoEnabled)
@@ -1186,7 +1185,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>Gets the value of the FSK code according to the type specified.</summary>
         /// <param name="fskCodeType">The type of code FSK sought.</param>
         /// <returns>Value of the FSK code.</returns>
-        [ParameterLocking("FSKCodeLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("FSKCodeLock", TypeMemoryArea.UserParametersPlug)]
         public byte GetFSKCode(PlugFSKCode fskCodeType)
         {
             if (m_Logger.IsInfoEnabled)
@@ -1409,7 +1408,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             return MemoryAreaPlugUserParameters2003Bo.Vds2465AlarmAddressMax;
         }
 
-        [ParameterLocking("Vds2465AlarmAddressLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Vds2465AlarmAddressLock", TypeMemoryArea.UserParametersPlug)]
         public String GetVds2465AlarmAddress(PlugVds2465AlarmAddress vds2465AlarmAddressType)
         {
             if (m_Logger.IsInfoEnabled)
@@ -1489,7 +1488,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// The SecurIP getter uses the VDS 2465 lock name, so both address families lock together.
         /// </summary>
-        [ParameterLocking("Vds2465AlarmAddressLock", TypeMemoryArea.PlugUserParameters003)]
+        [ParameterLocking("Vds2465AlarmAddressLock", TypeMemoryArea.UserParametersPlug)]
         public int GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress vdsSecurIpAlarmAddressType)
         {
             if (m_Logger.IsInfoEnabled)
@@ -1636,7 +1635,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // The list always holds just Undefined, whatever modem flags are passed, so callers
             // never get an empty list.
-            var callProtocolsList = new List<PlugVariableCorrespondentCallProtocol> { PlugVariableCorrespondentCallProtocol.Undefined };
+            var callProtocolsList = new List<PlugVariableCorrespondentCallProtocol> { PlugVariableCorrespondentCallProtocol.Inactive };
             return callProtocolsList;
         }
 
@@ -1657,7 +1656,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         public ParameterVisibility GetParameterVisibility<TValue>(System.Linq.Expressions.Expression<Func<TransmittorDevice207Bo, TValue>> selector)
         {
             // This returns Global for every selector, and the selector is never evaluated.
-            return ParameterVisibility.Global;
+            return ParameterVisibility.ReadWrite;
         }
         #endregion Protected Instance Methods
     }

@@ -14,14 +14,9 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Transmittor;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Video;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Reporting;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Event;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Memory;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Transmittor;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor
@@ -31,7 +26,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// The manufacturing date has to be between 2010/01/01 and 2134/12/31 in order to be able to correctly decode 
     /// the coded reference of the device.
     /// </summary>
-    [TypeDevice(TypeDevice.Radio)]
+    [TypeDevice(TypeDevice.TT)]
     [Descriptor(519)]
     [FilterPrincipalFirmware(".TT-SEP", false)]
     [FilterPrincipalFirmware(".Plug", true)]
@@ -1386,7 +1381,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Check if the given memoryBlocks include the AccessCodes area, and create a new memory area from the corresponding memory block
-            deviceType = TypeDevice.Radio;
+            deviceType = TypeDevice.TT;
             memoryArea = TypeMemoryArea.AccessCodes;
             if (MemoryBlocks.TryGetValue(memoryArea, out memoryBlock))
             {
@@ -1404,7 +1399,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Check if the given memoryBlocks include the Learning area, and create a new memory area from the corresponding memory block
-            deviceType = TypeDevice.Radio;
+            deviceType = TypeDevice.TT;
             memoryArea = TypeMemoryArea.Learning;
             if (MemoryBlocks.TryGetValue(memoryArea, out memoryBlock))
             {
@@ -1418,7 +1413,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Check if the given memoryBlocks include the UserParameters area, and create a new memory area from the corresponding memory block
-            deviceType = TypeDevice.Radio;
+            deviceType = TypeDevice.TT;
             memoryArea = TypeMemoryArea.UserParameters;
             if (MemoryBlocks.TryGetValue(memoryArea, out memoryBlock))
             {
@@ -1432,7 +1427,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Check if the given memoryBlocks include the Status area, and create a new memory area from the corresponding memory block
-            deviceType = TypeDevice.Radio;
+            deviceType = TypeDevice.TT;
             memoryArea = TypeMemoryArea.Status;
             if (MemoryBlocks.TryGetValue(memoryArea, out memoryBlock))
             {
@@ -1488,7 +1483,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Check if the given memoryBlocks include the FactoryOptions area, and create a new memory area from the corresponding memory block
-            deviceType = TypeDevice.Radio;
+            deviceType = TypeDevice.TT;
             memoryArea = TypeMemoryArea.FactoryOptions;
             if (MemoryBlocks.TryGetValue(memoryArea, out memoryBlock))
             {
@@ -1502,7 +1497,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             // Check if the given memoryBlocks include the Production area, and create a new memory area from the corresponding memory block
-            deviceType = TypeDevice.Radio;
+            deviceType = TypeDevice.TT;
             memoryArea = TypeMemoryArea.Production;
             if (MemoryBlocks.TryGetValue(memoryArea, out memoryBlock))
             {
@@ -1750,7 +1745,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return UserParameters != null ? UserParameters.RadioAnomalyHandling : AlarmSystemFunctionState.Enabled;
+                return UserParameters != null ? UserParameters.RadioAnomalyHandling : AlarmSystemFunctionState.Active;
             }
 
             set
@@ -1770,7 +1765,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return UserParameters != null ? UserParameters.InstallationModeAPTransmissionAutorisation : AlarmSystemFunctionState.Enabled;
+                return UserParameters != null ? UserParameters.InstallationModeAPTransmissionAutorisation : AlarmSystemFunctionState.Active;
             }
 
             set
@@ -1791,7 +1786,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return UserParameters != null ? UserParameters.LineSwitching : AlarmSystemFunctionState.Enabled;
+                return UserParameters != null ? UserParameters.LineSwitching : AlarmSystemFunctionState.Active;
             }
 
             set
@@ -1811,7 +1806,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return UserParameters != null ? UserParameters.BlueLEDSignalization : AlarmSystemFunctionState.Enabled;
+                return UserParameters != null ? UserParameters.BlueLEDSignalization : AlarmSystemFunctionState.Active;
             }
 
             set
@@ -1831,7 +1826,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return UserParameters != null ? UserParameters.RadioAntiTamperSystem : AlarmSystemFunctionState.Disabled;
+                return UserParameters != null ? UserParameters.RadioAntiTamperSystem : AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -1851,7 +1846,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return UserParameters != null ? UserParameters.AntiMaskSystem : AlarmSystemFunctionState.Disabled;
+                return UserParameters != null ? UserParameters.AntiMaskSystem : AlarmSystemFunctionState.Inactive;
             }
 
             set
@@ -1872,7 +1867,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return UserParameters != null ? UserParameters.DualBandControl : DualBandControlType.Small;
+                return UserParameters != null ? UserParameters.DualBandControl : DualBandControlType.SingleBandControl;
             }
 
             set
@@ -2039,7 +2034,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.PlugCameraHighDefinition;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.PlugCameraHighDefinition;
             }
         }
 
@@ -2051,7 +2046,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.TensionAnomaliesTransmission;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.TensionAnomaliesTransmission;
             }
             
             set
@@ -2113,7 +2108,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.OnOffTransmission;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.OnOffTransmission;
             }
             
             set
@@ -2133,7 +2128,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? PlugOperationMode.Unknown : PlugUserParameters.OperationMode;
+                return PlugUserParameters == null ? PlugOperationMode.None : PlugUserParameters.OperationMode;
             }
             
             set
@@ -2153,7 +2148,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Enabled : PlugUserParameters.RemoteMonitoringCall;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Active : PlugUserParameters.RemoteMonitoringCall;
             }
             
             set
@@ -2173,7 +2168,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.CallCycle;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.CallCycle;
             }
             
             set
@@ -2233,7 +2228,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? PlugCallCyclePeriode.Hourly : PlugUserParameters.CallCyclePeriode;
+                return PlugUserParameters == null ? PlugCallCyclePeriode.Hour : PlugUserParameters.CallCyclePeriode;
             }
             
             set
@@ -2273,7 +2268,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Enabled : PlugUserParameters.MediaSupervisionADSL;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Active : PlugUserParameters.MediaSupervisionADSL;
             }
             
             set
@@ -2293,7 +2288,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Enabled : PlugUserParameters.MediaSupervisionGSM;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Active : PlugUserParameters.MediaSupervisionGSM;
             }
             
             set
@@ -2313,7 +2308,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Enabled : PlugUserParameters.MediaSupervisionRTC;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Active : PlugUserParameters.MediaSupervisionRTC;
             }
             
             set
@@ -2569,7 +2564,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? PlugGSMAntennaType.Classic : PlugUserParameters.GSMAntennaType;
+                return PlugUserParameters == null ? PlugGSMAntennaType.Internal : PlugUserParameters.GSMAntennaType;
             }
             
             set
@@ -2830,7 +2825,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.CreditMonitoringState;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.CreditMonitoringState;
             }
             
             set
@@ -2850,7 +2845,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? PlugCreditMonitoringCallProtocol.GSM : PlugUserParameters.CreditMonitoringCallType;
+                return PlugUserParameters == null ? PlugCreditMonitoringCallProtocol.Vocal : PlugUserParameters.CreditMonitoringCallType;
             }
             
             set
@@ -2910,7 +2905,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.SIMValidityState;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.SIMValidityState;
             }
             
             set
@@ -2950,7 +2945,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Enabled : PlugUserParameters.DHCPServiceState;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Active : PlugUserParameters.DHCPServiceState;
             }
             
             set
@@ -3159,7 +3154,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.DownloadAccessClient;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.DownloadAccessClient;
             }
             
             set
@@ -3181,7 +3176,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.AlarmMovieSaving;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.AlarmMovieSaving;
             }
             
             set
@@ -3203,7 +3198,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.AlarmRouting;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.AlarmRouting;
             }
             
             set
@@ -3225,7 +3220,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.AutomaticTimeAdjustement;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.AutomaticTimeAdjustement;
             }
             
             set
@@ -3247,7 +3242,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {			
             get 
             {
-                return PlugUserParameters == null ? AlarmSystemFunctionState.Disabled : PlugUserParameters.AutomaticConnexionToMonitor;
+                return PlugUserParameters == null ? AlarmSystemFunctionState.Inactive : PlugUserParameters.AutomaticConnexionToMonitor;
             }
             
             set
@@ -3371,7 +3366,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 {
                     return userParameters2003Bo.TimezoneInformation;
                 }
-                return PlugTimezoneInformation.UTC;
+                return PlugTimezoneInformation.Utc;
             }
             
             set
@@ -3487,7 +3482,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 {
                     return userParameters2003Bo.Vds2465PermanentConnexion;
                 }
-                return AlarmSystemFunctionState.Disabled;
+                return AlarmSystemFunctionState.Inactive;
             }
             
             set
@@ -3515,7 +3510,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 {
                     return userParameters2003Bo.IntrusionTransmissionDelay;
                 }
-                return AlarmSystemFunctionState.Disabled;
+                return AlarmSystemFunctionState.Inactive;
             }
             
             set
@@ -3572,7 +3567,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 {
                     return userParameters3003Bo.VDSAddressAddition;
                 }
-                return AlarmSystemFunctionState.Disabled;
+                return AlarmSystemFunctionState.Inactive;
             }
             
             set
@@ -3684,7 +3679,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 {
                     return userParameters3003Bo.BackupCyclicCallPeriod;
                 }
-                return PlugCallCyclePeriode.Hourly;
+                return PlugCallCyclePeriode.Hour;
             }
             
             set
@@ -3740,7 +3735,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 {
                     return userParameters4003Bo.DeviceNameVdsTransmission;
                 }
-                return AlarmSystemFunctionState.Disabled;
+                return AlarmSystemFunctionState.Inactive;
             }
             
             set
@@ -3795,7 +3790,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 // When there is no video area, the default video mode is plug and play.
-                return PlugUserParametersVideo != null ? PlugUserParametersVideo.VideoMode : AlarmSystemVideoMode.PluginAndPlay;
+                return PlugUserParametersVideo != null ? PlugUserParametersVideo.VideoMode : AlarmSystemVideoMode.PlugAndPlayTotal;
             }
             
             set
@@ -4032,7 +4027,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // one selectable protocol.
             return new List<PlugVariableCorrespondentCallProtocol>
             {
-                PlugVariableCorrespondentCallProtocol.NONE,
+                PlugVariableCorrespondentCallProtocol.Inactive,
             };
         }
 

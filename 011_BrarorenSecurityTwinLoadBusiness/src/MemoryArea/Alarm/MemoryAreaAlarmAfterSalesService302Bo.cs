@@ -11,8 +11,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// This is the service area layout for descriptor 770. It has read-only counters, a version and
     /// an event ring.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.AlarmeAfterSalesService)]
-    [TypeDevice(TypeDevice.WirelessAlarmBase)]
+    [TypeMemoryArea(TypeMemoryArea.AfterSalesService)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(770)]
     public class MemoryAreaAlarmAfterSalesService302Bo : MemoryAreaAlarmAfterSalesServiceBo
     {

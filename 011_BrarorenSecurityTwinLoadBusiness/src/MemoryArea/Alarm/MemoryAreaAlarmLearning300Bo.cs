@@ -9,7 +9,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Représente les zones mémoires associées à l'apprentissage des alarmes.
     /// </summary>
-    [TypeDevice(TypeDevice.AlarmOneWayWithoutBargraph)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(0x300)]
     [TypeMemoryArea(TypeMemoryArea.Learning)]
     public class MemoryAreaAlarmLearning300Bo : MemoryAreaAlarmLearningBo

@@ -30,13 +30,13 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 switch (GetNumberFromBits(USERPARAMS_SECONDBOOLEANS_ADDR, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_STRUCTNUMBER, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_INNERSTRUCTGAP, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_BITSTRUCTLENGTH, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_CONVERTEDTRUCTLENGTH))
                 {
                     // A raw value of zero means no fire alarm signalling.
-                    case 0b00000000: return AlarmVariableFireAlarmSignalization.None;
+                    case 0b00000000: return AlarmVariableFireAlarmSignalization.Inactive;
                     // Only the pattern 0b10 means sound; a raw value of 1, or anything with other
                     // bits set, does not match this case.
-                    case 0b00000010: return AlarmVariableFireAlarmSignalization.Sound;
+                    case 0b00000010: return AlarmVariableFireAlarmSignalization.Audible;
                     // Any unknown stored pattern reads as None, so a value this profile does not
                     // know about is shown as disabled rather than raising an error.
-                    default: return AlarmVariableFireAlarmSignalization.None;
+                    default: return AlarmVariableFireAlarmSignalization.Inactive;
                 }
             }
             set
@@ -44,10 +44,10 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 switch (value)
                 {
                     // Writing None stores zero across the whole field.
-                    case AlarmVariableFireAlarmSignalization.None: SetBitsFromNumber(USERPARAMS_SECONDBOOLEANS_ADDR, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_INNERSTRUCTGAP, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_BITSTRUCTLENGTH, 0b00000000); break;
+                    case AlarmVariableFireAlarmSignalization.Inactive: SetBitsFromNumber(USERPARAMS_SECONDBOOLEANS_ADDR, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_INNERSTRUCTGAP, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_BITSTRUCTLENGTH, 0b00000000); break;
                     // Sound is stored as 0b10 so that the getter's matching case reads it back as
                     // Sound.
-                    case AlarmVariableFireAlarmSignalization.Sound: SetBitsFromNumber(USERPARAMS_SECONDBOOLEANS_ADDR, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_INNERSTRUCTGAP, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_BITSTRUCTLENGTH, 0b00000010); break;
+                    case AlarmVariableFireAlarmSignalization.Audible: SetBitsFromNumber(USERPARAMS_SECONDBOOLEANS_ADDR, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_INNERSTRUCTGAP, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_BITSTRUCTLENGTH, 0b00000010); break;
                     // Any enum value this profile does not support is stored as None, matching how
                     // the getter treats unknown patterns.
                     default: SetBitsFromNumber(USERPARAMS_SECONDBOOLEANS_ADDR, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_INNERSTRUCTGAP, USERPARAMS_SECONDBOOLEANS_FIREALARMSIGNALIZATIONEXTENDED_BITSTRUCTLENGTH, 0b00000000); break;
@@ -98,7 +98,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // The flash and vocal flags are ignored here; this profile always offers Acoustic and
             // Vocal, whatever the hardware options.
             List<AlarmVariableOnOffSignalizationType> alarmVariableOnOffSignalizationType = new List<AlarmVariableOnOffSignalizationType>();
-            alarmVariableOnOffSignalizationType.Add(AlarmVariableOnOffSignalizationType.Acoustic);
+            alarmVariableOnOffSignalizationType.Add(AlarmVariableOnOffSignalizationType.Audible);
             alarmVariableOnOffSignalizationType.Add(AlarmVariableOnOffSignalizationType.Vocal);
 
             return alarmVariableOnOffSignalizationType;
@@ -117,7 +117,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // hasVocal is ignored; the list is always Acoustic and Lighting.
             List<AlarmVariableProtectionWarning> alarmVariableprotectionWarning = new List<AlarmVariableProtectionWarning>();
-            alarmVariableprotectionWarning.Add(AlarmVariableProtectionWarning.Acoustic);
+            alarmVariableprotectionWarning.Add(AlarmVariableProtectionWarning.Audible);
             alarmVariableprotectionWarning.Add(AlarmVariableProtectionWarning.Lighting);
 
             return alarmVariableprotectionWarning;
@@ -139,7 +139,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             List<AlarmVariableTriggeringInArmedPresence> alarmVariableTriggeringsInArmedPresence = new List<AlarmVariableTriggeringInArmedPresence>();
             alarmVariableTriggeringsInArmedPresence.Add(AlarmVariableTriggeringInArmedPresence.Acoustic);
             alarmVariableTriggeringsInArmedPresence.Add(AlarmVariableTriggeringInArmedPresence.AcousticLight);
-            alarmVariableTriggeringsInArmedPresence.Add(AlarmVariableTriggeringInArmedPresence.Silent);
+            alarmVariableTriggeringsInArmedPresence.Add(AlarmVariableTriggeringInArmedPresence.Inactive);
 
             return alarmVariableTriggeringsInArmedPresence;
         }
@@ -158,8 +158,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // Only None and AcousticLight are offered, whatever the options passed in.
             List<AlarmVariableIndicationType> alarmVariableIndicationTypes = new List<AlarmVariableIndicationType>();
-            alarmVariableIndicationTypes.Add(AlarmVariableIndicationType.None);
-            alarmVariableIndicationTypes.Add(AlarmVariableIndicationType.AcousticLight);
+            alarmVariableIndicationTypes.Add(AlarmVariableIndicationType.Inactive);
+            alarmVariableIndicationTypes.Add(AlarmVariableIndicationType.AudibleAndFlash);
 
             return alarmVariableIndicationTypes;
         }
@@ -179,8 +179,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // This list must stay in step with the FireAlarmSignalization property, which can only
             // store None and Sound.
             List<AlarmVariableFireAlarmSignalization> alarmVariableFireAlarmSignalization = new List<AlarmVariableFireAlarmSignalization>();
-            alarmVariableFireAlarmSignalization.Add(AlarmVariableFireAlarmSignalization.None);
-            alarmVariableFireAlarmSignalization.Add(AlarmVariableFireAlarmSignalization.Sound);
+            alarmVariableFireAlarmSignalization.Add(AlarmVariableFireAlarmSignalization.Inactive);
+            alarmVariableFireAlarmSignalization.Add(AlarmVariableFireAlarmSignalization.Audible);
 
             return alarmVariableFireAlarmSignalization;
         }

@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// overrides the fire alarm signalling field and the option lists; all other fields come from
     /// the 1300 layout unchanged.
     /// </summary>
-    [TypeDevice(TypeDevice.License)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(4868)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmUserParameters)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmUserParameters1304Bo : MemoryAreaAlarmUserParameters1300Bo
     { /// <summary>
         /// Gets or sets fire alarm signalization.
@@ -43,7 +43,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 switch (iValue)
                 {
                     case 0:
-                        return AlarmVariableFireAlarmSignalization.No;
+                        return AlarmVariableFireAlarmSignalization.Inactive;
 
                     case 1:
                         return AlarmVariableFireAlarmSignalization.FlashingBuzzer;
@@ -52,7 +52,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         return AlarmVariableFireAlarmSignalization.Always;
 
                     default:
-                        return AlarmVariableFireAlarmSignalization.No;
+                        return AlarmVariableFireAlarmSignalization.Inactive;
                 }
             }
 
@@ -70,7 +70,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // handle is written as 0, so it reads back as No.
                 switch (value)
                 {
-                    case AlarmVariableFireAlarmSignalization.No:
+                    case AlarmVariableFireAlarmSignalization.Inactive:
                         fnStatut = 0;
                         break;
 
@@ -137,7 +137,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // are always present, whatever hardware is fitted.
             IList<AlarmVariableOnOffSignalizationType> lstReturn = new List<AlarmVariableOnOffSignalizationType>();
 
-            lstReturn.Add(AlarmVariableOnOffSignalizationType.No);
+            lstReturn.Add(AlarmVariableOnOffSignalizationType.Inactive);
             lstReturn.Add(AlarmVariableOnOffSignalizationType.ImpulseBuzzer);
 
             // This version offers no flash option here, even when a flash unit is fitted. Only a
@@ -158,7 +158,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableProtectionWarning> lstReturn = new List<AlarmVariableProtectionWarning>();
 
-            lstReturn.Add(AlarmVariableProtectionWarning.No);
+            lstReturn.Add(AlarmVariableProtectionWarning.Inactive);
             lstReturn.Add(AlarmVariableProtectionWarning.ImpulseBuzzer);
 
             // WhenDetectionAndAlarm is offered only with a voice unit. Without one, the list holds
@@ -181,7 +181,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableTriggeringInArmedPresence> lstReturn = new List<AlarmVariableTriggeringInArmedPresence>();
 
-            lstReturn.Add(AlarmVariableTriggeringInArmedPresence.No);
+            lstReturn.Add(AlarmVariableTriggeringInArmedPresence.Inactive);
             lstReturn.Add(AlarmVariableTriggeringInArmedPresence.ImpulseBuzzer);
             lstReturn.Add(AlarmVariableTriggeringInArmedPresence.UnauthorisedShunt);
 
@@ -205,7 +205,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableIndicationType> lstReturn = new List<AlarmVariableIndicationType>();
 
-            lstReturn.Add(AlarmVariableIndicationType.No);
+            lstReturn.Add(AlarmVariableIndicationType.Inactive);
             lstReturn.Add(AlarmVariableIndicationType.ImpulseBuzzer);
 
             // Flash options come before voice options. With both units the list has 9 entries: 2
@@ -239,7 +239,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableFireAlarmSignalization> lstReturn = new List<AlarmVariableFireAlarmSignalization>();
 
-            lstReturn.Add(AlarmVariableFireAlarmSignalization.No);
+            lstReturn.Add(AlarmVariableFireAlarmSignalization.Inactive);
 
             // FlashingBuzzer is gated on hasVocal, not on hasFlash. With a voice unit the list is
             // No, FlashingBuzzer, Always; without one it is No, Always.

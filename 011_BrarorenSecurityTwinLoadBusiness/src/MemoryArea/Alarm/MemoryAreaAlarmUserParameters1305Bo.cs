@@ -10,9 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Firmware variant registered under descriptor 4869. It differs from 1304 and 1306 in having
     /// no FlashingBuzzer fire signalling and no voice-dependent options.
     /// </summary>
-    [TypeDevice(TypeDevice.License)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(4869)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmUserParameters)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmUserParameters1305Bo : MemoryAreaAlarmUserParameters1300Bo
     { 
         /// <summary>
@@ -40,13 +40,13 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 switch (iValue)
                 {
                     case 0:
-                        return AlarmVariableFireAlarmSignalization.No;
+                        return AlarmVariableFireAlarmSignalization.Inactive;
 
                     case 2:
                         return AlarmVariableFireAlarmSignalization.Always;
 
                     default:
-                        return AlarmVariableFireAlarmSignalization.No;
+                        return AlarmVariableFireAlarmSignalization.Inactive;
                 }
             }
 
@@ -64,7 +64,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // back is then No.
                 switch (value)
                 {
-                    case AlarmVariableFireAlarmSignalization.No:
+                    case AlarmVariableFireAlarmSignalization.Inactive:
                         fnStatut = 0;
                         break;
 
@@ -125,7 +125,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableOnOffSignalizationType> lstReturn = new List<AlarmVariableOnOffSignalizationType>();
 
-            lstReturn.Add(AlarmVariableOnOffSignalizationType.No);
+            lstReturn.Add(AlarmVariableOnOffSignalizationType.Inactive);
             lstReturn.Add(AlarmVariableOnOffSignalizationType.ImpulseBuzzer);
 
             // hasVocal is ignored in this version; only a flash unit adds entries. With flash the
@@ -151,7 +151,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // The parameter is ignored in this version. The result is always the same two
             // warnings.
             List<AlarmVariableProtectionWarning> lstReturn = new List<AlarmVariableProtectionWarning>();
-            lstReturn.Add(AlarmVariableProtectionWarning.No);
+            lstReturn.Add(AlarmVariableProtectionWarning.Inactive);
             lstReturn.Add(AlarmVariableProtectionWarning.ImpulseBuzzer);
 
             return lstReturn;
@@ -169,7 +169,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableTriggeringInArmedPresence> lstReturn = new List<AlarmVariableTriggeringInArmedPresence>();
 
-            lstReturn.Add(AlarmVariableTriggeringInArmedPresence.No);
+            lstReturn.Add(AlarmVariableTriggeringInArmedPresence.Inactive);
             lstReturn.Add(AlarmVariableTriggeringInArmedPresence.ImpulseBuzzer);
             lstReturn.Add(AlarmVariableTriggeringInArmedPresence.UnauthorisedShunt);
 
@@ -196,7 +196,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableIndicationType> lstReturn = new List<AlarmVariableIndicationType>();
 
-            lstReturn.Add(AlarmVariableIndicationType.No);
+            lstReturn.Add(AlarmVariableIndicationType.Inactive);
             lstReturn.Add(AlarmVariableIndicationType.ImpulseBuzzer);
 
             // No voice indications exist in this version. The maximum is 4 entries, reached when a
@@ -224,7 +224,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // setter can store.
             List<AlarmVariableFireAlarmSignalization> lstReturn = new List<AlarmVariableFireAlarmSignalization>();
 
-            lstReturn.Add(AlarmVariableFireAlarmSignalization.No);
+            lstReturn.Add(AlarmVariableFireAlarmSignalization.Inactive);
             lstReturn.Add(AlarmVariableFireAlarmSignalization.Always);
 
 

@@ -10,9 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Firmware variant registered under descriptor 4870. It offers the widest option sets,
     /// including entries that need both a flash and a voice unit.
     /// </summary>
-    [TypeDevice(TypeDevice.License)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(4870)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmUserParameters)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmUserParameters1306Bo : MemoryAreaAlarmUserParameters1300Bo
     { /// <summary>
         /// Gets or sets fire alarm signalization.
@@ -39,7 +39,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 switch (iValue)
                 {
                     case 0:
-                        return AlarmVariableFireAlarmSignalization.No;
+                        return AlarmVariableFireAlarmSignalization.Inactive;
 
                     case 1:
                         return AlarmVariableFireAlarmSignalization.FlashingBuzzer;
@@ -48,7 +48,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         return AlarmVariableFireAlarmSignalization.Always;
 
                     default:
-                        return AlarmVariableFireAlarmSignalization.No;
+                        return AlarmVariableFireAlarmSignalization.Inactive;
                 }
             }
 
@@ -66,7 +66,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // 0.
                 switch (value)
                 {
-                    case AlarmVariableFireAlarmSignalization.No:
+                    case AlarmVariableFireAlarmSignalization.Inactive:
                         fnStatut = 0;
                         break;
 
@@ -129,7 +129,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableOnOffSignalizationType> lstReturn = new List<AlarmVariableOnOffSignalizationType>();
 
-            lstReturn.Add(AlarmVariableOnOffSignalizationType.No);
+            lstReturn.Add(AlarmVariableOnOffSignalizationType.Inactive);
             lstReturn.Add(AlarmVariableOnOffSignalizationType.ImpulseBuzzer);
 
             // Order is fixed: base entries, then flash, then voice, then the combined option. With
@@ -160,7 +160,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableProtectionWarning> lstReturn = new List<AlarmVariableProtectionWarning>();
 
-            lstReturn.Add(AlarmVariableProtectionWarning.No);
+            lstReturn.Add(AlarmVariableProtectionWarning.Inactive);
             lstReturn.Add(AlarmVariableProtectionWarning.ImpulseBuzzer);
 
             // Identical to version 1304: the third warning depends only on the voice unit.
@@ -182,7 +182,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableTriggeringInArmedPresence> lstReturn = new List<AlarmVariableTriggeringInArmedPresence>();
 
-            lstReturn.Add(AlarmVariableTriggeringInArmedPresence.No);
+            lstReturn.Add(AlarmVariableTriggeringInArmedPresence.Inactive);
             lstReturn.Add(AlarmVariableTriggeringInArmedPresence.ImpulseBuzzer);
             lstReturn.Add(AlarmVariableTriggeringInArmedPresence.UnauthorisedShunt);
 
@@ -217,7 +217,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableIndicationType> lstReturn = new List<AlarmVariableIndicationType>();
 
-            lstReturn.Add(AlarmVariableIndicationType.No);
+            lstReturn.Add(AlarmVariableIndicationType.Inactive);
             lstReturn.Add(AlarmVariableIndicationType.ImpulseBuzzer);
 
             // Same sets as version 1304. The list has up to 9 entries, with flash options before
@@ -252,7 +252,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             IList<AlarmVariableFireAlarmSignalization> lstReturn = new List<AlarmVariableFireAlarmSignalization>();
 
-            lstReturn.Add(AlarmVariableFireAlarmSignalization.No);
+            lstReturn.Add(AlarmVariableFireAlarmSignalization.Inactive);
 
             // As in version 1304, FlashingBuzzer depends on hasVocal, not hasFlash. Always is
             // added in every case, after it.

@@ -12,8 +12,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Alarm.MemoryAreaAlarmUserParameters300Bo 
     /// </summary>
     [TSBo.DescriptorAttribute(0x300)]
-    [TSBo.TypeMemoryArea(TS.Enumeration.TypeMemoryArea.AlarmUserParameters)]
-    [TSBo.TypeDevice(TS.Enumeration.TypeDevice.ProtectionAndActuator)]
+    [TSBo.TypeMemoryArea(TS.Enumeration.TypeMemoryArea.UserParameters)]
+    [TSBo.TypeDevice(TS.Enumeration.TypeDevice.Alarm)]
     public abstract class MemoryAreaAlarmUserParameters300Bo : TSBma.MemoryAreaAlarmUserParametersBo
     {
         #region POSITIONS
@@ -464,9 +464,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // A set bit means Complete and a clear bit means NotActive. Other DualBandControlType
             // values cannot be kept in one bit.
-            get { return GetBit(USERPARAMS_FIRSTBOOLEANS_ADDR, USERPARAMS_FIRSTBOOLEANS_DUALBANDCONTROLININSTALLATIONMODE_BIT) ? TS.Enumeration.DualBandControlType.Complete : TS.Enumeration.DualBandControlType.NotActive; }
+            get { return GetBit(USERPARAMS_FIRSTBOOLEANS_ADDR, USERPARAMS_FIRSTBOOLEANS_DUALBANDCONTROLININSTALLATIONMODE_BIT) ? TS.Enumeration.DualBandControlType.DualBandControl : TS.Enumeration.DualBandControlType.SingleBandControl; }
             // Any value other than Complete clears the bit and reads back as NotActive.
-            set { SetBit(USERPARAMS_FIRSTBOOLEANS_ADDR, USERPARAMS_FIRSTBOOLEANS_DUALBANDCONTROLININSTALLATIONMODE_BIT, value.Equals(TS.Enumeration.DualBandControlType.Complete)); }
+            set { SetBit(USERPARAMS_FIRSTBOOLEANS_ADDR, USERPARAMS_FIRSTBOOLEANS_DUALBANDCONTROLININSTALLATIONMODE_BIT, value.Equals(TS.Enumeration.DualBandControlType.DualBandControl)); }
         }
 
         #endregion

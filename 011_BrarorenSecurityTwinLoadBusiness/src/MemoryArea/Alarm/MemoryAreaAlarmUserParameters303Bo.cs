@@ -23,7 +23,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // The fire alarm signalling is pinned to No for this base, whatever the memory
                 // area holds, so a view of a 303 area never reports another fire signalling value.
-                return AlarmVariableFireAlarmSignalization.No;
+                return AlarmVariableFireAlarmSignalization.Inactive;
             }
 
             // Assignments are dropped without error; a value set from the interface is never
@@ -169,7 +169,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             List<AlarmVariableFireAlarmSignalization> alarmVariableFireAlarmSignalizationTypeList = new List<AlarmVariableFireAlarmSignalization>();
 
             //No Fire Alarm Signalization
-            alarmVariableFireAlarmSignalizationTypeList.Add(AlarmVariableFireAlarmSignalization.No);
+            alarmVariableFireAlarmSignalizationTypeList.Add(AlarmVariableFireAlarmSignalization.Inactive);
 
             // A single element list; a caller that expects a choice among several fire signallings
             // gets just one here.

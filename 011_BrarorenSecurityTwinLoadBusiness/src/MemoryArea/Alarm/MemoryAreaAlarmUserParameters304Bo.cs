@@ -8,9 +8,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Représente les zones mémoires associées aux paramètres des alarmes pour les alarmes bidirectionnelles sans buzzer.
     /// </summary>
-    [TypeDevice(TypeDevice.AlarmOneWayWithoutBargraph)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(0x304)]
-    [TypeMemoryArea(TypeMemoryArea.UserConfiguration)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmUserParameters304Bo : MemoryAreaAlarmUserParameters300Bo
     {
 
@@ -21,14 +21,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // Bit 6 of byte 17 holds the fire alarm signalling: set reads as IntermittentMode,
             // clear as Deactivated.
-            get { return GetBit(17, 6) ? AlarmVariableFireAlarmSignalization.IntermittentMode : AlarmVariableFireAlarmSignalization.Deactivated; }
+            get { return GetBit(17, 6) ? AlarmVariableFireAlarmSignalization.IntermittentMode : AlarmVariableFireAlarmSignalization.Inactive; }
             set
             {
                 // Values other than the two handled cases match nothing and leave the stored bit
                 // unchanged.
                 switch (value)
                 {
-                    case AlarmVariableFireAlarmSignalization.Deactivated:
+                    case AlarmVariableFireAlarmSignalization.Inactive:
                         SetBit(17, 6, false);
                         break;
                     case AlarmVariableFireAlarmSignalization.IntermittentMode:
@@ -76,7 +76,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // DeactivatedState and ActivatedState are always offered.
             IList<AlarmVariableOnOffSignalizationType> alarmVariableOnOffSignalizationTypes = new List<AlarmVariableOnOffSignalizationType>
                                                                                                   {
-                                                                                                      AlarmVariableOnOffSignalizationType.DeactivatedState,
+                                                                                                      AlarmVariableOnOffSignalizationType.Inactive,
                                                                                                       AlarmVariableOnOffSignalizationType.ActivatedState
                                                                                                   };
             // Only voice adds an option here. hasFlash is ignored, so flashing light states are
@@ -101,7 +101,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // None and the LED warning are always offered.
             IList<AlarmVariableProtectionWarning> alarmVariableSignalizationProtectionWarnings = new List<AlarmVariableProtectionWarning>
                                                                                                     {
-                                                                                                        AlarmVariableProtectionWarning.None,
+                                                                                                        AlarmVariableProtectionWarning.Inactive,
                                                                                                         AlarmVariableProtectionWarning.SensitiveWarningWithContinuousLedActivated
                                                                                                     };
             // The buzz warning is added only when the device has voice output.
@@ -126,7 +126,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // The three base triggering modes are always offered.
             IList<AlarmVariableTriggeringInArmedPresence> alarmVariableTriggeringInArmedPresences = new List<AlarmVariableTriggeringInArmedPresence>
                                                                                                             {
-                                                                                                                AlarmVariableTriggeringInArmedPresence.None,
+                                                                                                                AlarmVariableTriggeringInArmedPresence.Inactive,
                                                                                                                 AlarmVariableTriggeringInArmedPresence.IntermittentContinuouslyActivatedInAlarm,
                                                                                                                 AlarmVariableTriggeringInArmedPresence.ContinuouslyActivatedInAlarm
                                                                                                             };
@@ -153,7 +153,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // None and the continuous LED are always offered.
             IList<AlarmVariableIndicationType> alarmVariableSignalizationIndicationTypes = new List<AlarmVariableIndicationType>
                                                                                                {
-                                                                                                   AlarmVariableIndicationType.None,
+                                                                                                   AlarmVariableIndicationType.Inactive,
                                                                                                    AlarmVariableIndicationType.ContinuousLedActivated
                                                                                                };
             // Unlike the other lists in this variant, this one still adds flash related
@@ -191,7 +191,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Deactivated is always offered so the setting can always be switched off.
             IList<AlarmVariableFireAlarmSignalization> alarmVariableFireAlarmSignalizationTypes = new List<AlarmVariableFireAlarmSignalization>
                                                                                                       {
-                                                                                                          AlarmVariableFireAlarmSignalization.Deactivated
+                                                                                                          AlarmVariableFireAlarmSignalization.Inactive
                                                                                                       };
             // IntermittentMode is offered only with voice output; these two values are the only
             // ones the setter stores.

@@ -8,9 +8,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Représente les zones mémoires associées aux paramètres des alarmes pour les alarmes bidirectionnelles sans bargraph.
     /// </summary>
-    [TypeDevice(TypeDevice.AlarmOneWayWithoutBargraph)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(0x305)]
-    [TypeMemoryArea(TypeMemoryArea.UserConfiguration)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmUserParameters305Bo : MemoryAreaAlarmUserParameters300Bo
     {
         /// <summary>
@@ -20,7 +20,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // This variant stores no fire alarm signalling. The getter always returns Deactivated,
             // and the setter ignores every value, so nothing is written to the memory area.
-            get { return AlarmVariableFireAlarmSignalization.Deactivated; }
+            get { return AlarmVariableFireAlarmSignalization.Inactive; }
             set
             {
             }
@@ -64,7 +64,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // DeactivatedState and ActivatedState are always offered.
             IList<AlarmVariableOnOffSignalizationType> alarmVariableOnOffSignalizationTypes = new List<AlarmVariableOnOffSignalizationType>
                                                                                                   {
-                                                                                                      AlarmVariableOnOffSignalizationType.DeactivatedState,
+                                                                                                      AlarmVariableOnOffSignalizationType.Inactive,
                                                                                                       AlarmVariableOnOffSignalizationType.ActivatedState
                                                                                                   };
             // Only flash options are added here. hasVocal is ignored, so no buzz state is ever
@@ -91,7 +91,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // warning is never offered for this variant.
             return new List<AlarmVariableProtectionWarning>
                        {
-                           AlarmVariableProtectionWarning.None,
+                           AlarmVariableProtectionWarning.Inactive,
                            AlarmVariableProtectionWarning.SensitiveWarningWithContinuousLedActivated
                        };
         }
@@ -110,7 +110,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // The three base triggering modes are always offered.
             IList<AlarmVariableTriggeringInArmedPresence> alarmVariableTriggeringInArmedPresences = new List<AlarmVariableTriggeringInArmedPresence>
                                                                                                             {
-                                                                                                                AlarmVariableTriggeringInArmedPresence.None,
+                                                                                                                AlarmVariableTriggeringInArmedPresence.Inactive,
                                                                                                                 AlarmVariableTriggeringInArmedPresence.IntermittentContinuouslyActivatedInAlarm,
                                                                                                                 AlarmVariableTriggeringInArmedPresence.ContinuouslyActivatedInAlarm
                                                                                                             };
@@ -139,7 +139,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // None and the continuous LED are always offered.
             IList<AlarmVariableIndicationType> alarmVariableSignalizationIndicationTypes = new List<AlarmVariableIndicationType>
                                                                                                {
-                                                                                                   AlarmVariableIndicationType.None,
+                                                                                                   AlarmVariableIndicationType.Inactive,
                                                                                                    AlarmVariableIndicationType.ContinuousLedActivated
                                                                                                };
             // Only flash related indications can be added; buzz indications are never offered
@@ -167,7 +167,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // FireAlarmSignalization property, which cannot store any other value.
             return new List<AlarmVariableFireAlarmSignalization>
                        {
-                           AlarmVariableFireAlarmSignalization.Deactivated
+                           AlarmVariableFireAlarmSignalization.Inactive
                        };
         }
     }

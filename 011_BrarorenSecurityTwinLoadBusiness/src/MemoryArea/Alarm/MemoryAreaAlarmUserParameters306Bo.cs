@@ -8,9 +8,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Représente les zones mémoires associées aux paramètres des alarmes pour les alarmes monodirectionnelles sans bargraph.
     /// </summary>
-    [TypeDevice(TypeDevice.AlarmOneWayWithoutBargraph)]
+    [TypeDevice(TypeDevice.Alarm)]
     [Descriptor(0x306)]
-    [TypeMemoryArea(TypeMemoryArea.UserConfiguration)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmUserParameters306Bo : MemoryAreaAlarmUserParameters300Bo
     {
         /// <summary>
@@ -20,14 +20,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             // Bit 6 of byte 17 holds the fire alarm signalling: set reads as IntermittentMode,
             // clear as Deactivated, so only these two values can round-trip.
-            get { return GetBit(17, 6) ? AlarmVariableFireAlarmSignalization.IntermittentMode : AlarmVariableFireAlarmSignalization.Deactivated; }
+            get { return GetBit(17, 6) ? AlarmVariableFireAlarmSignalization.IntermittentMode : AlarmVariableFireAlarmSignalization.Inactive; }
             set
             {
                 // Any value other than Deactivated or IntermittentMode matches no case and leaves
                 // the bit, and so the stored setting, unchanged without any error.
                 switch (value)
                 {
-                    case AlarmVariableFireAlarmSignalization.Deactivated:
+                    case AlarmVariableFireAlarmSignalization.Inactive:
                         SetBit(17, 6, false);
                         break;
                     case AlarmVariableFireAlarmSignalization.IntermittentMode:
@@ -76,7 +76,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // even when the device has neither flash nor voice.
             IList<AlarmVariableOnOffSignalizationType> alarmVariableStateTypes = new List<AlarmVariableOnOffSignalizationType>
                                                                                      {
-                                                                                         AlarmVariableOnOffSignalizationType.DeactivatedState,
+                                                                                         AlarmVariableOnOffSignalizationType.Inactive,
                                                                                          AlarmVariableOnOffSignalizationType.ActivatedState
                                                                                      };
             // Flashing light states are added only when the device supports the flash light.
@@ -114,7 +114,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // None and the LED warning are always offered, whatever the device supports.
             IList<AlarmVariableProtectionWarning> alarmVariableSignalizationProtectionWarnings = new List<AlarmVariableProtectionWarning>
                                                                                                     {
-                                                                                                        AlarmVariableProtectionWarning.None,
+                                                                                                        AlarmVariableProtectionWarning.Inactive,
                                                                                                         AlarmVariableProtectionWarning.SensitiveWarningWithContinuousLedActivated
                                                                                                     };
             // The buzz warning is added only for devices with voice output; there is no flash
@@ -140,7 +140,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // The three base triggering modes are always offered, whatever the device supports.
             IList<AlarmVariableTriggeringInArmedPresence> alarmVariableSignalizationTriggeringInArmedPresences = new List<AlarmVariableTriggeringInArmedPresence>
                                                                                                                         {
-                                                                                                                            AlarmVariableTriggeringInArmedPresence.None,
+                                                                                                                            AlarmVariableTriggeringInArmedPresence.Inactive,
                                                                                                                             AlarmVariableTriggeringInArmedPresence.IntermittentContinuouslyActivatedInAlarm,
                                                                                                                             AlarmVariableTriggeringInArmedPresence.ContinuouslyActivatedInAlarm
                                                                                                                         };
@@ -180,7 +180,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // None and the continuous LED are always offered.
             IList<AlarmVariableIndicationType> alarmVariableSignalizationIndicationTypes = new List<AlarmVariableIndicationType>
                                                                                                {
-                                                                                                   AlarmVariableIndicationType.None,
+                                                                                                   AlarmVariableIndicationType.Inactive,
                                                                                                    AlarmVariableIndicationType.ContinuousLedActivated
                                                                                                };
             // The intermittent LED is grouped with the flashing light and is offered only when the
@@ -219,7 +219,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Deactivated is always offered, so the property can always be switched off.
             IList<AlarmVariableFireAlarmSignalization> alarmVariableFireAlarmSignalizationTypes = new List<AlarmVariableFireAlarmSignalization>
                                                                                                       {
-                                                                                                          AlarmVariableFireAlarmSignalization.Deactivated
+                                                                                                          AlarmVariableFireAlarmSignalization.Inactive
                                                                                                       };
             // IntermittentMode is offered only with voice output; hasFlash does not affect this
             // list. These two values are the only ones the FireAlarmSignalization setter stores.

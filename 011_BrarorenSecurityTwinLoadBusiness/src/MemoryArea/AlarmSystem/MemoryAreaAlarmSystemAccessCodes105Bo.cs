@@ -14,9 +14,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Access codes.
     /// </summary>
-    [TypeDevice(TypeDevice.TW_MODUSFLEX)]
+    [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(261)]
-    [TypeMemoryArea(TypeMemoryArea.TW_MUSFLX_ACCESSCODES)]
+    [TypeMemoryArea(TypeMemoryArea.AccessCodes)]
     public class MemoryAreaAlarmSystemAccessCodes105Bo : MemoryAreaAlarmSystemAccessCodesBo
     {
         #region Constants
@@ -155,13 +155,13 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // An unknown type gives null rather than an exception, so callers must check for null.
             switch (type)
             {
-                case AccessCodeTypes.TW_MADACTE_MASTER:
+                case AccessCodeTypes.Master:
                     return (GetString(ACCESSCODES_MASTERACCESSCODE_START_0x105, ACCESSCODES_MASTERACCESSCODE_LENGTH_0x105));
-                case AccessCodeTypes.TW_MADACTE_INSTALLER:
+                case AccessCodeTypes.Installer:
                     return (GetString(ACCESSCODES_INSTALLERACCESSCODE_START_0x105, ACCESSCODES_INSTALLERACCESSCODE_LENGTH_0x105));
-                case AccessCodeTypes.TW_MADACTE_MONITORINGOPERATOR:
+                case AccessCodeTypes.MonitoringOperator:
                     return (GetString(ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x105, ACCESSCODES_MONITORINGOPERATORACCESSCODE_LENGTH_0x105));
-                case AccessCodeTypes.TW_MADACTE_VIDEO:
+                case AccessCodeTypes.Video:
                     return (GetString(ACCESSCODES_VIDEOACCESSCODE_START_0x105, ACCESSCODES_VIDEOACCESSCODE_LENGTH_0x105));
             };
             return (null);
@@ -178,13 +178,13 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // An unknown type gives null, as in GetAccessCode.
             switch (type)
             {
-                case AccessCodeTypes.TW_MADACTE_MASTER:
+                case AccessCodeTypes.Master:
                     return (ACCESSCODES_MASTERACCESSCODE_DEFAULT);
-                case AccessCodeTypes.TW_MADACTE_INSTALLER:
+                case AccessCodeTypes.Installer:
                     return (ACCESSCODES_INSTALLERACCESSCODE_DEFAULT);
-                case AccessCodeTypes.TW_MADACTE_MONITORINGOPERATOR:
+                case AccessCodeTypes.MonitoringOperator:
                     return (ACCESSCODES_MONITORINGOPERATORACCESSCODE_DEFAULT);
-                case AccessCodeTypes.TW_MADACTE_VIDEO:
+                case AccessCodeTypes.Video:
                     return (ACCESSCODES_VIDEOACCESSCODE_DEFAULT);
             };
 
@@ -203,16 +203,16 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // An unknown type is ignored and memory is left unchanged.
             switch (type)
             {
-                case AccessCodeTypes.TW_MADACTE_MASTER:
+                case AccessCodeTypes.Master:
                     SetString(ACCESSCODES_MASTERACCESSCODE_START_0x105, value, ACCESSCODES_MASTERACCESSCODE_LENGTH_0x105);
                     return;
-                case AccessCodeTypes.TW_MADACTE_INSTALLER:
+                case AccessCodeTypes.Installer:
                     SetString(ACCESSCODES_INSTALLERACCESSCODE_START_0x105, value, ACCESSCODES_INSTALLERACCESSCODE_LENGTH_0x105);
                     return;
-                case AccessCodeTypes.TW_MADACTE_MONITORINGOPERATOR:
+                case AccessCodeTypes.MonitoringOperator:
                     SetString(ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x105, value, ACCESSCODES_MONITORINGOPERATORACCESSCODE_LENGTH_0x105);
                     return;
-                case AccessCodeTypes.TW_MADACTE_VIDEO:
+                case AccessCodeTypes.Video:
                     SetString(ACCESSCODES_VIDEOACCESSCODE_START_0x105, value, ACCESSCODES_VIDEOACCESSCODE_LENGTH_0x105);
                     return;
             }

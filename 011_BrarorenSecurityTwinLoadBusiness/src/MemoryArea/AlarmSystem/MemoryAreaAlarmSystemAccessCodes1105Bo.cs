@@ -16,7 +16,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// </summary>
     [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0x1105)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmSystemAccessCodes)]
+    [TypeMemoryArea(TypeMemoryArea.AccessCodes)]
     public class MemoryAreaAlarmSystemAccessCodes1105Bo : MemoryAreaAlarmSystemAccessCodes105Bo
     {
         /// <summary>
@@ -262,7 +262,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     start = ACCESSCODES_INSTALLERACCESSCODE_START_0x1105;
                     break;
 
-                case AccessCodeTypes.Monitoring:
+                case AccessCodeTypes.MonitoringOperator:
                     start = ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x1105;
                     break;
 
@@ -304,7 +304,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     start = ACCESSCODES_INSTALLERACCESSCODE_START_0x1105;
                     break;
 
-                case AccessCodeTypes.Monitoring:
+                case AccessCodeTypes.MonitoringOperator:
                     start = ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x1105;
                     break;
 

@@ -9,7 +9,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// </summary>
     [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0x2105)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmSystemAccessCodes)]
+    [TypeMemoryArea(TypeMemoryArea.AccessCodes)]
     public class MemoryAreaAlarmSystemAccessCodes2105Bo : MemoryAreaAlarmSystemAccessCodes1105Bo
     {
         /// <summary>

@@ -15,9 +15,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Automatic on/off triggers.
     /// </summary>
-    [TypeDevice(TypeDevice.TW_MODUSFLEX)]
+    [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(260)]
-    [TypeMemoryArea(TypeMemoryArea.TW_MUSFLX_AUTOMATICONOFF)]
+    [TypeMemoryArea(TypeMemoryArea.AutomaticOnOff)]
     public class MemoryAreaAlarmSystemAutomaticOnOff104Bo : MemoryAreaAlarmSystemAutomaticOnOffBo
     {
         #region Constants
@@ -135,7 +135,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     AlarmSystemAutomaticOnOffDay l_Day = GetByteAsEnum<AlarmSystemAutomaticOnOffDay>(l_DayAddr);
                     // Either of the two not-set day markers means the slot is empty, so no trigger
                     // is added for it.
-                    if ((l_Day == AlarmSystemAutomaticOnOffDay.NotSetted1) || (l_Day == AlarmSystemAutomaticOnOffDay.NotSetted2))
+                    if ((l_Day == AlarmSystemAutomaticOnOffDay.Deleted) || (l_Day == AlarmSystemAutomaticOnOffDay.Default))
                         continue;
 
                     // The hour is read through the bounded helper with the 0 to 23 range; the
@@ -208,7 +208,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 {
                     // An unused slot gets the NotSetted1 day so that a later read skips it, and
                     // its other fields are set to zero or Off.
-                    l_Day = AlarmSystemAutomaticOnOffDay.NotSetted1;
+                    l_Day = AlarmSystemAutomaticOnOffDay.Deleted;
                     l_Hour = 0;
                     l_Minute = 0;
                     l_TriggerState = AlarmSystemAutomaticOnOffTriggerState.Off;

@@ -12,9 +12,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Event log.
     /// </summary>
-    [TypeDevice(TypeDevice.TW_MODUSFLEX)]
+    [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0)]
-    [TypeMemoryArea(TypeMemoryArea.TW_MUSFLX_EVENTLOG)]
+    [TypeMemoryArea(TypeMemoryArea.EventLog)]
     public class MemoryAreaAlarmSystemEventLog000Bo : MemoryAreaAlarmSystemEventLogBo
     {
         #region Constructors

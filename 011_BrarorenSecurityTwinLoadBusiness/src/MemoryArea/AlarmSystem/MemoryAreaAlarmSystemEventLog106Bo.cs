@@ -610,16 +610,16 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     // A set bit 0 maps to Remote and a clear bit maps to Keypad. The byte is the
                     // same one the access code number is read from for these types.
                     return this.GetBit(start + EVENTLOG_EVENTS_EVENTINFO3_GAP, EVENTLOG_EVENTS_ACCESSTYPE_BIT)
-                               ? AlarmSystemEventLogAccessType.Remote
-                               : AlarmSystemEventLogAccessType.Keypad;
+                               ? AlarmSystemEventLogAccessType.Distant
+                               : AlarmSystemEventLogAccessType.Local;
 
                 case AlarmSystemEventLogEventType.InvalidClock:
                 case AlarmSystemEventLogEventType.ClockChanged:
                     // For the clock events the flag moves to bit 0 of info byte 4, matching where
                     // GetEventAccessCodeNumber reads them.
                     return this.GetBit(start + EVENTLOG_EVENTS_EVENTINFO4_GAP, EVENTLOG_EVENTS_ACCESSTYPE_BIT)
-                               ? AlarmSystemEventLogAccessType.Remote
-                               : AlarmSystemEventLogAccessType.Keypad;
+                               ? AlarmSystemEventLogAccessType.Distant
+                               : AlarmSystemEventLogAccessType.Local;
 
                 default:
                     string error = this.GetType().Name + " - Method GetEventAccessType - The event " + eventType + " should not access the method.";
@@ -704,8 +704,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         // Introduction. Every listed type must keep a flag in that bit. A type
                         // added here without one would report a meaningless value.
                         return this.GetBit(start + EVENTLOG_EVENTS_EVENTINFO4_GAP, EVENTLOG_EVENTS_APPEARANCE_BIT)
-                               ? AlarmSystemEventLogAppearance.Standby
-                               : AlarmSystemEventLogAppearance.Introduction;
+                               ? AlarmSystemEventLogAppearance.Disappearance
+                               : AlarmSystemEventLogAppearance.Appearance;
 
                 default:
                     string error = this.GetType().Name + " - Method GetEventAppearance - The event " + eventType + " should not access the method.";
@@ -1615,7 +1615,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case AlarmSystemEventLogEventType.TransmitterTestNotInProgress:
                     // A set bit 0 of info 4 maps to Start, and a clear bit maps to End.
                     return this.GetBit(start + EVENTLOG_EVENTS_EVENTINFO4_GAP, EVENTLOG_EVENTS_TIMING_BIT)
-                               ? AlarmSystemEventLogTiming.Start
+                               ? AlarmSystemEventLogTiming.Beginning
                                : AlarmSystemEventLogTiming.End;
 
                 default:
@@ -1711,5 +1711,131 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     throw new MemoryAreaException(error);
             }
         } // End - GetEventVersionRevision
+
+        /// <summary>
+        /// Gets the event's info 1, the raw byte as it stands.
+        /// </summary>
+        /// <param name="eventIndex">Index of the event.</param>
+        /// <param name="eventType">The event's type.</param>
+        /// <returns>
+        /// The event's info 1.
+        /// </returns>
+        public byte GetEventInfo1(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(this.GetType().Name + " - GetEventInfo1 called.");
+            }
+            int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                case AlarmSystemEventLogEventType.AssertServiceTag:
+                    return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO1_GAP);
+
+                default:
+                    string error = this.GetType().Name + " - Method GetEventInfo1 - The event " + eventType + " should not access the method.";
+                    MemoryAreaBo.m_Logger.Error(error);
+                    throw new MemoryAreaException(error);
+            }
+        } // End - GetEventInfo1
+
+        /// <summary>
+        /// Gets the event's info 2, the raw byte as it stands.
+        /// </summary>
+        /// <param name="eventIndex">Index of the event.</param>
+        /// <param name="eventType">The event's type.</param>
+        /// <returns>
+        /// The event's info 2.
+        /// </returns>
+        public byte GetEventInfo2(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(this.GetType().Name + " - GetEventInfo2 called.");
+            }
+            int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                case AlarmSystemEventLogEventType.AssertServiceTag:
+                    return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO2_GAP);
+
+                default:
+                    string error = this.GetType().Name + " - Method GetEventInfo2 - The event " + eventType + " should not access the method.";
+                    MemoryAreaBo.m_Logger.Error(error);
+                    throw new MemoryAreaException(error);
+            }
+        } // End - GetEventInfo2
+
+        /// <summary>
+        /// Gets the event's info 3, the raw byte as it stands.
+        /// </summary>
+        /// <param name="eventIndex">Index of the event.</param>
+        /// <param name="eventType">The event's type.</param>
+        /// <returns>
+        /// The event's info 3.
+        /// </returns>
+        public byte GetEventInfo3(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(this.GetType().Name + " - GetEventInfo3 called.");
+            }
+            int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                case AlarmSystemEventLogEventType.AssertServiceTag:
+                    return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO3_GAP);
+
+                default:
+                    string error = this.GetType().Name + " - Method GetEventInfo3 - The event " + eventType + " should not access the method.";
+                    MemoryAreaBo.m_Logger.Error(error);
+                    throw new MemoryAreaException(error);
+            }
+        } // End - GetEventInfo3
+
+        /// <summary>
+        /// Gets the event's info 4, the raw byte as it stands.
+        /// </summary>
+        /// <param name="eventIndex">Index of the event.</param>
+        /// <param name="eventType">The event's type.</param>
+        /// <returns>
+        /// The event's info 4.
+        /// </returns>
+        public byte GetEventInfo4(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(this.GetType().Name + " - GetEventInfo4 called.");
+            }
+            int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                case AlarmSystemEventLogEventType.AssertServiceTag:
+                    return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO4_GAP);
+
+                default:
+                    string error = this.GetType().Name + " - Method GetEventInfo4 - The event " + eventType + " should not access the method.";
+                    MemoryAreaBo.m_Logger.Error(error);
+                    throw new MemoryAreaException(error);
+            }
+        } // End - GetEventInfo4
+
+        /// <summary>
+        /// Gets the event's raw bytes: the event type followed by the four info bytes (the date
+        /// and time bytes are left out).
+        /// </summary>
+        /// <param name="eventIndex">Index of the event.</param>
+        /// <returns>
+        /// The event's raw bytes.
+        /// </returns>
+        public byte[] GetDumpEvent(int eventIndex)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(this.GetType().Name + " - GetDumpEvent called.");
+            }
+            int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START + EVENTLOG_EVENTS_EVENTTYPE_GAP;
+            return this.GetBytes(start, EVENTLOG_EVENTS_EVENTINFO4_GAP - EVENTLOG_EVENTS_EVENTTYPE_GAP + 1);
+        } // End - GetDumpEvent
     } // End - class MemoryAreaAlarmSystemEventLog106Bo
 } // End - namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem

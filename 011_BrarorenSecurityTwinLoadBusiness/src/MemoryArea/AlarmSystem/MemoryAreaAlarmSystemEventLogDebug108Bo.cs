@@ -11,7 +11,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Descriptor 0x108 ties this layout to the TWINLoad debug event log area.
     /// </summary>
-    [DescriptorAttribute(0x108), TypeDeviceAttribute(TypeDevice.TWINLoad), TypeMemoryAreaAttribute(TypeMemoryArea.AlarmSystemEventLogDebug)]
+    [DescriptorAttribute(0x108), TypeDeviceAttribute(TypeDevice.AlarmSystem), TypeMemoryAreaAttribute(TypeMemoryArea.EventLogDebug)]
     public class MemoryAreaAlarmSystemEventLogDebug108Bo : MemoryAreaAlarmSystemEventLogDebug000Bo, IMemoryAreaEventLog
     {
         protected const int EVENTLOGDEBUG_EVENTSNUMBER_START = 0x10;
@@ -296,14 +296,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         // Bit 0 (EVENTLOGDEBUG_EVENTS_ACCESSTYPE_BIT) chooses the access type: set
                         // means Card, clear means Code. It is read from the same byte as the
                         // access code number for these types.
-                        return (base.GetBit(indexEvent + 8, 0) ? AlarmSystemEventLogAccessType.Card : AlarmSystemEventLogAccessType.Code);
+                        return (base.GetBit(indexEvent + 8, 0) ? AlarmSystemEventLogAccessType.Card : AlarmSystemEventLogAccessType.Local);
                     }
                 case AlarmSystemEventLogEventType.EditedDate:
                 case AlarmSystemEventLogEventType.EditedData:
                     {
                         // For edited events the flag is in byte 9, alongside the access code
                         // number read by GetEventAccessCodeNumber.
-                        return (base.GetBit(indexEvent + 9, 0) ? AlarmSystemEventLogAccessType.Card : AlarmSystemEventLogAccessType.Code);
+                        return (base.GetBit(indexEvent + 9, 0) ? AlarmSystemEventLogAccessType.Card : AlarmSystemEventLogAccessType.Local);
                     }
             }
             string message = base.GetType().Name + " - Method GetEventAccessType - The event " + eventType + " should not access the method.";

@@ -12,7 +12,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// </summary>
     [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0x102)]
-    [TypeMemoryArea(TypeMemoryArea.Factory)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaAlarmSystemFactoryOptions102Bo : MemoryAreaAlarmSystemFactoryOptionsBo
     {
     	#region Define constants

@@ -11,7 +11,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// </summary>
     [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0x1102)]
-    [TypeMemoryArea(TypeMemoryArea.Factory)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaAlarmSystemFactoryOptions1102Bo : MemoryAreaAlarmSystemFactoryOptions102Bo
     {
     	#region Define constants

@@ -11,7 +11,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// </summary>
     [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0x2102)]
-    [TypeMemoryArea(TypeMemoryArea.Factory)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaAlarmSystemFactoryOptions2102Bo : MemoryAreaAlarmSystemFactoryOptions1102Bo
     {
     	#region Define constants

@@ -9,7 +9,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// </summary>
     [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0x3102)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmSystemFactoryOptions)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaAlarmSystemFactoryOptions3102Bo : MemoryAreaAlarmSystemFactoryOptions2102Bo
     {
         /// <summary>

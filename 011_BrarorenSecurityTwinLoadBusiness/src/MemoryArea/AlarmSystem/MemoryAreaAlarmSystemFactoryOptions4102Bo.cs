@@ -10,9 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Device system factory options, withdrawn. Represents all base factory settings.<br/>
     /// Each system bit matchs: '0' {unlocked or not activated} or '1' {locked or activated}.
     /// </summary>
-    [TypeMemoryAreaAttribute(TypeMemoryAreaAlarmSystemBo.FACTORYOPTIONS)]
+    [TypeMemoryAreaAttribute(TypeMemoryArea.FactoryOptions)]
     [DescriptorAttribute(0x4102)]
-    [TypeDeviceAttribute(TypeDevice.ALARMSYSTEM_INOVAPLUS)]
+    [TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     public class MemoryAreaAlarmSystemFactoryOptions4102Bo : MemoryAreaAlarmSystemFactoryOptions3102Bo
     {
         #region CONST

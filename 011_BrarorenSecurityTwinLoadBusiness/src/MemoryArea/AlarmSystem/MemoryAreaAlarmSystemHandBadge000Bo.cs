@@ -10,9 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Business object matchs 'AlarmSystemHandBadge' memory area and its descriptors '0', '0000'.<br/>
     /// Device system Hand badge withdrawn.<br/>
     /// </summary>
-    [TypeMemoryAreaAttribute(TypeMemoryAreaAlarmSystemBo.HANDBADGE)]
+    [TypeMemoryAreaAttribute(TypeMemoryArea.HandBadge)]
     [DescriptorAttribute(0x0000)]
-    [TypeDeviceAttribute(TypeDevice.ALARMSYSTEM_INOVAPLUS)]
+    [TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     public class MemoryAreaAlarmSystemHandBadge000Bo : MemoryAreaAlarmSystemHandBadgeBo
     {
         #region CONST

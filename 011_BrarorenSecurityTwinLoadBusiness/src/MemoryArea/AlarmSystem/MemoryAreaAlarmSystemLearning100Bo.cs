@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.DataCollection;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
@@ -20,8 +19,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// family.
     /// </summary>
     [Descriptor(0x100)]
-    [TypeDevice(TypeDevice.Bm)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmSystemLearning)]
+    [TypeDevice(TypeDevice.AlarmSystem)]
+    [TypeMemoryArea(TypeMemoryArea.Learning)]
     public class MemoryAreaAlarmSystemLearning100Bo : MemoryAreaAlarmSystemLearningBo
     {
         #region Properties
@@ -632,7 +631,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         Int32 infoValue = GetNumberFromBits(infoAddress, LEARNING_GENERICTRANSCEIVERS_INFO_TYPE_STRUCTNUMBER, LEARNING_GENERICTRANSCEIVERS_INFO_TYPE_BITSTRUCTLENGTH, LEARNING_GENERICTRANSCEIVERS_INFO_TYPE_CONVERTEDTRUCTLENGTH);
                         // Any stored value other than 1 or 2 leaves the type Undefined instead of
                         // throwing.
-                        TypeGenericTransceiverDevice typeGenericTransceiver = TypeGenericTransceiverDevice.Undefined;
+                        TypeGenericTransceiverDevice typeGenericTransceiver = TypeGenericTransceiverDevice.Unknow;
 
                         if (infoValue == LEARNING_GENERICTRANSCEIVERS_INFO_TYPE_RELAYS)
                         {
@@ -1700,11 +1699,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // A clear bit gives Disable, meaning not inhibited.
             if (!GetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_INHIBITED_BIT))
             {
-                return AlarmSystemFunctionState.Disable;
+                return AlarmSystemFunctionState.Inactive;
             }
             else
             {
-                return AlarmSystemFunctionState.Enable;
+                return AlarmSystemFunctionState.Active;
             }
         }
 
@@ -1740,7 +1739,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_DEVICEINFO2_GAP;
             // Enable maps to a set bit, mirroring the getter.
-            Boolean isInhibited = functionState == AlarmSystemFunctionState.Enable;
+            Boolean isInhibited = functionState == AlarmSystemFunctionState.Active;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_INHIBITED_BIT, isInhibited);
         }
@@ -1886,11 +1885,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // A set bit gives Enable.
             if (!GetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_ASSOCIATEDSMOKE_BIT))
             {
-                return AlarmSystemFunctionState.Disable;
+                return AlarmSystemFunctionState.Inactive;
             }
             else
             {
-                return AlarmSystemFunctionState.Enable;
+                return AlarmSystemFunctionState.Active;
             }
         }
 
@@ -1907,7 +1906,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_DEVICEINFO2_GAP;
-            Boolean isAssociatedSmoke = functionState == AlarmSystemFunctionState.Enable;
+            Boolean isAssociatedSmoke = functionState == AlarmSystemFunctionState.Active;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_ASSOCIATEDSMOKE_BIT, isAssociatedSmoke);
         }
@@ -1929,11 +1928,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Bit 4 of byte 3.
             if (!GetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_PERSONNALIZEDPRODUCT_BIT))
             {
-                return AlarmSystemFunctionState.Disable;
+                return AlarmSystemFunctionState.Inactive;
             }
             else
             {
-                return AlarmSystemFunctionState.Enable;
+                return AlarmSystemFunctionState.Active;
             }
         }
 
@@ -1950,7 +1949,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_DEVICEINFO2_GAP;
-            Boolean isPersonnalizedProduct = functionState == AlarmSystemFunctionState.Enable;
+            Boolean isPersonnalizedProduct = functionState == AlarmSystemFunctionState.Active;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_PERSONNALIZEDPRODUCT_BIT, isPersonnalizedProduct);
         }
@@ -1972,11 +1971,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Bit 6 of byte 3.
             if (!GetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_EJECTED_BIT))
             {
-                return AlarmSystemFunctionState.Disable;
+                return AlarmSystemFunctionState.Inactive;
             }
             else
             {
-                return AlarmSystemFunctionState.Enable;
+                return AlarmSystemFunctionState.Active;
             }
         }
 
@@ -1993,7 +1992,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_DEVICEINFO2_GAP;
-            Boolean isEjected = functionState == AlarmSystemFunctionState.Enable;
+            Boolean isEjected = functionState == AlarmSystemFunctionState.Active;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_EJECTED_BIT, isEjected);
         }
@@ -2016,11 +2015,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // AlarmSystemFunctionState.
             if (!GetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_EJECTABLE_BIT))
             {
-                return DetectorEjectableState.Unable;
+                return DetectorEjectableState.Unejectable;
             }
             else
             {
-                return DetectorEjectableState.Able;
+                return DetectorEjectableState.Ejectable;
             }
         }
 
@@ -2038,7 +2037,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_DEVICEINFO2_GAP;
             // Able maps to a set bit.
-            Boolean isEjected = ejectableState == DetectorEjectableState.Able;
+            Boolean isEjected = ejectableState == DetectorEjectableState.Ejectable;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_EJECTABLE_BIT, isEjected);
         }
@@ -2060,11 +2059,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Bit 0 of byte 3. The delay field begins at bit 1.
             if (!GetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_DOORBELL_BIT))
             {
-                return AlarmSystemFunctionState.Disable;
+                return AlarmSystemFunctionState.Inactive;
             }
             else
             {
-                return AlarmSystemFunctionState.Enable;
+                return AlarmSystemFunctionState.Active;
             }
         }
 
@@ -2081,7 +2080,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_DEVICEINFO2_GAP;
-            Boolean isDoorbell = functionState == AlarmSystemFunctionState.Enable;
+            Boolean isDoorbell = functionState == AlarmSystemFunctionState.Active;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_DEVICEINFO2_DOORBELL_BIT, isDoorbell);
         }
@@ -2242,8 +2241,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 m_Logger.Info(GetType().Name + " - GetConnectedDetectorIsIntrusion called.");
             }
 
-            // Relies on enum order: every loop name below Technical counts as intrusion.
-            return GetConnectedDetectorLoopName(connectedDetectorIndex) < DetectorLoopName.Technical;
+            // Relies on the values: every loop name below the fire range counts as intrusion.
+            return GetConnectedDetectorLoopName(connectedDetectorIndex) < DetectorLoopName.appGEN_INCENDIE;
         }
 
         /// <summary>
@@ -2260,8 +2259,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             DetectorLoopName detectorLoopName = GetConnectedDetectorLoopName(connectedDetectorIndex);
 
-            // Relies on enum order: Technical through Alarm inclusive count as technical or fire.
-            return ((detectorLoopName >= DetectorLoopName.Technical) && (detectorLoopName <= DetectorLoopName.Alarm));
+            // Relies on the values: fire (from appGEN_INCENDIE) through domestic up to appFIN_ZONE
+            // inclusive count as technical or fire.
+            return ((detectorLoopName >= DetectorLoopName.appGEN_INCENDIE) && (detectorLoopName <= DetectorLoopName.appFIN_ZONE));
         }
 
         /// <summary>
@@ -2276,7 +2276,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 m_Logger.Info(GetType().Name + " - GetConnectedDetectorIsOpening called.");
             }
 
-            return (GetConnectedDetectorLoopName(connectedDetectorIndex) == DetectorLoopName.Opening);
+            return (GetConnectedDetectorLoopName(connectedDetectorIndex) == DetectorLoopName.appISSUE);
         }
 
         /// <summary>
@@ -2294,7 +2294,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             DetectorLoopName detectorLoopName = GetConnectedDetectorLoopName(connectedDetectorIndex);
 
             // Both Carir and CarirIndoor count. CarirOutdoor is tested separately below.
-            return ((detectorLoopName == DetectorLoopName.Carir) || (detectorLoopName == DetectorLoopName.CarirIndoor));
+            return ((detectorLoopName == DetectorLoopName.appCAMERA_CARIR) || (detectorLoopName == DetectorLoopName.appCAMERA_CARIR));
         }
 
         /// <summary>
@@ -2309,7 +2309,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 m_Logger.Info(GetType().Name + " - GetConnectedDetectorIsCarirOutdoor called.");
             }
 
-            return (GetConnectedDetectorLoopName(connectedDetectorIndex) == DetectorLoopName.CarirOutdoor);
+            return (GetConnectedDetectorLoopName(connectedDetectorIndex) == DetectorLoopName.appCARIR_OUTDOOR);
         }
 
         /// <summary>
@@ -2329,11 +2329,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             if (!GetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_SUBTYPE_VIEWSNAPSHOT_BIT))
             {
-                return AlarmSystemFunctionState.Disable;
+                return AlarmSystemFunctionState.Inactive;
             }
             else
             {
-                return AlarmSystemFunctionState.Enable;
+                return AlarmSystemFunctionState.Active;
             }
         }
 
@@ -2350,7 +2350,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_SUBTYPE_GAP;
-            Boolean isViewBtnsVideoActive = functionState == AlarmSystemFunctionState.Enable;
+            Boolean isViewBtnsVideoActive = functionState == AlarmSystemFunctionState.Active;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_SUBTYPE_VIEWSNAPSHOT_BIT, isViewBtnsVideoActive);
         }
@@ -2406,11 +2406,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // A set bit returns Disable. This is the opposite of the other flag getters.
             if (isHandbadgeVisibilityActive)
             {
-                return AlarmSystemFunctionState.Disable;
+                return AlarmSystemFunctionState.Inactive;
             }
             else
             {
-                return AlarmSystemFunctionState.Enable;
+                return AlarmSystemFunctionState.Active;
             }
         }
 
@@ -2428,7 +2428,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             Int32 connectedDeviceStartingPosition = LEARNING_DETECTORS_INFO_START + connectedDetectorIndex * LEARNING_DETECTORS_INFO_LENGTH + LEARNING_DETECTORS_INFO_SUBTYPE_GAP;
             // Enable clears the bit and any other state sets it, matching the inverted getter.
-            Boolean isHandbadgeVisibilityInactive = functionState != AlarmSystemFunctionState.Enable;
+            Boolean isHandbadgeVisibilityInactive = functionState != AlarmSystemFunctionState.Active;
 
             SetBit(connectedDeviceStartingPosition, LEARNING_DETECTORS_INFO_SUBTYPE_HANDBADGE_VISIBILITY_BIT, isHandbadgeVisibilityInactive);
         }
@@ -2482,7 +2482,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // the memory unchanged.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -2543,7 +2543,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // unchanged.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -2603,7 +2603,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Every listed programmation clears inhibition. Other values write nothing.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -2613,7 +2613,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.PecClosed:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardInhibited(AlarmSystemFunctionState.Disable);
+                        SetInputCardInhibited(AlarmSystemFunctionState.Inactive);
                         break;
                     }
             }
@@ -2676,8 +2676,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     SetInputCardAssociatedZone(LEARNING_INPUTCARD_INFO_DEVICEINFO3_ASSOCIATEDZONE_DEFAULT, workingZonesNumber);
                     break;
                 }
-                case InputCardWiredEntryProgrammation.Disabled:
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Inactive:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.PecOpen:
                 case InputCardWiredEntryProgrammation.PecClosed:
@@ -2728,7 +2728,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // byte is kept.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -2842,7 +2842,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // association because the two share that bit.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -2852,7 +2852,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.PecClosed:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardAssociatedSmoke(AlarmSystemFunctionState.Disable);
+                        SetInputCardAssociatedSmoke(AlarmSystemFunctionState.Inactive);
                         break;
                     }
             }
@@ -2899,7 +2899,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -2909,7 +2909,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.PecClosed:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardPersonnalizedProduct(AlarmSystemFunctionState.Disable);
+                        SetInputCardPersonnalizedProduct(AlarmSystemFunctionState.Inactive);
                         break;
                     }
             }
@@ -2956,7 +2956,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -2966,7 +2966,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.PecClosed:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardEjected(AlarmSystemFunctionState.Disable);
+                        SetInputCardEjected(AlarmSystemFunctionState.Inactive);
                         break;
                     }
             }
@@ -3015,7 +3015,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // they clear.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -3025,7 +3025,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.PecClosed:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardEjectable(DetectorEjectableState.Able);
+                        SetInputCardEjectable(DetectorEjectableState.Ejectable);
                         break;
                     }
             }
@@ -3072,7 +3072,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -3082,7 +3082,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.PecClosed:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardDoorbell(AlarmSystemFunctionState.Disable);
+                        SetInputCardDoorbell(AlarmSystemFunctionState.Inactive);
                         break;
                     }
             }
@@ -3131,7 +3131,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // the two PEC envelopes otherwise. Disabled writes nothing.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
@@ -3139,7 +3139,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.AlarmTamper:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardEnvelopeNumber(DetectorEnvelopeNumber.None);
+                        SetInputCardEnvelopeNumber(DetectorEnvelopeNumber.Inactive);
                         break;
                     }
                 case InputCardWiredEntryProgrammation.PecClosed:
@@ -3197,7 +3197,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             switch (inputCardWiredEntryProgrammation)
             {
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
                 case InputCardWiredEntryProgrammation.TechnicalAndFire:
@@ -3256,7 +3256,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             switch (inputCardWiredEntryProgrammation)
             {
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                 case InputCardWiredEntryProgrammation.Technical:
                 case InputCardWiredEntryProgrammation.Fire:
                 case InputCardWiredEntryProgrammation.TechnicalAndFire:
@@ -3315,19 +3315,19 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Closed, PEC, combined technical and fire, tamper and panic all map to Intrusion.
             switch (inputCardWiredEntryProgrammation)
             {
-                case InputCardWiredEntryProgrammation.Intrusion_Open:
+                case InputCardWiredEntryProgrammation.Intrusion:
                     {
-                        SetInputCardLoopName(DetectorLoopName.Opening);
+                        SetInputCardLoopName(DetectorLoopName.appISSUE);
                         break;
                     }
                 case InputCardWiredEntryProgrammation.Technical:
                     {
-                        SetInputCardLoopName(DetectorLoopName.Technical);
+                        SetInputCardLoopName(DetectorLoopName.appGEN_DOMESTIQUE);
                         break;
                     }
                 case InputCardWiredEntryProgrammation.Fire:
                     {
-                        SetInputCardLoopName(DetectorLoopName.Fire);
+                        SetInputCardLoopName(DetectorLoopName.appGEN_INCENDIE);
                         break;
                     }
                 case InputCardWiredEntryProgrammation.Intrusion_Closed:
@@ -3337,7 +3337,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case InputCardWiredEntryProgrammation.AlarmTamper:
                 case InputCardWiredEntryProgrammation.KeypadPanicAlarm:
                     {
-                        SetInputCardLoopName(DetectorLoopName.Intrusion);
+                        SetInputCardLoopName(DetectorLoopName.appGEN_INTRUSION);
                         break;
                     }
             }

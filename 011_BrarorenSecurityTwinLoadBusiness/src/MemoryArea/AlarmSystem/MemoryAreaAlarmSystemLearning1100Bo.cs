@@ -7,9 +7,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Zones d'état - Learning alarm system 1100 box.
     /// </summary>
-    [TypeDevice(TypeDevice.LEARNING_ALARMSYSTEM_1100)]
+    [TypeDevice(TypeDevice.AlarmSystem)]
     [Descriptor(0x00001100)]
-    [TypeMemoryArea(TypeMemoryArea.LEARNING_ALARMSYSTEM_1100)]
+    [TypeMemoryArea(TypeMemoryArea.Learning)]
     public class MemoryAreaAlarmSystemLearning1100Bo : MemoryAreaAlarmSystemLearning100Bo
     {
         #region Constantes

@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Alarm system special options, system bit matchs: '0' {option refused} or '1' {option accepted}.<br/>
     /// Detectors options, detector bit matchs: '0' {detector present in secured area} or '1' {detector absent in secured area}, detector bits are used in 'Taupe' memory area.
     /// </summary>
-    [TypeMemoryAreaAttribute(TypeMemoryAreaAlarmSystemBo.LEARNING)]
+    [TypeMemoryAreaAttribute(TypeMemoryArea.Learning)]
     [DescriptorAttribute(0x2100)]
-    [TypeDeviceAttribute(TypeDevice.ALARMSYSTEM_INOVAPLUS)]
+    [TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     public class MemoryAreaAlarmSystemLearning2100Bo : MemoryAreaAlarmSystemLearning1100Bo
     {
         #region CONST - INFORMATIONS & EXTENDED INFORMATIONS

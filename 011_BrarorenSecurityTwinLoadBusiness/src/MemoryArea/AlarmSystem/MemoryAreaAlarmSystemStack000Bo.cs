@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Business object matchs 'AlarmSystemStack' memory area and its descriptors '0', '0000'.<br/>
     /// Device system stack withdrawn.<br/>
     /// </summary>
-    [TypeMemoryAreaAttribute(TypeMemoryAreaAlarmSystemBo.STACK)]
+    [TypeMemoryAreaAttribute(TypeMemoryArea.Stack)]
     [DescriptorAttribute(0x0000)]
-    [TypeDeviceAttribute(TypeDevice.ALARMSYSTEM_INOVAPLUS)]
+    [TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     public class MemoryAreaAlarmSystemStack000Bo : MemoryAreaAlarmSystemStackBo
     {
         #region CONST - GENERIC INFORMATIONS

@@ -12,9 +12,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// Typed view of one alarm panel status memory block. Every value is read from or written to a
   /// fixed byte offset, so the offsets below must match the panel's layout exactly.
   /// </summary>
-  [TypeDeviceAttribute(TypeDevice.FSL)]
+  [TypeDeviceAttribute(TypeDevice.AlarmSystem)]
   [DescriptorAttribute(256 + 1)]
-  [TypeMemoryAreaAttribute(TypeMemoryArea.TYPE_44_BI_4BUT_INCOMING_LINKED_PC)]
+  [TypeMemoryAreaAttribute(TypeMemoryArea.Status)]
   public class MemoryAreaAlarmSystemStatus101Bo : MemoryAreaAlarmSystemStatusBo
   {
     #region Members
@@ -390,7 +390,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
       switch (inputCardWiredEntryProgrammation)
       {
         // NONE writes nothing, so a supervision value stored earlier stays in the block.
-        case InputCardWiredEntryProgrammation.NONE:
+        case InputCardWiredEntryProgrammation.Inactive:
           break;
         case InputCardWiredEntryProgrammation.CC3:
         case InputCardWiredEntryProgrammation.CC2A:

@@ -18,8 +18,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// within the range given by their MINVALUE and MAXVALUE constants.
     /// </summary>
     [DescriptorAttribute(259)]
-    [TypeMemoryArea(TypeMemoryArea.AlarmSystem_UserParameters103)]
-    [TypeDevice(Services.ServicesContract.Enumeration.TypeDevice.Device)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
+    [TypeDevice(Services.ServicesContract.Enumeration.TypeDevice.AlarmSystem)]
     public class MemoryAreaAlarmSystemUserParameters103Bo
         : MemoryAreaAlarmSystemUserParametersBo
     {
@@ -623,11 +623,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return GetBit(USERPARAMS_BELLSOUNDINGPZINHIBITION_ADDR, USERPARAMS_BELLSOUNDINGPZINHIBITION_BIT) ? AlarmSystemFunctionState.Disabled : AlarmSystemFunctionState.Enabled;
+                return GetBit(USERPARAMS_BELLSOUNDINGPZINHIBITION_ADDR, USERPARAMS_BELLSOUNDINGPZINHIBITION_BIT) ? AlarmSystemFunctionState.Inactive : AlarmSystemFunctionState.Active;
             }
             set
             {
-                SetBit(USERPARAMS_BELLSOUNDINGPZINHIBITION_ADDR, USERPARAMS_BELLSOUNDINGPZINHIBITION_BIT, value == AlarmSystemFunctionState.Disabled);
+                SetBit(USERPARAMS_BELLSOUNDINGPZINHIBITION_ADDR, USERPARAMS_BELLSOUNDINGPZINHIBITION_BIT, value == AlarmSystemFunctionState.Inactive);
             }
         }
 
@@ -994,7 +994,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // When the configured bit for this relay is clear, the stored activation type is
             // ignored and reported as Disable. This matches the write path, which never stores
             // Disable as a type byte.
-            var inputCardRelayConfiguration = new InputCardRelayConfiguration(GetRelayIsConfigured(relayConfigurationIndex) ? activationType : InputCardRelayActivationType.Disable,
+            var inputCardRelayConfiguration = new InputCardRelayConfiguration(GetRelayIsConfigured(relayConfigurationIndex) ? activationType : InputCardRelayActivationType.Inactive,
                 onTriggerEvent, offTriggerEvent, activationDuration);
             return inputCardRelayConfiguration;
         }
@@ -1022,7 +1022,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Disable is expressed only through the configured bit at 0x73. The activation type
             // byte keeps its previous value, so re-enabling the relay without setting a type
             // restores the old one.
-            if(inputCardRelayConfiguration.ActivationType == InputCardRelayActivationType.Disable)
+            if(inputCardRelayConfiguration.ActivationType == InputCardRelayActivationType.Inactive)
             {
                 SetRelayIsConfigured(relayConfigurationIndex, false);
             }

@@ -4,7 +4,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Device;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem
 {
@@ -32,8 +31,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
 		public AlarmSystemFunctionState SystemRearmament
 		{
-			get { return GetBit(USERPARAMS_SYSTEMREARMAMENT_ADDR, USERPARAMS_SYSTEMREARMAMENT_BIT) ? AlarmSystemFunctionState.Activated : AlarmSystemFunctionState.Disabled; }
-			set { SetBit(USERPARAMS_SYSTEMREARMAMENT_ADDR, USERPARAMS_SYSTEMREARMAMENT_BIT, value == AlarmSystemFunctionState.Activated); }
+			get { return GetBit(USERPARAMS_SYSTEMREARMAMENT_ADDR, USERPARAMS_SYSTEMREARMAMENT_BIT) ? AlarmSystemFunctionState.Active : AlarmSystemFunctionState.Inactive; }
+			set { SetBit(USERPARAMS_SYSTEMREARMAMENT_ADDR, USERPARAMS_SYSTEMREARMAMENT_BIT, value == AlarmSystemFunctionState.Active); }
 		}
 
 		#endregion

@@ -4,7 +4,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Device;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem
 {
@@ -41,8 +40,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 		{
 			// Only bit 0 of byte 122 is read; any other bits in that byte are left untouched by
 			// the setter.
-			get { return GetBit(USERPARAMS_ACTIVEZONESSIGNALIZATION_ADDR, USERPARAMS_ACTIVEZONESSIGNALIZATION_BIT) ? AlarmSystemActiveZonesSignalizationType.Activated : AlarmSystemActiveZonesSignalizationType.Disabled; }
-			set { SetBit(USERPARAMS_ACTIVEZONESSIGNALIZATION_ADDR, USERPARAMS_ACTIVEZONESSIGNALIZATION_BIT, value == AlarmSystemActiveZonesSignalizationType.Activated); }
+			get { return GetBit(USERPARAMS_ACTIVEZONESSIGNALIZATION_ADDR, USERPARAMS_ACTIVEZONESSIGNALIZATION_BIT) ? AlarmSystemActiveZonesSignalizationType.AllZones : AlarmSystemActiveZonesSignalizationType.OnlyEditedZones; }
+			set { SetBit(USERPARAMS_ACTIVEZONESSIGNALIZATION_ADDR, USERPARAMS_ACTIVEZONESSIGNALIZATION_BIT, value == AlarmSystemActiveZonesSignalizationType.AllZones); }
 		}
 
 		public AlarmSystemAntiTamperDetectionSystemExtended RadioAntiTamperSystemExtended

@@ -9,9 +9,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Business object matchs 'AlarmSystemUserParameters' memory area and its descriptors '3103'.<br/>
     /// Device system user parameters withdrawn. Information about user parameters.<br/>
     /// </summary>
-    [TypeMemoryAreaAttribute(TypeMemoryAreaAlarmSystemBo.USERPARAMS)]
+    [TypeMemoryAreaAttribute(TypeMemoryArea.UserParameters)]
     [DescriptorAttribute(0x3103)]
-    [TypeDeviceAttribute(TypeDevice.ALARMSYSTEM_INOVAPLUS)]
+    [TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     public class MemoryAreaAlarmSystemUserParameters3103Bo : MemoryAreaAlarmSystemUserParameters2103Bo
     {
         #region CONST - PARAMETERS

@@ -8,9 +8,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Second access-code block; it keeps the layout of MemoryAreaCommandAccessCodes603Bo unchanged
     /// and only maps another descriptor and block type.
     /// </summary>
-    [TypeDevice(TypeDevice.TWING_SMART)]
+    [TypeDevice(TypeDevice.Command)]
     [Descriptor(5635)]
-    [TypeMemoryArea(TypeMemoryArea.ACCESS_CODES_1)]
+    [TypeMemoryArea(TypeMemoryArea.AccessCodes)]
     public class MemoryAreaCommandAccessCodes1603Bo : MemoryAreaCommandAccessCodes603Bo
     {
         public MemoryAreaCommandAccessCodes1603Bo(byte[] content) : base(content)

@@ -4,7 +4,7 @@ using System.Linq;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.ServiceDescriptor;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Command;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
 using System.Diagnostics.CodeAnalysis;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
@@ -19,9 +19,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// 123, 32 restriction blocks of 11 bytes at 124 to 475, then a 4-byte learning record per
 	/// service code from 476 on.
 	/// </summary>
-	[TypeDevice(Services.ServicesContract.Enumeration.TypeDevice.SiprodenV2)]
+	[TypeDevice(Services.ServicesContract.Enumeration.TypeDevice.Command)]
     [Descriptor(1539)]
-    [TypeMemoryArea(Services.ServicesContract.Enumeration.TypeMemoryArea.CommandAccessCodes)]
+    [TypeMemoryArea(Services.ServicesContract.Enumeration.TypeMemoryArea.AccessCodes)]
     public class MemoryAreaCommandAccessCodes603Bo : MemoryAreaCommandAccessCodesBo
     {
         #region constants
@@ -160,16 +160,16 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             switch (type)
             {
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MasterAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Master:
                     accessCodeLocation = ACCESSCODES_MASTERACCESSCODE_START;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.InstallerAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Installer:
                     accessCodeLocation = ACCESSCODES_INSTALLERACCESSCODE_START;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MonitoringOperatorAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MonitoringOperator:
                     accessCodeLocation = ACCESSCODES_MONITORINGOPERATORACCESSCODE_START;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.VideoAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Video:
                     accessCodeLocation = ACCESSCODES_VIDEOACCESSCODE_START;
                     break;
                 default:
@@ -192,13 +192,13 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             switch (type)
             {
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MasterAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Master:
                     return ACCESSCODES_MASTERACCESSCODE_DEFAULT;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.InstallerAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Installer:
                     return ACCESSCODES_INSTALLERACCESSCODE_DEFAULT;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MonitoringOperatorAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MonitoringOperator:
                     return ACCESSCODES_MONITORINGOPERATORACCESSCODE_DEFAULT;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.VideoAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Video:
                     return ACCESSCODES_VIDEOACCESSCODE_DEFAULT;
                 default:
                     return null;
@@ -221,16 +221,16 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             switch (type)
             {
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MasterAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Master:
                     accessCodeLocation = ACCESSCODES_MASTERACCESSCODE_START;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.InstallerAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Installer:
                     accessCodeLocation = ACCESSCODES_INSTALLERACCESSCODE_START;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MonitoringOperatorAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.MonitoringOperator:
                     accessCodeLocation = ACCESSCODES_MONITORINGOPERATORACCESSCODE_START;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.VideoAccessCode:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AccessCodeTypes.Video:
                     accessCodeLocation = ACCESSCODES_VIDEOACCESSCODE_START;
                     break;
                 default:

@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Decodes the after-sales service block: software version, usage counters, a writing index and
     /// a rolling log of up to 25 three-byte events.
     /// </summary>
-    [TypeDevice(TypeDevice.TWING_SMART)]
+    [TypeDevice(TypeDevice.Command)]
     [Descriptor(1540)]
-    [TypeMemoryArea(TypeMemoryArea.AFTER_SALES_SERVICE)]
+    [TypeMemoryArea(TypeMemoryArea.AfterSalesService)]
     public class MemoryAreaCommandAfterSalesService604Bo : MemoryAreaCommandAfterSalesServiceBo
     {
         #region Fields

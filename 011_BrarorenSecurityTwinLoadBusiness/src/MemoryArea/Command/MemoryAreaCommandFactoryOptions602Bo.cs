@@ -10,9 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Decodes the factory options block: firmware versions, badge and service code soft limits,
     /// parameter lock flags and keypad options.
     /// </summary>
-    [TypeDevice(TypeDevice.TWING_SMART)]
+    [TypeDevice(TypeDevice.Command)]
     [Descriptor(1538)]
-    [TypeMemoryArea(TypeMemoryArea.FACTORY_OPTIONS)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaCommandFactoryOptions602Bo : MemoryAreaCommandFactoryOptionsBo
     {
         #region Fields

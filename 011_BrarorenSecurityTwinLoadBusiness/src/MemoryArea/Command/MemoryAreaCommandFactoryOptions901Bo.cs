@@ -8,7 +8,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Adds two factory lock bits to the inherited layout; both live in byte 19.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.CommandFactoryOptions)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     [Descriptor(2305)]
     [TypeDevice(TypeDevice.Command)]
     public class MemoryAreaCommandFactoryOptions901Bo : MemoryAreaCommandFactoryOptions602Bo

@@ -9,9 +9,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Learning status block; unlike the other decoders, its properties can be written back through
     /// SetBit.
     /// </summary>
-    [TypeDevice(TypeDevice.TWING_SMART)]
+    [TypeDevice(TypeDevice.Command)]
     [Descriptor(1536)]
-    [TypeMemoryArea(TypeMemoryArea.LEARNING)]
+    [TypeMemoryArea(TypeMemoryArea.Learning)]
     public class MemoryAreaCommandLearning600Bo : MemoryAreaCommandLearningBo
     {
         #region Fields

@@ -14,8 +14,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// This is the layout of user parameters for descriptor 1537. Each property maps to a fixed
     /// byte offset in the content.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.CommandUserConfigParameters)]
-    [TypeDevice(TypeDevice.Gate)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
+    [TypeDevice(TypeDevice.Command)]
     [Descriptor(1537)]
     public class MemoryAreaCommandUserParameters601Bo : MemoryAreaCommandUserParametersBo
     {

@@ -10,7 +10,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Extends the inherited user parameters with two single-byte settings and moves the
     /// function-key relay table to 0x38.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.CommandUserParameters)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     [Descriptor(2304)]
     [TypeDevice(TypeDevice.Command)]
     public class MemoryAreaCommandUserParameters900Bo : MemoryAreaCommandUserParameters601Bo

@@ -1,15 +1,14 @@
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector
 {
     /// <summary>
     ///   This class represents the after sales service memory area of index E05.
     /// </summary>
-    [TypeDevice(TypeDevice.DETECTOR)]
+    [TypeDevice(TypeDevice.Detector)]
     [Descriptor(0xE05)]
-    [TypeMemoryArea(TypeMemoryArea.DETECTOR_AFTERSALESSERVICE)]
+    [TypeMemoryArea(TypeMemoryArea.AfterSalesService)]
     public class MemoryAreaDetectorAfterSalesService0E05Bo : MemoryAreaDetectorAfterSalesService705Bo
     {
         /// <summary>

@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Maps the after-sales area of this detector: fixed-offset counters from 0x10 to 0x3B, a
     /// two-byte writing index at 0x3C, then a ring of up to 100 four-byte events from 0x3E.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.DetectorAfterSalesService)]
+    [TypeMemoryArea(TypeMemoryArea.AfterSalesService)]
     [Descriptor(1797)]
-    [TypeDevice(TypeDevice.MDT710)]
+    [TypeDevice(TypeDevice.Detector)]
     public class MemoryAreaDetectorAfterSalesService705Bo : MemoryAreaDetectorAfterSalesServiceBo
     {
         /// <summary>

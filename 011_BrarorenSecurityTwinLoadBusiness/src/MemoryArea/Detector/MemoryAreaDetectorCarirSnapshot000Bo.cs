@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector
@@ -8,9 +7,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     ///   This class represent the carir snapshot memory area of index 000.
     /// </summary>
-    [TypeDevice(TypeDevice.DETECTOR)]
+    [TypeDevice(TypeDevice.Detector)]
     [Descriptor(0x000)]
-    [TypeMemoryArea(TypeMemoryArea.DETECTOR_CARIR_SNAPSHOT)]
+    [TypeMemoryArea(TypeMemoryArea.CarirSnapshot)]
     public class MemoryAreaDetectorCarirSnapshot000Bo : MemoryAreaDetectorCarirSnapshotBo
     {
         /// <summary>

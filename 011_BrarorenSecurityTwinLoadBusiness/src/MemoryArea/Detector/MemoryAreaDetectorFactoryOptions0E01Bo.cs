@@ -1,15 +1,14 @@
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector
 {
     /// <summary>
     ///   This class represents the factory options memory area of index E01.
     /// </summary>
-    [TypeDevice(TypeDevice.DETECTOR)]
+    [TypeDevice(TypeDevice.Detector)]
     [Descriptor(0xE01)]
-    [TypeMemoryArea(TypeMemoryArea.DETECTOR_FACTORYOPTIONS)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaDetectorFactoryOptions0E01Bo : MemoryAreaDetectorFactoryOptions701Bo
     {
         /// <summary>

@@ -12,8 +12,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// and this class only binds the descriptor and the memory area type.
     /// </summary>
     [Descriptor(1793)]
-    [TypeDevice(TypeDevice.Door)]
-    [TypeMemoryArea(TypeMemoryArea.EepromBitsFactoryOptions701)]
+    [TypeDevice(TypeDevice.Detector)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaDetectorFactoryOptions701Bo : MemoryAreaDetectorFactoryOptionsBo
     {
         #region Constructor

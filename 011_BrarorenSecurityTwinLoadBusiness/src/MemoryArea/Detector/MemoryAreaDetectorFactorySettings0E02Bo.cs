@@ -1,15 +1,14 @@
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector
 {
     /// <summary>
     ///   This class represents the factory settings memory area of index E02.
     /// </summary>
-    [TypeDevice(TypeDevice.DETECTOR)]
+    [TypeDevice(TypeDevice.Detector)]
     [Descriptor(0xE02)]
-    [TypeMemoryArea(TypeMemoryArea.DETECTOR_FACTORYSETTINGS)]
+    [TypeMemoryArea(TypeMemoryArea.FactorySettings)]
     public class MemoryAreaDetectorFactorySettings0E02Bo : MemoryAreaDetectorFactorySettings702Bo
     {
         #region Offset definition

@@ -15,8 +15,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// taken from four consecutive bytes of the factory settings area.
     /// </summary>
     [Descriptor(1794)]
-    [TypeDevice(TypeDevice.Door)]
-    [TypeMemoryArea(TypeMemoryArea.EepromBitsFactorySettings702)]
+    [TypeDevice(TypeDevice.Detector)]
+    [TypeMemoryArea(TypeMemoryArea.FactorySettings)]
     public class MemoryAreaDetectorFactorySettings702Bo : MemoryAreaDetectorFactorySettingsBo
     {
         #region Constants

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Configuration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector
@@ -12,8 +11,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// MemoryAreaDetectorLearning703Bo. Only the descriptor differs.
     /// </summary>
     [Descriptor(3587)]
-    [TypeDevice(TypeDevice.Door)]
-    [TypeMemoryArea(TypeMemoryArea.EepromLearning703)]
+    [TypeDevice(TypeDevice.Detector)]
+    [TypeMemoryArea(TypeMemoryArea.Learning)]
     public class MemoryAreaDetectorLearning0E03Bo : MemoryAreaDetectorLearning703Bo
     {
         #region Constructor

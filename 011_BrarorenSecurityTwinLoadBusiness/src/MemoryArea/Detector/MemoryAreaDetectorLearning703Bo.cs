@@ -6,7 +6,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Detector;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Configuration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
@@ -18,8 +17,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// the first slot starts at offset 0x16.
     /// </summary>
     [Descriptor(1795)]
-    [TypeDevice(TypeDevice.Door)]
-    [TypeMemoryArea(TypeMemoryArea.EepromLearning703)]
+    [TypeDevice(TypeDevice.Detector)]
+    [TypeMemoryArea(TypeMemoryArea.Learning)]
     public class MemoryAreaDetectorLearning703Bo : MemoryAreaDetectorLearningBo
     {
         #region Constants

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Configuration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 
@@ -12,8 +11,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// User parameters area that adds the extended alarm indication type on top of the 704 layout.
     /// </summary>
     [Descriptor(3588)]
-    [TypeDevice(TypeDevice.Door)]
-    [TypeMemoryArea(TypeMemoryArea.EepromUserParameters704)]
+    [TypeDevice(TypeDevice.Detector)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaDetectorUserParameters0E04Bo : MemoryAreaDetectorUserParameters704Bo
     {
         #region Properties

@@ -13,9 +13,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// The descriptor 1796 is 0x704, the number in the class name. The three attributes tie this
     /// layout to one device type, descriptor and memory area.
     /// </summary>
-    [TypeDevice(TypeDevice.Carir)]
+    [TypeDevice(TypeDevice.Detector)]
     [Descriptor(1796)]
-    [TypeMemoryArea(TypeMemoryArea.DetectorUserParameters)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaDetectorUserParameters704Bo : MemoryAreaDetectorUserParametersBo
     {
         #region Public members

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Inorec;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using log4net;
@@ -11,9 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     ///   This class represents the inorec factory options memory area of index 501.
     /// </summary>
-    [TypeDevice(TypeDevice.INOREC)]
+    [TypeDevice(TypeDevice.Inorec)]
     [Descriptor(0x501)]
-    [TypeMemoryArea(TypeMemoryArea.INOREC_FACTORY_OPTIONS)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaInorecFactoryOptions501Bo : MemoryAreaInorecFactoryOptionsBo
     {
         ///<summary>

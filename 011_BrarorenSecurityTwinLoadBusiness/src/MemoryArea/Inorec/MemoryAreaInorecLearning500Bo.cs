@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Inorec;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
@@ -9,9 +8,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     ///   This class represents the inorec learning memory area of index 500.
     /// </summary>
-    [TypeDevice(TypeDevice.INOREC)]
+    [TypeDevice(TypeDevice.Inorec)]
     [Descriptor(0x500)]
-    [TypeMemoryArea(TypeMemoryArea.INOREC_LEARNING)]
+    [TypeMemoryArea(TypeMemoryArea.Learning)]
     public class MemoryAreaInorecLearning500Bo : MemoryAreaInorecLearningBo
     {
         /// <summary>

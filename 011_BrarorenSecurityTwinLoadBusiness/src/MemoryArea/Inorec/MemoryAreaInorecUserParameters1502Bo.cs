@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
 
@@ -9,9 +8,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     ///   This class represents the inorec customer parameters memory area of index 1502.
     /// </summary>
-    [TypeDevice(TypeDevice.INOREC)]
+    [TypeDevice(TypeDevice.Inorec)]
     [Descriptor(5378)]
-    [TypeMemoryArea(TypeMemoryArea.CUSTOMER_PARAMETERS)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaInorecUserParameters1502Bo : MemoryAreaInorecUserParameters502Bo
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Helpers;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Inorec;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Inorec;
@@ -10,9 +9,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     ///   This class represents the inorec customer parameters memory area of index 502.
     /// </summary>
-    [TypeDevice(TypeDevice.INOREC)]
+    [TypeDevice(TypeDevice.Inorec)]
     [Descriptor(1282)]
-    [TypeMemoryArea(TypeMemoryArea.CUSTOMER_PARAMETERS)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     public class MemoryAreaInorecUserParameters502Bo : MemoryAreaInorecUserParametersBo
     {
         /// <summary>

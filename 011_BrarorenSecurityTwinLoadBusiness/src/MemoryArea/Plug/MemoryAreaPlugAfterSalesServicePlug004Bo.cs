@@ -7,10 +7,10 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Plug
 {
-    [TypeDevice(TypeDevice.PLUG)]
+    [TypeDevice(TypeDevice.Plug)]
 
     [Descriptor(04)]
-    [TypeMemoryArea(TypeMemoryArea.PLUG_MEMORY_AFTER_SALES_SERVICE)]
+    [TypeMemoryArea(TypeMemoryArea.AfterSalesServicePlug)]
     public class MemoryAreaPlugAfterSalesServicePlug004Bo : MemoryAreaPlugAfterSalesServicePlugBo
     {
         /// <summary>

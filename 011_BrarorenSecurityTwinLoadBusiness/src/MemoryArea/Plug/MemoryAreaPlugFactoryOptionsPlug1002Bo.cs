@@ -3,7 +3,6 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     using System.Collections.Generic;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
-    using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug.System;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
     /// <summary>
@@ -11,7 +10,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// </summary>
     [TypeMemoryArea(TypeMemoryArea.FactoryOptionsPlug)]
     [Descriptor(0x00001002)]
-    [TypeDevice(TypeDevice.AlarmSystem)]
+    [TypeDevice(TypeDevice.Plug)]
     public class MemoryAreaPlugFactoryOptionsPlug1002Bo : MemoryAreaPlugFactoryOptionsPlug002Bo
     {
         #region Constructeurs

@@ -7,7 +7,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Factory lock flags of the plug, extending the 2002 area. Byte 16 holds the first common lock
     /// set and byte 17 the second; the offsets are written inline in the getters.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.PlugFactoryOptions3002)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptionsPlug)]
     [Descriptor(0x3002)]
     [TypeDevice(TypeDevice.Plug)]
     public class MemoryAreaPlugFactoryOptionsPlug3002Bo : MemoryAreaPlugFactoryOptionsPlug2002Bo

@@ -10,9 +10,9 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
 
 namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Plug
 {
-	[TypeDevice(TypeDevice.Plug3)]
+	[TypeDevice(TypeDevice.Plug)]
 	[Descriptor(3)]
-	[TypeMemoryArea(TypeMemoryArea.PlugUserParameters003)]
+	[TypeMemoryArea(TypeMemoryArea.UserParametersPlug)]
 	public partial class MemoryAreaPlugUserParameters003Bo : MemoryAreaPlugUserParametersBo
 	{
 		/// <summary>
@@ -50,23 +50,23 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 					PlugCorrespondent plugCorrespondent;
 					// A correspondent with protocol None is built with an empty id, a zero
 					// listener and an empty number, and its stored fields are not read.
-					if (plugVariableCorrespondentCallProtocol != PlugVariableCorrespondentCallProtocol.None)
+					if (plugVariableCorrespondentCallProtocol != PlugVariableCorrespondentCallProtocol.Inactive)
 					{
 						string correspondentId;
 						switch (plugVariableCorrespondentCallProtocol)
 						{
-							case PlugVariableCorrespondentCallProtocol.Contactid:
+							case PlugVariableCorrespondentCallProtocol.ContactID:
 								// Contact ID reads 4 characters and maps the stored values 11 to
 								// 15 back to the character codes 66 to 70.
 								correspondentId = GetStringAsDigits(correspondentIdAddr, USERPARAMS_CORRESPONDENT_ID_CONTACTID_LENGTH, USERPARAMS_CORRESPONDENT_ID_CONTACTID_NONDIGITS_GET);
 								break;
-							case PlugVariableCorrespondentCallProtocol.Fsk2000:
+							case PlugVariableCorrespondentCallProtocol.FSK200:
 								correspondentId = GetStringAsDigits(correspondentIdAddr, USERPARAMS_CORRESPONDENT_ID_FSK2000CODE_LENGTH);
 								break;
-							case PlugVariableCorrespondentCallProtocol.Viewcom:
+							case PlugVariableCorrespondentCallProtocol.ViewComIP:
 								correspondentId = GetStringAsDigits(correspondentIdAddr, USERPARAMS_CORRESPONDENT_ID_VIEWCOMIP_LENGTH);
 								break;
-							case PlugVariableCorrespondentCallProtocol.Sms:
+							case PlugVariableCorrespondentCallProtocol.SMS:
 							case PlugVariableCorrespondentCallProtocol.Fsk2400:
 							case PlugVariableCorrespondentCallProtocol.Mms:
 							case PlugVariableCorrespondentCallProtocol.VdsSecure:
@@ -134,8 +134,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 					var correspondentActivated = GetCorrespondentActivated((NumberCorrespondent)i);
 					// The activation bit must agree with the protocol byte: set when a protocol is
 					// configured, cleared when the protocol is None.
-					var correspondentShouldBeActivated = correspondentActivated == AlarmSystemFunctionState.Activated && plugCorrespondent.CallProtocol != PlugVariableCorrespondentCallProtocol.None;
-					var correspondentShouldBeDeactivated = correspondentActivated == AlarmSystemFunctionState.Deactivated && plugCorrespondent.CallProtocol == PlugVariableCorrespondentCallProtocol.None;
+					var correspondentShouldBeActivated = correspondentActivated == AlarmSystemFunctionState.Active && plugCorrespondent.CallProtocol != PlugVariableCorrespondentCallProtocol.Inactive;
+					var correspondentShouldBeDeactivated = correspondentActivated == AlarmSystemFunctionState.Inactive && plugCorrespondent.CallProtocol == PlugVariableCorrespondentCallProtocol.Inactive;
 
 					// When the two disagree, the memory image is taken as inconsistent and reading
 					// stops for every correspondent.
@@ -285,8 +285,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
 			// The system correspondent is valid only when its activation bit, id and number agree:
 			// all set or all empty.
-			var correspondentSystemShouldNotBeNull = correspondentSystemActivated == AlarmSystemFunctionState.Activated && !string.IsNullOrEmpty(correspondentSystemId) && !string.IsNullOrEmpty(correspondentSystemNumber);
-			var correspondentSystemShouldBeNull = correspondentSystemActivated == AlarmSystemFunctionState.Deactivated && string.IsNullOrEmpty(correspondentSystemId) && string.IsNullOrEmpty(correspondentSystemNumber);
+			var correspondentSystemShouldNotBeNull = correspondentSystemActivated == AlarmSystemFunctionState.Active && !string.IsNullOrEmpty(correspondentSystemId) && !string.IsNullOrEmpty(correspondentSystemNumber);
+			var correspondentSystemShouldBeNull = correspondentSystemActivated == AlarmSystemFunctionState.Inactive && string.IsNullOrEmpty(correspondentSystemId) && string.IsNullOrEmpty(correspondentSystemNumber);
 
 			if (!(correspondentSystemShouldNotBeNull || correspondentSystemShouldBeNull))
 			{
@@ -319,8 +319,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
 			// Same consistency rule as for the system correspondent, using bit 1 of byte 18
 			// instead of bit 0.
-			var correspondentServiceShouldNotBeNull = correspondentServiceActivated == AlarmSystemFunctionState.Activated && !string.IsNullOrEmpty(correspondentServiceId) && !string.IsNullOrEmpty(correspondentServiceNumber);
-			var correspondentServiceShouldBeNull = correspondentServiceActivated == AlarmSystemFunctionState.Deactivated && string.IsNullOrEmpty(correspondentServiceId) && string.IsNullOrEmpty(correspondentServiceNumber);
+			var correspondentServiceShouldNotBeNull = correspondentServiceActivated == AlarmSystemFunctionState.Active && !string.IsNullOrEmpty(correspondentServiceId) && !string.IsNullOrEmpty(correspondentServiceNumber);
+			var correspondentServiceShouldBeNull = correspondentServiceActivated == AlarmSystemFunctionState.Inactive && string.IsNullOrEmpty(correspondentServiceId) && string.IsNullOrEmpty(correspondentServiceNumber);
 
 			if (!(correspondentServiceShouldNotBeNull || correspondentServiceShouldBeNull))
 			{
@@ -347,9 +347,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
 			// The enum value is used directly as the bit number in byte 17.
 			if (!GetBit(USERPARAMS_CORRESPONDENT_ACTIVATED_BYTE, (int)correspondentIndex))
-				return AlarmSystemFunctionState.Deactivated;
+				return AlarmSystemFunctionState.Inactive;
 
-			return AlarmSystemFunctionState.Activated;
+			return AlarmSystemFunctionState.Active;
 		}
 
 		/// <summary>
@@ -364,9 +364,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			// Bit 0 of byte 18 holds the system correspondent activation; bit 1 of the same byte
 			// holds the service activation and bit 2 holds the credit monitoring edited flag.
 			if (!GetBit(USERPARAMS_CORRESPONDENT_SYSTEM_ACTIVATED_BYTE, USERPARAMS_CORRESPONDENT_SYSTEM_ACTIVATED_GAP))
-				return AlarmSystemFunctionState.Deactivated;
+				return AlarmSystemFunctionState.Inactive;
 
-			return AlarmSystemFunctionState.Activated;
+			return AlarmSystemFunctionState.Active;
 		}
 
 		/// <summary>
@@ -379,9 +379,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 				m_Logger.Info(GetType().Name + " - GetCorrespondentServiceActivated called.");
 
 			if (!GetBit(USERPARAMS_CORRESPONDENT_SERVICE_ACTIVATED_BYTE, USERPARAMS_CORRESPONDENT_SERVICE_ACTIVATED_GAP))
-				return AlarmSystemFunctionState.Deactivated;
+				return AlarmSystemFunctionState.Inactive;
 
-			return AlarmSystemFunctionState.Activated;
+			return AlarmSystemFunctionState.Active;
 		}
 
 		/// <summary>
@@ -410,8 +410,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
 			// A configured correspondent needs both an id and a number; a correspondent with
 			// protocol None is accepted whatever its id and number hold.
-			var plugCorrespondentShouldNotBeNull = (plugCorrespondent.CallProtocol != PlugVariableCorrespondentCallProtocol.None && !string.IsNullOrEmpty(plugCorrespondent.Id) && !string.IsNullOrEmpty(plugCorrespondent.Number));
-			var plugCorrespondentShouldBeNull = plugCorrespondent.CallProtocol == PlugVariableCorrespondentCallProtocol.None;
+			var plugCorrespondentShouldNotBeNull = (plugCorrespondent.CallProtocol != PlugVariableCorrespondentCallProtocol.Inactive && !string.IsNullOrEmpty(plugCorrespondent.Id) && !string.IsNullOrEmpty(plugCorrespondent.Number));
+			var plugCorrespondentShouldBeNull = plugCorrespondent.CallProtocol == PlugVariableCorrespondentCallProtocol.Inactive;
 
 			if (!(plugCorrespondentShouldNotBeNull || plugCorrespondentShouldBeNull))
 			{
@@ -433,20 +433,20 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			SetCorrespondentActivated(correspondentIndex, plugCorrespondent.CallProtocol);
 			SetByte(correspondentAddr, (byte)plugCorrespondent.CallProtocol);
 
-			if (plugCorrespondent.CallProtocol != PlugVariableCorrespondentCallProtocol.None)
+			if (plugCorrespondent.CallProtocol != PlugVariableCorrespondentCallProtocol.Inactive)
 			{
 				switch (plugCorrespondent.CallProtocol)
 				{
-					case PlugVariableCorrespondentCallProtocol.Contactid:
+					case PlugVariableCorrespondentCallProtocol.ContactID:
 						SetStringFromDigits(correspondentIdAddr, plugCorrespondent.Id, USERPARAMS_CORRESPONDENT_ID_CONTACTID_LENGTH, USERPARAMS_CORRESPONDENT_ID_DEFAULT_MAXLENGTH, USERPARAMS_CORRESPONDENT_ID_CONTACTID_NONDIGITS_SET);
 						break;
-					case PlugVariableCorrespondentCallProtocol.Fsk2000:
+					case PlugVariableCorrespondentCallProtocol.FSK200:
 						SetStringFromDigits(correspondentIdAddr, plugCorrespondent.Id, USERPARAMS_CORRESPONDENT_ID_FSK2000CODE_LENGTH, USERPARAMS_CORRESPONDENT_ID_DEFAULT_MAXLENGTH);
 						break;
-					case PlugVariableCorrespondentCallProtocol.Viewcom:
+					case PlugVariableCorrespondentCallProtocol.ViewComIP:
 						SetStringFromDigits(correspondentIdAddr, plugCorrespondent.Id, USERPARAMS_CORRESPONDENT_ID_VIEWCOMIP_LENGTH, USERPARAMS_CORRESPONDENT_ID_DEFAULT_MAXLENGTH);
 						break;
-					case PlugVariableCorrespondentCallProtocol.Sms:
+					case PlugVariableCorrespondentCallProtocol.SMS:
 					case PlugVariableCorrespondentCallProtocol.Fsk2400:
 					case PlugVariableCorrespondentCallProtocol.Mms:
 					case PlugVariableCorrespondentCallProtocol.VdsSecure:
@@ -612,7 +612,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
 			// The bit is set exactly when the protocol is not None, mirroring the check in
 			// GetCorrespondent.
-			SetBit(USERPARAMS_CORRESPONDENT_ACTIVATED_BYTE, (int)correspondentIndex, callProtocol != PlugVariableCorrespondentCallProtocol.None);
+			SetBit(USERPARAMS_CORRESPONDENT_ACTIVATED_BYTE, (int)correspondentIndex, callProtocol != PlugVariableCorrespondentCallProtocol.Inactive);
 		}
 
 		/// <summary>
@@ -649,7 +649,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			// These protocols store their number as a dotted IP address instead of a dial string.
 			// Viewcom uses an 8 character id but still an IP number.
 			return (
-					   callProtocol == PlugVariableCorrespondentCallProtocol.Viewcom
+					   callProtocol == PlugVariableCorrespondentCallProtocol.ViewComIP
 					   || callProtocol == PlugVariableCorrespondentCallProtocol.VdsSecure
 					   || callProtocol == PlugVariableCorrespondentCallProtocol.VdsPlantSiteMode
 					   || callProtocol == PlugVariableCorrespondentCallProtocol.VdsMedSecMode

@@ -13,11 +13,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 		public virtual IList<PlugVariableCorrespondentCallProtocol> GetPlugVariableCorrespondentCallProtocols(bool isRTC, bool isGsmGprs, bool isAdsl)
 		{
 			IList<PlugVariableCorrespondentCallProtocol> callProtocol = new List<PlugVariableCorrespondentCallProtocol>();
-			callProtocol.Add(PlugVariableCorrespondentCallProtocol.None);
+			callProtocol.Add(PlugVariableCorrespondentCallProtocol.Inactive);
 
 			if (isAdsl || isGsmGprs)
 			{
-				callProtocol.Add(PlugVariableCorrespondentCallProtocol.Viewcom);
+				callProtocol.Add(PlugVariableCorrespondentCallProtocol.ViewComIP);
 			}
 
 			if (isGsmGprs)
@@ -27,12 +27,12 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			if (isRTC)
 			{
 				callProtocol.Add(PlugVariableCorrespondentCallProtocol.Fsk2400);
-				callProtocol.Add(PlugVariableCorrespondentCallProtocol.Fsk2000);
+				callProtocol.Add(PlugVariableCorrespondentCallProtocol.FSK200);
 			}
 			if (isGsmGprs || isRTC)
 			{
-				callProtocol.Add(PlugVariableCorrespondentCallProtocol.Sms);
-				callProtocol.Add(PlugVariableCorrespondentCallProtocol.Contactid);
+				callProtocol.Add(PlugVariableCorrespondentCallProtocol.SMS);
+				callProtocol.Add(PlugVariableCorrespondentCallProtocol.ContactID);
 			}
 			return callProtocol;
 		}
@@ -46,7 +46,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 			{
 				PlugCreditMonitoringCallProtocol.Viewcom,
 				PlugCreditMonitoringCallProtocol.Mms,
-				PlugCreditMonitoringCallProtocol.Sms
+				PlugCreditMonitoringCallProtocol.SMS
 			};
 		}
 	}

@@ -9,9 +9,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Maps the plug user parameter area for descriptor 4099 and adds the sector transmission delay
     /// to the fields inherited from the 003 layout.
     /// </summary>
-    [TypeDevice(TypeDevice.PLUG)]
+    [TypeDevice(TypeDevice.Plug)]
     [Descriptor(4099)]
-    [TypeMemoryArea(TypeMemoryArea.PLUG_USER)]
+    [TypeMemoryArea(TypeMemoryArea.UserParametersPlug)]
     public class MemoryAreaPlugUserParameters1003Bo : MemoryAreaPlugUserParameters003Bo
     {
         /// <summary>

@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Descriptor 8195 layout: extends the 1003 area with time zone, intrusion delay, GSM jamming
     /// and the VdS 2465 block starting at 826.
     /// </summary>
-    [TypeDevice(TypeDevice.PLUG)]
+    [TypeDevice(TypeDevice.Plug)]
     [Descriptor(8195)]
-    [TypeMemoryArea(TypeMemoryArea.PLUG_USER)]
+    [TypeMemoryArea(TypeMemoryArea.UserParametersPlug)]
     public class MemoryAreaPlugUserParameters2003Bo : MemoryAreaPlugUserParameters1003Bo
     {
         protected const int USERPARAMS_TIMEZONEINFORMATION_ADDR = 820;

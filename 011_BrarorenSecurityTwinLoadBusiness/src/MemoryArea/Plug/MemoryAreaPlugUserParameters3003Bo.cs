@@ -167,7 +167,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             IList<PlugVariableCorrespondentCallProtocol> result;
             // NoCall is always listed first. If no line type is set, NoCall is the only entry.
             result = new List<PlugVariableCorrespondentCallProtocol>();
-            result.Add(PlugVariableCorrespondentCallProtocol.NoCall);
+            result.Add(PlugVariableCorrespondentCallProtocol.Inactive);
             if (isAdsl || isGsmGprs)
             {
                 result.Add(PlugVariableCorrespondentCallProtocol.IETF);
@@ -177,7 +177,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
             if (isGsmGprs)
             {
-                result.Add(PlugVariableCorrespondentCallProtocol.VDS);
+                result.Add(PlugVariableCorrespondentCallProtocol.Vds2465);
                 // The VDS protocols here depend on GSM/GPRS alone.
                 result.Add(PlugVariableCorrespondentCallProtocol.Cesa200);
             }

@@ -168,7 +168,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 // this again with the same key and a different setKeyValidity leaves validity as
                 // it was. The length compared and written is value.Length, not the 32-byte key
                 // length.
-                VdsSecurIpInitializationKeyValidity = setKeyValidity ? AlarmSystemFunctionState.EnableTrigger : AlarmSystemFunctionState.DisableTrigger;
+                VdsSecurIpInitializationKeyValidity = setKeyValidity ? AlarmSystemFunctionState.Active : AlarmSystemFunctionState.Inactive;
             }
         }
 
@@ -266,7 +266,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // NoCall is always the first entry, whatever the line types. With all flags false, the
             // list holds only NoCall.
             result = new List<PlugVariableCorrespondentCallProtocol>();
-            result.Add(PlugVariableCorrespondentCallProtocol.NoCall);
+            result.Add(PlugVariableCorrespondentCallProtocol.Inactive);
             if (isAdsl || isGsmGprs)
             {
                 result.Add(PlugVariableCorrespondentCallProtocol.IETF);
@@ -278,9 +278,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
             if (isGsmGprs)
             {
-                result.Add(PlugVariableCorrespondentCallProtocol.VDS);
+                result.Add(PlugVariableCorrespondentCallProtocol.Vds2465);
                 // VdsSecurIp is offered only on GSM/GPRS, not on ADSL alone.
-                result.Add(PlugVariableCorrespondentCallProtocol.VdsSecurIp);
+                result.Add(PlugVariableCorrespondentCallProtocol.VdsSecurIpAdsl);
                 result.Add(PlugVariableCorrespondentCallProtocol.Cesa200);
             }
             if (isRTC)

@@ -19,7 +19,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// </summary>
     [TypeDevice(TypeDevice.Plug)]
     [Descriptor(5)]
-    [TypeMemoryArea(TypeMemoryArea.MemoryAreaPlugUserParametersVideoBraroren005)]
+    [TypeMemoryArea(TypeMemoryArea.UserParametersVideo)]
     public class MemoryAreaPlugUserParametersVideo005Bo : MemoryAreaPlugUserParametersVideoBo
     {
         /// <summary>

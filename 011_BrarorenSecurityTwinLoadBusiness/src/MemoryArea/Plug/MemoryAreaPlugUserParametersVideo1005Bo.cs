@@ -9,9 +9,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Video user area for descriptor 4101; changes the per-camera record size and adds a serial
     /// number inside each record.
     /// </summary>
-    [TypeDevice(TypeDevice.PLUG)]
+    [TypeDevice(TypeDevice.Plug)]
     [Descriptor(4101)]
-    [TypeMemoryArea(TypeMemoryArea.PLUG_USER_VIDEO)]
+    [TypeMemoryArea(TypeMemoryArea.UserParametersVideo)]
     public class MemoryAreaPlugUserParametersVideo1005Bo : MemoryAreaPlugUserParametersVideo005Bo
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// Factory lock flags of the relay. All locks share the byte at offset 16 and each is a single
     /// bit in it, so the properties are read only.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.RelayFactoryOptions401)]
+    [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
     [Descriptor(1025)]
     [TypeDevice(TypeDevice.Relay)]
     public class MemoryAreaRelayFactoryOptions401Bo : MemoryAreaRelayFactoryOptionsBo

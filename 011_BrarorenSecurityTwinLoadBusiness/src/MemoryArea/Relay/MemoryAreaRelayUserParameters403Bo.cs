@@ -8,7 +8,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// User parameter area of the relay. Two settings take a whole byte each, while the
     /// magnetoresistive inhibition uses only one bit of byte 21.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.RelayUserParameters403)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     [Descriptor(1027)]
     [TypeDevice(TypeDevice.Relay)]
     public class MemoryAreaRelayUserParameters403Bo : MemoryAreaRelayUserParametersBo
@@ -52,9 +52,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 bool bit = this.GetBit(MemoryAreaRelayUserParameters403Bo.USERPARAMS_INHIBITIONSELFPROTECTIONMAGNETORESISTIVE_ADDR, MemoryAreaRelayUserParameters403Bo.USERPARAMS_INHIBITIONSELFPROTECTIONMAGNETORESISTIVE_BIT);
-                return (bit ? AlarmSystemFunctionState.Disabled : AlarmSystemFunctionState.Enabled);
+                return (bit ? AlarmSystemFunctionState.Inactive : AlarmSystemFunctionState.Active);
             }
-            set { this.SetBit(MemoryAreaRelayUserParameters403Bo.USERPARAMS_INHIBITIONSELFPROTECTIONMAGNETORESISTIVE_ADDR, MemoryAreaRelayUserParameters403Bo.USERPARAMS_INHIBITIONSELFPROTECTIONMAGNETORESISTIVE_BIT, (value==AlarmSystemFunctionState.Disabled)); }
+            set { this.SetBit(MemoryAreaRelayUserParameters403Bo.USERPARAMS_INHIBITIONSELFPROTECTIONMAGNETORESISTIVE_ADDR, MemoryAreaRelayUserParameters403Bo.USERPARAMS_INHIBITIONSELFPROTECTIONMAGNETORESISTIVE_BIT, (value==AlarmSystemFunctionState.Inactive)); }
         }
 
         #endregion

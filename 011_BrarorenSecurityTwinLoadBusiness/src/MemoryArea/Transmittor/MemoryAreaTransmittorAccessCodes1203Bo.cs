@@ -7,7 +7,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Business class for the access code memory area of a transmittor device.
     /// </summary>
-    [TypeDevice(TypeDevice.TransmittorCx)]
+    [TypeDevice(TypeDevice.TT)]
     [Descriptor(4611)]
     [TypeMemoryArea(TypeMemoryArea.AccessCodes)]
     public class MemoryAreaTransmittorAccessCodes1203Bo : MemoryAreaTransmittorAccessCodes203Bo
@@ -101,7 +101,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         beginId = ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x1203;
                     }
                     break;
-                case AccessCodeTypes.VideoUseAccess:
+                case AccessCodeTypes.Video:
                     {
                         beginId = ACCESSCODES_VIDEOACCESSCODE_START_0x1203;
                     }
@@ -156,7 +156,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         beginId = ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x1203;
                     }
                     break;
-                case AccessCodeTypes.VideoUseAccess:
+                case AccessCodeTypes.Video:
                     {
                         beginId = ACCESSCODES_VIDEOACCESSCODE_START_0x1203;
                     }

@@ -8,7 +8,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Business class for the access code memory area of a transmittor device.
     /// </summary>
-    [TypeDevice(TypeDevice.TransmittorCx)]
+    [TypeDevice(TypeDevice.TT)]
     [Descriptor(515)]
     [TypeMemoryArea(TypeMemoryArea.AccessCodes)]
     public class MemoryAreaTransmittorAccessCodes203Bo : MemoryAreaTransmittorAccessCodesBo
@@ -113,7 +113,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     {
                         return GetString(ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x203, ACCESSCODES_MONITORINGOPERATORACCESSCODE_LENGTH_0x203);
                     }
-                case AccessCodeTypes.VideoUseAccess:
+                case AccessCodeTypes.Video:
                     {
                         return GetString(ACCESSCODES_VIDEOACCESSCODE_START_0x203, ACCESSCODES_VIDEOACCESSCODE_LENGTH_0x203);
                     }
@@ -148,7 +148,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     {
                         return ACCESSCODES_MONITORINGOPERATORACCESSCODE_DEFAULT;
                     }
-                case AccessCodeTypes.VideoUseAccess:
+                case AccessCodeTypes.Video:
                     {
                         return ACCESSCODES_VIDEOACCESSCODE_DEFAULT;
                     }
@@ -189,7 +189,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         SetString(ACCESSCODES_MONITORINGOPERATORACCESSCODE_START_0x203, value, ACCESSCODES_MONITORINGOPERATORACCESSCODE_LENGTH_0x203);
                     }
                     break;
-                case AccessCodeTypes.VideoUseAccess:
+                case AccessCodeTypes.Video:
                     {
                         SetString(ACCESSCODES_VIDEOACCESSCODE_START_0x203, value, ACCESSCODES_VIDEOACCESSCODE_LENGTH_0x203);
                     }

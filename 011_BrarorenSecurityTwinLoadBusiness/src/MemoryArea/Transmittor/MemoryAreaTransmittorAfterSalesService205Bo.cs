@@ -9,9 +9,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Représente la zone mémoire d'un émetteur 200-3-012 contenant les informations de la télémaintenance SAV.
     /// </summary>
-    [TypeDevice(TypeDevice.TRANSMITTER_200)]
+    [TypeDevice(TypeDevice.TT)]
     [Descriptor(0x0205)]  // Descripteur n° 517
-    [TypeMemoryArea(TypeMemoryArea.P03_AFTER_SALES_SERVICE)]
+    [TypeMemoryArea(TypeMemoryArea.AfterSalesService)]
     public class MemoryAreaTransmittorAfterSalesService205Bo : MemoryAreaTransmittorAfterSalesServiceBo
     {
         /// <summary>

@@ -9,9 +9,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Représente la zone mémoire d'un émetteur 200-3-012 contenant la date du dernier évènement du journal.
     /// </summary>
-    [TypeDevice(TypeDevice.TRANSMITTER_200)]
+    [TypeDevice(TypeDevice.TT)]
     [Descriptor(0x0000)]
-    [TypeMemoryArea(TypeMemoryArea.P08_EVENT_LOG)]
+    [TypeMemoryArea(TypeMemoryArea.EventLog)]
     public class MemoryAreaTransmittorEventLog000Bo : MemoryAreaTransmittorEventLogBo
     {
         #region Constructeur

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.DataParameter;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystemEventLog;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
@@ -14,9 +13,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 	/// the writing index at bytes 18-19, followed by up to 1000 records of 10 bytes each from byte
 	/// 20.
 	/// </summary>
-	[TypeDevice(TypeDevice.AlarmTransmitter)]
+	[TypeDevice(TypeDevice.TT)]
 	[Descriptor(516)]
-    [TypeMemoryArea(TypeMemoryArea.Transmittor)]
+    [TypeMemoryArea(TypeMemoryArea.EventLog)]
     public class MemoryAreaTransmittorEventLog204Bo : MemoryAreaTransmittorEventLog000Bo, IMemoryAreaEventLog
 	{
         /// <summary>
@@ -471,7 +470,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case AlarmSystemEventLogEventType.CameraAlarm:
                 case AlarmSystemEventLogEventType.CameraTechnicalIncident:
                 case AlarmSystemEventLogEventType.UserEnteredDiagnosisMenu:
-                    return GetBit(indexStart + EVENTLOG_EVENTS_EVENTINFO4_GAP, EVENTLOG_EVENTS_APPEARANCE_BIT) == false ? AlarmSystemEventLogAppearance.Gone : AlarmSystemEventLogAppearance.Came;
+                    return GetBit(indexStart + EVENTLOG_EVENTS_EVENTINFO4_GAP, EVENTLOG_EVENTS_APPEARANCE_BIT) == false ? AlarmSystemEventLogAppearance.Disappearance : AlarmSystemEventLogAppearance.Appearance;
                 default:
                     {
                         string msg = GetType().Name + " - Method GetEventAppearance - The event " + eventType + " should not access the method.";
@@ -1124,7 +1123,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         m_Logger.Error(msg);
                         throw new MemoryAreaException(msg);
                     case AlarmSystemEventLogEventType.PlugDownloadingConfiguration:
-                        return GetBit(indexStart + EVENTLOG_EVENTS_EVENTINFO4_GAP, EVENTLOG_EVENTS_TIMING_BIT) == false ? AlarmSystemEventLogTiming.BeginOfDownload : AlarmSystemEventLogTiming.EndOfDownload;
+                        return GetBit(indexStart + EVENTLOG_EVENTS_EVENTINFO4_GAP, EVENTLOG_EVENTS_TIMING_BIT) == false ? AlarmSystemEventLogTiming.Beginning : AlarmSystemEventLogTiming.End;
             }
         }
 
@@ -1184,6 +1183,103 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     case AlarmSystemEventLogEventType.SoftwareVersionMode:
                         return GetByte(indexStart + EVENTLOG_EVENTS_EVENTINFO3_GAP);
             }
+        }
+        /// <summary>
+        /// Get event info 1.
+        /// </summary>
+        public byte GetEventInfo1(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetEventInfo1 called.");
+            }
+            int indexStart = (eventIndex * EVENTLOG_EVENTS_LENGTH) + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                    default:
+                        string msg = GetType().Name + " - Method GetEventInfo1 - The event " + eventType + " should not access the method.";
+                        m_Logger.Error(msg);
+                        throw new MemoryAreaException(msg);
+                    case AlarmSystemEventLogEventType.EtatTelecommande:
+                        return GetByte(indexStart + EVENTLOG_EVENTS_EVENTINFO1_GAP);
+            }
+        }
+
+        /// <summary>
+        /// Get event info 2.
+        /// </summary>
+        public byte GetEventInfo2(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetEventInfo2 called.");
+            }
+            int indexStart = (eventIndex * EVENTLOG_EVENTS_LENGTH) + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                    default:
+                        string msg = GetType().Name + " - Method GetEventInfo2 - The event " + eventType + " should not access the method.";
+                        m_Logger.Error(msg);
+                        throw new MemoryAreaException(msg);
+                    case AlarmSystemEventLogEventType.EtatTelecommande:
+                        return GetByte(indexStart + EVENTLOG_EVENTS_EVENTINFO2_GAP);
+            }
+        }
+
+        /// <summary>
+        /// Get event info 3.
+        /// </summary>
+        public byte GetEventInfo3(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetEventInfo3 called.");
+            }
+            int indexStart = (eventIndex * EVENTLOG_EVENTS_LENGTH) + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                    default:
+                        string msg = GetType().Name + " - Method GetEventInfo3 - The event " + eventType + " should not access the method.";
+                        m_Logger.Error(msg);
+                        throw new MemoryAreaException(msg);
+                    case AlarmSystemEventLogEventType.EtatTelecommande:
+                        return GetByte(indexStart + EVENTLOG_EVENTS_EVENTINFO3_GAP);
+            }
+        }
+
+        /// <summary>
+        /// Get event info 4.
+        /// </summary>
+        public byte GetEventInfo4(int eventIndex, AlarmSystemEventLogEventType eventType)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetEventInfo4 called.");
+            }
+            int indexStart = (eventIndex * EVENTLOG_EVENTS_LENGTH) + EVENTLOG_EVENTS_START;
+            switch (eventType)
+            {
+                    default:
+                        string msg = GetType().Name + " - Method GetEventInfo4 - The event " + eventType + " should not access the method.";
+                        m_Logger.Error(msg);
+                        throw new MemoryAreaException(msg);
+                    case AlarmSystemEventLogEventType.EtatTelecommande:
+                        return GetByte(indexStart + EVENTLOG_EVENTS_EVENTINFO4_GAP);
+            }
+        }
+
+        /// <summary>
+        /// The dump starts at the event type byte, leaving out the date and time bytes: the type
+        /// and the four info bytes, whatever the event type.
+        /// </summary>
+        public byte[] GetDumpEvent(int eventIndex)
+        {
+            if (m_Logger.IsInfoEnabled)
+            {
+                m_Logger.Info(GetType().Name + " - GetDumpEvent called.");
+            }
+            int indexStart = (eventIndex * EVENTLOG_EVENTS_LENGTH) + EVENTLOG_EVENTS_START + EVENTLOG_EVENTS_EVENTTYPE_GAP;
+            return GetBytes(indexStart, EVENTLOG_EVENTS_EVENTINFO4_GAP - EVENTLOG_EVENTS_EVENTTYPE_GAP + 1);
         }
         #region All events
 		/// <summary>

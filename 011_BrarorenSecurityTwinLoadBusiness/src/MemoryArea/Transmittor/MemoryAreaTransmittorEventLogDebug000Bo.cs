@@ -10,7 +10,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// version 000 of the transmitter debug event log.
     /// </summary>
     [Descriptor(0x00)]
-    [TypeDevice(TypeDevice.Transmittor)]
+    [TypeDevice(TypeDevice.TT)]
     [TypeMemoryArea(TypeMemoryArea.EventLogDebug)]
     public class MemoryAreaTransmittorEventLogDebug000Bo : MemoryAreaTransmittorEventLogDebugBo
     {

@@ -14,9 +14,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Memory area transmittor event log debug.
     /// </summary>
-    [TypeDevice(TypeDevice.Transmittor)]
+    [TypeDevice(TypeDevice.TT)]
     [Descriptor(0x206)]
-    [TypeMemoryArea(TypeMemoryArea.TransmittorEventLogDebug)]
+    [TypeMemoryArea(TypeMemoryArea.EventLogDebug)]
     public class MemoryAreaTransmittorEventLogDebug206Bo : MemoryAreaTransmittorEventLogDebug000Bo, IMemoryAreaEventLog
     {
         #region Constantes
@@ -644,7 +644,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 case AlarmSystemEventLogEventType.FinRefusMiseEnSommeil:
                     // For AccesPriseCode and FinRefusMiseEnSommeil, info 4 is read only for this
                     // bit. Their access type comes from info 3.
-                    return GetBit(start + EVENTLOGDEBUG_EVENTS_EVENTINFO4_GAP, EVENTLOGDEBUG_EVENTS_APPEARANCE_BIT) == false ? AlarmSystemEventLogAppearance.Active : AlarmSystemEventLogAppearance.Inactive;
+                    return GetBit(start + EVENTLOGDEBUG_EVENTS_EVENTINFO4_GAP, EVENTLOGDEBUG_EVENTS_APPEARANCE_BIT) == false ? AlarmSystemEventLogAppearance.Appearance : AlarmSystemEventLogAppearance.Disappearance;
             }
 
             var errorMessage = String.Concat(this.GetType().Name, " - Method GetEventAppearance - The event ", eventType, " should not access the method.");

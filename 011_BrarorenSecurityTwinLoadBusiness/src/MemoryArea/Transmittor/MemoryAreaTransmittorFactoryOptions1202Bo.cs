@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// The descriptor is the version suffix read in hex: 4610 is 0x1202. This layout adds a transcap
   /// version to the 0x202 factory options and keeps every address of the base.
   /// </summary>
-  [TypeDevice(TypeDevice.Transmittor)]
+  [TypeDevice(TypeDevice.TT)]
   [Descriptor(4610)]
-  [TypeMemoryArea(TypeMemoryArea.Factoop)]
+  [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
   public class MemoryAreaTransmittorFactoryOptions1202Bo : MemoryAreaTransmittorFactoryOptions202Bo
 
   {

@@ -12,9 +12,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// 0x3202) derive from this one, so its addresses and bit numbers must stay valid for all of
   /// them.
   /// </summary>
-  [TypeDevice(TypeDevice.Transmittor)]
+  [TypeDevice(TypeDevice.TT)]
   [Descriptor(514)]
-  [TypeMemoryArea(TypeMemoryArea.Factoop)]
+  [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
   public class MemoryAreaTransmittorFactoryOptions202Bo : MemoryAreaTransmittorFactoryOptionsBo
   {
     /// <summary >Représente l'adresse de la version majeure du logiciel.</summary >

@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// The descriptor 8706 is 0x2202. This class adds nothing to the 0x1202 layout; it only gives
   /// that firmware version its own descriptor so that the same reading applies to it.
   /// </summary>
-  [TypeDevice(TypeDevice.Transmittor)]
+  [TypeDevice(TypeDevice.TT)]
   [Descriptor(8706)]
-  [TypeMemoryArea(TypeMemoryArea.Factoop)]
+  [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
   public class MemoryAreaTransmittorFactoryOptions2202Bo : MemoryAreaTransmittorFactoryOptions1202Bo
 
   {

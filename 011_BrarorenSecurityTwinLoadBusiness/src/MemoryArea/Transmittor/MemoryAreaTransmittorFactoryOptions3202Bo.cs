@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// The descriptor 12802 is 0x3202. From this layout on, the transcap version is a three-part
   /// version rather than a single number.
   /// </summary>
-  [TypeDevice(TypeDevice.Transmittor)]
+  [TypeDevice(TypeDevice.TT)]
   [Descriptor(12802)]
-  [TypeMemoryArea(TypeMemoryArea.Factoop)]
+  [TypeMemoryArea(TypeMemoryArea.FactoryOptions)]
   public class MemoryAreaTransmittorFactoryOptions3202Bo : MemoryAreaTransmittorFactoryOptions2202Bo
 
   {

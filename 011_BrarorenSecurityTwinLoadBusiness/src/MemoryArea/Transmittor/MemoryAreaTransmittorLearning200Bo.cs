@@ -11,7 +11,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// The descriptor 512 is 0x200. This type only adds the group ID code on top of the base learning
   /// area.
   /// </summary>
-  [TypeDevice(TypeDevice.Transmittor)]
+  [TypeDevice(TypeDevice.TT)]
   [Descriptor(512)]
   [TypeMemoryArea(TypeMemoryArea.Learning)]
   public class MemoryAreaTransmittorLearning200Bo : MemoryAreaTransmittorLearningBo

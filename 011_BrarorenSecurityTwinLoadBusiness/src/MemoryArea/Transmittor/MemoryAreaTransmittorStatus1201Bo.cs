@@ -11,9 +11,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// The descriptor 4609 is 0x1201. This layout adds a real battery presence bit in the same
   /// configuration byte that the 0x201 layout uses for module presence.
   /// </summary>
-  [TypeDevice(TypeDevice.Transmittor)]
+  [TypeDevice(TypeDevice.TT)]
   [Descriptor(4609)]
-  [TypeMemoryArea(TypeMemoryArea.StateMemory)]
+  [TypeMemoryArea(TypeMemoryArea.Status)]
   public class MemoryAreaTransmittorStatus1201Bo : MemoryAreaTransmittorStatus201Bo
 
   {

@@ -12,9 +12,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
   /// The descriptor 513 is 0x201. RTC, GSM and IP module presence share the byte at offset 17, in
   /// bits 0, 1 and 2. Bit 3 is left for battery presence in later layouts.
   /// </summary>
-  [TypeDevice(TypeDevice.Transmittor)]
+  [TypeDevice(TypeDevice.TT)]
   [Descriptor(513)]
-  [TypeMemoryArea(TypeMemoryArea.StateMemory)]
+  [TypeMemoryArea(TypeMemoryArea.Status)]
   public class MemoryAreaTransmittorStatus201Bo : MemoryAreaTransmittorStatusBo
 
   {

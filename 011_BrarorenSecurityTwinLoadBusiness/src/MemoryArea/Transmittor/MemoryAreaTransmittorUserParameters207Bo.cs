@@ -10,9 +10,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// User parameter area of the minibus transmitter. Each setting sits at a fixed byte offset in
     /// the memory content, so the constants below must match the device layout exactly.
     /// </summary>
-    [TypeMemoryArea(TypeMemoryArea.MinibusTransmittorUserParameters207)]
+    [TypeMemoryArea(TypeMemoryArea.UserParameters)]
     [Descriptor(519)]
-    [TypeDevice(TypeDevice.TransmittorMinibus)]
+    [TypeDevice(TypeDevice.TT)]
     public class MemoryAreaTransmittorUserParameters207Bo : MemoryAreaTransmittorUserParametersBo
     {
         #region const attributes
