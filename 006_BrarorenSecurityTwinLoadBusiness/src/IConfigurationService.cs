@@ -1,21 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Pir;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.Camera;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.Clavier;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.Lampe;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.PilotePlancher;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.PilotePlancher003;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.PilotePlancher004;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.PiloteVolet;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.Prise;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.PriseConsommation;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.SAble;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 
@@ -214,7 +203,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         /// <param name="callback">La méthode a utiliser en callact.</param>
         /// <param name="errorCallback">La méthode permettant de traiter les exceptions.</param>
         void LoadDeviceAsync(string addressInova, int refCode, int deviceIndex, TypeDevice type, Action callback,
-            Action<Exception> errorCallback = null);
+            Action<System.Exception> errorCallback = null);
 
         /// <summary>
         /// Méthode permettant de charger une caméra en configuration J.2.
@@ -241,7 +230,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         /// <param name="currentInstallationId">La clef de l'installation.</param>
         /// <param name="callback">Le callback à appeler quand tout est bien chargé et remplis.</param>
         /// <param name="errorCallback">Le callback à appeler en cas d'erreur.</param>
-        void GetAlarmSystemConnectedAsync(Guid currentInstallationId, Action<IAlarmSystemDeviceBo> callback, Action<Exception> errorCallback = null);
+        void GetAlarmSystemConnectedAsync(Guid currentInstallationId, Action<IAlarmSystemDeviceBo> callback, Action<System.Exception> errorCallback = null);
         
         /// <summary>
         /// Méthode permettant d'obtenir le transmetteur connecté à un réseau local en fonction d'une installation.
@@ -249,7 +238,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         /// <param name="currentInstallationId">La clef de l'installation en cours.</param>
         /// <param name="callback">Le callback à appeler quand tout est bien chargé et remplis.</param>
         /// <param name="errorCallback">Le callback à appeler en cas d'erreur.</param>
-        void GetTransmittorConnectedAsync(Guid currentInstallationId, Action<ITransmittorDeviceBo> callback, Action<Exception> errorCallback = null);
+        void GetTransmittorConnectedAsync(Guid currentInstallationId, Action<ITransmittorDeviceBo> callback, Action<System.Exception> errorCallback = null);
 
         /// <summary>
         /// Méthode permettant de sauvegarder un matériel de l'installation en cours.

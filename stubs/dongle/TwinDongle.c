@@ -382,7 +382,7 @@ static void ApplyCommand(State *s, const char *command)
 
 /* ---------------------------------------------------------------- exports */
 
-int GetMediaCom(MediaInfo *mediaInfoTab, uint8_t count)
+static int Impl_GetMediaCom(MediaInfo *mediaInfoTab, uint8_t count)
 {
     int found = 0;
     LoadState();
@@ -401,7 +401,7 @@ int GetMediaCom(MediaInfo *mediaInfoTab, uint8_t count)
     return found;
 }
 
-int GetDevicesInfo(uint8_t idDongle, DeviceInfo *deviceInfoTab, uint8_t count, uint32_t timeOutSessionSec)
+static int Impl_GetDevicesInfo(uint8_t idDongle, DeviceInfo *deviceInfoTab, uint8_t count, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
     for (int i = 0; i < count; i++)
@@ -415,7 +415,7 @@ int GetDevicesInfo(uint8_t idDongle, DeviceInfo *deviceInfoTab, uint8_t count, u
     return 1;
 }
 
-int OpenSession(uint8_t idDongle, const CodesAccess *codesAccess, const uint8_t *addressDest,
+static int Impl_OpenSession(uint8_t idDongle, const CodesAccess *codesAccess, const uint8_t *addressDest,
                 ReponseAccessTelegestion *reponse, uint32_t timeOutSession)
 {
     (void)timeOutSession;
@@ -444,13 +444,13 @@ int OpenSession(uint8_t idDongle, const CodesAccess *codesAccess, const uint8_t 
     return 1;
 }
 
-int GetLastError(uint8_t idDongle)
+static int Impl_GetLastError(uint8_t idDongle)
 {
     (void)idDongle;
     return g_lastError;
 }
 
-int CloseSession(uint8_t idDongle)
+static int Impl_CloseSession(uint8_t idDongle)
 {
     if (!DongleReady(idDongle)) return 0;
     g_sessionOpen = 0;
@@ -458,7 +458,7 @@ int CloseSession(uint8_t idDongle)
     return 1;
 }
 
-int GetVersion(uint8_t idDongle, ReponseVersionLogiciel *reponse, uint32_t timeOutSessionSec)
+static int Impl_GetVersion(uint8_t idDongle, ReponseVersionLogiciel *reponse, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
     if (!DongleReady(idDongle)) return 0;
@@ -470,14 +470,14 @@ int GetVersion(uint8_t idDongle, ReponseVersionLogiciel *reponse, uint32_t timeO
     return 1;
 }
 
-ReponseProgressStatus LaunchProgressStatus(uint8_t idDongle, ReponseProgressStatus *reponse)
+static ReponseProgressStatus Impl_LaunchProgressStatus(uint8_t idDongle, ReponseProgressStatus *reponse)
 {
     (void)idDongle;
     *reponse = g_progress;
     return g_progress;
 }
 
-int ReadBlocData(uint8_t idDongle, uint8_t **dataPtrOut, uint32_t *dataSizeOut, uint16_t idZone,
+static int Impl_ReadBlocData(uint8_t idDongle, uint8_t **dataPtrOut, uint32_t *dataSizeOut, uint16_t idZone,
                  const uint8_t *addressDest, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
@@ -495,7 +495,7 @@ int ReadBlocData(uint8_t idDongle, uint8_t **dataPtrOut, uint32_t *dataSizeOut, 
     return 1;
 }
 
-int WriteBlocData(uint8_t idDongle, const uint8_t *data, uint32_t dataSize, uint16_t idZone,
+static int Impl_WriteBlocData(uint8_t idDongle, const uint8_t *data, uint32_t dataSize, uint16_t idZone,
                   const uint8_t *addressDest, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
@@ -509,14 +509,14 @@ int WriteBlocData(uint8_t idDongle, const uint8_t *data, uint32_t dataSize, uint
     return 1;
 }
 
-int StopCommandInProgress(uint8_t idDongle)
+static int Impl_StopCommandInProgress(uint8_t idDongle)
 {
     if (!DongleReady(idDongle)) return 0;
     g_lastError = NoError;
     return 1;
 }
 
-int GetDate(uint8_t idDongle, DateInova *dateInova, uint32_t timeOutSessionSec)
+static int Impl_GetDate(uint8_t idDongle, DateInova *dateInova, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
     char text[64];
@@ -528,7 +528,7 @@ int GetDate(uint8_t idDongle, DateInova *dateInova, uint32_t timeOutSessionSec)
     return 1;
 }
 
-int SetDate(uint8_t idDongle, const DateInova *dateInova, uint32_t timeOutSessionSec)
+static int Impl_SetDate(uint8_t idDongle, const DateInova *dateInova, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
     if (!SessionReady(idDongle)) return 0;
@@ -550,7 +550,7 @@ int SetDate(uint8_t idDongle, const DateInova *dateInova, uint32_t timeOutSessio
     return 1;
 }
 
-int SendCommand(uint8_t idDongle, const char *command, uint8_t length, uint32_t timeOutSessionSec)
+static int Impl_SendCommand(uint8_t idDongle, const char *command, uint8_t length, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
     if (!SessionReady(idDongle)) return 0;
@@ -565,7 +565,7 @@ int SendCommand(uint8_t idDongle, const char *command, uint8_t length, uint32_t 
 
 /* Takes the new version from the file name ("...V010203.Dongle" gives 01 02 03, the bytes
    GetVersion reports) and walks the file block by block as the progress status shows. */
-int UpdateFirmwareDongle(uint8_t idDongle, const char *path, uint8_t length, uint32_t timeOutSessionSec)
+static int Impl_UpdateFirmwareDongle(uint8_t idDongle, const char *path, uint8_t length, uint32_t timeOutSessionSec)
 {
     (void)timeOutSessionSec;
     char file[256];
@@ -602,3 +602,21 @@ int UpdateFirmwareDongle(uint8_t idDongle, const char *path, uint8_t length, uin
     g_lastError = NoError;
     return 1;
 }
+
+/* The program calls the library from several threads (loads, dongle detection): one lock serialises the exports. */
+#include <pthread.h>
+static pthread_mutex_t g_lock = PTHREAD_MUTEX_INITIALIZER;
+int GetMediaCom(MediaInfo *a, uint8_t b) { pthread_mutex_lock(&g_lock); int r = Impl_GetMediaCom(a,b); pthread_mutex_unlock(&g_lock); return r; }
+int GetDevicesInfo(uint8_t a, DeviceInfo *b, uint8_t c, uint32_t d) { pthread_mutex_lock(&g_lock); int r = Impl_GetDevicesInfo(a,b,c,d); pthread_mutex_unlock(&g_lock); return r; }
+int OpenSession(uint8_t a, const CodesAccess *b, const uint8_t *c, ReponseAccessTelegestion *d, uint32_t e) { pthread_mutex_lock(&g_lock); int r = Impl_OpenSession(a,b,c,d,e); pthread_mutex_unlock(&g_lock); return r; }
+int GetLastError(uint8_t a) { pthread_mutex_lock(&g_lock); int r = Impl_GetLastError(a); pthread_mutex_unlock(&g_lock); return r; }
+int CloseSession(uint8_t a) { pthread_mutex_lock(&g_lock); int r = Impl_CloseSession(a); pthread_mutex_unlock(&g_lock); return r; }
+int GetVersion(uint8_t a, ReponseVersionLogiciel *b, uint32_t c) { pthread_mutex_lock(&g_lock); int r = Impl_GetVersion(a,b,c); pthread_mutex_unlock(&g_lock); return r; }
+ReponseProgressStatus LaunchProgressStatus(uint8_t a, ReponseProgressStatus *b) { pthread_mutex_lock(&g_lock); ReponseProgressStatus r = Impl_LaunchProgressStatus(a,b); pthread_mutex_unlock(&g_lock); return r; }
+int ReadBlocData(uint8_t a, uint8_t **b, uint32_t *c, uint16_t d, const uint8_t *e, uint32_t f) { pthread_mutex_lock(&g_lock); int r = Impl_ReadBlocData(a,b,c,d,e,f); pthread_mutex_unlock(&g_lock); return r; }
+int WriteBlocData(uint8_t a, const uint8_t *b, uint32_t c, uint16_t d, const uint8_t *e, uint32_t f) { pthread_mutex_lock(&g_lock); int r = Impl_WriteBlocData(a,b,c,d,e,f); pthread_mutex_unlock(&g_lock); return r; }
+int StopCommandInProgress(uint8_t a) { pthread_mutex_lock(&g_lock); int r = Impl_StopCommandInProgress(a); pthread_mutex_unlock(&g_lock); return r; }
+int GetDate(uint8_t a, DateInova *b, uint32_t c) { pthread_mutex_lock(&g_lock); int r = Impl_GetDate(a,b,c); pthread_mutex_unlock(&g_lock); return r; }
+int SetDate(uint8_t a, const DateInova *b, uint32_t c) { pthread_mutex_lock(&g_lock); int r = Impl_SetDate(a,b,c); pthread_mutex_unlock(&g_lock); return r; }
+int SendCommand(uint8_t a, const char *b, uint8_t c, uint32_t d) { pthread_mutex_lock(&g_lock); int r = Impl_SendCommand(a,b,c,d); pthread_mutex_unlock(&g_lock); return r; }
+int UpdateFirmwareDongle(uint8_t a, const char *b, uint8_t c, uint32_t d) { pthread_mutex_lock(&g_lock); int r = Impl_UpdateFirmwareDongle(a,b,c,d); pthread_mutex_unlock(&g_lock); return r; }
