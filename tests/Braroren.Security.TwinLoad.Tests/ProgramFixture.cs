@@ -11,6 +11,12 @@ namespace Braroren.Security.TwinLoad.Tests
     /// </summary>
     public class ProgramFixture : IDisposable
     {
+        static ProgramFixture()
+        {
+            // Logging as the program sets it up (029 Log4NetLogger): the services log at every call.
+            log4net.Config.XmlConfigurator.Configure();
+        }
+
         public ProgramFixture()
         {
             DataDirectory = Path.Combine(Path.GetTempPath(), "TwinLoadTests", Guid.NewGuid().ToString("N"));

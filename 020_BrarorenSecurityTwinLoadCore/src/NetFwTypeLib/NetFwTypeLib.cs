@@ -10,7 +10,6 @@ namespace NetFwTypeLib
   /// </summary>
   [ComImport]
   [Guid("C0E9D7FA-E07E-430A-B19A-090CE82D92E2")]
-  [TypeIdentifier]
   public interface INetFwOpenPorts : IEnumerable
   {
     /// <summary>
@@ -23,7 +22,6 @@ namespace NetFwTypeLib
   }
 
   [Guid("F7898AF5-CAC4-4632-A2EC-DA06E5111AF2")]
-  [TypeIdentifier]
   [ComImport]
   public interface INetFwMgr
   {
@@ -32,7 +30,6 @@ namespace NetFwTypeLib
   }
 
   [Guid("D46D2478-9AC9-4008-9DC7-5563CE5536CC")]
-  [TypeIdentifier]
   [ComImport]
   public interface INetFwPolicy
   {
@@ -46,7 +43,6 @@ namespace NetFwTypeLib
   /// </summary>
   [Guid("98325047-C671-4174-8D81-DEFCD3F03186")]
   [ComImport]
-  [TypeIdentifier]
   public interface INetFwPolicy2
   {
     [DispId(7)]
@@ -54,7 +50,6 @@ namespace NetFwTypeLib
   }
 
   [Guid("174A0DDA-E9F9-449D-993B-21AB667CA456")]
-  [TypeIdentifier]
   [ComImport]
   public interface INetFwProfile
   {
@@ -66,7 +61,6 @@ namespace NetFwTypeLib
   }
 
   [Guid("E0483BA0-47FF-4D9C-A6D6-7741D0B195F7")]
-  [TypeIdentifier]
   [ComImport]
   public interface INetFwOpenPort
   {
@@ -74,9 +68,17 @@ namespace NetFwTypeLib
     bool Enabled { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(7)] get; [MethodImpl(MethodImplOptions.InternalCall)] [DispId(7)] [param: In] set; }
   }
 
+  /// <summary>
+  /// A firewall rule; the callers only test whether a rule of a given name exists.
+  /// </summary>
+  [Guid("AF230D27-BABA-4E42-ACED-F524F22CFCE2")]
+  [ComImport]
+  public interface INetFwRule
+  {
+  }
+
   [ComImport]
   [Guid("9C4C6277-5027-441E-AFAE-CA1F542DA009")]
-  [TypeIdentifier]
   public interface INetFwRules : IEnumerable
   {
     [MethodImpl(MethodImplOptions.InternalCall)]
@@ -89,7 +91,6 @@ namespace NetFwTypeLib
   /// These values are IANA protocol numbers, 6 for TCP and 17 for UDP; 256 lies outside that range
   /// and stands for any protocol.
   /// </summary>
-  [TypeIdentifier("58fbcf7c-e7a9-467c-80b3-fc65e8fcca08", "NetFwTypeLib.NET_FW_IP_PROTOCOL_")]
   public enum NET_FW_IP_PROTOCOL_
   {
     NET_FW_IP_PROTOCOL_TCP = 6,

@@ -27,13 +27,13 @@ namespace Braroren.Security.TwinLoad.Core.Selectors
             {
                 switch (parent.Category)
                 {
-                    case TreeViewNodeCategory.AlarmSystems:
+                    case TreeViewNodeCategory.AlarmSystem:
                         selectedStyle = AlarmSystemsTemplate;
                         break;
-                    case TreeViewNodeCategory.Installations:
+                    case TreeViewNodeCategory.Installation:
                         selectedStyle = InstallationsTemplate;
                         break;
-                    case TreeViewNodeCategory.CommandReceptors:
+                    case TreeViewNodeCategory.ReceptorCommand:
                         selectedStyle = CommandReceptorsTemplate;
                         break;
                     case TreeViewNodeCategory.SystemRelays:

@@ -38,19 +38,19 @@ namespace Braroren.Security.TwinLoad.Core.Selectors
       {
         switch (hierarchicalNavigationLink.Category)
         {
-          case TreeViewNodeCategory.AlarmSystems:
+          case TreeViewNodeCategory.AlarmSystem:
             template = AlarmSystemsTemplate;
             break;
           case TreeViewNodeCategory.Commands:
             template = CommandsTemplate;
             break;
-          case TreeViewNodeCategory.Installations:
+          case TreeViewNodeCategory.Installation:
             template = InstallationsTemplate;
             break;
           case TreeViewNodeCategory.Detectors:
             template = DetectorsTemplate;
             break;
-          case TreeViewNodeCategory.AlarmGroups:
+          case TreeViewNodeCategory.Sirens:
             template = AlarmsTemplate;
             break;
           case TreeViewNodeCategory.Cameras:
@@ -65,13 +65,13 @@ namespace Braroren.Security.TwinLoad.Core.Selectors
           case TreeViewNodeCategory.Transmittor:
             template = TransmittorTemplate;
             break;
-          case TreeViewNodeCategory.CommandReceptors:
+          case TreeViewNodeCategory.ReceptorCommand:
             template = CommandReceptorsTemplate;
             break;
           case TreeViewNodeCategory.SystemRelays:
             template = SystemRelaysTemplate;
             break;
-          case TreeViewNodeCategory.LightCommand:
+          case TreeViewNodeCategory.LightReceptorCommand:
             template = LightCommandTemplate;
             break;
           case TreeViewNodeCategory.RelayCommand:

@@ -1729,7 +1729,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
             switch (eventType)
             {
-                case AlarmSystemEventLogEventType.AssertServiceTag:
+                case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
                     return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO1_GAP);
 
                 default:
@@ -1756,7 +1756,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
             switch (eventType)
             {
-                case AlarmSystemEventLogEventType.AssertServiceTag:
+                case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
                     return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO2_GAP);
 
                 default:
@@ -1783,7 +1783,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
             switch (eventType)
             {
-                case AlarmSystemEventLogEventType.AssertServiceTag:
+                case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
                     return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO3_GAP);
 
                 default:
@@ -1810,7 +1810,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             int start = eventIndex * EVENTLOG_EVENTS_LENGTH + EVENTLOG_EVENTS_START;
             switch (eventType)
             {
-                case AlarmSystemEventLogEventType.AssertServiceTag:
+                case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
                     return this.GetByte(start + EVENTLOG_EVENTS_EVENTINFO4_GAP);
 
                 default:

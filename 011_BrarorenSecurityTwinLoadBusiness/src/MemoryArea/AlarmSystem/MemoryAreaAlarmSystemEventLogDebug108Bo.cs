@@ -973,9 +973,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo1 called.");
             }
             int indexEvent = (eventIndex * 10) + 20;
-            if (eventType == AlarmSystemEventLogEventType.AssertServiceTag)
+            if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
-                // For AssertServiceTag the four raw detail bytes 6 to 9 are returned one per
+                // For jdbINFO_DEBUG the four raw detail bytes 6 to 9 are returned one per
                 // method, with no decoding.
                 return base.GetByte(indexEvent + 6);
             }
@@ -990,7 +990,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo2 called.");
             }
             int indexEvent = (eventIndex * 10) + 20;
-            if (eventType == AlarmSystemEventLogEventType.AssertServiceTag)
+            if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
                 return base.GetByte(indexEvent + 7);
             }
@@ -1005,7 +1005,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo3 called.");
             }
             int indexEvent = (eventIndex * 10) + 20;
-            if (eventType == AlarmSystemEventLogEventType.AssertServiceTag)
+            if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
                 return base.GetByte(indexEvent + 8);
             }
@@ -1020,7 +1020,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo4 called.");
             }
             int indexEvent = (eventIndex * 10) + 20;
-            if (eventType == AlarmSystemEventLogEventType.AssertServiceTag)
+            if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
                 return base.GetByte(indexEvent + 9);
             }

@@ -74,8 +74,8 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
                 // shrinks the file first. Commands in a transaction must use the instance that
                 // began it, and the instance stays the same while it is open.
                 if ((m_SqlConnectionInstance == null ) ||
-                    (m_SqlConnectionInstance.State == System.Data.ConnectionState.Closed ) ||
-                    (m_SqlConnectionInstance.State == System.Data.ConnectionState.Broken))
+                    (m_SqlConnectionInstance.State == global::System.Data.ConnectionState.Closed ) ||
+                    (m_SqlConnectionInstance.State == global::System.Data.ConnectionState.Broken))
                 {
                     if (m_SqlConnectionInstance != null) { m_SqlConnectionInstance.Dispose(); }
                     m_SqlConnectionInstance = this.CreateDatabaseConnection();
@@ -156,7 +156,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
             // DataSource is the only key the other public methods read.
             configurationSettings.Add("DataSource",
                                       string.Format("{0}\\{1}",
-                                                    System.Windows.Forms.Application.StartupPath,
+                                                    global::System.Windows.Forms.Application.StartupPath,
                                                     DATABASE_FILENAME));
             return configurationSettings;
         }
@@ -290,7 +290,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
 
                                 using (var commandUpdateParameterSoft = new SqlCeCommand("UPDATE PARAMETERSOFT SET BaseVersion = @newVersion", SqlCeConnectionInstance, transaction))
                                 {
-                                    commandUpdateParameterSoft.Parameters.Add("@newVersion", System.Data.SqlDbType.NVarChar);
+                                    commandUpdateParameterSoft.Parameters.Add("@newVersion", global::System.Data.SqlDbType.NVarChar);
                                     commandUpdateParameterSoft.Prepare();
                                     commandUpdateParameterSoft.Parameters["@newVersion"].Value = newDatabaseVersion.ToString();
                                     commandUpdateParameterSoft.ExecuteNonQuery();
@@ -304,7 +304,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
                             }
                         }
                     }
-                    catch (System.Exception exception)
+                    catch (global::System.Exception exception)
                     {
                         // Error to perform the rollback
                         if (transaction != null) { transaction.Rollback(); }
@@ -438,7 +438,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
                                 // table.
                                 using (var commandUpdateParameterSoft = new SqlCeCommand("UPDATE PARAMETERSOFT SET BaseVersion = @newVersion", SqlCeConnectionInstance, transaction))
                                 {
-                                    commandUpdateParameterSoft.Parameters.Add("@newVersion", System.Data.SqlDbType.NVarChar);
+                                    commandUpdateParameterSoft.Parameters.Add("@newVersion", global::System.Data.SqlDbType.NVarChar);
                                     commandUpdateParameterSoft.Prepare();
                                     commandUpdateParameterSoft.Parameters["@newVersion"].Value = databaseVersion.Item1.ToString();
                                     commandUpdateParameterSoft.ExecuteNonQuery();
@@ -452,7 +452,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
                             }
                         }
                     }
-                    catch (System.Exception exception)
+                    catch (global::System.Exception exception)
                     {
                         // Error to perform the update 
                         if (transaction != null) { transaction.Rollback(); }
@@ -513,7 +513,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
                     m_LoggerService.Log(errorMessage, Category.Exception, Priority.Medium);
                     throw new DatabaseUpdateServiceException(errorMessage, exception);
                 }
-                catch (SqlException exception)
+                catch (SqlCeException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method GetDatabaseVersion - An SQL exception occurs: " + exception.Message;
                     m_LoggerService.Log(errorMessage, Category.Exception, Priority.Medium);
@@ -566,14 +566,14 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
                     m_LoggerService.Log(errorMessage, Category.Exception, Priority.Medium);
                     throw new DatabaseUpdateServiceException(errorMessage, exception);
                 }
-                catch (SqlException exception)
+                catch (SqlCeException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method CreateDatabaseConnection - An SQL exception occurs: " + exception.Message;
                     m_LoggerService.Log(errorMessage, Category.Exception, Priority.Medium);
                     throw new DatabaseUpdateServiceException(errorMessage, exception);
                 }
             }
-            catch (SqlException exception)
+            catch (SqlCeException exception)
             {
                 string errorMessage = this.GetType().Name + " - Method CreateDatabaseConnection - An SQL exception occurs: " + exception.Message;
                 m_LoggerService.Log(errorMessage, Category.Exception, Priority.Medium);
@@ -600,7 +600,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
                     }
                 }
             }
-            catch (SqlException exception)
+            catch (SqlCeException exception)
             {
                 string errorMessage = this.GetType().Name + " - Method CloseDatabaseConnection - An SQL exception occurs: " + exception.Message;
                 m_LoggerService.Log(errorMessage, Category.Exception, Priority.Medium);

@@ -300,19 +300,19 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
           // can use it.
           importInstallationsFileInformation.Filename = openFileDialog.FileName;
         }
-        catch (System.Xml.XmlException)
+        catch (global::System.Xml.XmlException)
         {
           string sMessage = this.GetType().Name + " - Method ReadInstallationsFromFile - An xml exception occurs.";
           m_Logger.Log(sMessage, Category.Exception, Priority.Medium);
           // An XmlException and DatabaseNotValidException both show the same "database not valid"
           // message to the user.
-          m_DialogService.ShowError(LocalizationStrings.ImportingDatabase, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseNotValid);
+          m_DialogService.ShowError(LocalizationStrings.ImportingDatabase, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseNotValid, null);
         }
         catch (DatabaseNotValidException)
         {
           string sMessage = this.GetType().Name + " - Method ReadInstallationsFromFile - A database invalid exception occurs.";
           m_Logger.Log(sMessage, Category.Exception, Priority.Medium);
-          m_DialogService.ShowError(LocalizationStrings.ImportingDatabase, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseNotValid);
+          m_DialogService.ShowError(LocalizationStrings.ImportingDatabase, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseNotValid, null);
         }
         catch (DatabaseTooRecentException)
         {
@@ -320,7 +320,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
           m_Logger.Log(sMessage, Category.Exception, Priority.Medium);
           // A file that is too recent gets its own message, separate from the one for an invalid
           // file.
-          m_DialogService.ShowError(LocalizationStrings.ImportingDatabase, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseTooRecent);
+          m_DialogService.ShowError(LocalizationStrings.ImportingDatabase, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseTooRecent, null);
         }
       }
 
@@ -370,7 +370,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
       {
         // With no installer profile to import, the profile step is skipped and the same
         // continuation is used, so the installations are imported in the same way.
-        this.OnImportingInstallerProfile(CustomDialogResult.OK);
+        this.OnImportingInstallerProfile(CustomDialogResult.Ok);
       }
     }
 
@@ -408,11 +408,11 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
 
         switch (result)
         {
-          case CustomDialogResult.OK:
+          case CustomDialogResult.Ok:
           // A warning counts as success, and the import moves on without any message.
           case CustomDialogResult.Warning:
 
-            this.OnImportingInstallerProfile(CustomDialogResult.OK);
+            this.OnImportingInstallerProfile(CustomDialogResult.Ok);
 
             break;
 
@@ -470,10 +470,10 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
 
           switch (result)
           {
-            case CustomDialogResult.OK:
+            case CustomDialogResult.Ok:
             case CustomDialogResult.Warning:
 
-              this.OnImportingInstallation(CustomDialogResult.OK);
+              this.OnImportingInstallation(CustomDialogResult.Ok);
 
               break;
 

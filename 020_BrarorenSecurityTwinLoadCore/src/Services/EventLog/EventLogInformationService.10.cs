@@ -131,7 +131,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // transmittor whose InovaId matches the connected address. First() requires such a
             // transmittor to exist; when none matches it throws InvalidOperationException. The
             // replaced number is used for both the label and the name lookup below.
-            if (deviceNumber == 0 && m_Type == TypeDevice.TwinLoadCore && m_CurrentAlarmSystem != null && m_AddressInova != null)
+            if (deviceNumber == 0 && m_Type == TypeDevice.TT && m_CurrentAlarmSystem != null && m_AddressInova != null)
             {
                 // Retrieve the device number
                 number =
@@ -141,16 +141,16 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 
             switch (deviceType)
             {
-                case AlarmSystemEventLogDeviceType.detecteur:
-                case AlarmSystemEventLogDeviceType.commande:
-                case AlarmSystemEventLogDeviceType.emetteur:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_DETECTEUR:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_COMMANDE:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_TRANSMETTEUR:
                 case AlarmSystemEventLogDeviceType.emetteurSauvegarde:
                 case AlarmSystemEventLogDeviceType.telecommande:
                 case AlarmSystemEventLogDeviceType.prisecommande:
                 case AlarmSystemEventLogDeviceType.magnetique:
                 case AlarmSystemEventLogDeviceType.boitierSauvegarde:
                 case AlarmSystemEventLogDeviceType.vibration:
-                case AlarmSystemEventLogDeviceType.boitierSirene:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_SIRENE:
                 case AlarmSystemEventLogDeviceType.alimentationAuxiliaire:
                 {
                     // The number is formatted with the current culture. The name follows in
@@ -163,7 +163,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     break;
 
                 // System types show their type label and name without a number.
-                case AlarmSystemEventLogDeviceType.systemeAlarme:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_CENTRALE:
                 case AlarmSystemEventLogDeviceType.systemeAlarmeSauvegarde:
                 {
                     textFormatter.Append(ConvertLogEventDeviceType(deviceType, number));
@@ -252,13 +252,13 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             {
                 switch (deviceType)
                 {
-                    case AlarmSystemEventLogDeviceType.detecteur:
+                    case AlarmSystemEventLogDeviceType.appAPPAREIL_DETECTEUR:
                     {
                         textFormatter.Append(m_CurrentAlarmSystem.GetNameDetector(targetDevice));
                     }
                         break;
 
-                    case AlarmSystemEventLogDeviceType.commande:
+                    case AlarmSystemEventLogDeviceType.appAPPAREIL_COMMANDE:
                     {
                         textFormatter.Append(m_CurrentAlarmSystem.GetNameCommand(targetDevice));
                     }
@@ -266,9 +266,9 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 
                     // These three types share the transmittor name list, so their numbers index
                     // the same list.
-                    case AlarmSystemEventLogDeviceType.emetteur:
+                    case AlarmSystemEventLogDeviceType.appAPPAREIL_TRANSMETTEUR:
                     case AlarmSystemEventLogDeviceType.boitierSauvegarde:
-                    case AlarmSystemEventLogDeviceType.boitierSirene:
+                    case AlarmSystemEventLogDeviceType.appAPPAREIL_SIRENE:
                     {
                         textFormatter.Append(m_CurrentAlarmSystem.GetNameTransmittor(targetDevice));
                     }
@@ -291,7 +291,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     }
                         break;
 
-                    case AlarmSystemEventLogDeviceType.systemeAlarme:
+                    case AlarmSystemEventLogDeviceType.appAPPAREIL_CENTRALE:
                     case AlarmSystemEventLogDeviceType.systemeAlarmeSauvegarde:
                     {
                         textFormatter.Append(m_CurrentAlarmSystem.NameAlarmSystem);
@@ -321,13 +321,13 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                 {
                     switch (m_CurrentAlarmSystem.GenericTransceiverDevices[targetDevice].GenericTransceiverType)
                     {
-                        case TypeGenericTransceiverDevice.RelayRadio:
+                        case TypeGenericTransceiverDevice.Relay:
                         {
                             textFormatter.Append(EventLogResources.DeviceTypeAPPAREIL_RELAIS_RADIO);
                         }
                             break;
 
-                        case TypeGenericTransceiverDevice.ReceiverRadio:
+                        case TypeGenericTransceiverDevice.Inorec:
                         {
                             textFormatter.Append(EventLogResources.DeviceTypeAPPAREIL_RECINT_RADIO);
                         }
@@ -337,7 +337,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                         // So do a missing alarm system, number 0 and an index past the end of the
                         // list. This method therefore never returns an empty string.
                         case TypeGenericTransceiverDevice.TransceiverGeneric:
-                        case TypeGenericTransceiverDevice.Unknown:
+                        case TypeGenericTransceiverDevice.Unknow:
                         default:
                         {
                             textFormatter.Append(EventLogResources.DeviceTypeAPPAREIL_E_R_GENERIQUE);
@@ -375,15 +375,15 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                 // m_Type holds a single value, so at most one of isPlug and isTransmittor is true.
                 // Each also needs a non-empty device list, because the code below takes the first
                 // element or searches the list.
-                var isPlug = (m_Type == TypeDevice.TwinLoadPlug && m_CurrentAlarmSystem.PlugDevices.Count > 0);
-                var isTransmittor = (m_Type == TypeDevice.TwinLoadCore && m_CurrentAlarmSystem.TransmittorDevices.Count > 0);
+                var isPlug = (m_Type == TypeDevice.Plug && m_CurrentAlarmSystem.PlugDevices.Count > 0);
+                var isTransmittor = (m_Type == TypeDevice.TT && m_CurrentAlarmSystem.TransmittorDevices.Count > 0);
 
                 if (isPlug || isTransmittor)
                 {
                     // For a plug, the address is the first plug's InovaId, not the connected
                     // address. For a core, it is the connected address itself.
                     var address = isPlug ? m_CurrentAlarmSystem.PlugDevices.First().InovaId : m_AddressInova;
-                    var deviceType = isPlug ? TypeDevice.PluggableDevice : TypeDevice.TwinLoadCore;
+                    var deviceType = isPlug ? TypeDevice.Plug : TypeDevice.TT;
 
                     try
                     {
@@ -453,62 +453,62 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                 {
                     switch (calledNumber)
                     {
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant1:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent1:
                         {
                             textFormatter.Append(nfcPlug.Correspondent1.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant2:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent2:
                         {
                             textFormatter.Append(nfcPlug.Correspondent2.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant3:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent3:
                         {
                             textFormatter.Append(nfcPlug.Correspondent3.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant4:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent4:
                         {
                             textFormatter.Append(nfcPlug.Correspondent4.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant5:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent5:
                         {
                             textFormatter.Append(nfcPlug.Correspondent5.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant6:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent6:
                         {
                             textFormatter.Append(nfcPlug.Correspondent6.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant7:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent7:
                         {
                             textFormatter.Append(nfcPlug.Correspondent7.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondant8:
+                        case AlarmSystemEventLogPlugCalledNumber.Correspondent8:
                         {
                             textFormatter.Append(nfcPlug.Correspondent8.Number);
                         }
                             break;
 
-                        case AlarmSystemEventLogPlugCalledNumber.correspondantSysteme:
+                        case AlarmSystemEventLogPlugCalledNumber.CorrespondentSystem:
                         {
                             textFormatter.Append(nfcPlug.CorrespondentSystem.Number);
                         }
                             break;
 
                         // correspondantVide, like any value not listed, produces no number.
-                        case AlarmSystemEventLogPlugCalledNumber.correspondantVide:
+                        case AlarmSystemEventLogPlugCalledNumber.Unknow:
                         {
                             textFormatter.Append(String.Empty);
                         }
@@ -535,7 +535,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             {
                 return MemoryAreaUtils.ConvertValueAsEnum<TEnum>(value);
             }
-            catch (Exception exc)
+            catch (global::System.Exception exc)
             {
                 var message = string.Format("{0} - Method ConvertValueAsEnum - The value throws an exception: {1}", GetType().Name, exc.Message);
                 m_Logger.Log(message, Category.Exception, Priority.High);

@@ -4,7 +4,7 @@
 
 namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 {
-    using System.Text;
+    using global::System.Text;
 
     using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystemEventLog;
@@ -100,7 +100,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     // Debug entries get a device column only when modeDebug is true. Otherwise the
                     // column stays empty, while the entry keeps whatever place the filter gives
                     // it.
-                    case AlarmSystemEventLogEventType.LogEventTypeDebug:
+                    case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
                         // The debug converter receives the whole memory area, index and type
                         // instead of a pre-read device type and number. This lets it read the
                         // entry in its own layout.
@@ -196,15 +196,15 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                         // Every type in this group takes the appearance builder. Adding a type
                         // here changes its description format but not its device column, which is
                         // decided in BuildEventDeviceLabel.
-                        return this.BuildEventDescriptionAppearance(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionAppearance(memoryArea, eventIndex, eventType);
                     // ManagementAccess has no device column but does get a description, so an
                     // entry can show text in the second column with the first one empty.
                     case AlarmSystemEventLogEventType.LogEventTypeManagementAccess:             // Verwaltung
-                        return this.BuildEventDescriptionManagementAccess(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionManagementAccess(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeAppearanceAndDetectorEnvelopeNumber:  // Komponenten-Erscheinung (Überwachungsmeldung) und Detektorumhüllungsnummer
-                        return this.BuildEventDescriptionAppearanceAndDetectorEnvelopeNumber(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionAppearanceAndDetectorEnvelopeNumber(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeAppearanceAndAccessCodeNumber:    // Komponenten-Erscheinung (Überwachungsmeldung) Zugangscodenummer
-                        return this.BuildEventDescriptionAppearanceAndAccessCodeNumber(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionAppearanceAndAccessCodeNumber(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeModeSwitching:                // Modus umschalten
                         return this.BuildEventDescriptionModeSwitching(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeNewDate:                      // neues Datum
@@ -212,28 +212,28 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     case AlarmSystemEventLogEventType.LogEventTypeNewHour:                      // neue Uhrzeit
                         return this.BuildEventDescriptionNewHour(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeIdOrAccessImpossible:         // Identifikation oder Schließfolge Unmöglich
-                        return this.BuildEventDescriptionAccessIdentAndBadge(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionAccessIdentAndBadge(memoryArea, eventIndex, eventType);
                     // Warning strategy and alarm strategy share one builder. Both describe the
                     // armed or forced condition, not the group itself.
                     case AlarmSystemEventLogEventType.LogEventTypeWarningStrategy:              // Warning strategy
                     case AlarmSystemEventLogEventType.LogEventTypeAlarmStrategy:                // Alarm strategy
                         // Both strategy types are also in the device switch, so they get both
                         // columns filled.
-                        return this.BuildEventDescriptionArmedForcedCondition(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionArmedForcedCondition(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeParameterSaved:               // Sicherung von Parameter
-                        return this.BuildEventDescriptionParameterNumber(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionParameterNumber(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeAccessModification:           // Changes in schedule configuration
-                        return this.BuildEventDescriptionAccessModification(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionAccessModification(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeActivationWithAuthorisationCode: // Activation with authorisation code
-                        return this.BuildEventDescriptionAccessCodeEdited(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionAccessCodeEdited(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeIncomingCall:                 // incoming call out of an encrypted connection
-                        return this.BuildEventDescriptionIncomingCall(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionIncomingCall(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeFirmwareSoftwareUpdate:       // Firmware/ Software update
                         // This type's device column uses device number 0. The description builder
                         // is the only place that shows update details.
-                        return this.BuildEventDescriptionFirmwareUpdate(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionFirmwareUpdate(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeSimAnomaly:                   // SIM anomaly
-                        return this.BuildEventDescriptionSIMAnomaly(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionSIMAnomaly(memoryArea, eventIndex, eventType);
                     // A communication module report and a backup cyclic upload report produce the
                     // same kind of text. The backup start type, however, uses its own builder
                     // below.
@@ -241,19 +241,19 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     case AlarmSystemEventLogEventType.LogEventTypeBackupCyclicUploadReport:     // Backup cyclic upload report
                         return this.BuildEventDescriptionCommunicationReport(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeProgrammedCyclicUpload:       // (report) programmed cyclic upload
-                        return this.BuildEventDescriptionCyclicCall(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionCyclicCall(memoryArea, eventIndex, eventType);
                     case AlarmSystemEventLogEventType.LogEventTypeBackupCyclicUploadStart:      // Backup cyclic upload start
-                        return this.BuildEventDescriptionBackupCyclicCall(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionBackupCyclicCall(memoryArea, eventIndex, eventType);
                     // The camera picture type has no device column but gets an appearance
                     // description that includes the camera ID.
                     case AlarmSystemEventLogEventType.LogEventTypeCameraPicture:                // Camera picture
-                        return this.BuildEventDescriptionAppearanceAndCameraID(memoryArea, eventIndex, eventType);
+                        return BuildEventDescriptionAppearanceAndCameraID(memoryArea, eventIndex, eventType);
                         #region Exclusion
 
                     // Debug text is produced only when modeDebug is true, which matches the rule
                     // for the device column.
-                    case AlarmSystemEventLogEventType.LogEventTypeDebug:
-                        label.Append(modeDebug ? this.BuildEventDescriptionDebug(memoryArea, eventIndex, eventType) : string.Empty);
+                    case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
+                        label.Append(modeDebug ? BuildEventDescriptionDebug(memoryArea, eventIndex, eventType) : string.Empty);
                         break;
                     // These types are listed only to document that they have no description. They
                     // fall through to default with an empty result. C# allows this because the
@@ -352,7 +352,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                 // if it were kept by this filter.
                 case AlarmSystemEventLogEventType.LogEventTypeMission:                      // Einsatz
                 case AlarmSystemEventLogEventType.LogEventTypeSimAnomaly:                   // SIM-Abweichung
-                case AlarmSystemEventLogEventType.LogEventTypeDebug:
+                case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
                 case AlarmSystemEventLogEventType.LogEventTypeInstallment:                  // Installation
                 case AlarmSystemEventLogEventType.LogEventTypeCameraPicture:                // Camera picture
                 case AlarmSystemEventLogEventType.LogEventTypeManagementAccess:             // Zugang Verwaltungsebene

@@ -120,7 +120,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 
             if (memoryArea != null)
             {
-                if (eventType == AlarmSystemEventLogEventType.DebugInfo) 
+                if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG) 
                 {
                     // Cases 0 to 11 are the known debug sub-types. Their builder methods may live
                     // elsewhere in this partial class.

@@ -1,13 +1,10 @@
 namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 {
-    using System;
-    using System.Text;
-    using System.Globalization;
+    using global::System;
+    using global::System.Text;
+    using global::System.Globalization;
     using Braroren.Security.TwinLoad.Localization;
-    using Braroren.Security.TwinLoad.Core.UserSession;
-    using Braroren.Security.TwinLoad.Helpers.Global;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-    using Braroren.Security.TwinLoad.Business.Services.ServicesContract.DeviceServices;
     using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystemEventLog;
     using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device;
@@ -400,7 +397,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             {
                 // The transcap device carries only a revision number; other devices report major,
                 // minor and revision.
-                if (memoryArea.GetEventDeviceType(eventIndex, eventType) == AlarmSystemEventLogDeviceType.LOG_EVENT_TYPE_TRANSCAP)
+                if (memoryArea.GetEventDeviceType(eventIndex, eventType) == AlarmSystemEventLogDeviceType.appAPPAREIL_TRANSCAP)
                 {
                     sb.Append(string.Format(EventLogResources.DescriptionFirmwareUpdateTranscap, memoryArea.GetEventVersionRevision(eventIndex, eventType)));
                 }

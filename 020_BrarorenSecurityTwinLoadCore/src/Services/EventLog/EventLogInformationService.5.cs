@@ -1,16 +1,10 @@
 using System;
 using System.Text;
 using Microsoft.Practices.Prism;
-using Braroren.Security.TwinLoad.Infrastructure.Constants;
-using Braroren.Security.TwinLoad.Infrastructure.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.SystemEventLog;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystemEventLog;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.CentralUnitLog;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Plug;
-using Braroren.Security.TwinLoad.Business.DeviceServices.Impl;
 using Braroren.Security.TwinLoad.Localization;
 using System.Globalization;
 using System.Windows;
@@ -107,19 +101,19 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             {
                 // Master, installer, monitoring and video codes each have a dedicated resource and
                 // carry no number, unlike the service codes and badges.
-                case AlarmSystemEventLogAccessCodeNumber.CODE_MAITRE:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_MAITRE:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_MAITRE;
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_INSTALLATEUR:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_INSTALLATEUR:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_INSTALLATEUR;
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_TELESURVEILLEUR:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_TELESURVEILLEUR:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_TELESURVEILLEUR;
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_VIDEO:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_VIDEO:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_VIDEO;
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_1:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE1:
                     // Numbered service codes share a single resource format, and the number fills
                     // its first placeholder. For example, CODE_SERVICE_1 gives the service format
                     // with "1" inserted. Each case passes the literal number matching its
@@ -127,215 +121,215 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     // is lost.
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 1.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_2:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE2:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 2.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_3:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE3:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 3.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_4:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE4:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 4.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_5:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE5:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 5.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_6:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE6:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 6.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_7:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE7:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 7.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_8:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE8:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 8.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_9:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE9:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 9.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_10:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE10:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 10.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_11:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE11:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 11.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_12:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE12:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 12.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_13:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE13:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 13.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_14:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE14:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 14.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_15:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE15:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 15.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_16:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE16:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 16.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_17:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE17:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 17.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_18:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE18:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 18.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_19:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE19:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 19.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_20:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE20:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 20.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_21:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE21:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 21.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_22:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE22:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 22.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_23:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE23:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 23.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_24:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE24:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 24.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_25:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE25:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 25.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_26:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE26:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 26.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_27:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE27:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 27.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_28:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE28:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 28.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_29:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE29:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 29.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_30:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE30:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 30.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_31:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE31:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 31.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.CODE_SERVICE_32:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_SERVICE32:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberCODE_SERVICE, 32.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_1:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE1:
                     // Badges reuse one shared format in the same way, with the badge number as its
                     // argument. BADGE_7 gives the badge format with "7". The numbers run from 1 to
                     // 32, split between this block and the later one.
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 1.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_2:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE2:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 2.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_3:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE3:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 3.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_4:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE4:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 4.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_5:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE5:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 5.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_6:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE6:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 6.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_7:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE7:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 7.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_8:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE8:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 8.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_9:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE9:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 9.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_10:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE10:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 10.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_11:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE11:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 11.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_12:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE12:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 12.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_13:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE13:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 13.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_14:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE14:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 14.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_15:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE15:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 15.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_16:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE16:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 16.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_17:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE17:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 17.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_18:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE18:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 18.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_19:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE19:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 19.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_20:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE20:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 20.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_21:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE21:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 21.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_22:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE22:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 22.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_23:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE23:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 23.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_24:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE24:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 24.ToString(CultureInfo.CurrentCulture));
                     break;
                 // The explicit "unknown code" value has its own resource text, so it stays
                 // distinguishable from the blank produced by the default branch.
-                case AlarmSystemEventLogAccessCodeNumber.CODE_INCONNU:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_INCONNU:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_INCONNU;
                     break;
                 // Remote control, automatic central action and automatic arming each use a fixed
                 // resource with no number attached.
-                case AlarmSystemEventLogAccessCodeNumber.COMMANDE_RADIO:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_COMMANDE_RADIO:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_COMMANDE_RADIO;
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.AUTO_CENTRALE:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_AUTO_CENTRALE:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_AUTO_CENTRALE;
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.M_A_AUTO:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_M_A_AUTO:
                     eventAccessCodeNumber = EventLogResources.AccessCodeNumberCODE_M_A_AUTO;
                     break;
                 // Badges 25 to 32 are handled after the automatic originators. A switch matches by
                 // value, so the order of the cases has no effect on the result; they only need to
                 // stay unique.
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_25:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE25:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 25.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_26:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE26:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 26.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_27:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE27:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 27.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_28:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE28:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 28.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_29:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE29:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 29.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_30:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE30:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 30.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_31:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE31:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 31.ToString(CultureInfo.CurrentCulture));
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.BADGE_32:
+                case AlarmSystemEventLogAccessCodeNumber.appBADGE32:
                     eventAccessCodeNumber = string.Format(EventLogResources.AccessCodeNumberBADGE, 32.ToString(CultureInfo.CurrentCulture));
                     break;
                 default:

@@ -1,7 +1,7 @@
 namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 {
-    using System;
-    using System.Globalization;
+    using global::System;
+    using global::System.Globalization;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystemEventLog;
     using Braroren.Security.TwinLoad.Localization;
 
@@ -23,16 +23,16 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // other code falls through to the generic ConvertLogEventAccessCodeNumber text.
             switch (accessCodeNumber)
             {
-                case AlarmSystemEventLogAccessCodeNumber.AccessCodeNumberCodeMaitre:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_MAITRE:
                     // DescriptionAccessCodeNumber is a format string with one placeholder; it
                     // takes the role-specific name, so the three named roles share one sentence
                     // layout.
                     accessCodeNumberDescriptionAsString = string.Format(EventLogResources.DescriptionAccessCodeNumber, EventLogResources.appCODE_MAITRE_ForManagementAccess);
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.AccessCodeNumberCodeInstallateur:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_INSTALLATEUR:
                     accessCodeNumberDescriptionAsString = string.Format(EventLogResources.DescriptionAccessCodeNumber, EventLogResources.appCODE_INSTALLATEUR_ForManagementAccess);
                     break;
-                case AlarmSystemEventLogAccessCodeNumber.AccessCodeNumberCodeTelesurveilleur:
+                case AlarmSystemEventLogAccessCodeNumber.appCODE_TELESURVEILLEUR:
                     accessCodeNumberDescriptionAsString = string.Format(EventLogResources.DescriptionAccessCodeNumber, EventLogResources.appCODE_TELESURVEILLEUR_ForManagementAccess);
                     break;
                 default:
@@ -40,7 +40,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     // the end of a management access by an unidentified code shows no code text at
                     // all. An unknown code on an appearance, or any other code, still goes through
                     // the generic conversion.
-                    accessCodeNumberDescriptionAsString = (appearance == AlarmSystemEventLogAppearance.AppearanceDisappearance) && (accessCodeNumber == AlarmSystemEventLogAccessCodeNumber.AccessCodeNumberCodeInconnu) ? string.Empty : ConvertLogEventAccessCodeNumber(accessCodeNumber);
+                    accessCodeNumberDescriptionAsString = (appearance == AlarmSystemEventLogAppearance.Disappearance) && (accessCodeNumber == AlarmSystemEventLogAccessCodeNumber.appCODE_INCONNU) ? string.Empty : ConvertLogEventAccessCodeNumber(accessCodeNumber);
                     break;
             }
 
@@ -57,7 +57,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             string accessCodeNumberDescriptionAsString;
             // Only the unknown code is special-cased for a time change; it gets its own wording
             // instead of the generic unknown-code text.
-            if (accessCodeNumber == AlarmSystemEventLogAccessCodeNumber.AccessCodeNumberCodeInconnu)
+            if (accessCodeNumber == AlarmSystemEventLogAccessCodeNumber.appCODE_INCONNU)
             {
                 accessCodeNumberDescriptionAsString = EventLogResources.AccessCodeNumberCODE_INCONNU_ForNewTime;
             }
@@ -83,25 +83,25 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // listed cases produce an empty string rather than an exception.
             switch (accessIdent)
             {
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesMaitre:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_MAITRE:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_MAITRE;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesInstallateur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INSTALLATEUR:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_INSTALLATEUR;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesTelesurveilleur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_TELESURVEILLEUR1:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_TELESURVEILLEUR1;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesService:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_SERVICE:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_SERVICE;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesBadge:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_BADGE:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_BADGE;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesVideos:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_VIDEOS:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_VIDEOS;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentInconnu:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INCONNU:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_INCONNU;
                     break;
                 default:
@@ -125,29 +125,29 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // number in the text. The other roles ignore serviceCodeNumber.
             switch (accessIdent)
             {
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesMaitre:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_MAITRE:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_MAITRE;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesInstallateur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INSTALLATEUR:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_INSTALLATEUR;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesTelesurveilleur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_TELESURVEILLEUR1:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_TELESURVEILLEUR1;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesVideos:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_VIDEOS:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_VIDEOS;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesService:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_SERVICE:
                     // The byte is formatted with the invariant culture so the number reads the
                     // same whatever the UI language, for example 12 stays "12".
                     accessIdentAsString = string.Format(EventLogResources.AccessIdentACCES_SERVICE_ServiceCodeNumber, serviceCodeNumber.ToString(CultureInfo.InvariantCulture));
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesBadge:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_BADGE:
                     // Badge access uses the same service-code-number wording in this method and in
                     // the access-modification method.
                     accessIdentAsString = string.Format(EventLogResources.AccessIdentACCES_BADGE_ServiceCodeNumber, serviceCodeNumber.ToString(CultureInfo.InvariantCulture));
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentInconnu:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INCONNU:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_INCONNU;
                     break;
                 default:
@@ -172,26 +172,26 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // service-code-number text.
             switch (accessIdent)
             {
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesMaitre:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_MAITRE:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_MAITRE;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesInstallateur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INSTALLATEUR:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_INSTALLATEUR;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesTelesurveilleur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_TELESURVEILLEUR1:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_TELESURVEILLEUR1;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesVideos:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_VIDEOS:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_VIDEOS;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesService:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_SERVICE:
                     // The only case that uses the access-modification resource.
                     accessIdentAsString = string.Format(EventLogResources.AccessIdentACCES_SERVICE_ServiceCodeNumberAccessModification, serviceCodeNumber.ToString(CultureInfo.InvariantCulture));
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesBadge:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_BADGE:
                     accessIdentAsString = string.Format(EventLogResources.AccessIdentACCES_BADGE_ServiceCodeNumber, serviceCodeNumber.ToString(CultureInfo.InvariantCulture));
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentInconnu:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INCONNU:
                     accessIdentAsString = EventLogResources.AccessIdentACCES_INCONNU;
                     break;
                 default:
@@ -215,27 +215,27 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // text reads as the object of an edit rather than as the actor.
             switch (accessIdentEdited)
             {
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesMaitre:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_MAITRE:
                     accessIdentEditedAsString = EventLogResources.AccessIdentACCES_MAITRE_Edited;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesInstallateur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INSTALLATEUR:
                     accessIdentEditedAsString = EventLogResources.AccessIdentACCES_INSTALLATEUR_Edited;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesTelesurveilleur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_TELESURVEILLEUR1:
                     accessIdentEditedAsString = EventLogResources.AccessIdentACCES_TELESURVEILLEUR1_Edited;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesVideos:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_VIDEOS:
                     accessIdentEditedAsString = EventLogResources.AccessIdentACCES_VIDEOS_Edited;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesService:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_SERVICE:
                     accessIdentEditedAsString = string.Format(EventLogResources.AccessIdentACCES_SERVICE_ServiceCodeNumberEdited, serviceCodeNumber.ToString(CultureInfo.InvariantCulture));
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesBadge:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_BADGE:
                     // Both numbered resources need one placeholder, which is filled with the
                     // invariant-culture service code number.
                     accessIdentEditedAsString = string.Format(EventLogResources.AccessIdentACCES_BADGE_ServiceCodeNumberEdited, serviceCodeNumber.ToString(CultureInfo.InvariantCulture));
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentInconnu:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INCONNU:
                     accessIdentEditedAsString = EventLogResources.AccessIdentACCES_INCONNU_Edited;
                     break;
                 default:
@@ -263,16 +263,16 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // reset text.
             switch (accessIdent)
             {
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesMaitre:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_MAITRE:
                     razAccessIdentActionAsString = EventLogResources.AccessIdentActionACCES_RAZ_MAITRE;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesInstallateur:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_INSTALLATEUR:
                     razAccessIdentActionAsString = EventLogResources.AccessIdentActionACCES_RAZ_INSTALLATEUR;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesService:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_SERVICE:
                     razAccessIdentActionAsString = EventLogResources.AccessIdentActionACCES_RAZ_SERVICE;
                     break;
-                case AlarmSystemEventLogAccessIdent.AccessIdentAccesBadge:
+                case AlarmSystemEventLogAccessIdent.appIDENT_ACCES_BADGE:
                     razAccessIdentActionAsString = EventLogResources.AccessIdentActionACCES_RAZ_BADGE;
                     break;
                 default:
@@ -284,16 +284,16 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // modify read the same whatever the access identifier.
             switch (accessIdentAction)
             {
-                case AlarmSystemEventLogAccessIdentAction.AccessIdentActionAccesSupprimer:
+                case AlarmSystemEventLogAccessIdentAction.appIDENT_ACCES_SUPPRIMER:
                     accessIdentActionAsString = EventLogResources.AccessIdentActionACCES_SUPPRIMER;
                     break;
-                case AlarmSystemEventLogAccessIdentAction.AccessIdentActionAccesAjouter:
+                case AlarmSystemEventLogAccessIdentAction.appIDENT_ACCES_AJOUTER:
                     accessIdentActionAsString = EventLogResources.AccessIdentActionACCES_AJOUTER;
                     break;
-                case AlarmSystemEventLogAccessIdentAction.AccessIdentActionAccesModifier:
+                case AlarmSystemEventLogAccessIdentAction.appIDENT_ACCES_MODIFIER:
                     accessIdentActionAsString = EventLogResources.AccessIdentActionACCES_MODIFIER;
                     break;
-                case AlarmSystemEventLogAccessIdentAction.AccessIdentActionRAZ:
+                case AlarmSystemEventLogAccessIdentAction.appIDENT_ACCES_RAZ:
                     accessIdentActionAsString = razAccessIdentActionAsString;
                     break;
                 default:
@@ -317,10 +317,10 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // Local or remote access; any other value shows nothing.
             switch (accessType)
             {
-                case AlarmSystemEventLogAccessType.AccessTypeLocal:
+                case AlarmSystemEventLogAccessType.Local:
                     accessTypeAsString = EventLogResources.AccessTypeLocal;
                     break;
-                case AlarmSystemEventLogAccessType.AccessTypeDistant:
+                case AlarmSystemEventLogAccessType.Distant:
                     accessTypeAsString = EventLogResources.AccessTypeDistant;
                     break;
                 default:
@@ -342,10 +342,10 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // Plain wording for the start or end of an event, used outside management access.
             switch (appearance) 
             { 
-                case AlarmSystemEventLogAppearance.AppearanceDisappearance:
+                case AlarmSystemEventLogAppearance.Disappearance:
                     appearanceAsString = EventLogResources.AppearanceDisappearance;
                     break;
-                case AlarmSystemEventLogAppearance.AppearanceAppearance:
+                case AlarmSystemEventLogAppearance.Appearance:
                     appearanceAsString = EventLogResources.AppearanceAppearance;
                     break;
                 default:
@@ -369,10 +369,10 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // beginning.
             switch (appearance)
             {
-                case AlarmSystemEventLogAppearance.AppearanceDisappearance:
+                case AlarmSystemEventLogAppearance.Disappearance:
                     appearanceAsString = EventLogResources.TimingEnd;
                     break;
-                case AlarmSystemEventLogAppearance.AppearanceAppearance:
+                case AlarmSystemEventLogAppearance.Appearance:
                     appearanceAsString = EventLogResources.TimingBeginning;
                     break;
                 default:
@@ -396,31 +396,31 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // a reason.
             switch (armedForcedCondition)
             {
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieAutre:
+                case AlarmSystemEventLogArmedForcedCondition.appAnomalie_Autre:
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionAnomalie_Autre;
                     break;
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieIssueOuvert:
+                case AlarmSystemEventLogArmedForcedCondition.appIssueOuverte:
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionIssueOuverte;
                     break;
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieTensionPrincipale:
+                case AlarmSystemEventLogArmedForcedCondition.appAnomalieTensionPrincipale:
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionAnomalieTensionPrincipale;
                     break;
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieTensionSecondaire:
+                case AlarmSystemEventLogArmedForcedCondition.appAnomalieTensionSecondaire:
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionAnomalieTensionSecondaire;
                     break;
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieAutoprotection:
+                case AlarmSystemEventLogArmedForcedCondition.appAnomalieDefautAutoprotection:
                     // The autoprotection condition uses the Autosurveillance resource.
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionAnomalieAutosurveillance;
                     break;
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieMedia:
+                case AlarmSystemEventLogArmedForcedCondition.appAnomalieDefautMedia:
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionAnomalieDefautMedia;
                     break;
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieAutoprotectionMedia:
+                case AlarmSystemEventLogArmedForcedCondition.appAnomalieAutosurveillance:
                     // Media autoprotection maps to the DefautAutoprotection resource, not to a
                     // media resource.
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionAnomalieDefautAutoprotection;
                     break;
-                case AlarmSystemEventLogArmedForcedCondition.ArmedForcedConditionAnomalieRadio:
+                case AlarmSystemEventLogArmedForcedCondition.appAnomalieDefautRadio:
                     armedForcedConditionAsString = EventLogResources.ArmedForcedConditionAnomalieDefautRadio;
                     break;
                 default:
@@ -443,19 +443,19 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // values yield an empty string.
             switch (detectorEnvelopeNumber)
             {
-                case AlarmSystemEventLogDetectorEnvelopeNumber.DetectorEnvelopeNumberEnveloppeIndefinie:
+                case AlarmSystemEventLogDetectorEnvelopeNumber.appENVELOPPE_INDEFINIE:
                     detectorEnvelopeNumberAsString = EventLogResources.DetectorEnvelopeNumberENVELOPPE_INDEFINIE;
                     break;
-                case AlarmSystemEventLogDetectorEnvelopeNumber.DetectorEnvelopeNumberEnveloppeDetectionPerimetrique:
+                case AlarmSystemEventLogDetectorEnvelopeNumber.appENVELOPPE_DETECTION_PERIMETRIQUE:
                     detectorEnvelopeNumberAsString = EventLogResources.DetectorEnvelopeNumberENVELOPPE_DETECTION_PERIMETRIQUE;
                     break;
-                case AlarmSystemEventLogDetectorEnvelopeNumber.DetectorEnvelopeNumberEnveloppeDetectionPeripherique:
+                case AlarmSystemEventLogDetectorEnvelopeNumber.appENVELOPPE_DETECTION_PERIPHERIQUE:
                     detectorEnvelopeNumberAsString = EventLogResources.DetectorEnvelopeNumberENVELOPPE_DETECTION_PERIPHERIQUE;
                     break;
-                case AlarmSystemEventLogDetectorEnvelopeNumber.DetectorEnvelopeNumberEnveloppeDetectionProche:
+                case AlarmSystemEventLogDetectorEnvelopeNumber.appENVELOPPE_DETECTION_PROCHE:
                     detectorEnvelopeNumberAsString = EventLogResources.DetectorEnvelopeNumberENVELOPPE_DETECTION_PROCHE;
                     break;
-                case AlarmSystemEventLogDetectorEnvelopeNumber.DetectorEnvelopeNumberEnveloppeDetectionLointaine:
+                case AlarmSystemEventLogDetectorEnvelopeNumber.appENVELOPPE_DETECTION_LOINTAINE:
                     // The resource name lacks its leading "E"; it must match the entry in
                     // EventLogResources as written.
                     detectorEnvelopeNumberAsString = EventLogResources.DetectorEnvelopeNumberNVELOPPE_DETECTION_LOINTAINE;
@@ -480,68 +480,68 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // enum member shows blank until a case is added here.
             switch (detectorType)
             {
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectIntrusion:
+                case AlarmSystemEventLogDetectorType.appDETECT_INTRUSION:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_INTRUSION;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectIssue:
+                case AlarmSystemEventLogDetectorType.appDETECT_ISSUE:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_ISSUE;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectMouvement:
+                case AlarmSystemEventLogDetectorType.appDETECT_MOUVEMENT:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_MOUVEMENT;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectChoc:
+                case AlarmSystemEventLogDetectorType.appDETECT_CHOC:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_CHOC;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectBrisVitre:
+                case AlarmSystemEventLogDetectorType.appDETECT_BRIS_DE_VITRE:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_BRIS_DE_VITRE;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectVolet:
+                case AlarmSystemEventLogDetectorType.appDETECT_VOLET:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_VOLET;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectTapisCapot:
+                case AlarmSystemEventLogDetectorType.appDETECT_TAPIS_CONTACT:
                     // TapisCapot maps to the TAPIS_CONTACT resource.
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_TAPIS_CONTACT;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectCameraCarir:
+                case AlarmSystemEventLogDetectorType.appDETECT_CAMERA_CARIR:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_CAMERA_CARIR;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectCameraCalir:
+                case AlarmSystemEventLogDetectorType.appDETECT_CAMERA_CALIR:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_CAMERA_CALIR;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectGenerIncendie:
+                case AlarmSystemEventLogDetectorType.appDETECT_GENERIQ_INCENDIE:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_GENERIQ_INCENDIE;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectFumee:
+                case AlarmSystemEventLogDetectorType.appDETECT_FUMEE:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_FUMEE;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectChaleur:
+                case AlarmSystemEventLogDetectorType.appDETECT_CHALEUR:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_CHALEUR;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectFlamme:
+                case AlarmSystemEventLogDetectorType.appDETECT_FLAMME:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_FLAMME;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectGaz:
+                case AlarmSystemEventLogDetectorType.appDETECT_GAZ:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_GAZ;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectDeclenchManuel:
+                case AlarmSystemEventLogDetectorType.appDETECT_DECLENCH_MANU:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_DECLENCH_MANU;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectGenerDomestiq:
+                case AlarmSystemEventLogDetectorType.appDETECT_GENERIQ_DOMESTIQ:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_GENERIQ_DOMESTIQ;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectGel:
+                case AlarmSystemEventLogDetectorType.appDETECT_GEL:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_GEL;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectSecteur:
+                case AlarmSystemEventLogDetectorType.appDETECT_SECTEUR:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_SECTEUR;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectCongelateur:
+                case AlarmSystemEventLogDetectorType.appDETECT_CONGELATEUR:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_CONGELATEUR;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectInondation:
+                case AlarmSystemEventLogDetectorType.appDETECT_INONDATION:
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_INONDATION;
                     break;
-                case AlarmSystemEventLogDetectorType.DetectorTypeDetectFinZone:
+                case AlarmSystemEventLogDetectorType.appDETECT_FIN_ZONE:
                     // FinZone has its own label like any other detector kind.
                     detectorTypeAsString = EventLogResources.DetectorTypeDETECT_FIN_ZONE;
                     break;

@@ -1,6 +1,6 @@
 namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 {
-    using System;
+    using global::System;
 
     using Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea;
     using Business.Services.ServicesContract.Enumeration.AlarmSystemEventLog;
@@ -78,63 +78,63 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 
             switch (deviceType)
             {
-                case AlarmSystemEventLogDeviceType.ApparaeilIndefini:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_INDEFINI:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_INDEFINI;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilCentraleTT:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_CENTRALE_TT:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_CENTRALE_TT;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilDetecteur:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_DETECTEUR:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_DETECTEUR;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilCommande:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_COMMANDE:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_COMMANDE;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilDispositifAlarme:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_DISPOSITIF_ALARME:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_DISPOSITIF_ALARME;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilTransmetteur:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_TRANSMETTEUR:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_TRANSMETTEUR;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilCentrale:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_CENTRALE:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_CENTRALE;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilGenericTransceiver:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_E_R_GENERIQUE:
                     // A generic transceiver's name depends on its number, so it is resolved from
                     // that number instead of coming from a fixed resource.
                     logicDevice = ReadLogEventGenericTransceiverDeviceType(deviceNumber);
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilBadgeMainLibre:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_BADGE_MAIN_LIBRE:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_BADGE_MAIN_LIBRE;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilPlug:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_PLUG:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_PLUG;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilFinDeListe:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_FIN_LISTE:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_FIN_LISTE;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilSirene:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_SIRENE:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_SIRENE;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilIuf:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_IUF:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_IUF;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilRelaisRadio:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_RELAIS_RADIO:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_RELAIS_RADIO;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilRecintRadio:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_RECINT_RADIO:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_RECINT_RADIO;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilTTGsmRadio:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_TTGSM_RADIO:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_TTGSM_RADIO;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilTTRadio:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_TT_RADIO:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_TT_RADIO;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilNoapp:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_NOAPP:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_NOAPP;
                     break;
-                case AlarmSystemEventLogDeviceType.ApparaeilTranscap:
+                case AlarmSystemEventLogDeviceType.appAPPAREIL_TRANSCAP:
                     logicDevice = EventLogResources.DeviceTypeAPPAREIL_TRANSCAP;
                     break;
                 default:
@@ -211,7 +211,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                         // Codes outside 0..11 are written as their plain decimal value with the
                         // invariant culture, so the export shows the same digits whatever the
                         // user's locale.
-                        eventTypeDebug = deviceType.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        eventTypeDebug = deviceType.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
                         break;
                 }
             }

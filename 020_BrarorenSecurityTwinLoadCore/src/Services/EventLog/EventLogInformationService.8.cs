@@ -2,14 +2,9 @@
 
 using System;
 using System.Globalization;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Contract.AlarmSystemEventLog;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Contract.Common;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystemEventLog;
 using Braroren.Security.TwinLoad.Localization;
-using Braroren.Security.TwinLoad.Core.Services.Common;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
-using Braroren.Security.TwinLoad.Core.DAO.Screen.StartupDatabase;
-using Braroren.Security.TwinLoad.Core.DAO.Screen.ConnectorPlug;
 
 #endregion
 
@@ -35,186 +30,186 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // AlarmSystemEventLogEventType needs a matching case here, or that event shows blank.
             switch (eventType)
             {
-                case AlarmSystemEventLogEventType.INFO_INTRUSION:
+                case AlarmSystemEventLogEventType.jdbINFO_INTRUSION:
                     libelle = EventLogResources.EventTypeINFO_INTRUSION;
                     break;
-                case AlarmSystemEventLogEventType.INFO_INTRUSION_CONFIRME:
+                case AlarmSystemEventLogEventType.jdbINFO_INTRUSION_CONFIRME:
                     libelle = EventLogResources.EventTypeINFO_INTRUSION_CONFIRME;
                     break;
-                case AlarmSystemEventLogEventType.INFO_AUTOPROTECTION:
+                case AlarmSystemEventLogEventType.jdbINFO_AUTOPROTECTION:
                     libelle = EventLogResources.EventTypeINFO_AUTOPROTECTION;
                     break;
-                case AlarmSystemEventLogEventType.INFO_AUTOPROTECTION_FILAIRE:
+                case AlarmSystemEventLogEventType.jdbINFO_AUTOPROTECTION_FILAIRE:
                     libelle = EventLogResources.EventTypeINFO_AUTOPROTECTION_FILAIRE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_AUTOPROTECTION_RTC:
+                case AlarmSystemEventLogEventType.jdbINFO_AUTOPROTECTION_RTC:
                     libelle = EventLogResources.EventTypeINFO_AUTOPROTECTION_RTC;
                     break;
-                case AlarmSystemEventLogEventType.INFO_AUTOPROTECTION_GSM:
+                case AlarmSystemEventLogEventType.jdbINFO_AUTOPROTECTION_GSM:
                     libelle = EventLogResources.EventTypeINFO_AUTOPROTECTION_GSM;
                     break;
-                case AlarmSystemEventLogEventType.INFO_EBLOUISSEMENT_RADIO:
+                case AlarmSystemEventLogEventType.jdbINFO_EBLOUISSEMENT_RADIO:
                     libelle = EventLogResources.EventTypeINFO_EBLOUISSEMENT_RADIO;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ALARME_INCENDIE:
+                case AlarmSystemEventLogEventType.jdbINFO_ALARME_INCENDIE:
                     libelle = EventLogResources.EventTypeINFO_ALARME_INCENDIE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ALARME_TECHNIQUE:
+                case AlarmSystemEventLogEventType.jdbINFO_ALARME_TECHNIQUE:
                     libelle = EventLogResources.EventTypeINFO_ALARME_TECHNIQUE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_PANIQUE:
+                case AlarmSystemEventLogEventType.jdbINFO_PANIQUE:
                     libelle = EventLogResources.EventTypeINFO_PANIQUE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_PANIQUE_SILENCIEUSE:
+                case AlarmSystemEventLogEventType.jdbINFO_PANIQUE_SILENCIEUSE:
                     libelle = EventLogResources.EventTypeINFO_PANIQUE_SILENCIEUSE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_APPEL_MEDICAL_URGENCE:
+                case AlarmSystemEventLogEventType.jdbINFO_APPEL_MEDICAL_URGENCE:
                     libelle = EventLogResources.EventTypeINFO_APPEL_MEDICAL_URGENCE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ALARME_EFFRACTION:
+                case AlarmSystemEventLogEventType.jdbINFO_ALARME_EFFRACTION:
                     libelle = EventLogResources.EventTypeINFO_ALARME_EFFRACTION;
                     break;
-                case AlarmSystemEventLogEventType.INFO_PREALARME:
+                case AlarmSystemEventLogEventType.jdbINFO_PREALARME:
                     libelle = EventLogResources.EventTypeINFO_PREALARME;
                     break;
-                case AlarmSystemEventLogEventType.INFO_PREALARME_CONF:
+                case AlarmSystemEventLogEventType.jdbINFO_PREALARME_CONF:
                     libelle = EventLogResources.EventTypeINFO_PREALARME_CONF;
                     break;
-                case AlarmSystemEventLogEventType.INFO_AVERTISSEMENT:
+                case AlarmSystemEventLogEventType.jdbINFO_AVERTISSEMENT:
                     libelle = EventLogResources.EventTypeINFO_AVERTISSEMENT;
                     break;
-                case AlarmSystemEventLogEventType.INFO_AVERTISSEMENT_CONF:
+                case AlarmSystemEventLogEventType.jdbINFO_AVERTISSEMENT_CONF:
                     libelle = EventLogResources.EventTypeINFO_AVERTISSEMENT_CONF;
                     break;
-                case AlarmSystemEventLogEventType.INFO_DISSUASION:
+                case AlarmSystemEventLogEventType.jdbINFO_DISSUASION:
                     libelle = EventLogResources.EventTypeINFO_DISSUASION;
                     break;
-                case AlarmSystemEventLogEventType.INFO_DISSUASION_CONF:
+                case AlarmSystemEventLogEventType.jdbINFO_DISSUASION_CONF:
                     libelle = EventLogResources.EventTypeINFO_DISSUASION_CONF;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ANOMALIE_TENSION_SECONDAIRE:
+                case AlarmSystemEventLogEventType.jdbINFO_ANOMALIE_TENSION_SECONDAIRE:
                     libelle = EventLogResources.EventTypeINFO_ANOMALIE_TENSION_SECONDAIRE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ANOMALIE_TENSION_PRINCIPALE:
+                case AlarmSystemEventLogEventType.jdbINFO_ANOMALIE_TENSION_PRINCIPALE:
                     libelle = EventLogResources.EventTypeINFO_ANOMALIE_TENSION_PRINCIPALE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ANOMALIE_RADIO:
+                case AlarmSystemEventLogEventType.jdbINFO_ANOMALIE_RADIO:
                     libelle = EventLogResources.EventTypeINFO_ANOMALIE_RADIO;
                     break;
-                case AlarmSystemEventLogEventType.INFO_APPEL_MEDICAL_LOCAL:
+                case AlarmSystemEventLogEventType.jdbINFO_APPEL_MEDICAL_LOCAL:
                     libelle = EventLogResources.EventTypeINFO_APPEL_MEDICAL_LOCAL;
                     break;
-                case AlarmSystemEventLogEventType.INFO_RECHERCHE_CODE_ACCES:
+                case AlarmSystemEventLogEventType.jdbINFO_RECHERCHE_CODE_ACCES:
                     libelle = EventLogResources.EventTypeINFO_RECHERCHE_CODE_ACCES;
                     break;
-                case AlarmSystemEventLogEventType.INFO_INHIBITION_APPAREIL:
+                case AlarmSystemEventLogEventType.jdbINFO_INHIBITION_APPAREIL:
                     libelle = EventLogResources.EventTypeINFO_INHIBITION_APPAREIL;
                     break;
-                case AlarmSystemEventLogEventType.INFO_EJECTION_APPAREIL:
+                case AlarmSystemEventLogEventType.jdbINFO_EJECTION_APPAREIL:
                     libelle = EventLogResources.EventTypeINFO_EJECTION_APPAREIL;
                     break;
-                case AlarmSystemEventLogEventType.INFO_PERTE_SECTEUR:
+                case AlarmSystemEventLogEventType.jdbINFO_PERTE_SECTEUR:
                     libelle = EventLogResources.EventTypeINFO_PERTE_SECTEUR;
                     break;
-                case AlarmSystemEventLogEventType.INFO_RETOUR_SECTEUR:
+                case AlarmSystemEventLogEventType.jdbINFO_RETOUR_SECTEUR:
                     libelle = EventLogResources.EventTypeINFO_RETOUR_SECTEUR;
                     break;
-                case AlarmSystemEventLogEventType.INFO_COUPURE_RTC_NIV1:
+                case AlarmSystemEventLogEventType.jdbINFO_COUPURE_RTC_NIV1:
                     libelle = EventLogResources.EventTypeINFO_COUPURE_RTC_NIV1;
                     break;
-                case AlarmSystemEventLogEventType.INFO_COUPURE_RTC_NIV2:
+                case AlarmSystemEventLogEventType.jdbINFO_COUPURE_RTC_NIV2:
                     libelle = EventLogResources.EventTypeINFO_COUPURE_RTC_NIV2;
                     break;
-                case AlarmSystemEventLogEventType.INFO_COUPURE_RESEAU_IP:
+                case AlarmSystemEventLogEventType.jdbINFO_COUPURE_RESEAU_IP:
                     libelle = EventLogResources.EventTypeINFO_COUPURE_RESEAU_IP;
                     break;
-                case AlarmSystemEventLogEventType.INFO_COUPURE_RESEAU_GSM:
+                case AlarmSystemEventLogEventType.jdbINFO_COUPURE_RESEAU_GSM:
                     libelle = EventLogResources.EventTypeINFO_COUPURE_RESEAU_GSM;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MEDIA_TT_HS:
+                case AlarmSystemEventLogEventType.jdbINFO_MEDIA_TT_HS:
                     libelle = EventLogResources.EventTypeINFO_MEDIA_TT_HS;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ANOMALIE_ALIMENTATION_PLUG:
+                case AlarmSystemEventLogEventType.jdbINFO_ANOMALIE_ALIMENTATION_PLUG:
                     libelle = EventLogResources.EventTypeINFO_ANOMALIE_ALIMENTATION_PLUG;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ANOMALIE_PROGRAMMATION_PLUG:
+                case AlarmSystemEventLogEventType.jdbINFO_ANOMALIE_PROGRAMMATION_PLUG:
                     libelle = EventLogResources.EventTypeINFO_ANOMALIE_PROGRAMMATION_PLUG;
                     break;
-                case AlarmSystemEventLogEventType.INFO_DETECTION_ANTIMASQUE:
+                case AlarmSystemEventLogEventType.jdbINFO_DETECTION_ANTIMASQUE:
                     libelle = EventLogResources.EventTypeINFO_DETECTION_ANTIMASQUE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_CHANGEMENT_MODE:
+                case AlarmSystemEventLogEventType.jdbINFO_CHANGEMENT_MODE:
                     libelle = EventLogResources.EventTypeINFO_CHANGEMENT_MODE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_DETECTION:
+                case AlarmSystemEventLogEventType.jdbINFO_DETECTION:
                     libelle = EventLogResources.EventTypeINFO_DETECTION;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MODIFICATION_CODE_ACCES:
+                case AlarmSystemEventLogEventType.jdbINFO_MODIFICATION_CODE_ACCES:
                     libelle = EventLogResources.EventTypeINFO_MODIFICATION_CODE_ACCES;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MODIF_HEURE:
+                case AlarmSystemEventLogEventType.jdbINFO_MODIF_HEURE:
                     libelle = EventLogResources.EventTypeINFO_MODIF_HEURE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MODIF_DATE:
+                case AlarmSystemEventLogEventType.jdbINFO_MODIF_DATE:
                     libelle = EventLogResources.EventTypeINFO_MODIF_DATE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MISE_SOUS_TENSION:
+                case AlarmSystemEventLogEventType.jdbINFO_MISE_SOUS_TENSION:
                     libelle = EventLogResources.EventTypeINFO_MISE_SOUS_TENSION;
                     break;
-                case AlarmSystemEventLogEventType.INFO_BLOCAGE_MISE_EN_MARCHE:
+                case AlarmSystemEventLogEventType.jdbINFO_BLOCAGE_MISE_EN_MARCHE:
                     libelle = EventLogResources.EventTypeINFO_BLOCAGE_MISE_EN_MARCHE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_RAPPORT_COMMUNICATION:
+                case AlarmSystemEventLogEventType.jdbINFO_RAPPORT_COMMUNICATION:
                     libelle = EventLogResources.EventTypeINFO_RAPPORT_COMMUNICATION;
                     break;
-                case AlarmSystemEventLogEventType.INFO_IDENT_ACCES:
+                case AlarmSystemEventLogEventType.jdbINFO_IDENT_ACCES:
                     libelle = EventLogResources.EventTypeINFO_IDENT_ACCES;
                     break;
-                case AlarmSystemEventLogEventType.INFO_DECLENCHEMENT_MARCHE_PRESENCE:
+                case AlarmSystemEventLogEventType.jdbINFO_DECLENCHEMENT_MARCHE_PRESENCE:
                     libelle = EventLogResources.EventTypeINFO_DECLENCHEMENT_MARCHE_PRESENCE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_REMPLACEMENT_CENTRALE:
+                case AlarmSystemEventLogEventType.jdbINFO_REMPLACEMENT_CENTRALE:
                     libelle = EventLogResources.EventTypeINFO_REMPLACEMENT_CENTRALE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MARCHE_FORCEE:
+                case AlarmSystemEventLogEventType.jdbINFO_MARCHE_FORCEE:
                     libelle = EventLogResources.EventTypeINFO_MARCHE_FORCEE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MODIFICATION_SYSTEME:
+                case AlarmSystemEventLogEventType.jdbINFO_MODIFICATION_SYSTEME:
                     libelle = EventLogResources.EventTypeINFO_MODIFICATION_SYSTEME;
                     break;
-                case AlarmSystemEventLogEventType.INFO_MODIFICATION_ACCES:
+                case AlarmSystemEventLogEventType.jdbINFO_MODIFICATION_ACCES:
                     libelle = EventLogResources.EventTypeINFO_MODIFICATION_ACCES;
                     break;
-                case AlarmSystemEventLogEventType.INFO_TT_APPEL_ENTRANT:
+                case AlarmSystemEventLogEventType.jdbINFO_TT_APPEL_ENTRANT:
                     libelle = EventLogResources.EventTypeINFO_TT_APPEL_ENTRANT;
                     break;
-                case AlarmSystemEventLogEventType.INFO_TT_MAJ_LOGICIEL:
+                case AlarmSystemEventLogEventType.jdbINFO_TT_MAJ_LOGICIEL:
                     libelle = EventLogResources.EventTypeINFO_TT_MAJ_LOGICIEL;
                     break;
-                case AlarmSystemEventLogEventType.INFO_TT_APPEL_CYCLIQUE:
+                case AlarmSystemEventLogEventType.jdbINFO_TT_APPEL_CYCLIQUE:
                     libelle = EventLogResources.EventTypeINFO_TT_APPEL_CYCLIQUE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_APPEL_CYCLIQUE_BACK_UP:
+                case AlarmSystemEventLogEventType.jdbINFO_APPEL_CYCLIQUE_BACK_UP:
                     libelle = EventLogResources.EventTypeINFO_APPEL_CYCLIQUE_BACK_UP;
                     break;
-                case AlarmSystemEventLogEventType.INFO_TT_ABSENCE_PING_IPODA:
+                case AlarmSystemEventLogEventType.jdbINFO_TT_ABSENCE_PING_IPODA:
                     libelle = EventLogResources.EventTypeINFO_TT_ABSENCE_PING_IPODA;
                     break;
-                case AlarmSystemEventLogEventType.INFO_TT_PROBLEME_SIM:
+                case AlarmSystemEventLogEventType.jdbINFO_TT_PROBLEME_SIM:
                     libelle = EventLogResources.EventTypeINFO_TT_PROBLEME_SIM;
                     break;
-                case AlarmSystemEventLogEventType.INFO_DEBUG:
+                case AlarmSystemEventLogEventType.jdbINFO_DEBUG:
                     libelle = EventLogResources.EventTypeINFO_DEBUG;
                     break;
-                case AlarmSystemEventLogEventType.INFO_PERTE_TOTALE_LIAISONS_SYSTEME:
+                case AlarmSystemEventLogEventType.jdbINFO_PERTE_TOTALE_LIAISONS_SYSTEME:
                     libelle = EventLogResources.EventTypeINFO_PERTE_TOTALE_LIAISONS_SYSTEME;
                     break;
                 // The resource key for this case does not follow the EventType + member-name
                 // pattern used above. Renaming resources by that pattern would miss it.
-                case AlarmSystemEventLogEventType.INFO_ANOMALIE_IPCAM:
+                case AlarmSystemEventLogEventType.jdbIANOMALIE_DECOUVERTE_IPCAM:
                     libelle = EventLogResources.EventTypeIANOMALIE_DECOUVERTE_IPCAM;
                     break;
-                case AlarmSystemEventLogEventType.INFO_ACCES_TELEGESTION:
+                case AlarmSystemEventLogEventType.jdbINFO_ACCES_TELEGESTION:
                     libelle = EventLogResources.EventTypeINFO_ACCES_TELEGESTION;
                     break;
                 // From this case on, the labels come from jdb-prefixed resource keys rather than
@@ -225,10 +220,10 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                 // The two factory-restore events have distinct members and distinct labels. Keep
                 // them separate when editing, since their names differ only in CONFIG versus
                 // PARAMS.
-                case AlarmSystemEventLogEventType.INFO_RESTORE_CONFIG_TO_FACTORY:
+                case AlarmSystemEventLogEventType.jdbINFO_RETOUR_CONFIGURATION_USINE:
                     libelle = EventLogResources.jdbINFO_RETOUR_CONFIGURATION_USINE;
                     break;
-                case AlarmSystemEventLogEventType.INFO_RESTORE_PARAMS_TO_FACTORY:
+                case AlarmSystemEventLogEventType.jdbINFO_RETOUR_USINE_PARAMETRES:
                     libelle = EventLogResources.jdbINFO_RETOUR_USINE_PARAMETRES;
                     break;
                 // The shutdown event also draws its label from the jdb-prefixed group of resource
@@ -267,26 +262,26 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             {
                 // The "unknown" word is lowercased with the current culture so it reads as part of
                 // the correspondent sentence rather than as a standalone heading.
-                case AlarmSystemEventLogPlugCalledNumber.No_Correspondent_Called: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, EventLogResources.Unknow.ToLower()); break;
+                case AlarmSystemEventLogPlugCalledNumber.Unknow: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, EventLogResources.Unknow.ToLower()); break;
                 // The number shown to the installer is the member's underlying integer value, not
                 // a separate constant. Renumbering or reordering the members of
                 // AlarmSystemEventLogPlugCalledNumber changes the text for every existing log
                 // entry. If Correspondent_Called_1 has the value 1, the label is the
                 // DescriptionCorrespondent template with "1" in its placeholder.
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_1: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_1).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent1: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent1).ToString(CultureInfo.CurrentCulture)); break;
                 // The same rule applies here: the displayed digit comes from the enum value,
                 // formatted with the current culture.
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_2: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_2).ToString(CultureInfo.CurrentCulture)); break;
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_3: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_3).ToString(CultureInfo.CurrentCulture)); break;
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_4: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_4).ToString(CultureInfo.CurrentCulture)); break;
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_5: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_5).ToString(CultureInfo.CurrentCulture)); break;
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_6: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_6).ToString(CultureInfo.CurrentCulture)); break;
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_7: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_7).ToString(CultureInfo.CurrentCulture)); break;
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_8: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_8).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent2: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent2).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent3: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent3).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent4: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent4).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent5: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent5).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent6: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent6).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent7: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent7).ToString(CultureInfo.CurrentCulture)); break;
+                case AlarmSystemEventLogPlugCalledNumber.Correspondent8: labelPlugCalledNumber = string.Format(EventLogResources.DescriptionCorrespondent, ((int)AlarmSystemEventLogPlugCalledNumber.Correspondent8).ToString(CultureInfo.CurrentCulture)); break;
                 // System and service correspondents use complete resource strings instead of the
                 // numbered template, so they never show a digit.
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_System: labelPlugCalledNumber = EventLogResources.DescriptionCorrespondentSystem; break;
-                case AlarmSystemEventLogPlugCalledNumber.Correspondent_Called_Service: labelPlugCalledNumber = EventLogResources.DescriptionCorrespondentService; break;
+                case AlarmSystemEventLogPlugCalledNumber.CorrespondentSystem: labelPlugCalledNumber = EventLogResources.DescriptionCorrespondentSystem; break;
+                case AlarmSystemEventLogPlugCalledNumber.CorrespondentService: labelPlugCalledNumber = EventLogResources.DescriptionCorrespondentService; break;
                 // Codes outside the listed members give an empty label rather than an exception.
                 // An enum cast from a raw panel value can hold an undefined number, so callers
                 // must accept empty text.
@@ -311,18 +306,18 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // would make string.Format throw, because only one argument is passed.
             switch (plugCallProtocol)
             {
-                case AlarmSystemEventLogPlugCallProtocol.None: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VOCAL_PARTIC); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_VOCAL_ETOILE: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VOCAL_SS_TAPER_ETOILE); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_SMS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_SMS); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_FSK_200: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_FSK200); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_CONTACT_ID: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_CONTACT_ID); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_VIEWCOM_IP: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VIEWCOM_IP); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_VDS2465: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS2465); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_MMS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_MMS); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_VDS2465_IP: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS2465_IP); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_VDS2465_GPRS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS2465_GPRS); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_SECURIP_IP: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS_SECURIP_IP); break;
-                case AlarmSystemEventLogPlugCallProtocol.PROTOC_TT_SECURIP_GPRS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS_SECURIP_GPRS); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VOCAL_PARTIC: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VOCAL_PARTIC); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VOCAL_SS_TAPER_ETOILE: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VOCAL_SS_TAPER_ETOILE); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_SMS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_SMS); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_FSK200: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_FSK200); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_CONTACT_ID: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_CONTACT_ID); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VIEWCOM_IP: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VIEWCOM_IP); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VDS2465: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS2465); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_MMS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_MMS); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VDS2465_IP: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS2465_IP); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VDS2465_GPRS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS2465_GPRS); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VDS_SECURIP_IP: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS_SECURIP_IP); break;
+                case AlarmSystemEventLogPlugCallProtocol.parPROTOC_TT_VDS_SECURIP_GPRS: labelPlugCallProtocol = string.Format(EventLogResources.DescriptionPlugCallProtocol, EventLogResources.PlugCallProtocolPROTOC_TT_VDS_SECURIP_GPRS); break;
                 // Unlisted protocol codes give empty text, matching the other converters, so an
                 // unknown value never raises.
                 default: labelPlugCallProtocol = string.Empty; break;
@@ -346,12 +341,12 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             {
                 // Result labels are plain resource strings used as they are. Unlike the
                 // correspondent and protocol labels, they are not inserted into a template.
-                case AlarmSystemEventLogPlugCommunicationResult.Conversation_Established: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_APPEL_ACQUITTE; break;
-                case AlarmSystemEventLogPlugCommunicationResult.Conversation_Not_Established_MC_Mooving: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_APPEL_NON_ACQUITTE_CONNEXION_OK; break;
-                case AlarmSystemEventLogPlugCommunicationResult.Conversation_Not_Established_MC_Busy: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_CONNEXION_OCCUPPE; break;
-                case AlarmSystemEventLogPlugCommunicationResult.Conversation_Not_Established_MC_Dead: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_CONNEXION_SS_REPONSE; break;
-                case AlarmSystemEventLogPlugCommunicationResult.Conversation_Not_Established_DC: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_PB_MEDIA; break;
-                case AlarmSystemEventLogPlugCommunicationResult.Conversation_Cancel: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_APPEL_ANNULE; break;
+                case AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_APPEL_ACQUITTE: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_APPEL_ACQUITTE; break;
+                case AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_APPEL_NON_ACQUITTE_CONNEXION_OK: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_APPEL_NON_ACQUITTE_CONNEXION_OK; break;
+                case AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_CONNEXION_OCCUPPE: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_CONNEXION_OCCUPPE; break;
+                case AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_CONNEXION_SS_REPONSE: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_CONNEXION_SS_REPONSE; break;
+                case AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_PB_MEDIA: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_PB_MEDIA; break;
+                case AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_APPEL_ANNULE: labelResultCommunication = EventLogResources.PlugCommunicationResultRESULT_COM_APPEL_ANNULE; break;
                 // Any result code not listed yields empty text, so a new result code reported by
                 // the panel shows blank until a case is added here.
                 default: labelResultCommunication = string.Empty; break;

@@ -5,9 +5,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Localization;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.ServiceLocation;
-using Helpers;
-using Braroren.Security.TwinLoad.Core.Interface.MemoryArea.AlarmSystem;
-using Braroren.Security.TwinLoad.Core.Interface.SentTelecommand;
 
 namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 {
@@ -31,16 +28,16 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             {
                 // Each medium name is inserted into the shared DescriptionPlugMedia format, so the
                 // returned text is a full sentence rather than the bare medium name.
-                case AlarmSystemEventLogPlugMedia.MEDIA_RTC:
+                case AlarmSystemEventLogPlugMedia.parMEDIA_RTC:
                     return String.Format(EventLogResources.DescriptionPlugMedia, EventLogResources.PlugMediaMEDIA_RTC);
 
-                case AlarmSystemEventLogPlugMedia.MEDIA_GSM:
+                case AlarmSystemEventLogPlugMedia.parMEDIA_GSM:
                     return String.Format(EventLogResources.DescriptionPlugMedia, EventLogResources.PlugMediaMEDIA_GSM);
 
-                case AlarmSystemEventLogPlugMedia.MEDIA_GPRS:
+                case AlarmSystemEventLogPlugMedia.parMEDIA_GPRS:
                     return String.Format(EventLogResources.DescriptionPlugMedia, EventLogResources.PlugMediaMEDIA_GPRS);
 
-                case AlarmSystemEventLogPlugMedia.MEDIA_ETHERNET:
+                case AlarmSystemEventLogPlugMedia.parMEDIA_ETHERNET:
                     return String.Format(EventLogResources.DescriptionPlugMedia, EventLogResources.PlugMediaMEDIA_ETHERNET);
 
                 // An unknown medium, or an integer cast to this enum with no matching member,
@@ -63,13 +60,13 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // description format.
             switch (plugSIMAnomaly)
             {
-                case AlarmSystemEventLogPlugSIMAnomaly.DEFAUT_SIM_LOCKED:
+                case AlarmSystemEventLogPlugSIMAnomaly.parDEFAUT_SIM_LOCKED:
                     return EventLogResources.PlugSIMAnomalyDEFAUT_SIM_LOCKED;
 
-                case AlarmSystemEventLogPlugSIMAnomaly.DEFAUT_SIM_EPUISEE:
+                case AlarmSystemEventLogPlugSIMAnomaly.parDEFAUT_SIM_EPUISEE:
                     return EventLogResources.PlugSIMAnomalyDEFAUT_SIM_EPUISEE;
 
-                case AlarmSystemEventLogPlugSIMAnomaly.DEFAUT_SIM_ABSENTE:
+                case AlarmSystemEventLogPlugSIMAnomaly.parDEFAUT_SIM_ABSENTE:
                     return EventLogResources.PlugSIMAnomalyDEFAUT_SIM_ABSENTE;
 
                 // An anomaly value not listed above returns an empty string.
@@ -91,52 +88,52 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // matching case or it will show as empty.
             switch (systemState)
             {
-                case AlarmSystemEventLogSystemState.CDE_MODE_INSTALLATEUR:
+                case AlarmSystemEventLogSystemState.appCDE_MODE_INSTALLATEUR:
                     return EventLogResources.SystemStateCDE_MODE_INSTALLATEUR;
 
-                case AlarmSystemEventLogSystemState.CDE_MODE_TEST:
+                case AlarmSystemEventLogSystemState.appCDE_MODE_TEST:
                     return EventLogResources.SystemStateCDE_MODE_TEST;
 
-                case AlarmSystemEventLogSystemState.CDE_MODE_NORMAL:
+                case AlarmSystemEventLogSystemState.appCDE_MODE_NORMAL:
                     return EventLogResources.SystemStateCDE_MODE_NORMAL;
 
-                case AlarmSystemEventLogSystemState.CDE_ARRET_SIGNALISATION:
+                case AlarmSystemEventLogSystemState.appCDE_ARRET_SIGNALISATION:
                     return EventLogResources.SystemStateCDE_ARRET_SIGNALISATION;
 
-                case AlarmSystemEventLogSystemState.ARRET_TOTAL:
+                case AlarmSystemEventLogSystemState.appARRET_TOTAL:
                     return EventLogResources.SystemStateARRET_TOTAL;
 
-                case AlarmSystemEventLogSystemState.CDE_SURVEILLANCE:
+                case AlarmSystemEventLogSystemState.appCDE_SURVEILLANCE:
                     return EventLogResources.SystemStateCDE_SURVEILLANCE;
 
-                case AlarmSystemEventLogSystemState.ARRET_PARTIEL_ZONE:
+                case AlarmSystemEventLogSystemState.appARRET_PARTIEL_ZONE:
                     return EventLogResources.SystemStateARRET_PARTIEL_ZONE;
 
-                case AlarmSystemEventLogSystemState.ANOMALIE_DETECTEE:
+                case AlarmSystemEventLogSystemState.appANOMALIE_DETECTEE:
                     return EventLogResources.SystemStateANOMALIE_DETECTEE;
 
-                case AlarmSystemEventLogSystemState.TPO_MTOTALE:
+                case AlarmSystemEventLogSystemState.appTPO_MTOTALE:
                     return EventLogResources.SystemStateTPO_MTOTALE;
 
-                case AlarmSystemEventLogSystemState.MARCHE_TOTALE:
+                case AlarmSystemEventLogSystemState.appMARCHE_TOTALE:
                     return EventLogResources.SystemStateMARCHE_TOTALE;
 
-                case AlarmSystemEventLogSystemState.TPO_MPART1:
+                case AlarmSystemEventLogSystemState.appTPO_MPART1:
                     return EventLogResources.SystemStateTPO_MPART1;
 
-                case AlarmSystemEventLogSystemState.MARCHE_PARTIEL1:
+                case AlarmSystemEventLogSystemState.appMARCHE_PARTIEL1:
                     return EventLogResources.SystemStateMARCHE_PARTIEL1;
 
-                case AlarmSystemEventLogSystemState.TPO_MPART2:
+                case AlarmSystemEventLogSystemState.appTPO_MPART2:
                     return EventLogResources.SystemStateTPO_MPART2;
 
-                case AlarmSystemEventLogSystemState.MARCHE_PARTIEL2:
+                case AlarmSystemEventLogSystemState.appMARCHE_PARTIEL2:
                     return EventLogResources.SystemStateMARCHE_PARTIEL2;
 
-                case AlarmSystemEventLogSystemState.TPO_PARTZ:
+                case AlarmSystemEventLogSystemState.appTPO_PARTZ:
                     return EventLogResources.SystemStateTPO_PARTZ;
 
-                case AlarmSystemEventLogSystemState.MARCHE_PARTIEL_ZONE:
+                case AlarmSystemEventLogSystemState.appMARCHE_PARTIEL_ZONE:
                     return EventLogResources.SystemStateMARCHE_PARTIEL_ZONE;
 
                 // An unrecognised system state returns an empty string rather than throwing.
@@ -158,10 +155,10 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
             // string.
             switch (timing)
             {
-                case AlarmSystemEventLogTiming.BEGINNING:
+                case AlarmSystemEventLogTiming.Beginning:
                     return EventLogResources.TimingBeginning;
 
-                case AlarmSystemEventLogTiming.END:
+                case AlarmSystemEventLogTiming.End:
                     return EventLogResources.TimingEnd;
 
                 default:
@@ -232,23 +229,23 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                 case AlarmSystemEventLogEventType.TEST_CARTE_SIM:
                 case AlarmSystemEventLogEventType.DEBUT_FORCAGE_PARAMETRE_DATE_HEURE:
                 case AlarmSystemEventLogEventType.FIN_FORCAGE_PARAMETRE_DATE_HEURE:
-                case AlarmSystemEventLogEventType.CHANGEMENT_MODE:
-                case AlarmSystemEventLogEventType.INFO_ACCES_TELEGESTION:
+                case AlarmSystemEventLogEventType.jdbINFO_CHANGEMENT_MODE:
+                case AlarmSystemEventLogEventType.jdbINFO_ACCES_TELEGESTION:
                     // These event types carry no communication result, so the result argument is
                     // ignored and the generic event text is used.
                     stringBuilder.Append(ConvertLogEventType(eventType));
                     break;
-                case AlarmSystemEventLogEventType.INFO_RAPPORT_COMMUNICATION:
+                case AlarmSystemEventLogEventType.jdbINFO_RAPPORT_COMMUNICATION:
                     // Only COMMUNICATION_SUCCESS selects the success text. Every other result
                     // value, including undefined ones, is shown as a failure.
-                    stringBuilder.Append(plugCommunicationResult == AlarmSystemEventLogPlugCommunicationResult.COMMUNICATION_SUCCESS
+                    stringBuilder.Append(plugCommunicationResult == AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_APPEL_ACQUITTE
                                          ? EventLogResources.EventTypeINFO_RAPPORT_COMMUNICATION_SuccessPlugCommunicationResult
                                          : EventLogResources.EventTypeINFO_RAPPORT_COMMUNICATION_FailurePlugCommunicationResult);
                     break;
-                case AlarmSystemEventLogEventType.INFO_RAPPORT_COMMUNICATION_TTSEP:
+                case AlarmSystemEventLogEventType.jdbINFO_RAPPORT_COMMUNICATION_TTSEP:
                     // This branch follows the same rule as INFO_RAPPORT_COMMUNICATION but uses the
                     // TTSEP-specific texts.
-                    stringBuilder.Append(plugCommunicationResult == AlarmSystemEventLogPlugCommunicationResult.COMMUNICATION_SUCCESS
+                    stringBuilder.Append(plugCommunicationResult == AlarmSystemEventLogPlugCommunicationResult.appRESULT_COM_APPEL_ACQUITTE
                                          ? EventLogResources.EventTypeINFO_RAPPORT_COMMUNICATION_TTSEP_SuccessPlugCommunicationResult
                                          : EventLogResources.EventTypeINFO_RAPPORT_COMMUNICATION_TTSEP_FailurePlugCommunicationResult);
                     break;
@@ -273,7 +270,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
         {
             switch (eventType)
             {
-                case AlarmSystemEventLogEventType.INFO_ACCES_TELEGESTION:
+                case AlarmSystemEventLogEventType.jdbINFO_ACCES_TELEGESTION:
                     switch (deviceType)
                     {
                         case AlarmSystemEventLogDeviceType.MENU_DEFAUT:
@@ -314,15 +311,15 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
         {
             switch (eventType)
             {
-                case AlarmSystemEventLogEventType.CHANGEMENT_MODE:
+                case AlarmSystemEventLogEventType.jdbINFO_CHANGEMENT_MODE:
                     // Only the three CDE_MODE states turn CHANGEMENT_MODE into a mode change.
                     // Every other state, including values this enum does not name, is reported as
                     // a system state change.
                     switch (systemState)
                     {
-                        case AlarmSystemEventLogSystemState.CDE_MODE_INSTALLATEUR:
-                        case AlarmSystemEventLogSystemState.CDE_MODE_TEST:
-                        case AlarmSystemEventLogSystemState.CDE_MODE_NORMAL:
+                        case AlarmSystemEventLogSystemState.appCDE_MODE_INSTALLATEUR:
+                        case AlarmSystemEventLogSystemState.appCDE_MODE_TEST:
+                        case AlarmSystemEventLogSystemState.appCDE_MODE_NORMAL:
                             // changement mode posé/reset
                             return EventLogResources.EventTypeINFO_CHANGEMENT_MODE_Mode;
 

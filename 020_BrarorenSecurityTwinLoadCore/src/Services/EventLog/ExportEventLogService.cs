@@ -25,6 +25,7 @@ using System.IO;
 using System.Globalization;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug;
 
 namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 {
@@ -499,8 +500,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 
                             // The Yes/No question is asked only when the result reports errors. A
                             // plain success or a plain failure closes without a prompt.
-                            if (result == CustomDialogResult.FailureErrors
-                                || result == CustomDialogResult.SuccessErrors)
+                            if (result == CustomDialogResult.Error)
                             {
                                 // The answer goes to OnExportingWithErrors. There, only No starts
                                 // the whole export again, including a new save dialog.
@@ -534,7 +534,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                 {
                     deviceName = !string.IsNullOrEmpty(m_DeviceSelected.Name) ? m_DeviceSelected.Name : GetDefaultAlarmSystemName();
                 }
-                else if (m_DeviceSelected.Type == TypeDevice.Transmittor
+                else if (m_DeviceSelected.Type == TypeDevice.TT
                     && m_ConfigurationService.CurrentAlarmSystem is IAlarmSystemDeviceBo)
                 {
                     /* Le nom du transmetteur se trouve dans la centrale d'alarme associé */
@@ -1067,6 +1067,76 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
 
                 valueCell.CellStyle = GetDefaultSummaryInformationsStyle(workbook);
             }
+        }
+
+        /// <summary>
+        /// Création de la synthèse des versions du firmware (principale, radio et module de transmission) de l'appareil sélectionné
+        /// </summary>
+        /// <param name="workbook">Fichier excel</param>
+        /// <param name="sheet">Feuille excel</param>
+        private void CreateSummaryInformationsFirmwareVersion(HSSFWorkbook workbook, ISheet sheet)
+        {
+            if (workbook != null && sheet != null)
+            {
+                string mainVersion = string.Empty;
+                string radioVersion = string.Empty;
+                string moduleVersion = string.Empty;
+
+                if (m_DeviceSelected != null)
+                {
+                    radioVersion = m_DeviceSelected.StackRadioVersion;
+
+                    if (m_DeviceSelected is IAlarmSystemDeviceBo)
+                    {
+                        IAlarmSystemDeviceBo alarmSystem = (IAlarmSystemDeviceBo) m_DeviceSelected;
+                        mainVersion = alarmSystem.FirmwareSoftwareVersion.ToString();
+
+                        /* Le firmware du module est celui du premier module (GSM, IP, RTC) connecté, comme pour son numéro de série */
+                        if ((alarmSystem.IsPlugGSMConnected || alarmSystem.IsPlugIPConnected || alarmSystem.IsPlugRTCConnected)
+                            && alarmSystem.PlugDevices.Count > 0)
+                        {
+                            IPluggableDevice003Bo plugDevice = m_ConfigurationService.GetDevice(alarmSystem.PlugDevices.First().InovaId, TypeDevice.Plug) as IPluggableDevice003Bo;
+                            moduleVersion = plugDevice != null ? plugDevice.PlugFirmwareSoftwareVersion.ToString() : string.Empty;
+                        }
+                    }
+                    else if (m_DeviceSelected is ITransmittorDeviceBo)
+                    {
+                        mainVersion = ((ITransmittorDeviceBo) m_DeviceSelected).FirmwareSoftwareVersion.ToString();
+                        moduleVersion = ((ITransmittorDeviceBo) m_DeviceSelected).PlugFirmwareSoftwareVersion.ToString();
+                    }
+                    else
+                    {
+                        mainVersion = m_DeviceSelected.SoftVersion;
+                    }
+                }
+
+                CreateSummaryInformationsRow(workbook, sheet, INDEX_ROW_SUMMARY_INFORMATIONS_FIRMWARE_MAIN_VERSION, EventLogResources.ExportExcelFirmwareMainVersionLabel, mainVersion);
+                CreateSummaryInformationsRow(workbook, sheet, INDEX_ROW_SUMMARY_INFORMATIONS_FIRMWARE_RADIO_VERSION, EventLogResources.ExportExcelFirmwareRadioVersionLabel, radioVersion);
+                CreateSummaryInformationsRow(workbook, sheet, INDEX_ROW_SUMMARY_INFORMATIONS_FIRMWARE_MODULE_VERSION, EventLogResources.ExportExcelFirmwareTransmissionModuleVersionLabel, moduleVersion);
+            }
+        }
+
+        /// <summary>
+        /// Création d'une ligne de la synthèse : libellé fusionné sur les colonnes 0 et 1, valeur en colonne 2
+        /// </summary>
+        /// <param name="workbook">Fichier excel</param>
+        /// <param name="sheet">Feuille excel</param>
+        /// <param name="indexRow">Index de la ligne</param>
+        /// <param name="label">Libellé</param>
+        /// <param name="value">Valeur</param>
+        private void CreateSummaryInformationsRow(HSSFWorkbook workbook, ISheet sheet, int indexRow, string label, string value)
+        {
+            ICell labelCell = GetCell(sheet, indexRow, INDEX_COLUMN_SUMMARY_INFORMATIONS_LABEL);
+
+            labelCell.SetCellValue(label);
+            labelCell.CellStyle = GetRoyalBlueSummaryInformationsStyle(workbook);
+
+            sheet.AddMergedRegion(new CellRangeAddress(indexRow, indexRow, INDEX_COLUMN_SUMMARY_INFORMATIONS_LABEL, 1));
+
+            ICell valueCell = GetCell(sheet, indexRow, INDEX_COLUMN_SUMMARY_INFORMATIONS_VALUE);
+
+            valueCell.SetCellValue(value ?? string.Empty);
+            valueCell.CellStyle = GetDefaultSummaryInformationsStyle(workbook);
         }
 
         /// <summary>

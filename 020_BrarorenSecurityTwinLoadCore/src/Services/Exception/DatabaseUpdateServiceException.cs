@@ -3,14 +3,14 @@ using System.Runtime.Serialization;
 namespace Braroren.Security.TwinLoad.Core.Services.Exception
 {
     /// <summary>
-    /// Full System names avoid clashing with the enclosing Exception namespace.
+    /// global::System names avoid clashing with the enclosing Exception namespace and the sibling Core.Services.System.
     /// </summary>
-    [System.Serializable]
-    public class DatabaseUpdateServiceException : System.Exception
+    [global::System.Serializable]
+    public class DatabaseUpdateServiceException : global::System.Exception
     {
         public DatabaseUpdateServiceException() { }
         public DatabaseUpdateServiceException(string message) : base(message) { }
-        public DatabaseUpdateServiceException(string message, System.Exception innerException) : base(message, innerException) { }
+        public DatabaseUpdateServiceException(string message, global::System.Exception innerException) : base(message, innerException) { }
         /// <summary>
         /// Formatters call this constructor when deserializing; without it, deserialization fails.
         /// </summary>

@@ -102,7 +102,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                 m_LoggerService.Log(sMessage, Category.Exception, Priority.Medium);
                 bReturn = false;
             }
-            catch (Exception ex)
+            catch (global::System.Exception ex)
             {
                 // Log entry
                 string sMessage = this.GetType().Name + " - Method IsUserAdministrator - An exception occurs: - " + ex.Message;
@@ -205,7 +205,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                 // returned.
                 bReturn = true;
             }
-            catch (Exception ex)
+            catch (global::System.Exception ex)
             {
                 // Log entry
                 string sMessage = this.GetType().Name + " - Method ClosePort - An exception occurs: - " + ex.Message;
@@ -227,7 +227,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
 
             // This always uses the older manager ProgID, whatever the OS version. Unlike the other
             // methods, any COM or activation exception is not caught here and reaches the caller.
-            type = Type.GetTypeFromProgID(PROGID_FWMGR);
+            type = GetTypeFromProgID(PROGID_FWMGR);
             fwMgr = (INetFwMgr)Activator.CreateInstance(type);
 
             // The result reflects only the current profile, not every profile.
@@ -304,7 +304,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                 // As in ClosePort, true signals that starting netsh failed.
                 bReturn = true;
             }
-            catch (Exception ex)
+            catch (global::System.Exception ex)
             {
                 // Log entry
                 string sMessage = this.GetType().Name + " - Method OpenPort - An exception occurs: - " + ex.Message;
@@ -337,7 +337,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                     Type type;
 
                     // Get the type from the ProgID
-                    type = Type.GetTypeFromProgID(PROGID_FW2MGR);
+                    type = GetTypeFromProgID(PROGID_FW2MGR);
 
                     // Create an instance of the firewall object
                     fwPolicy2 = (INetFwPolicy2)Activator.CreateInstance(type);
@@ -366,7 +366,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                     Type type;
 
                     // Get the type from the ProgID
-                    type = Type.GetTypeFromProgID(PROGID_FWMGR);
+                    type = GetTypeFromProgID(PROGID_FWMGR);
 
                     // Create an instance of the firewall object
                     fwmgr = (INetFwMgr)Activator.CreateInstance(type);
@@ -390,12 +390,32 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                 // Access failures are reported as a closed port rather than being rethrown.
                 return false;
             }
-            catch (Exception ex)
+            catch (global::System.Exception ex)
             {
                 // Log entry
                 string sMessage = this.GetType().Name + " - Method PortOpened - An exception occurs: - " + ex.Message;
                 m_LoggerService.Log(sMessage, Category.Exception, Priority.Medium);
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Returns the type of the COM class registered under the ProgID. A runtime without COM
+        /// activation (Mono) raises NotImplementedException; the class is then the managed one whose
+        /// full name is the ProgID, in the assembly named by the ProgID's first part (the firewall
+        /// stand-in HNetCfg.dll beside the program), or null when there is none.
+        /// </summary>
+        /// <param name="progId">The ProgID, e.g. "HNetCfg.FwMgr".</param>
+        /// <returns>The type to create.</returns>
+        private static Type GetTypeFromProgID(string progId)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(progId);
+            }
+            catch (NotImplementedException)
+            {
+                return Type.GetType(progId + ", " + progId.Substring(0, progId.IndexOf('.')));
             }
         }
 

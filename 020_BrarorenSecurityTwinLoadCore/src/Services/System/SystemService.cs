@@ -102,10 +102,10 @@ namespace Braroren.Security.TwinLoad.Core.Services.System
                     case AlarmSystemSystemMode.Stopped:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateStopped);
                         break;
-                    case AlarmSystemSystemMode.ArmedPresenceManagement:
+                    case AlarmSystemSystemMode.ArmedPresence:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateArmedPresence);
                         break;
-                    case AlarmSystemSystemMode.Stopping_PartialZones:
+                    case AlarmSystemSystemMode.StoppedPartialZone:
                     {
                         // With 4 working zones, noZone is 2^4 - 1 = 15 (binary 1111), so a Content
                         // of 15 means all zones and is shown as plain stopped.
@@ -125,28 +125,28 @@ namespace Braroren.Security.TwinLoad.Core.Services.System
                         }
                     }
                         break;
-                    case AlarmSystemSystemMode.Atteinte:
+                    case AlarmSystemSystemMode.AnomalyDetected:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateAnomalyDetected);
                         break;
-                    case AlarmSystemSystemMode.Arming_FullTime:
+                    case AlarmSystemSystemMode.ArmedDelayedExit:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateArmedDelayedExit);
                         break;
-                    case AlarmSystemSystemMode.Armed_FullTime:
+                    case AlarmSystemSystemMode.Armed:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateArmed);
                         break;
-                    case AlarmSystemSystemMode.Arming_Partial_1:
+                    case AlarmSystemSystemMode.ArmedPartial1DelayedExit:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateArmedPartial1DelayedExit);
                         break;
-                    case AlarmSystemSystemMode.Armed_Partial_1:
+                    case AlarmSystemSystemMode.ArmedPartial1:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateArmedPartial1);
                         break;
-                    case AlarmSystemSystemMode.Arming_Partial_2:
+                    case AlarmSystemSystemMode.ArmedPartial2DelayedExit:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateArmedPartial2DelayedExit);
                         break;
-                    case AlarmSystemSystemMode.Armed_Partial_2:
+                    case AlarmSystemSystemMode.ArmedPartial2:
                         strAlarmSystemState.Append(LocalizationStrings.AlarmSystemSystemStateArmedPartial2);
                         break;
-                    case AlarmSystemSystemMode.Arming_PartialZones:
+                    case AlarmSystemSystemMode.ArmedZoneDelayedExit:
                     {
                         // While arming, zones still in exit delay count as active. The merge is
                         // done on the container returned by ActiveZones before it is compared with
@@ -172,7 +172,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.System
                         }
                     }
                         break;
-                    case AlarmSystemSystemMode.Armed_PartialZones:
+                    case AlarmSystemSystemMode.ArmedZone:
                     {
                         // An empty mask in armed-partial mode is still shown as stopped, not as
                         // armed.

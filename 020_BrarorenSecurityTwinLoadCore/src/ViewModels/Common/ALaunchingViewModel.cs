@@ -4,11 +4,9 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Core.Resources;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Microsoft.Practices.Prism.Commands;
 using System;
-using Braroren.Security.TwinLoad.Infrastructure.Resources;
 
 namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
 {
@@ -195,11 +193,11 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
                                 // Success needs all of: execution ended, a result with code OK and
                                 // a command state equal to COMMAND_OK; any missing piece leaves
                                 // the result false and the stored mode unchanged.
-                                if (resCMdAlarmA.Status == ActionCommunicationStatus.EXECUTION_ENDED)
+                                if (resCMdAlarmA.Status == ActionCommunicationStatus.Done)
                                 {
                                     if (resCMdAlarmA.Result != null)
                                     {
-                                        if (resCMdAlarmA.Result.Code == ResultCommunicationCode.OK)
+                                        if (resCMdAlarmA.Result.Code == ResultCommunicationCode.Done)
                                         {
                                             if (resCMdAlarmA.StateCommand == COMMAND_OK)
                                             {
@@ -301,7 +299,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
 
             // Each finishing path closes the dialog with its own result, so the caller can tell
             // success, error and exception apart.
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Validate);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
 
             IsBusy = false;
         }

@@ -1,16 +1,11 @@
-using Braroren.Security.TwinLoad.Business.BusinessLogic;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Configuration;
 using Braroren.Security.TwinLoad.Core.Services.Localization;
-using Braroren.Security.TwinLoad.Core.ViewModels.Notifications;
 using Braroren.Security.TwinLoad.Helpers.Threading;
 using Braroren.Security.TwinLoad.Infrastructure;
 using Braroren.Security.TwinLoad.Infrastructure.EventArgs;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
-using Braroren.Security.TwinLoad.Infrastructure.Helpers;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
-using Braroren.Security.TwinLoad.ServicesContract.Services;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;

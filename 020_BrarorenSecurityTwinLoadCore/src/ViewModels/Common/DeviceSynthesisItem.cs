@@ -104,34 +104,34 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common {
         /// <returns>The default name</returns>
         private string GetDefaultName()
         {
-            // Categories not listed below, such as VIDEO or ALL, give an empty default name.
+            // Categories not listed below, such as Cameras or ALL, give an empty default name.
             string result = string.Empty;
             switch (m_Category)
             {
-                case TreeViewNodeCategory.COMMAND:
+                case TreeViewNodeCategory.Commands:
                     // The number is formatted with the invariant culture so digits do not change
                     // with the interface language; only the word before it is localized.
                     result = LocalizationStrings.Command + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
-                case TreeViewNodeCategory.DETECTOR:
+                case TreeViewNodeCategory.Detectors:
                     result = LocalizationStrings.Detector + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
-                case TreeViewNodeCategory.SIREN:
+                case TreeViewNodeCategory.Sirens:
                     result = LocalizationStrings.Siren + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
-                case TreeViewNodeCategory.TRANSMITTER:
+                case TreeViewNodeCategory.Transmittors:
                     result = LocalizationStrings.Transmittor + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
-                case TreeViewNodeCategory.CAMERA:
+                case TreeViewNodeCategory.Camera:
                     result = LocalizationStrings.Camera + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
-                case TreeViewNodeCategory.REMOTE_ACCESS:
+                case TreeViewNodeCategory.RadioRelay:
                     result = LocalizationStrings.RadioRelay + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
-                case TreeViewNodeCategory.RECEIVER:
+                case TreeViewNodeCategory.Receptor:
                     result = LocalizationStrings.Receptor + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
-                case TreeViewNodeCategory.HANDBADGE:
+                case TreeViewNodeCategory.ServiceCodeHandbadge:
                     result = LocalizationStrings.ServiceCodesHandbadge + " " + DeviceNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     break;
             }
@@ -155,7 +155,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common {
         /// </summary>
         public void Navigate() {
             // Publishes the child page category as an int together with the InovaId. The category
-            // is mapped first, e.g. DETECTOR becomes DETECTOR_DEVICE, so navigation opens the
+            // is mapped first, e.g. Detectors becomes Detector, so navigation opens the
             // device page instead of the group node.
             EventAggregator.GetEvent<DeviceNavigationRequestEvent>().Publish(new Tuple<int, string>((int)GetChildrenTreeViewNodeCategory(m_Category), m_DeviceInovaId));
         }
@@ -166,27 +166,27 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common {
         /// <param name="parentTreeViewNodeCategory">The parent device node category</param>
         /// <returns>The corresponding device category of the child</returns>
         private TreeViewNodeCategory GetChildrenTreeViewNodeCategory(TreeViewNodeCategory parentTreeViewNodeCategory) {
-            // Some categories map to themselves. VIDEO maps to CAMERA, while CAMERA itself falls
-            // to the default and maps to ZONE, as does HANDBADGE and any unlisted value.
+            // Some categories map to themselves. Cameras maps to Camera, while Camera itself falls
+            // to the default and maps to ZONE, as does ServiceCodeHandbadge and any unlisted value.
             switch (parentTreeViewNodeCategory) {
                 case TreeViewNodeCategory.ALL:
                     return TreeViewNodeCategory.ALL;
-                case TreeViewNodeCategory.COMMAND:
-                    return TreeViewNodeCategory.COMMAND_DEVICE;
-                case TreeViewNodeCategory.DETECTOR:
-                    return TreeViewNodeCategory.DETECTOR_DEVICE;
-                case TreeViewNodeCategory.SIREN:
-                    return TreeViewNodeCategory.SIREN_DEVICE;
-                case TreeViewNodeCategory.TRANSMITTER:
-                    return TreeViewNodeCategory.TRANSMITTER_DEVICE;
-                case TreeViewNodeCategory.VIDEO:
-                    return TreeViewNodeCategory.CAMERA;
-                case TreeViewNodeCategory.RECEIVER:
-                    return TreeViewNodeCategory.RECEIVER;
-                case TreeViewNodeCategory.REMOTE_ACCESS:
-                    return TreeViewNodeCategory.REMOTE_ACCESS;
-                case TreeViewNodeCategory.CENTRAL:
-                    return TreeViewNodeCategory.CENTRAL;
+                case TreeViewNodeCategory.Commands:
+                    return TreeViewNodeCategory.Command;
+                case TreeViewNodeCategory.Detectors:
+                    return TreeViewNodeCategory.Detector;
+                case TreeViewNodeCategory.Sirens:
+                    return TreeViewNodeCategory.Siren;
+                case TreeViewNodeCategory.Transmittors:
+                    return TreeViewNodeCategory.Transmittor;
+                case TreeViewNodeCategory.Cameras:
+                    return TreeViewNodeCategory.Camera;
+                case TreeViewNodeCategory.Receptor:
+                    return TreeViewNodeCategory.Receptor;
+                case TreeViewNodeCategory.RadioRelay:
+                    return TreeViewNodeCategory.RadioRelay;
+                case TreeViewNodeCategory.AlarmSystem:
+                    return TreeViewNodeCategory.AlarmSystem;
                 case TreeViewNodeCategory.OPERATING_DIAGNOSTIC:
                     return TreeViewNodeCategory.OPERATING_DIAGNOSTIC;
                 default:

@@ -10,7 +10,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Core.Resources;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
 using Braroren.Security.TwinLoad.Localization;
 using Microsoft.Practices.ObjectBuilder2;
@@ -159,9 +158,9 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
             // Connected means a communication type is chosen and the link is neither down nor
             // still being set up; any other state counts as connected.
             return m_CommunicationService != null &&
-                   m_CommunicationService.Type != CommunicationType.NONE &&
-                   m_CommunicationService.State != CommunicationState.DISCONNECTED &&
-                   m_CommunicationService.State != CommunicationState.IN_CONNECTION;
+                   m_CommunicationService.Type != CommunicationType.None &&
+                   m_CommunicationService.State != CommunicationState.Disconnected &&
+                   m_CommunicationService.State != CommunicationState.Connecting;
         }
 
         /// <summary>
@@ -189,32 +188,32 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
                             case TreeViewNodeCategory.NODE_CATEGORIE_TRANSMITTOR_GROUP:
                             case TreeViewNodeCategory.NODE_CATEGORIE_GENERICTRANSCEIVER_GROUP:
                                 break;
-                            case TreeViewNodeCategory.NODE_CATEGORIE_DEVICE_ALARM_GROUP:
+                            case TreeViewNodeCategory.Sirens:
                                 {
                                     CreateSynthesisAlarmsData();
                                 }
                                 break;
-                            case TreeViewNodeCategory.NODE_CATEGORIE_DEVICE_COMMAND_GROUP:
+                            case TreeViewNodeCategory.Commands:
                                 {
                                     CreateSynthesisCommandsData();
                                 }
                                 break;
-                            case TreeViewNodeCategory.NODE_CATEGORIE_DEVICE_DETECTOR:
+                            case TreeViewNodeCategory.Detectors:
                                 {
                                     CreateSynthesisDetectorsData();
                                 }
                                 break;
-                            case TreeViewNodeCategory.NODE_CATEGORIE_DEVICE_GENERICTRANSCEIVER:
+                            case TreeViewNodeCategory.GenericTransceivers:
                                 {
                                     CreateSynthesisGenericTransceiversData();
                                 }
                                 break;
-                            case TreeViewNodeCategory.NODE_CATEGORIE_DEVICE_TRANSMITTOR:
+                            case TreeViewNodeCategory.Transmittors:
                                 {
                                     CreateSynthesisTransmittorsData();
                                 }
                                 break;
-                            case TreeViewNodeCategory.NODE_CATEGORIE_PLUG_VIDEO_GROUP:
+                            case TreeViewNodeCategory.Cameras:
                                 {
                                     LoadInstallationDeviceWithUserParametersVideo();
                                 }
@@ -311,19 +310,19 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
                 {
                     // Each transceiver gets its own node category by type; a type that is neither
                     // of these two is skipped and never appears.
-                    if (x.GenericTransceiverType == TypeGenericTransceiverDevice.INOREC)
+                    if (x.GenericTransceiverType == TypeGenericTransceiverDevice.Inorec)
                     {
                         // The per-type category is passed here instead of m_Category, so
                         // navigation opens the page for that transceiver kind.
-                        Devices.Add(new DeviceSynthesisItem(TreeViewNodeCategory.NODE_CATEGORIE_DEVICE_GENERICTRANSCEIVER_TYPE_INOREC,
+                        Devices.Add(new DeviceSynthesisItem(TreeViewNodeCategory.Receptor,
                             x,
                             m_CurrentAlarmSystem.GetNameInorec(x.DeviceIndex),
                             m_CurrentAlarmSystem.GetAnomalyInorec(x.DeviceIndex)));
                     }
 
-                    if (x.GenericTransceiverType == TypeGenericTransceiverDevice.RELAY)
+                    if (x.GenericTransceiverType == TypeGenericTransceiverDevice.Relay)
                     {
-                        Devices.Add(new DeviceSynthesisItem(TreeViewNodeCategory.NODE_CATEGORIE_DEVICE_GENERICTRANSCEIVER_TYPE_RELAY,
+                        Devices.Add(new DeviceSynthesisItem(TreeViewNodeCategory.RadioRelay,
                             x,
                             m_CurrentAlarmSystem.GetNameRelay(x.DeviceIndex),
                             m_CurrentAlarmSystem.GetAnomalyRelay(x.DeviceIndex)));
@@ -371,7 +370,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
                         // Camera in anomaly?
                         bool isInAnomaly = m_CameraInformationsService != null && m_CameraInformationsService.IsInAnomaly((item).Uuid);
                         // Create the DeviceSynthesisItem
-                        DeviceSynthesisItem tmp = new DeviceSynthesisItem(TreeViewNodeCategory.NODE_CATEGORIE_PLUG_VIDEO_GROUP, largeNumber, (item).Uuid, (item).Name, isInAnomaly);
+                        DeviceSynthesisItem tmp = new DeviceSynthesisItem(TreeViewNodeCategory.Cameras, largeNumber, (item).Uuid, (item).Name, isInAnomaly);
                         // Add in the list
                         Devices.Add(tmp);
                     }

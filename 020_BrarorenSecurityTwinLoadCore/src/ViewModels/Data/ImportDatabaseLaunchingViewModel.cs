@@ -3,7 +3,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Data {
     using System.Windows;
     using Business.CompositeServices.CompositeServicesContract.Exception;
     using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
-    using Localization;
+    using Braroren.Security.TwinLoad.Localization;
     using Business.CompositeServices.CompositeServicesContract;
     using Business.CompositeServices.CompositeServicesContract.BusinessObject.ImportExportDatabase;
     using Common;
@@ -166,13 +166,13 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Data {
                 if (exception is DatabaseNotValidException || exception is System.Xml.XmlException) {
                     ExecuteOnUiThread(() => {
                                           OnLaunchingFinished();
-                                          DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.DatabaseNotValid);
+                                          DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.DatabaseNotValid, null);
                                       }, true);
                 }
                 else if (exception is DatabaseTooRecentException) {
                     ExecuteOnUiThread(() => {
                                           OnLaunchingFinished();
-                                          DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseTooRecent);
+                                          DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseTooRecent, null);
                                       }, true);
                 }
                 else if (exception is NotImplementedException) {

@@ -168,7 +168,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Data
           ExecuteOnUiThread(() =>
           {
             OnLaunchingFinished();
-            DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.DatabaseNotValid);
+            DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.DatabaseNotValid, null);
           }, true);
         }
 				else if (exception is DatabaseTooRecentException)
@@ -177,7 +177,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Data
 					ExecuteOnUiThread(() =>
 					{
 						OnLaunchingFinished();
-						DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseTooRecent);
+						DialogService.ShowError(LocalizationStrings.ImportingDatabasePopupTitle, LocalizationStrings.ImportingDatabaseWithErrorsDatabaseTooRecent, null);
 					}, true);
 				}
 				else if (exception is NotImplementedException)

@@ -49,7 +49,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Dialog
 					_okCommand = new DelegateCommand(
 						delegate
 					{			
-						DialogResult = CustomDialogResult.OK;								
+						DialogResult = CustomDialogResult.Ok;								
 					});
 				return _okCommand;
 			}

@@ -34,7 +34,9 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.EventLog
 			Loaded = loaded;
 			Validity = validity;
 			Items = items;
-			DefaultSortItems();
+			// An Empty or Unprocessable log comes with no items at all.
+			if (Items != null)
+				DefaultSortItems();
 		}
 		/// <summary>
 		/// Gives consecutive rows on the same day the GroupIndex of the first row of that run.
@@ -49,7 +51,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.EventLog
 				if (i > 0)
 				{
 					// Relies on Items being indexable in foreach order, which IList provides.
-					if (DateTimeHelper.IsTheSameDay(eventLogItem.Date, Items[i-1].Date))
+					if (DateTimeHelper.IsTheSameDay(eventLogItem.Date.GetValueOrDefault(), Items[i-1].Date.GetValueOrDefault()))
 					{
 						eventLogItem.GroupIndex = Items[i - 1].GroupIndex;
 					}

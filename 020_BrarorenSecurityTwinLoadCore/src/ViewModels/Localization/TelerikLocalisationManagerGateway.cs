@@ -6,7 +6,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Localization
     /// <summary>
     /// Overrides the localization of Telerik control to get localization values from LocalizationStrings
     /// </summary>
-    public class TelerikLocalisationManagerGateway : LocalizationManager
+    public class TelerikLocalisationManagerGateway : Telerik.Windows.Controls.LocalizationManager
     {
         /// <summary>
         /// Override the getting of localisation values
@@ -18,7 +18,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Localization
             // The application's own resource set for the current UI culture is read first, loading
             // it if needed and falling back to parent cultures, so its wording takes precedence
             // over the control library's.
-            string value = Braroren.Security.TwinLoad.Localization.LocalizationStrings.ResourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, true).GetString(key);
+            string value = Braroren.Security.TwinLoad.Localization.LocalizationStrings.ResourceManager.GetResourceSet(CultureInfo.CurrentUICulture, false, true)?.GetString(key);
             string result = base.GetStringOverride(key);
             // An empty or missing application string falls back to the control library's default
             // text.
