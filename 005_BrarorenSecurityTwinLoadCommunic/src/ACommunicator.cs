@@ -249,7 +249,7 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator
 
         /// <summary>
         /// Gives the 3-byte Inova address of a local serial number: "XXXXXXXX12AB34" gives
-        /// 12 AB 34.
+        /// 12 AB 34; of a longer serial number the last six characters are the address.
         /// </summary>
         public static byte[] ConvertSerialNumberToAddressInova(string serialNumber)
         {
@@ -259,7 +259,7 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator
                 throw new ArgumentNullException("serialNumber", "The parameter 'serialNumber' is null");
             }
 
-            string hexAddress = serialNumber.TrimStart(MASK_SERIAL_NUMBER);
+            string hexAddress = (serialNumber.Length > SIZE_ADDRESS_INOVA * 2 ? serialNumber.Substring(serialNumber.Length - SIZE_ADDRESS_INOVA * 2) : serialNumber).TrimStart(MASK_SERIAL_NUMBER);
 
             if (hexAddress.Length == 0 || hexAddress.Length > SIZE_ADDRESS_INOVA * 2)
             {

@@ -105,9 +105,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             // is rejected before the lookup.
             switch (sourceTypeDevice)
             {
-                case TypeDevice.ALARM_SYSTEM:
-                case TypeDevice.COMMAND_601:
-                case TypeDevice.TRANSMITTOR:
+                case TypeDevice.AlarmSystem:
+                case TypeDevice.Command:
+                case TypeDevice.TT:
                     break;
 
                 default:
@@ -141,9 +141,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
                     switch (targetTypeDevice)
                     {
-                        case TypeDevice.ALARM_SYSTEM:
-                        case TypeDevice.COMMAND_601:
-                        case TypeDevice.TRANSMITTOR:
+                        case TypeDevice.AlarmSystem:
+                        case TypeDevice.Command:
+                        case TypeDevice.TT:
                             break;
 
                         default:
@@ -247,17 +247,17 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
                 switch (sourceDevice.Type)
                 {
-                    case Services.ServicesContract.Enumeration.TypeDevice.ALARM_SYSTEM:
+                    case Services.ServicesContract.Enumeration.TypeDevice.AlarmSystem:
                         {
                             content = ReadAccessCodesFromAlarmSystem(sourceDevice as IAlarmSystemDeviceBo);
                             break;
                         }
-                    case Services.ServicesContract.Enumeration.TypeDevice.COMMAND_601:
+                    case Services.ServicesContract.Enumeration.TypeDevice.Command:
                         {
                             content = ReadAccessCodesFromCommand(sourceDevice as CommandDevice601Bo);
                             break;
                         }
-                    case Services.ServicesContract.Enumeration.TypeDevice.TRANSMITTOR:
+                    case Services.ServicesContract.Enumeration.TypeDevice.TT:
                         {
                             content = ReadAccessCodesFromTransmittor(sourceDevice as ITransmittorDeviceBo);
                             break;
@@ -280,17 +280,17 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             {
                 switch (targetDevice.Type)
                 {
-                    case Services.ServicesContract.Enumeration.TypeDevice.ALARM_SYSTEM:
+                    case Services.ServicesContract.Enumeration.TypeDevice.AlarmSystem:
                         {
                             TransferAccessCodesToAlarmSystem(targetDevice as IAlarmSystemDeviceBo, content);
                             break;
                         }
-                    case Services.ServicesContract.Enumeration.TypeDevice.COMMAND_601:
+                    case Services.ServicesContract.Enumeration.TypeDevice.Command:
                         {
                             TransferAccessCodesToCommand(targetDevice as CommandDevice601Bo, content);
                             break;
                         }
-                    case Services.ServicesContract.Enumeration.TypeDevice.TRANSMITTOR:
+                    case Services.ServicesContract.Enumeration.TypeDevice.TT:
                         {
                             TransferAccessCodesToTransmittor(targetDevice as ITransmittorDeviceBo, content);
                             break;
@@ -324,7 +324,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     readingServiceCodes = new List<AlarmSystemServiceCode>(alarmSystem.GetServiceCodes());
                 }
 
-                result = new AccessCodesContentBo(alarmSystem.AccessCodesLength, alarmSystem.GetAccessCode(AccessCodeTypes.MASTER), alarmSystem.GetAccessCode(AccessCodeTypes.INSTALLER), alarmSystem.GetAccessCode(AccessCodeTypes.MONITORING_OPERATOR), alarmSystem.GetAccessCode(AccessCodeTypes.VIDEO), readingServiceCodes);
+                result = new AccessCodesContentBo(alarmSystem.AccessCodesLength, alarmSystem.GetAccessCode(AccessCodeTypes.Master), alarmSystem.GetAccessCode(AccessCodeTypes.Installer), alarmSystem.GetAccessCode(AccessCodeTypes.MonitoringOperator), alarmSystem.GetAccessCode(AccessCodeTypes.Video), readingServiceCodes);
             }
 
             return result;
@@ -336,7 +336,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
             if (command != null)
             {
-                result = new AccessCodesContentBo(command.AccessCodesLength, command.GetAccessCode(AccessCodeTypes.MASTER), command.GetAccessCode(AccessCodeTypes.INSTALLER), command.GetAccessCode(AccessCodeTypes.MONITORING_OPERATOR), command.GetAccessCode(AccessCodeTypes.VIDEO), GetPurgedServiceCodesReading(command));
+                result = new AccessCodesContentBo(command.AccessCodesLength, command.GetAccessCode(AccessCodeTypes.Master), command.GetAccessCode(AccessCodeTypes.Installer), command.GetAccessCode(AccessCodeTypes.MonitoringOperator), command.GetAccessCode(AccessCodeTypes.Video), GetPurgedServiceCodesReading(command));
             }
 
             return result;
@@ -349,7 +349,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             if (transmittor != null)
             {
                 // A transmitter has no service codes, so null is passed as the service-code list.
-                result = new AccessCodesContentBo(transmittor.AccessCodesLength, transmittor.GetAccessCode(AccessCodeTypes.MASTER), transmittor.GetAccessCode(AccessCodeTypes.INSTALLER), transmittor.GetAccessCode(AccessCodeTypes.MONITORING_OPERATOR), transmittor.GetAccessCode(AccessCodeTypes.VIDEO), null);
+                result = new AccessCodesContentBo(transmittor.AccessCodesLength, transmittor.GetAccessCode(AccessCodeTypes.Master), transmittor.GetAccessCode(AccessCodeTypes.Installer), transmittor.GetAccessCode(AccessCodeTypes.MonitoringOperator), transmittor.GetAccessCode(AccessCodeTypes.Video), null);
             }
 
             return result;
@@ -376,10 +376,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 alarmSystem.AccessCodesLength = content.AccessCodesLength;
 
                 // Write Access Codes.
-                alarmSystem.SetAccessCode(AccessCodeTypes.MASTER, content.AccessCodeMaster);
-                alarmSystem.SetAccessCode(AccessCodeTypes.INSTALLER, content.AccessCodeInstaller);
-                alarmSystem.SetAccessCode(AccessCodeTypes.MONITORING_OPERATOR, content.AccessCodeMonitoringOperator);
-                alarmSystem.SetAccessCode(AccessCodeTypes.VIDEO, content.AccessCodeVideo);
+                alarmSystem.SetAccessCode(AccessCodeTypes.Master, content.AccessCodeMaster);
+                alarmSystem.SetAccessCode(AccessCodeTypes.Installer, content.AccessCodeInstaller);
+                alarmSystem.SetAccessCode(AccessCodeTypes.MonitoringOperator, content.AccessCodeMonitoringOperator);
+                alarmSystem.SetAccessCode(AccessCodeTypes.Video, content.AccessCodeVideo);
 
                 // Write Service Codes.
                 if (serviceCodesToWrite != null)
@@ -402,10 +402,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 command.AccessCodesLength = content.AccessCodesLength;
 
                 // Write Access Codes.
-                command.SetAccessCode(AccessCodeTypes.MASTER, content.AccessCodeMaster);
-                command.SetAccessCode(AccessCodeTypes.INSTALLER, content.AccessCodeInstaller);
-                command.SetAccessCode(AccessCodeTypes.MONITORING_OPERATOR, content.AccessCodeMonitoringOperator);
-                command.SetAccessCode(AccessCodeTypes.VIDEO, content.AccessCodeVideo);
+                command.SetAccessCode(AccessCodeTypes.Master, content.AccessCodeMaster);
+                command.SetAccessCode(AccessCodeTypes.Installer, content.AccessCodeInstaller);
+                command.SetAccessCode(AccessCodeTypes.MonitoringOperator, content.AccessCodeMonitoringOperator);
+                command.SetAccessCode(AccessCodeTypes.Video, content.AccessCodeVideo);
 
                 // Write Service Codes.
                 if (serviceCodesToWrite != null)
@@ -423,10 +423,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 transmittor.AccessCodesLength = content.AccessCodesLength;
 
                 // Write Access Codes.
-                transmittor.SetAccessCode(AccessCodeTypes.MASTER, content.AccessCodeMaster);
-                transmittor.SetAccessCode(AccessCodeTypes.INSTALLER, content.AccessCodeInstaller);
-                transmittor.SetAccessCode(AccessCodeTypes.MONITORING_OPERATOR, content.AccessCodeMonitoringOperator);
-                transmittor.SetAccessCode(AccessCodeTypes.VIDEO, content.AccessCodeVideo);
+                transmittor.SetAccessCode(AccessCodeTypes.Master, content.AccessCodeMaster);
+                transmittor.SetAccessCode(AccessCodeTypes.Installer, content.AccessCodeInstaller);
+                transmittor.SetAccessCode(AccessCodeTypes.MonitoringOperator, content.AccessCodeMonitoringOperator);
+                transmittor.SetAccessCode(AccessCodeTypes.Video, content.AccessCodeVideo);
             }
         }
 

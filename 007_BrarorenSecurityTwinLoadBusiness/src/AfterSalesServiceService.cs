@@ -26,50 +26,50 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         private static readonly IDictionary<TypeDevice, IList<TypeMemoryArea>> m_MemoryAreasToLoad = new Dictionary<TypeDevice, IList<TypeMemoryArea>>()
         {
             {
-                TypeDevice.ALARM_SYSTEM,
+                TypeDevice.AlarmSystem,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.FIRMWARE_ALARM_SYSTEM,
-                    TypeMemoryArea.EVENT_LOG,
-                    TypeMemoryArea.CODE,
-                    TypeMemoryArea.HAND_BADGE
+                    TypeMemoryArea.FirmwarePrincipal,
+                    TypeMemoryArea.EventLog,
+                    TypeMemoryArea.AccessCodes,
+                    TypeMemoryArea.HandBadge
                 }
             },
             {
                 TypeDevice.HAND_BADGE,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.HAND_BADGE_CODE
+                    TypeMemoryArea.HandBadge
                 }
             },
             {
                 TypeDevice.RECEIVER,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.FIRMWARE_ALARM_SYSTEM,
-                    TypeMemoryArea.EVENT_LOG,
-                    TypeMemoryArea.HAND_BADGE_CODE
+                    TypeMemoryArea.FirmwarePrincipal,
+                    TypeMemoryArea.EventLog,
+                    TypeMemoryArea.HandBadge
                 }
             },
             {
-                TypeDevice.EMETTOR,
+                TypeDevice.TT,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.EVENT_LOG
+                    TypeMemoryArea.EventLog
                 }
             },
             {
-                TypeDevice.MOTION,
+                TypeDevice.Detector,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.EVENT_LOG
+                    TypeMemoryArea.EventLog
                 }
             },
             {
-                TypeDevice.SIREN,
+                TypeDevice.Alarm,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.EVENT_LOG
+                    TypeMemoryArea.EventLog
                 }
             }
         };
@@ -116,7 +116,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             // empty address, for NONE, or when nothing has been loaded for this key since the last
             // Cleanup.
             if (!String.IsNullOrEmpty(addressInova)
-                && (typeDevice !=  TypeDevice.NONE)
+                && (typeDevice !=  TypeDevice.Unknown)
                 && (m_MemoryAreasLoaded != null)
                 && (m_MemoryAreasLoaded.ContainsKey(tuple)))
             {
@@ -391,7 +391,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
                                 // Initialize the memory area business object.
                                 MemoryAreaBo memory_area = m_MemoryAreaFactoryService.GetVersionedMemoryArea(
-                                    (typeMemoryArea == TypeMemoryArea.HAND_BADGE_CODE) ? TypeDevice.HAND_BADGE : type, 
+                                    (typeMemoryArea == TypeMemoryArea.HandBadge) ? TypeDevice.HAND_BADGE : type, 
                                     new MemoryAreaBo(rawMemoryAreaVersion), 
                                     typeMemoryArea,
                                     true);
@@ -481,9 +481,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                         foreach (MemoryAreaBo memoryArea in memoryAreas)
                         {
                             MemoryAreaBo loadedMemoryArea = m_MemoryAreaFactoryService.GetVersionedMemoryArea(
-                                (memoryArea != null && memoryArea.Header != null && memoryArea.Header.Type != TypeMemoryArea.HAND_BADGE_CODE) ? type : TypeDevice.HAND_BADGE,
+                                (memoryArea != null && memoryArea.Header != null && memoryArea.Header.Type != TypeMemoryArea.HandBadge) ? type : TypeDevice.HAND_BADGE,
                                 memoryArea,
-                                (memoryArea != null && memoryArea.Header != null) ? memoryArea.Header.Type : TypeMemoryArea.NONE,
+                                (memoryArea != null && memoryArea.Header != null) ? memoryArea.Header.Type : TypeMemoryArea.Unknown,
                                 loadWithCommunication);
 
                             // Null results from the factory are dropped rather than cached.
@@ -678,9 +678,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         {
             Boolean result = false;
 
-            if (typeDevice == TypeDevice.ALARM_SYSTEM)
+            if (typeDevice == TypeDevice.AlarmSystem)
             {
-                if (typeMemoryArea == TypeMemoryArea.HAND_BADGE)
+                if (typeMemoryArea == TypeMemoryArea.HandBadge)
                 {
                     // Only the HAND_BADGE area of an alarm system is gated by firmware. When the
                     // current alarm system is not an IAlarmSystemDeviceBo, the area is kept.

@@ -152,7 +152,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                             {
                                 var actionCommand = m_SystemCommandService.GetStatusCameras();
                                 if (actionCommand != null && actionCommand.Result != null && 
-                                    actionCommand.Result.Code == ResultCommunicationCode.Ok && actionCommand.Mode != null)
+                                    actionCommand.Result.Code == ResultCommunicationCode.Done && actionCommand.Mode != null)
                                 {
                                     // The flag is set before any character is parsed. If a later
                                     // character throws, the cameras already handled keep their new
@@ -346,7 +346,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             {
                 isConnected &= m_CommunicationService.Type != CommunicationType.None;
                 isConnected &= (m_CommunicationService.State != CommunicationState.Connecting ||
-                                m_CommunicationService.State != CommunicationState.CrcError);
+                                m_CommunicationService.State != CommunicationState.Disconnected);
             }
             return isConnected;
         }
@@ -363,7 +363,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             {
                 // Edition mode additionally requires a Camera communication type and an Installer
                 // user.
-                isConnected &= m_CommunicationService.Type == CommunicationType.Camera;
+                isConnected &= m_CommunicationService.Type == CommunicationType.Dongle;
                 isConnected &= m_CommunicationService.UserTypeConnected == CommunicationUserType.Installer;
             }
             return isConnected;

@@ -583,7 +583,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			{
 				switch (device.Type)
 				{
-					case TypeDevice.Transmittor:
+					case TypeDevice.TT:
 						// Only a remote serial number starting with 'X' is replaced. Once it has
 						// been replaced, later calls leave it unchanged.
 						if (m_InstallationService.CurrentInstallation.RemoteSerialNumber.StartsWith('X'.ToString(CultureInfo.InvariantCulture))
@@ -619,10 +619,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			{
 				switch (m_CommunicationService.Type)
 				{
-					// With no link or a Ufh01 link, the panel address is derived from the stored
+					// With no link or a dongle link, the panel address is derived from the stored
 					// local serial number without any exchange with the device.
 					case CommunicationType.None:
-					case CommunicationType.Ufh01:
+					case CommunicationType.Dongle:
 						adresseInovaAlarmSystem = m_CommunicationService.ConvertLocalSerialNumberToAddressInova(InstallationConfiguration.LocalSerialNumber);
 						break;
 					case CommunicationType.WebService:
@@ -649,7 +649,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 				// used for cache keys.
 				string addressInova = BitConverter.ToString(UNIVERSAL_ADDRESS_INOVA_ALARM_SYSTEM).Replace("-", string.Empty);
 				//Browse all TypeMemoryAreaForRecognizeDevice and fill m_DevicesLoaded
-				LoadDevice(addressInova, 0, -1, TypeDevice.AlarmSystem, new List<TypeDevice>() { TypeDevice.AlarmSystem, TypeDevice.Transmittor }, true);
+				LoadDevice(addressInova, 0, -1, TypeDevice.AlarmSystem, new List<TypeDevice>() { TypeDevice.AlarmSystem, TypeDevice.TT }, true);
 				//Get data from m_DevicesLoaded
 				DeviceBo device = GetDevice(addressInova, TypeDevice.AlarmSystem);
 				if (device is IDeviceWithAlarmSystemInovaId)
@@ -826,7 +826,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			try
 			{
 				// GetAddressInovaAlarmSystem returns null for communication types other than None,
-				// Ufh01 and WebService, or when no installation is set. BitConverter.ToString then
+				// Dongle and WebService, or when no installation is set. BitConverter.ToString then
 				// throws ArgumentNullException, which is not caught here.
 				m_CurrentAlarmSystemInovaId = BitConverter.ToString(GetAddressInovaAlarmSystem()).Replace("-", string.Empty);
 			}
@@ -959,7 +959,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 				//Reinit the announcers device fictives in the database
 				if (loadWithCommunication && m_DeviceService != null)
 				{
-					foreach (DeviceBo deviceDatabase in m_DeviceService.FindByInstallationIdAndTypeDevice(this.InstallationConfiguration.Id, TypeDevice.Annunciator))
+					foreach (DeviceBo deviceDatabase in m_DeviceService.FindByInstallationIdAndTypeDevice(this.InstallationConfiguration.Id, TypeDevice.Alarm))
 					{
 						m_DeviceService.Remove(deviceDatabase);
 					}
@@ -975,7 +975,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 						{
 							// Input card sub devices are stored and cached under
 							// TypeDevice.Annunciator.
-							LoadDevice(inputCardDevice.InovaId, inputCardDevice.RefCode, inputCardDevice.DeviceIndex, TypeDevice.Annunciator, loadWithCommunication);
+							LoadDevice(inputCardDevice.InovaId, inputCardDevice.RefCode, inputCardDevice.DeviceIndex, TypeDevice.Alarm, loadWithCommunication);
 						}
 					}
 				}
@@ -1072,8 +1072,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 					// remote serial number exactly.
 					foreach (AlarmSystemLearnedDeviceBo transmittorConnected in CurrentAlarmSystem.TransmittorDevices)
 					{
-						ConsultDevice(transmittorConnected.InovaId, transmittorConnected.RefCode, transmittorConnected.DeviceIndex, TypeDevice.Transmittor);
-						ITransmittorDeviceBo consultedTransmitorConnected = GetDevice(transmittorConnected.InovaId, TypeDevice.Transmittor) as ITransmittorDeviceBo;
+						ConsultDevice(transmittorConnected.InovaId, transmittorConnected.RefCode, transmittorConnected.DeviceIndex, TypeDevice.TT);
+						ITransmittorDeviceBo consultedTransmitorConnected = GetDevice(transmittorConnected.InovaId, TypeDevice.TT) as ITransmittorDeviceBo;
 						// Transmittors not found in the database give null here and are skipped.
 						if (consultedTransmitorConnected != null && consultedTransmitorConnected.SerialNumberPlug == installationRemoteSerialNumber)
 						{
@@ -1084,7 +1084,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 					if (transmittorDevicesConnected.Any())
 					{
 						Tuple<string, ITransmittorDeviceBo> transmittorDeviceConnected = transmittorDevicesConnected.First();
-						return GetDevice(transmittorDeviceConnected.Item1, TypeDevice.Transmittor) as IPluggableDevice003Bo;
+						return GetDevice(transmittorDeviceConnected.Item1, TypeDevice.TT) as IPluggableDevice003Bo;
 					}
 				}
 			}
@@ -1104,8 +1104,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			// Other learned device types, and null, give null.
 			if (transmittorConnectedByWebServiceLearned is AlarmSystemLearnedTransmittorBo)
 			{
-				ConsultDevice(transmittorConnectedByWebServiceLearned.InovaId, transmittorConnectedByWebServiceLearned.RefCode, transmittorConnectedByWebServiceLearned.DeviceIndex, TypeDevice.Transmittor);
-				transmittorConnectedByWebService = GetDevice(transmittorConnectedByWebServiceLearned.InovaId, TypeDevice.Transmittor) as ITransmittorDeviceBo; 
+				ConsultDevice(transmittorConnectedByWebServiceLearned.InovaId, transmittorConnectedByWebServiceLearned.RefCode, transmittorConnectedByWebServiceLearned.DeviceIndex, TypeDevice.TT);
+				transmittorConnectedByWebService = GetDevice(transmittorConnectedByWebServiceLearned.InovaId, TypeDevice.TT) as ITransmittorDeviceBo; 
 			}
 			return transmittorConnectedByWebService;
 		}
@@ -1290,7 +1290,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			DeviceBo deviceBo = null;
 			// Outside the Connected and Remote states nothing is read and the address is left
 			// unchanged, so the caller falls back to whatever the database already holds.
-			if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Remote)
+			if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
 			{
 				// For example, an AlarmSystem with refCode 0 counts as having memory areas. A
 				// Detector with refCode 0 does not, so nothing is read, the cut dictionary is
@@ -1367,7 +1367,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			if (this.CurrentAlarmSystem != null && !string.IsNullOrEmpty(m_ConnectedByWebServiceTransmittorMainInovaId))
 			{
 				//Browse devices to find the transmitter with matching addressInova in CurrentAlarmSystem.
-                transmittorConnectedByWebService = CurrentAlarmSystem.GetLearnedDeviceWithMatchingAddressInova(m_ConnectedByWebServiceTransmittorMainInovaId, TypeDevice.Transmittor);
+                transmittorConnectedByWebService = CurrentAlarmSystem.GetLearnedDeviceWithMatchingAddressInova(m_ConnectedByWebServiceTransmittorMainInovaId, TypeDevice.TT);
 			}
 			return transmittorConnectedByWebService;
 		}
@@ -1500,8 +1500,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 					IList<Tuple<string, ITransmittorDeviceBo>> transmittorDevicesConnected = new List<Tuple<string, ITransmittorDeviceBo>>();
 					foreach (AlarmSystemLearnedDeviceBo transmittorConnected in CurrentAlarmSystem.TransmittorDevices)
 					{
-						ConsultDevice(transmittorConnected.InovaId, transmittorConnected.RefCode, transmittorConnected.DeviceIndex, TypeDevice.Transmittor);
-						ITransmittorDeviceBo consultedTransmitorConnected = GetDevice(transmittorConnected.InovaId, TypeDevice.Transmittor) as ITransmittorDeviceBo;
+						ConsultDevice(transmittorConnected.InovaId, transmittorConnected.RefCode, transmittorConnected.DeviceIndex, TypeDevice.TT);
+						ITransmittorDeviceBo consultedTransmitorConnected = GetDevice(transmittorConnected.InovaId, TypeDevice.TT) as ITransmittorDeviceBo;
 						if (consultedTransmitorConnected != null && consultedTransmitorConnected.SerialNumberPlug == installationRemoteSerialNumber)
 						{
 							transmittorDevicesConnected.Add(new Tuple<string, ITransmittorDeviceBo>(transmittorConnected.InovaId, consultedTransmitorConnected));
@@ -1514,7 +1514,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 						// The match was only consulted from the database above. This call loads it
 						// with communication, using the coded reference and index of the consulted
 						// copy.
-						this.LoadDevice(transmittorDeviceConnected.Item1, transmittorDeviceConnected.Item2.CodedReference, transmittorDeviceConnected.Item2.DeviceIndex, TypeDevice.Transmittor);
+						this.LoadDevice(transmittorDeviceConnected.Item1, transmittorDeviceConnected.Item2.CodedReference, transmittorDeviceConnected.Item2.DeviceIndex, TypeDevice.TT);
 					}
 					else
 					{
@@ -1523,7 +1523,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 						AlarmSystemLearnedDeviceBo transmittorConnectedByWebService = GetConnectedByWebServiceLearnedTransmittor();
 						if (transmittorConnectedByWebService is AlarmSystemLearnedTransmittorBo)
 						{
-							LoadDevice(transmittorConnectedByWebService.InovaId, transmittorConnectedByWebService.RefCode, transmittorConnectedByWebService.DeviceIndex, TypeDevice.Transmittor);
+							LoadDevice(transmittorConnectedByWebService.InovaId, transmittorConnectedByWebService.RefCode, transmittorConnectedByWebService.DeviceIndex, TypeDevice.TT);
 						}
 					}
 				}
@@ -1629,8 +1629,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 				IList<Tuple<string, ITransmittorDeviceBo>> transmittorDevicesConnected = new List<Tuple<string, ITransmittorDeviceBo>>();
 				foreach (AlarmSystemLearnedDeviceBo transmittorConnected in CurrentAlarmSystem.TransmittorDevices)
 				{
-					ConsultDevice(transmittorConnected.InovaId, transmittorConnected.RefCode, transmittorConnected.DeviceIndex, TypeDevice.Transmittor);
-					ITransmittorDeviceBo consultedTransmitorConnected = GetDevice(transmittorConnected.InovaId, TypeDevice.Transmittor) as ITransmittorDeviceBo;
+					ConsultDevice(transmittorConnected.InovaId, transmittorConnected.RefCode, transmittorConnected.DeviceIndex, TypeDevice.TT);
+					ITransmittorDeviceBo consultedTransmitorConnected = GetDevice(transmittorConnected.InovaId, TypeDevice.TT) as ITransmittorDeviceBo;
 					if (consultedTransmitorConnected != null && consultedTransmitorConnected.SerialNumberPlug == installationRemoteSerialNumber)
 					{
 						transmittorDevicesConnected.Add(new Tuple<string, ITransmittorDeviceBo>(transmittorConnected.InovaId, consultedTransmitorConnected));
@@ -1642,16 +1642,16 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 					Tuple<string, ITransmittorDeviceBo> transmittorDeviceConnected = transmittorDevicesConnected.First();
 					// The matching transmittor is loaded with communication only after all of them
 					// have been consulted. The cached entry is then returned.
-					this.LoadDevice(transmittorDeviceConnected.Item1, transmittorDeviceConnected.Item2.CodedReference, transmittorDeviceConnected.Item2.DeviceIndex, TypeDevice.Transmittor);
-					transmittorDeviceConsulted = GetDevice(transmittorDeviceConnected.Item1, TypeDevice.Transmittor) as ITransmittorDeviceBo;
+					this.LoadDevice(transmittorDeviceConnected.Item1, transmittorDeviceConnected.Item2.CodedReference, transmittorDeviceConnected.Item2.DeviceIndex, TypeDevice.TT);
+					transmittorDeviceConsulted = GetDevice(transmittorDeviceConnected.Item1, TypeDevice.TT) as ITransmittorDeviceBo;
 				}
 				else
 				{
 					AlarmSystemLearnedDeviceBo transmittorConnectedByWebService = this.GetConnectedByWebServiceLearnedTransmittor();
 					if (transmittorConnectedByWebService is AlarmSystemLearnedTransmittorBo)
 					{
-						LoadDevice(transmittorConnectedByWebService.InovaId, transmittorConnectedByWebService.RefCode, transmittorConnectedByWebService.DeviceIndex, TypeDevice.Transmittor);
-						transmittorDeviceConsulted = GetDevice(transmittorConnectedByWebService.InovaId, TypeDevice.Transmittor) as ITransmittorDeviceBo;
+						LoadDevice(transmittorConnectedByWebService.InovaId, transmittorConnectedByWebService.RefCode, transmittorConnectedByWebService.DeviceIndex, TypeDevice.TT);
+						transmittorDeviceConsulted = GetDevice(transmittorConnectedByWebService.InovaId, TypeDevice.TT) as ITransmittorDeviceBo;
 					}
 				}
 			}
@@ -1874,7 +1874,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 		{
 			// True when every learned transmittor has a cached Transmittor device. It is also true
 			// when the panel has learned none.
-			if (CurrentAlarmSystem.TransmittorDevices.Select(transmittor => GetDevice(transmittor.InovaId, TypeDevice.Transmittor) as ITransmittorDeviceBo).Any(retreivedTransmittor => retreivedTransmittor == null))
+			if (CurrentAlarmSystem.TransmittorDevices.Select(transmittor => GetDevice(transmittor.InovaId, TypeDevice.TT) as ITransmittorDeviceBo).Any(retreivedTransmittor => retreivedTransmittor == null))
 			{
 				return false;
 			}
@@ -1944,7 +1944,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreasSaved = null;
 			// Devices are written only while connected or remote. Otherwise memoryAreasSaved stays
 			// null, nothing reaches the database, and the device keeps its edited flags.
-			if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Remote)
+			if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
 			{
 				memoryAreasSaved = SaveDeviceByCommunication(addressInovaSelected, device);
 			}
@@ -2338,7 +2338,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			// reason is only logged, at Info level.
 			if (actionRead != null && actionRead.Status == ActionCommunicationStatus.Done)
 			{
-				if (actionRead.Result.Code == ResultCommunicationCode.Ok)
+				if (actionRead.Result.Code == ResultCommunicationCode.Done)
 				{
 					memoryAreaRead = actionRead.Data;
 				}
@@ -2438,7 +2438,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			// something other than Ok.
 			if (actionWrite != null && actionWrite.Status == ActionCommunicationStatus.Done)
 			{
-				if (actionWrite.Result.Code == ResultCommunicationCode.Ok)
+				if (actionWrite.Result.Code == ResultCommunicationCode.Done)
 				{
 					saved = true;
 				}

@@ -261,7 +261,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 if (loadWithCommunication)
                 {
                     //Loads the eventLog from device.
-                    if (m_CommunicationService.State == CommunicationState.CONTROL_MODE || m_CommunicationService.State == CommunicationState.EXPLOITATION_MODE)
+                    if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
                     {
                         try
                         {

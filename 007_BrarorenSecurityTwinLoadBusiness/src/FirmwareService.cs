@@ -90,9 +90,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 m_Logger.Error(message);
                 throw new ArgumentException("The parameter 'data' is empty", "data");
             }
-            // UNDEFINED is rejected here. Any other value that GetTypeMemoryArea does not list
+            // Unknown is rejected here. Any other value that GetTypeMemoryArea does not list
             // maps to Undefined and is still sent.
-            if (typeFirmware == TypeFirmware.UNDEFINED)
+            if (typeFirmware == TypeFirmware.Unknown)
             {
                 String message = this.GetType().Name + " - Constructor - The parameter 'typeFirmware' is not valid.";
                 m_Logger.Error(message);
@@ -125,7 +125,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 case TypeFirmware.PRODUCT_KERNEL:
                     return TypeMemoryArea.ProductKernel;
                 default:
-                    return TypeMemoryArea.Undefined;
+                    return TypeMemoryArea.Unknown;
             }
         }
 

@@ -69,12 +69,12 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 {
                     TypeMemoryArea.MEMORY_AREA_TYPE_POWER_SUPPLY,
                     TypeMemoryArea.MEMORY_AREA_TYPE_DEVICE_IDENTIFICATION,
-                    TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS,
+                    TypeMemoryArea.UserParameters,
                     TypeMemoryArea.MEMORY_AREA_TYPE_PARAMETERS_PROTECTIONS,
                     TypeMemoryArea.MEMORY_AREA_TYPE_FACTORY_PARAMETERS,
                     TypeMemoryArea.MEMORY_AREA_TYPE_HARDWARE_IDENTIFICATION,
                     TypeMemoryArea.MEMORY_AREA_TYPE_INSTALLATION_ID,
-                    TypeMemoryArea.MEMORY_AREA_TYPE_EVENT_LOGGED
+                    TypeMemoryArea.EventLog
                 };
 
         #endregion
@@ -260,7 +260,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     // ITransmittorDeviceBo. In every other case the first-level RefCom, descriptor
                     // and areas are used, even when useSecondaryInformations is true.
                     bool isSecondaryMemoryAreaAccessible = useSecondaryInformations
-                        && deviceSelected.Type == TypeDevice.TRANSMITTER
+                        && deviceSelected.Type == TypeDevice.TT
                         && deviceSelected is ITransmittorDeviceBo;
 
                     // Both descriptors are formatted with "X2" (for example, 10 becomes "0A", 255
@@ -782,7 +782,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             // For a transmitter in secondary mode, the plug's commercial reference and plug
             // user-parameters descriptor identify the template. Import compares against the same
             // two values.
-            if (useSecondaryInformations && device.Type == TypeDevice.TRANSMITTER && device is ITransmittorDeviceBo)
+            if (useSecondaryInformations && device.Type == TypeDevice.TT && device is ITransmittorDeviceBo)
             {
                 var transmittorDevice = device as ITransmittorDeviceBo;
                 result = new DeviceXmlTypicalConfigurationBo()
@@ -945,23 +945,23 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             // contains no areas, and their import accepts only a file with no areas.
             switch (device.Type)
             {
-                case TypeDevice.ALARM_SYSTEM:
-                    typeMemoryAreas.Add(TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS);
+                case TypeDevice.AlarmSystem:
+                    typeMemoryAreas.Add(TypeMemoryArea.UserParameters);
                     typeMemoryAreas.Add(TypeMemoryArea.MEMORY_AREA_TYPE_PARAMETERS_PROTECTIONS);
                     break;
-                case TypeDevice.PLUG:
-                    typeMemoryAreas.Add(TypeMemoryArea.MEMORY_AREA_TYPE_PLUG_USER_PARAMETERS);
+                case TypeDevice.Plug:
+                    typeMemoryAreas.Add(TypeMemoryArea.UserParametersPlug);
                     break;
-                case TypeDevice.TRANSMITTER:
+                case TypeDevice.TT:
                     // A transmitter exports either its plug user parameters or its own user
                     // parameters, never both.
-                    typeMemoryAreas.Add(useSecondaryInformations ? TypeMemoryArea.MEMORY_AREA_TYPE_PLUG_USER_PARAMETERS : TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS);
+                    typeMemoryAreas.Add(useSecondaryInformations ? TypeMemoryArea.UserParametersPlug : TypeMemoryArea.UserParameters);
                     break;
-                case TypeDevice.ALARM:
+                case TypeDevice.Alarm:
                 case TypeDevice.REPEATER:
-                case TypeDevice.COMMAND_DEVICE:
+                case TypeDevice.Command:
                 case TypeDevice.EXIT:
-                    typeMemoryAreas.Add(TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS);
+                    typeMemoryAreas.Add(TypeMemoryArea.UserParameters);
                     break;
             }
 
@@ -1350,12 +1350,12 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         private void ChangePlugSpecificalInformation(IPluggableDevice003Bo deviceWithHiddenData, IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreaBoToApply)
         {
             MemoryAreaBo mmoryAreaBo;
-            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.MEMORY_AREA_TYPE_PLUG_USER_PARAMETERS, out mmoryAreaBo))
+            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParametersPlug, out mmoryAreaBo))
             {
                 // The imported area is reinterpreted as the versioned plug layout, so that named
                 // fields can be overwritten with the values currently on the device before the
                 // area is applied.
-                var versionedMemoryArea = (MemoryAreaPlugUserParameters003Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.PLUG, mmoryAreaBo, TypeMemoryArea.MEMORY_AREA_TYPE_PLUG_USER_PARAMETERS, mmoryAreaBo.Loaded);
+                var versionedMemoryArea = (MemoryAreaPlugUserParameters003Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.Plug, mmoryAreaBo, TypeMemoryArea.UserParametersPlug, mmoryAreaBo.Loaded);
                 if (versionedMemoryArea != null && deviceWithHiddenData != null)
                 {
                     versionedMemoryArea.PlugFirmwareSoftwareVersion =
@@ -1365,28 +1365,28 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     versionedMemoryArea.RemoteMonitoringCall =
                         deviceWithHiddenData.RemoteMonitoringCall;
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_1,
+                        NumberCorrespondent.Correspondent1,
                         deviceWithHiddenData.Correspondent1);
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_2,
+                        NumberCorrespondent.Correspondent2,
                         deviceWithHiddenData.Correspondent2);
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_3,
+                        NumberCorrespondent.Correspondent3,
                         deviceWithHiddenData.Correspondent3);
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_4,
+                        NumberCorrespondent.Correspondent4,
                         deviceWithHiddenData.Correspondent4);
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_5,
+                        NumberCorrespondent.Correspondent5,
                         deviceWithHiddenData.Correspondent5);
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_6,
+                        NumberCorrespondent.Correspondent6,
                         deviceWithHiddenData.Correspondent6);
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_7,
+                        NumberCorrespondent.Correspondent7,
                         deviceWithHiddenData.Correspondent7);
                     versionedMemoryArea.SetCorrespondent(
-                        NumberCorrespondent.CORRESPONDENT_8,
+                        NumberCorrespondent.Correspondent8,
                         deviceWithHiddenData.Correspondent8);
                     versionedMemoryArea.SetCorrespondentSystem(
                         deviceWithHiddenData.CorrespondentSystem);
@@ -1434,7 +1434,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     // Putting the versioned object back under the same key is what makes the
                     // preserved hidden values reach the device. Changing versionedMemoryArea alone
                     // would leave the dictionary holding the raw imported area.
-                    memoryAreaBoToApply[TypeMemoryArea.MEMORY_AREA_TYPE_PLUG_USER_PARAMETERS] = versionedMemoryArea;
+                    memoryAreaBoToApply[TypeMemoryArea.UserParametersPlug] = versionedMemoryArea;
                 }
             }
         }
@@ -1475,29 +1475,29 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         private void ChangeAlarmSystemSpecificalInformation(IAlarmSystemDeviceBo deviceWithHiddenData, IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreaBoToApply)
         {
             MemoryAreaBo memoryAreaBo;
-            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, out memoryAreaBo))
+            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParameters, out memoryAreaBo))
             {
                 // Zones on exits, custom groups, product count and access codes are kept from the
                 // current device. The template never replaces them.
-                var versionedMemoryArea = (MemoryAreaAlarmSystemUserParameters103Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.ALARM_SYSTEM, memoryAreaBo, TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, memoryAreaBo.Loaded);
+                var versionedMemoryArea = (MemoryAreaAlarmSystemUserParameters103Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.AlarmSystem, memoryAreaBo, TypeMemoryArea.UserParameters, memoryAreaBo.Loaded);
                 if (versionedMemoryArea != null && deviceWithHiddenData != null)
                 {
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_0, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_0));
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_1, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_1));
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_2, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_2));
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_3, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_3));
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_4, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_4));
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_5, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_5));
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_6, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_6));
-                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.EXIT_7, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.EXIT_7));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_1, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_1));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_2, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_2));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_3, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_3));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_4, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_4));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_5, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_5));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_6, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_6));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_7, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_7));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_8, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_8));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit1, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit1));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit2, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit2));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit3, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit3));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit4, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit4));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit5, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit5));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit6, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit6));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit7, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit7));
+                    versionedMemoryArea.SetActiveZonesOnExitClosed(NumberExit.Exit8, deviceWithHiddenData.GetActiveZonesOnExitClosed(NumberExit.Exit8));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group1, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group1));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group2, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group2));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group3, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group3));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group4, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group4));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group5, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group5));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group6, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group6));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group7, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group7));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group8, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group8));
                     versionedMemoryArea.PersonnalizedProductsNumber = deviceWithHiddenData.PersonnalizedProductsNumber;
                     versionedMemoryArea.AccessCodesLength = deviceWithHiddenData.AccessCodesLength;
                     versionedMemoryArea.SetAccessCodeSetValue(AccessCodeTypes.USER_HIGH_LEVEL, deviceWithHiddenData.GetAccessCodeSetValue(AccessCodeTypes.USER_HIGH_LEVEL));
@@ -1505,7 +1505,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     versionedMemoryArea.SetAccessCodeSetValue(AccessCodeTypes.ENGINEER, deviceWithHiddenData.GetAccessCodeSetValue(AccessCodeTypes.ENGINEER));
                     versionedMemoryArea.SetAccessCodeSetValue(AccessCodeTypes.MENU_ACCESS, deviceWithHiddenData.GetAccessCodeSetValue(AccessCodeTypes.MENU_ACCESS));
 
-                    memoryAreaBoToApply[TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS] = versionedMemoryArea;
+                    memoryAreaBoToApply[TypeMemoryArea.UserParameters] = versionedMemoryArea;
                 }
             }
         }
@@ -1518,21 +1518,21 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         private void ChangeTransmittorSpecificalInformation(ITransmittorDeviceBo deviceWithHiddenData, IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreaBoToApply)
         {
             MemoryAreaBo memoryAreaBo;
-            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, out memoryAreaBo))
+            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParameters, out memoryAreaBo))
             {
                 // Groups, product count and access codes are kept from the current transmitter.
                 // The rest of its user parameters come from the template.
-                var versionedMemoryArea = (MemoryAreaTransmittorUserParameters207Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.TRANSMITTER, memoryAreaBo, TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, memoryAreaBo.Loaded);
+                var versionedMemoryArea = (MemoryAreaTransmittorUserParameters207Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.TT, memoryAreaBo, TypeMemoryArea.UserParameters, memoryAreaBo.Loaded);
                 if (versionedMemoryArea != null && deviceWithHiddenData != null)
                 {
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_1, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_1));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_2, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_2));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_3, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_3));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_4, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_4));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_5, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_5));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_6, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_6));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_7, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_7));
-                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.GROUP_8, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.GROUP_8));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group1, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group1));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group2, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group2));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group3, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group3));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group4, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group4));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group5, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group5));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group6, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group6));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group7, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group7));
+                    versionedMemoryArea.SetPersonnalizedGroupValue(NumberGroup.Group8, deviceWithHiddenData.GetPersonnalizedGroupValue(NumberGroup.Group8));
                     versionedMemoryArea.PersonnalizedProductsNumber = deviceWithHiddenData.PersonnalizedProductsNumber;
                     versionedMemoryArea.AccessCodesLength = deviceWithHiddenData.AccessCodesLength;
                     versionedMemoryArea.SetAccessCodeSetValue(AccessCodeTypes.USER_HIGH_LEVEL, deviceWithHiddenData.GetAccessCodeSetValue(AccessCodeTypes.USER_HIGH_LEVEL));
@@ -1540,7 +1540,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     versionedMemoryArea.SetAccessCodeSetValue(AccessCodeTypes.ENGINEER, deviceWithHiddenData.GetAccessCodeSetValue(AccessCodeTypes.ENGINEER));
                     versionedMemoryArea.SetAccessCodeSetValue(AccessCodeTypes.MENU_ACCESS, deviceWithHiddenData.GetAccessCodeSetValue(AccessCodeTypes.MENU_ACCESS));
 
-                    memoryAreaBoToApply[TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS] = versionedMemoryArea;
+                    memoryAreaBoToApply[TypeMemoryArea.UserParameters] = versionedMemoryArea;
                 }
             }
         }
@@ -1553,14 +1553,14 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         private void ChangeAlarmSpecificalInformation(IAlarmDeviceBo deviceWithHiddenData, IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreaBoToApply)
         {
             MemoryAreaBo memoryAreaBo;
-            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, out memoryAreaBo))
+            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParameters, out memoryAreaBo))
             {
-                var versionedMemoryArea = (MemoryAreaAlarmUserParameters300Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.ALARM, memoryAreaBo, TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, memoryAreaBo.Loaded);
+                var versionedMemoryArea = (MemoryAreaAlarmUserParameters300Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.Alarm, memoryAreaBo, TypeMemoryArea.UserParameters, memoryAreaBo.Loaded);
                 if (versionedMemoryArea != null && deviceWithHiddenData != null)
                 {
                     versionedMemoryArea.AlarmFunctionMode = deviceWithHiddenData.AlarmFunctionMode;
 
-                    memoryAreaBoToApply[TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS] = versionedMemoryArea;
+                    memoryAreaBoToApply[TypeMemoryArea.UserParameters] = versionedMemoryArea;
                 }
             }
         }
@@ -1573,14 +1573,14 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         private void ChangeCommandSpecificalInformation(CommandDevice601Bo deviceWithHiddenData, IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreaBoToApply)
         {
             MemoryAreaBo memoryAreaBo;
-            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, out memoryAreaBo))
+            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParameters, out memoryAreaBo))
             {
-                var versionedMemoryArea = (MemoryAreaCommandUserParameters601Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.COMMAND_DEVICE, memoryAreaBo, TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, memoryAreaBo.Loaded);
+                var versionedMemoryArea = (MemoryAreaCommandUserParameters601Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.Command, memoryAreaBo, TypeMemoryArea.UserParameters, memoryAreaBo.Loaded);
                 if (versionedMemoryArea != null && deviceWithHiddenData != null)
                 {
                     versionedMemoryArea.AccessCodesLength = deviceWithHiddenData.AccessCodesLength;
 
-                    memoryAreaBoToApply[TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS] = versionedMemoryArea;
+                    memoryAreaBoToApply[TypeMemoryArea.UserParameters] = versionedMemoryArea;
                 }
             }
         }
@@ -1593,14 +1593,14 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         private void ChangeDetectorSpecificalInformation(DetectorDevice704Bo deviceWithHiddenData, IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreaBoToApply)
         {
             MemoryAreaBo memoryAreaBo;
-            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, out memoryAreaBo))
+            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParameters, out memoryAreaBo))
             {
-                var versionedMemoryArea = (MemoryAreaDetectorUserParameters704Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.DETECTOR, memoryAreaBo, TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS, memoryAreaBo.Loaded);
+                var versionedMemoryArea = (MemoryAreaDetectorUserParameters704Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.Detector, memoryAreaBo, TypeMemoryArea.UserParameters, memoryAreaBo.Loaded);
                 if (versionedMemoryArea != null && deviceWithHiddenData != null)
                 {
                     versionedMemoryArea.GroupAffectation = deviceWithHiddenData.GroupAffectation;
 
-                    memoryAreaBoToApply[TypeMemoryArea.MEMORY_AREA_TYPE_USER_PARAMETERS] = versionedMemoryArea;
+                    memoryAreaBoToApply[TypeMemoryArea.UserParameters] = versionedMemoryArea;
                 }
             }
         }

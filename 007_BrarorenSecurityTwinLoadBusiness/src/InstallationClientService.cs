@@ -6,8 +6,6 @@ using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesCon
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract.Exception;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
-using Braroren.Security.TwinLoad.Business.Utilities.Exceptions;
-using Braroren.Security.TwinLoad.Business.Utilities.Utilities.Helpers;
 
 namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesImpl
 {

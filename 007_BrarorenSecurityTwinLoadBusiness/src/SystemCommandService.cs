@@ -655,25 +655,25 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
             switch (commandType)
             {
-                case TypeDevice.MotionDetector:
+                case TypeDevice.Detector:
                     commandTypeToString = DETECTOR_DEVICE_TYPE;
                     break;
 
-                case TypeDevice.ReceiverCommand:
+                case TypeDevice.Command:
                     commandTypeToString = COMMAND_DEVICE_TYPE;
                     break;
 
-                case TypeDevice.Siren:
+                case TypeDevice.Alarm:
                     commandTypeToString = ALARM_DEVICE_TYPE;
                     break;
 
-                case TypeDevice.Transmitter:
+                case TypeDevice.TT:
                     commandTypeToString = TRANSMITTOR_DEVICE_TYPE;
                     break;
 
                 // IRModuleNoRec and ReceiverRelay deliberately share the same relay type code.
                 case TypeDevice.IRModuleNoRec:
-                case TypeDevice.ReceiverRelay:
+                case TypeDevice.Relay:
                     commandTypeToString = RELAY_INOREC_DEVICE_TYPE;
                     break;               
             }
@@ -776,7 +776,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     return AlarmSystemSystemMode.Stopped;
 
                 case MODE_ARMED_TOTAL:
-                    return AlarmSystemSystemMode.Total;
+                    return AlarmSystemSystemMode.Armed;
 
                 default:
 
@@ -784,37 +784,37 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     // can match and their relative order does not matter.
                     if (mode.StartsWith(START_MODE_ARMED_PRESENCE))
                     {
-                        return AlarmSystemSystemMode.Presence;
+                        return AlarmSystemSystemMode.ArmedPresence;
                     }
 
                     if (mode.StartsWith(START_MODE_ARMED_PARTIAL_1))
                     {
-                        return AlarmSystemSystemMode.Partial1;
+                        return AlarmSystemSystemMode.ArmedPartial1;
                     }
 
                     if (mode.StartsWith(START_MODE_ARMED_PARTIAL_2))
                     {
-                        return AlarmSystemSystemMode.Partial2;
+                        return AlarmSystemSystemMode.ArmedPartial2;
                     }
 
                     if (mode.StartsWith(START_MODE_ARMED_GROUPS))
                     {
-                       return AlarmSystemSystemMode.Groups;
+                       return AlarmSystemSystemMode.ArmedZone;
                     }
 
                     if (mode.StartsWith(START_MODE_ARMED_PARTIAL_1_TIMED))
                     {
-                        return AlarmSystemSystemMode.Partial1Timed;
+                        return AlarmSystemSystemMode.ArmedPartial1DelayedExit;
                     }
 
                     if (mode.StartsWith(START_MODE_ARMED_PARTIAL_2_TIMED))
                     {
-                        return AlarmSystemSystemMode.Partial2Timed;
+                        return AlarmSystemSystemMode.ArmedPartial2DelayedExit;
                     }
 
                     if (mode.StartsWith(START_MODE_ARMED_GROUPS_TIMED))
                     {
-                        return AlarmSystemSystemMode.GroupsTimed;
+                        return AlarmSystemSystemMode.ArmedZoneDelayedExit;
                     }
 
                     // For an unrecognised code, the last known mode of the current system is kept.
@@ -847,23 +847,23 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
             switch (alarmSystemMode)
             { 
-                case AlarmSystemSystemMode.GroupsTimed:
+                case AlarmSystemSystemMode.ArmedZoneDelayedExit:
                     // if active zone != all zone on digital modem return AlarmSystemMode.GroupsTimed else AlarmSystemMode.TotalTimed
                     if (activesZones.Content != workingZoneMax)
                     {
-                        return AlarmSystemSystemMode.GroupsTimed;
+                        return AlarmSystemSystemMode.ArmedZoneDelayedExit;
                     }
                     else
                     {
-                         return AlarmSystemSystemMode.TotalTimed;
+                         return AlarmSystemSystemMode.ArmedDelayedExit;
                     }
                 // The single-argument conversion never yields PartiallyStopped directly. This case
                 // is reached only when the fallback returns the current system's stored mode.
-                case AlarmSystemSystemMode.PartiallyStopped:
+                case AlarmSystemSystemMode.StoppedPartialZone:
                     // if active zone != all zone on digital modem return AlarmSystemMode.PartiallyStopped else AlarmSystemMode.Stopped
                     if (activesZones.Content != workingZoneMax)
                     {
-                        return AlarmSystemSystemMode.PartiallyStopped;
+                        return AlarmSystemSystemMode.StoppedPartialZone;
                     }
                     else
                     {
@@ -873,16 +873,16 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 default:
                     // Same promotion as above: Groups becomes Total when the zone mask equals all
                     // working zones.
-                    if( alarmSystemMode == AlarmSystemSystemMode.Groups)
+                    if( alarmSystemMode == AlarmSystemSystemMode.ArmedZone)
                     {
                         // if active zone != all zone on digital modem return AlarmSystemMode.Groups else AlarmSystemMode.Total
                         if (activesZones.Content != workingZoneMax)
                         {
-                            return AlarmSystemSystemMode.Groups;
+                            return AlarmSystemSystemMode.ArmedZone;
                         }
                         else
                         {
-                            return AlarmSystemSystemMode.Total;
+                            return AlarmSystemSystemMode.Armed;
                         }
                     }
 

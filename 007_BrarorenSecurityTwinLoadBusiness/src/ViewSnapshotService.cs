@@ -237,10 +237,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     {
                         // Retrieve the refresh memory area
                         byte[] addressReference = m_CommunicationService.ConvertToAddressReference(key);                      
-                        var bodyMemoryArea = m_ConfigurationService.LoadMemoryAreaByCommunication(addressReference, TypeMemoryArea.CaptureManagement);
+                        var bodyMemoryArea = m_ConfigurationService.LoadMemoryAreaByCommunication(addressReference, TypeMemoryArea.CarirSnapshot);
                         
                         // Version the memory area with useful data (for example the external reference)
-                        memoryArea = m_MemoryAreaFactoryService.GetVersionedMemoryArea(TypeDevice.Carir, new MemoryAreaBo(bodyMemoryArea), TypeMemoryArea.CaptureManagement, true);
+                        memoryArea = m_MemoryAreaFactoryService.GetVersionedMemoryArea(TypeDevice.Detector, new MemoryAreaBo(bodyMemoryArea), TypeMemoryArea.CarirSnapshot, true);
                     }
                     catch (ArgumentNullException ex)
                     {

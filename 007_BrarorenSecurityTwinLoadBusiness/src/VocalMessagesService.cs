@@ -5,7 +5,6 @@ using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesCon
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Constants;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using log4net;
 
@@ -249,7 +248,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             string addressInova = ((DeviceBo)this.m_ConfigurationService.CurrentAlarmSystem).AddressInova;
             // Areas are read only when the link is Connected or Rs485. Otherwise nothing is read
             // and false is returned, with no exception.
-            if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Rs485)
+            if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
             {
                 byte[] vocalMessagesArea;
                 byte[] vocalMessagesAssociationArea;

@@ -181,8 +181,11 @@ static void AddDefaultZone(State *s, uint16_t id, uint32_t size, uint16_t descri
     switch (id) {
     case 4:  area[0x10] = 4; area[0x30] = 4; break;                  /* code length, working zones */
     case 26: area[0x14] = 0x00; break;                               /* system mode */
-    case 33: memcpy(area + 984, s->systemAddress, 3); break;         /* alarm system InovaId */
+    case 33: memcpy(area + 984, s->systemAddress, 3);                /* alarm system InovaId */
+             memset(area + 987, 0xFF, 1391 - 987); break;            /* no device learned */
     case 35: area[0x10] = 1; area[0x11] = 3; area[0x12] = 5; break; /* firmware version */
+    case 32: memcpy(area + 0x10, s->systemAddress, 3); break;        /* production: InovaId */
+    case 17: memcpy(area + 16, "000000123411567822444444", 24); break; /* master, installer, monitoring, video */
     }
     StoreZone(s, s->systemAddress, id, area, size);
     free(area);
@@ -213,6 +216,9 @@ static void Defaults(State *s)
     AddDefaultZone(s, 26, 640, 0x0101);         /* Status */
     AddDefaultZone(s, 33, 6000, 0x0100);        /* Learning */
     AddDefaultZone(s, 35, 64, 0x0102);          /* FactoryOptions */
+    AddDefaultZone(s, 32, 64, 0x0001);          /* Production */
+    AddDefaultZone(s, 42, 512, 0x0104);         /* AutomaticOnOff */
+    AddDefaultZone(s, 18, 64, 0x0109);          /* parameters protections */
 }
 
 static int SaveState(State *s)
@@ -483,6 +489,24 @@ static int Impl_ReadBlocData(uint8_t idDongle, uint8_t **dataPtrOut, uint32_t *d
     (void)timeOutSessionSec;
     if (!SessionReady(idDongle)) return 0;
     if (!HasAddress(&g_state, addressDest)) { g_lastError = ErrorAddressAlarmSystemUnknow; return 0; }
+    if (idZone == 0xFFFF || idZone == 0xFFFD) {
+        /* All (65535) / AllPlug (65533): every zone of the device, one after the other. */
+        uint32_t total = 0;
+        for (int i = 0; i < g_state.nzones; i++)
+            if (memcmp(g_state.zones[i].address, addressDest, 3) == 0) total += g_state.zones[i].length;
+        free(g_readBuffer);
+        g_readBuffer = malloc(total > 0 ? total : 1);
+        uint32_t at = 0;
+        for (int i = 0; i < g_state.nzones; i++)
+            if (memcmp(g_state.zones[i].address, addressDest, 3) == 0) {
+                memcpy(g_readBuffer + at, g_state.zones[i].data, g_state.zones[i].length);
+                at += g_state.zones[i].length;
+            }
+        *dataPtrOut = g_readBuffer;
+        *dataSizeOut = total;
+        g_lastError = NoError;
+        return 1;
+    }
     Zone *zone = FindZone(&g_state, addressDest, idZone);
     if (zone == NULL) { g_lastError = ErrorIdMemoryAreaUnknow; return 0; }
     /* The block stays owned by the library until the next read. */

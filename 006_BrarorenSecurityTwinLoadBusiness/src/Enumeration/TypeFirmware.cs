@@ -8,6 +8,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         Unknown = -1,
         Principal = 0,
         Radio = 1,
-        Video = 2
+        Video = 2,
+        // The firmware kinds FirmwareService writes to the kernel and product areas.
+        KERNEL = 3,
+        PRODUCT = 4,
+        PRODUCT_KERNEL = 5
     }
 }
