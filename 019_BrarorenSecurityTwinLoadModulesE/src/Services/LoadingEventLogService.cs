@@ -1,14 +1,10 @@
 using System;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem.Channel;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Core.Services.ModuleManager;
-using Braroren.Security.TwinLoad.Infrastructure.Messenger.MessengerEvent;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
-using Braroren.Security.TwinLoad.Infrastructure.Services.OptionsService;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.EventLog.ViewModels;
 using Braroren.Security.TwinLoad.Modules.EventLog.Views;
@@ -226,9 +222,9 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.Services
             var eventLog = m_EventLogService == null ? null : m_EventLogService.GetEventLog(m_AddressInova);
 
             // A dialog is shown only when the log is missing, or when it is not yet loaded and the
-            // link is Idle or Ping. A loaded log, or an unloaded one while the link is in any
+            // link is Disconnected or Connecting. A loaded log, or an unloaded one while the link is in any
             // other state, goes straight to the callback with no loading.
-            if (eventLog == null || (!eventLog.Loaded && (m_CommunicationService.State == CommunicationState.Idle || m_CommunicationService.State == CommunicationState.Ping)))
+            if (eventLog == null || (!eventLog.Loaded && (m_CommunicationService.State == CommunicationState.Disconnected || m_CommunicationService.State == CommunicationState.Connecting)))
             {
                 // The override names must match the EventLogLoadingViewModel constructor parameter
                 // names exactly, or Unity fails to resolve them.
@@ -246,10 +242,10 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.Services
                             eventLogLoadingViewModel = null;
                         }
 
-                        // Cancel and ServiceCommandError both lead to the retry question, and the
+                        // Cancel and Error both lead to the retry question, and the
                         // callback is then not called here. It runs only after a later dialog ends
                         // with some other result, or when the log needs no dialog.
-                        if (result == CustomDialogResult.Cancel || result == CustomDialogResult.ServiceCommandError)
+                        if (result == CustomDialogResult.Cancel || result == CustomDialogResult.Error)
                         {
                             m_DialogService.ShowYesNo(EventLogResources.LoadingEventLog,
                                EventLogResources.LoadingEventLogWithErrors, OnLoadingWithErrors);
@@ -279,16 +275,16 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.Services
         /// <param name="result">The dialog result.</param>
         private void OnLoadingWithErrors(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.Retry)
+            if (result == CustomDialogResult.Yes)
             {
-                // Retry reruns the public overload with the stored arguments, so loading is true
+                // Yes (retry) reruns the public overload with the stored arguments, so loading is true
                 // again. Each retry that fails or is cancelled asks the same question again, with
                 // no limit on the number of attempts.
                 LoadEventLog(m_Type, m_AddressInova, m_RefCode, m_Callback);
             }
             else
             {
-                // Any answer other than Retry reopens the dialog with loading false, so the log is
+                // Any answer other than Yes reopens the dialog with loading false, so the log is
                 // viewed without a device read. If that dialog is also cancelled or fails, the
                 // Yes/No question comes back.
                 ConsultEventLog(m_Type, m_AddressInova, m_RefCode, m_Callback);

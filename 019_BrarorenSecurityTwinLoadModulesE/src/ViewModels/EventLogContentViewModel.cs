@@ -14,7 +14,6 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
     using Braroren.Security.TwinLoad.Core.ViewModels.EventLog;
     using Braroren.Security.TwinLoad.Infrastructure.Enums;
     using Braroren.Security.TwinLoad.Infrastructure.Events;
-    using Braroren.Security.TwinLoad.Infrastructure.Logger;
     using Braroren.Security.TwinLoad.Localization;
     using Braroren.Security.TwinLoad.Modules.EventLog.Services;
 
@@ -291,15 +290,15 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
                 switch (this.m_CurrentEventLogSynthesisViewModel.Validity)
                 {
                     case ValidityEventLog.Valid:
-                        // A valid log that is not marked as loaded is shown as Undone rather than
-                        // Done.
+                        // A valid log that is not marked as loaded is shown as NotLoaded rather than
+                        // Loaded.
                         if (this.m_CurrentEventLogSynthesisViewModel.Loaded)
                         {
-                            this.Loading = LoadingDevice.Done;
+                            this.Loading = LoadingDevice.Loaded;
                         }
                         else
                         {
-                            this.Loading = LoadingDevice.Undone;
+                            this.Loading = LoadingDevice.NotLoaded;
                         }
 
                         if (this.Items != null)

@@ -119,7 +119,7 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
                 try
                 {
                         var isAlarmSystemDeviceSelected = m_TypeDeviceSelected == TypeDevice.AlarmSystem;
-                        var isTransmittorDeviceSelected = m_TypeDeviceSelected == TypeDevice.Transmittor;
+                        var isTransmittorDeviceSelected = m_TypeDeviceSelected == TypeDevice.TT;
                         if (isAlarmSystemDeviceSelected || isTransmittorDeviceSelected)
                         {
                             // If loading is true, the log is read from the device. Otherwise the

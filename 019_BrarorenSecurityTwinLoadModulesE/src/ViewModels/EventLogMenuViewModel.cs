@@ -188,13 +188,13 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
         /// <summary> Navigates to the default view. </summary>
         private void NavigateToDefaultView()
         {
-            // Selects the first Device node, which is the alarm panel node when one exists.
-            // Transmitter nodes are DeviceToAdd and are never picked here.
+            // Selects the first AlarmSystem node, which is the alarm panel node when one exists.
+            // Transmitter nodes are Transmittor and are never picked here.
             if (this.FoundDevices != null && this.FoundDevices.Count > 0)
             {
                 var deviceSelected = this.FoundDevices
                     .FirstOrDefault(
-                        d => d.Category == TreeViewNodeCategory.Device);
+                        d => d.Category == TreeViewNodeCategory.AlarmSystem);
 
                 if (deviceSelected != null)
                 {
@@ -255,9 +255,9 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
                     }
                 }
 
-                // Example: InovaId "12", type Transmittor and ref code 5 give
-                // "EventLogContentView?addressinova=12&devicetype=Transmittor&devicerefcode=5".
-                var devicesNodes = CreateDevicesNodes(areaTransmitters, TreeViewNodeCategory.DeviceToAdd, TypeDevice.Transmittor, "EventLogContentView?addressinova={0}&devicetype={1}&devicerefcode={2}");
+                // Example: InovaId "12", type TT and ref code 5 give
+                // "EventLogContentView?addressinova=12&devicetype=TT&devicerefcode=5".
+                var devicesNodes = CreateDevicesNodes(areaTransmitters, TreeViewNodeCategory.Transmittor, TypeDevice.TT, "EventLogContentView?addressinova={0}&devicetype={1}&devicerefcode={2}");
                 if (devicesNodes != null && devicesNodes.Count > 0)
                 {
                     devicesNodes.ToList().ForEach(links.Add);
@@ -284,7 +284,7 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
             // Index -1 marks the panel node. Its DeviceId comes from the field m_AlarmSystemFound,
             // not from the parameter, and the two are the same object when called from
             // CreateHierarchicalNavigationLinks.
-            return new HierarchicalNavigationLink(this.GetPersonnalizedName(TreeViewNodeCategory.Device, -1), alarmSystemLink, TreeViewNodeCategory.Device, -1, false) { DeviceId = m_AlarmSystemFound.AddressInova };
+            return new HierarchicalNavigationLink(this.GetPersonnalizedName(TreeViewNodeCategory.AlarmSystem, -1), alarmSystemLink, TreeViewNodeCategory.AlarmSystem, -1, false) { DeviceId = m_AlarmSystemFound.AddressInova };
         }
 
         /// <summary> Creates the devices nodes. </summary>
@@ -325,7 +325,7 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
         private string GetPersonnalizedName(TreeViewNodeCategory category, int deviceIndex)
         {
             // Returns an empty string when the current alarm system is not an
-            // IAlarmSystemDeviceBo. Categories other than Device and DeviceToAdd also get an empty
+            // IAlarmSystemDeviceBo. Categories other than AlarmSystem and Transmittor also get an empty
             // string.
             string name = string.Empty;
             var alarmSystem = m_ConfigurationService.CurrentAlarmSystem as IAlarmSystemDeviceBo;
@@ -333,10 +333,10 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
             {
                 switch (category)
                 {
-                    case TreeViewNodeCategory.Device:
+                    case TreeViewNodeCategory.AlarmSystem:
                         name = alarmSystem.NameAlarmSystem;
                         break;
-                    case TreeViewNodeCategory.DeviceToAdd:
+                    case TreeViewNodeCategory.Transmittor:
                         name = alarmSystem.GetNameTransmittor(deviceIndex);
                         break;
                 }
@@ -381,15 +381,15 @@ namespace Braroren.Security.TwinLoad.Modules.EventLog.ViewModels
             // constructor are left unchanged.
             switch (category.Category)
             {
-                case TreeViewNodeCategory.Device:
+                case TreeViewNodeCategory.AlarmSystem:
                     category.DefaultName = LocalizationStrings.AlarmSystem;
                     break;
 
-                case TreeViewNodeCategory.DevicesToAdd:
+                case TreeViewNodeCategory.Transmittors:
                     category.DefaultName = LocalizationStrings.Transmittors;
                     break;
 
-                case TreeViewNodeCategory.DeviceToAdd:
+                case TreeViewNodeCategory.Transmittor:
                     // The number is formatted with the invariant culture, so the digits stay the
                     // same whatever language is selected.
                     category.DefaultName = LocalizationStrings.Transmittor + ' ' + category.DeviceNumber.ToString(CultureInfo.InvariantCulture);
