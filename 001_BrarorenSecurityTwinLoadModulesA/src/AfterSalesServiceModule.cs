@@ -6,7 +6,6 @@ using System.Security;
 using System.Windows;
 using System.Windows.Controls;
 using Braroren.Security.TwinLoad.Controls.Launching;
-using Braroren.Security.TwinLoad.Core.Interfaces;
 using Braroren.Security.TwinLoad.Core.Services;
 using Braroren.Security.TwinLoad.Core.Services.EventLog;
 using Braroren.Security.TwinLoad.Core.Views;
@@ -19,12 +18,9 @@ using Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Command;
 using Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Detector;
 using Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Plug;
 using Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Transmittor;
-using Braroren.Security.TwinLoad.Services.Interfaces;
-using Braroren.Security.TwinLoad.Services.Interfaces.Converters;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.UnityExtensions.Modularity;
 using Microsoft.Practices.Unity;
 
 namespace Braroren.Security.TwinLoad.Modules.AfterSalesService

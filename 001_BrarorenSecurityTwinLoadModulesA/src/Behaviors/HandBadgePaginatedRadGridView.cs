@@ -122,7 +122,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Behaviors
                 {
                     // Compares only with the previous row, so equal days that are not adjacent get
                     // different groups.
-                    if (DateTimeHelper.IsTheSameDay(handBadgeSynthesisItem.Date, handBadgeSynthesisItemsList[index-1].Date))
+                    if (DateTimeHelper.IsTheSameDay(handBadgeSynthesisItem.Date.GetValueOrDefault(), handBadgeSynthesisItemsList[index-1].Date.GetValueOrDefault()))
                     {
                         // Same day, so same group
                         handBadgeSynthesisItem.GroupIndex = handBadgeSynthesisItemsList[index - 1].GroupIndex;

@@ -8,7 +8,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Core.Services;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
-using Braroren.Security.TwinLoad.Infrastructure.Services.Navigation;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels;
 
@@ -123,13 +122,13 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Services
             // Check memory areas
             var memoryAreaBos = m_AfterSalesServiceService?.GetAfterSalesServiceMemoryAreas(m_Type, m_AddressInova);
             // If memory areas are already loaded, or if the device is not connected
-            if (null != memoryAreaBos && 0 != memoryAreaBos.Count && (memoryAreaBos.All(x => x.Loaded) || (m_CommunicationService.State != CommunicationState.Connected && m_CommunicationService.State != CommunicationState.Online)))
+            if (null != memoryAreaBos && 0 != memoryAreaBos.Count && (memoryAreaBos.All(x => x.Loaded) || m_CommunicationService.State != CommunicationState.Connected))
             {
                 // Run the next treatement
                 if (null != callback)
                 {
-                    // Skips the dialog when every area is loaded, or when the state is neither
-                    // Connected nor Online, so nothing could be read anyway. A null or empty area
+                    // Skips the dialog when every area is loaded, or when the state is not
+                    // Connected, so nothing could be read anyway. A null or empty area
                     // list always opens the dialog.
                     callback();
                 }
@@ -156,12 +155,12 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Services
 
                                                      // Any other result, such as a cancel, ends the flow
                                                      // without running the callback.
-                                                     if (CustomDialogResult.OK == result && null != callback)
+                                                     if (CustomDialogResult.Ok == result && null != callback)
                                                      {
                                                          // Run the next treatement
                                                          callback();
                                                      }
-                                                     else if (CustomDialogResult.Errors == result)
+                                                     else if (CustomDialogResult.Error == result)
                                                      {
                                                          // Yes goes back through the public load, No goes to
                                                          // the cached consult; see OnLoadingWithErrors.

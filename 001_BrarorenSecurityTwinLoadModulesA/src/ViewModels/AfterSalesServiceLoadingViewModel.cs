@@ -106,16 +106,16 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
 
                 try
                 {
-                    // Only the listed device types trigger a read; any other type falls through
-                    // without a call and the launch ends as a success.
+                    // Only the device types of the after-sales screens trigger a read; any other
+                    // type falls through without a call and the launch ends as a success.
                     switch (m_TypeDeviceSelected)
                     {
-                        case TypeDevice.TypeDevice700:
-                        case TypeDevice.TypeDevice800:
-                        case TypeDevice.TypeDevice900:
-                        case TypeDevice.TypeFtss300:
-                        case TypeDevice.TypeFtss700:
-                        case TypeDevice.TypeFtss800:
+                        case TypeDevice.AlarmSystem:
+                        case TypeDevice.Plug:
+                        case TypeDevice.Command:
+                        case TypeDevice.Detector:
+                        case TypeDevice.Alarm:
+                        case TypeDevice.TT:
                             // m_Loading selects between loading the memory areas and only viewing
                             // them; both get the same arguments.
                             if (m_Loading)

@@ -175,7 +175,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
                     var deviceRefCode = m_AlarmSystemFound.PlugDevices.First().RefCode;
                     var plugUrl = string.Format(CultureInfo.CurrentCulture, "AfterSalesServicePlugView?addressinova={0}&devicerefcode={1}", deviceId, deviceRefCode);
                     var inputCardNavigationRequest = new NavigationLink("MainConfigurationRegion", plugUrl);
-                    var plugNode = new HierarchicalNavigationLink(GetPlugNavigationName(), inputCardNavigationRequest, TreeViewNodeCategory.InputCardModule, viewOnly: false)
+                    var plugNode = new HierarchicalNavigationLink(GetPlugNavigationName(), inputCardNavigationRequest, TreeViewNodeCategory.Plug, false, string.Empty)
                     {
                         DeviceId = deviceId,
                         ModuleName = "AfterSalesServiceModule"
@@ -236,7 +236,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
             // "DeviceSynthesisView?treeviewnodecategory=Detectors&installationid=<guid>&ModuleName=AfterSalesServiceModule".
             var commandsUrl = string.Format(CultureInfo.CurrentCulture, pageUrls, treeViewNodeCategory, m_InstallationId);
             var commandsNavigationRequest = new NavigationLink("MainConfigurationRegion", commandsUrl);
-            var commandsNode = new HierarchicalNavigationLink(treeViewNodeCategory.ToString(), commandsNavigationRequest, treeViewNodeCategory, viewOnly: false);
+            var commandsNode = new HierarchicalNavigationLink(treeViewNodeCategory.ToString(), commandsNavigationRequest, treeViewNodeCategory, false, string.Empty);
             foreach (var alarmSystemLearnedDevice in devices)
             {
                 // m_InstallationId is passed as a fourth argument, but the child URL templates use
@@ -302,16 +302,15 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
 
         private bool CheckIfIsConnectedMode()
         {
-            // A defined communication type is required. The state test is an "or" of two
-            // inequalities against different values, so it holds for any state.
-            return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.Undefined && (m_CommunicationService.State != CommunicationState.Connected || m_CommunicationService.State != CommunicationState.Busy);
+            // A defined communication type and an open connection are required.
+            return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None && m_CommunicationService.State == CommunicationState.Connected;
         }
 
         private HierarchicalNavigationLink CreateInstallationNode(string installationName)
         {
             var installationUrl = string.Format(CultureInfo.CurrentCulture, "InstallationSynthesisView?installationid={0}", m_InstallationId);
             var installationNavigationRequest = new NavigationLink("MainConfigurationRegion", installationUrl);
-            var installationNode = new HierarchicalNavigationLink(installationName, installationNavigationRequest, TreeViewNodeCategory.Installation, viewOnly: false) { ModuleName = "AfterSalesServiceModule" };
+            var installationNode = new HierarchicalNavigationLink(installationName, installationNavigationRequest, TreeViewNodeCategory.Installation, false, string.Empty) { ModuleName = "AfterSalesServiceModule" };
             return installationNode;
         }
 
@@ -405,15 +404,15 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
                 case TreeViewNodeCategory.InputCard:
                     category.DefaultName = LocalizationStrings.InputCard;
                     break;
-                case TreeViewNodeCategory.InputCardModule:
+                case TreeViewNodeCategory.Plug:
                     // The plug name is rebuilt from the current connection flags, so it follows
                     // the current alarm system rather than the flags at build time.
                     category.DefaultName = GetPlugNavigationName();
                     break;
-                case TreeViewNodeCategory.RadioRelayReceptorRfBody:
+                case TreeViewNodeCategory.GenericTransceivers:
                     category.DefaultName = LocalizationStrings.RadioRelaysAndReceptors;
                     break;
-                case TreeViewNodeCategory.ServiceCodesHandbadge:
+                case TreeViewNodeCategory.ServiceCodeHandbadge:
                     category.DefaultName = LocalizationStrings.ServiceCodesHandbadge + " " + category.DeviceNumber.ToString(CultureInfo.InvariantCulture);
                     break;
             }
@@ -472,7 +471,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
                     case TreeViewNodeCategory.Transmittor:
                         personnalizedName = alarmSystem.GetNameTransmittor(deviceIndex);
                         break;
-                    case TreeViewNodeCategory.ServiceCodesHandbadge:
+                    case TreeViewNodeCategory.ServiceCodeHandbadge:
                         personnalizedName = LocalizationStrings.ServiceCodesHandbadge + " " + deviceIndex.ToString(CultureInfo.InvariantCulture);
                         break;
                 }
@@ -487,6 +486,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
             if (m_DeviceNavigationRequestToken != null)
             {
                 EventAggregator.GetEvent<DeviceNavigationRequestEvent>().Unsubscribe(m_DeviceNavigationRequestToken);
+                m_DeviceNavigationRequestToken = null;
             }
         }
 
@@ -522,9 +522,11 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
                 }
             }
 
-            // A new subscription is made on every navigation and the token is overwritten. Cleanup
-            // unsubscribes only the last token.
-            m_DeviceNavigationRequestToken = EventAggregator.GetEvent<DeviceNavigationRequestEvent>().Subscribe(OnDeviceNavigationRequestEvent);
+            // Subscribed once; Cleanup unsubscribes the token.
+            if (m_DeviceNavigationRequestToken == null)
+            {
+                m_DeviceNavigationRequestToken = EventAggregator.GetEvent<DeviceNavigationRequestEvent>().Subscribe(OnDeviceNavigationRequestEvent);
+            }
         }
 
         private void OnDeviceNavigationRequestEvent(Tuple<int, string> obj)
@@ -566,11 +568,9 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
         {
             foreach (var child in parent)
             {
-                // Two ids match when they agree from the second character on, so the first
-                // character is ignored. For example, "A1234" and "B1234" select the same node. The
-                // category must match too, because several nodes can share one DeviceId: the
+                // The category must match too, because several nodes can share one DeviceId: the
                 // control unit node and its plug node both carry the control unit address.
-                if (child.DeviceId != null && inovaId != null && child.DeviceId.Substring(1, child.DeviceId.Length - 1) == inovaId.Substring(1, inovaId.Length - 1) && child.Category == category)
+                if (child.DeviceId != null && inovaId != null && child.DeviceId == inovaId && child.Category == category)
                 {
                     return child;
                 }

@@ -75,12 +75,9 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
         {
             get
             {
-                // The bracketed condition is true only when State equals two different values at
-                // once, so it is never true. The result depends only on the service being set and
-                // Type not being None.
+                // A communication type is set and the communication is not disconnected.
                 return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None &&
-                       !(m_CommunicationService.State == CommunicationState.NotInitialized &&
-                         m_CommunicationService.State == CommunicationState.NotConnected);
+                       m_CommunicationService.State != CommunicationState.Disconnected;
             }
         }
 
@@ -115,7 +112,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
         protected string m_AddressInovaSelected;
         protected int m_DeviceRefCodeSelected;
         /// <summary>
-        /// -1 when the device type takes no index, that is ModuleIntelligentSocket and Tester.
+        /// -1 when the device type takes no index, that is Plug and Tester.
         /// </summary>
         protected int m_DeviceIndexSelected;
 
@@ -325,7 +322,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
                 else
                     m_DeviceRefCodeSelected = 0;
 
-                if (m_TypeDeviceSelected != TypeDevice.ModuleIntelligentSocket && m_TypeDeviceSelected != TypeDevice.Tester)
+                if (m_TypeDeviceSelected != TypeDevice.Plug && m_TypeDeviceSelected != TypeDevice.Tester)
                 {
                     string deviceIndex = navigationContext.Parameters["deviceindex"];
                     m_DeviceIndexSelected = Convert.ToInt32(deviceIndex);

@@ -23,10 +23,10 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
         {
             get
             {
-                // As in CommonDeviceViewModel, the State condition can never be true. Only the
-                // service being set and a Type other than None decide the result.
+                // As in CommonDeviceViewModel: a communication type is set and the communication
+                // is not disconnected.
                 return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None &&
-                       !(m_CommunicationService.State == CommunicationState.NotInitialized && m_CommunicationService.State == CommunicationState.NotConnected);
+                       m_CommunicationService.State != CommunicationState.Disconnected;
             }
         }
 

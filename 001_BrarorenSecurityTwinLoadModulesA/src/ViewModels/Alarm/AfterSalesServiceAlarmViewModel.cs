@@ -48,7 +48,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Alarm
 
 
         /// <summary>
-        /// A null memory area sets the state to InError and adds no rows. Initialize only appends,
+        /// A null memory area sets the state to Error and adds no rows. Initialize only appends,
         /// so each call on the same instance adds another full set of rows.
         /// </summary>
         public void Initialize(MemoryAreaAlarmAfterSalesService302Bo memoryArea)
@@ -58,7 +58,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Alarm
             {
                 // An area that exists but was not read shows as NotLoaded, and SetConnectionMode
                 // below then disables all its rows.
-                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.LoadFromRead : LoadingDevice.NotLoaded;
+                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.Loaded : LoadingDevice.NotLoaded;
                 //Init  counterOperationDays                
                 var title = AfterSalesServiceResources.CounterOperationDays;
                 // Counters are formatted with the invariant culture, so the digits do not change
@@ -117,7 +117,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Alarm
             }
             else
             {
-                LoadingMemoryArea = LoadingDevice.InError;
+                LoadingMemoryArea = LoadingDevice.Error;
             }
         }
 

@@ -64,7 +64,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Alarm
             if (m_MemoryAreasObtained != null)
             {
                 // Takes the first area of type 302. A missing area gives null, which Initialize
-                // turns into the InError state.
+                // turns into the Error state.
                 var mContentMemoryArea302 = m_MemoryAreasObtained.FirstOrDefault(x => x is MemoryAreaAlarmAfterSalesService302Bo) as MemoryAreaAlarmAfterSalesService302Bo;
                 // Each load builds a fresh child, because Initialize appends rows and would
                 // duplicate them if run on a reused instance.

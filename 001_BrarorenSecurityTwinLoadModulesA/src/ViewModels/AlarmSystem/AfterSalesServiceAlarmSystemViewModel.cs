@@ -6,7 +6,6 @@ using Braroren.Security.TwinLoad.Localization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Braroren.Security.TwinLoad.Infrastructure.Constants;
 
 namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmSystem
 {
@@ -59,13 +58,13 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
             // entries.
             if (this.m_MemoryArea == null)
             {
-                this.LoadingMemoryArea = LoadingDevice.NotValid;
+                this.LoadingMemoryArea = LoadingDevice.CardNoSet;
                 return;
             }
 
-            // A memory area that is present but not yet read from the device shows as in progress
+            // A memory area that is present but not yet read from the device shows as not loaded
             // rather than ready. The counter rows are still built from its current values.
-            this.LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.Ready : LoadingDevice.InProgress;
+            this.LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.Loaded : LoadingDevice.NotLoaded;
 
             #region Counter days
             var title = AfterSalesServiceResources.CounterDays;

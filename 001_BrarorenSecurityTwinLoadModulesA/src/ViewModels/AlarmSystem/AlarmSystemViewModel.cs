@@ -5,7 +5,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Helpers.Threading;
-using Braroren.Security.TwinLoad.Infrastructure.Constants;
 using Braroren.Security.TwinLoad.Modules.AfterSalesService.Services;
 using Microsoft.Practices.Unity;
 using System.Linq;

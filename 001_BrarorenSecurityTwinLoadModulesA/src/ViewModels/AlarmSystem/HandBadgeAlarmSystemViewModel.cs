@@ -27,14 +27,12 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
 
     using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Common;
-    using Braroren.Security.TwinLoad.ViewModels.EventLog;
     using Braroren.Security.TwinLoad.Infrastructure.Enums;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
     using Braroren.Security.TwinLoad.Helpers.DateTime;
     using Braroren.Security.TwinLoad.Localization;
     using Braroren.Security.TwinLoad.Infrastructure;
     using Braroren.Security.TwinLoad.Core.ViewModels.Dialog;
-    using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Managers.Well_Known.Labels_Definition;
 
     #endregion
 
@@ -83,8 +81,8 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
         #region Initialize methods
 
         /// <summary>
-        /// A null memory area is reported as TIMEOUT and leaves Items untouched. An area that
-        /// failed to load is reported as FAIL, but its items are still listed.
+        /// A null memory area is reported as CardNoSet and leaves Items untouched. An area that
+        /// failed to load is reported as Error, but its items are still listed.
         /// </summary>
         public void Initialize(MemoryAreaAlarmSystemHandBadge000Bo memoryArea)
         {
@@ -92,7 +90,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
 
             if (m_MemoryArea != null)
             {
-                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.SUCCESS : LoadingDevice.FAIL;
+                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.Loaded : LoadingDevice.Error;
 
                 // Items is null after Cleanup, so it is cleared only if present. It is recreated
                 // below before filling.
@@ -121,7 +119,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
                 }
             }
             else
-                LoadingMemoryArea = LoadingDevice.TIMEOUT;
+                LoadingMemoryArea = LoadingDevice.CardNoSet;
         }
 
         /// <summary>
@@ -195,7 +193,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
             {
                 if (i > 0)
                 {
-                    if (DateTimeHelper.IsTheSameDay(item.Date, Items[i-1].Date))
+                    if (DateTimeHelper.IsTheSameDay(item.Date.GetValueOrDefault(), Items[i-1].Date.GetValueOrDefault()))
                         item.GroupIndex = Items[i-1].GroupIndex;
                     else
                         item.GroupIndex = i;

@@ -66,7 +66,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
         #region Initialize methods
 
         /// <summary>
-        /// A null area is reported as TIMEOUT. An area that failed to load is reported as FAIL but
+        /// A null area is reported as CardNoSet. An area that failed to load is reported as Error but
         /// still lists its items. Rows keep the order of the memory area's list, with no sorting
         /// and no grouping.
         /// </summary>
@@ -75,7 +75,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
             m_MemoryArea = memoryArea;
             if (m_MemoryArea != null)
             {
-                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.SUCCESS : LoadingDevice.FAIL;
+                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.Loaded : LoadingDevice.Error;
 
                 // Items is null after Cleanup, so it is cleared only if present and recreated
                 // below before filling.
@@ -99,7 +99,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.AlarmS
                 }
             }
             else
-                LoadingMemoryArea = LoadingDevice.TIMEOUT;
+                LoadingMemoryArea = LoadingDevice.CardNoSet;
         }
         
         #endregion

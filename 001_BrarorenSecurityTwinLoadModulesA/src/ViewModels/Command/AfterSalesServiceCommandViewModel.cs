@@ -74,7 +74,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Comman
             {
                 // Loaded false still builds all rows below, but SetConnectionMode then disables
                 // them.
-                LoadingMemoryArea = m_MemoryArea.Loaded ? Infrastructure.Enums.LoadingDevice.LoadingSucceed : Infrastructure.Enums.LoadingDevice.NotRead;
+                LoadingMemoryArea = m_MemoryArea.Loaded ? Infrastructure.Enums.LoadingDevice.Loaded : Infrastructure.Enums.LoadingDevice.NotLoaded;
 
                 #region Create Parameters Counter Operation Days
                 // Create counter operation days parameter

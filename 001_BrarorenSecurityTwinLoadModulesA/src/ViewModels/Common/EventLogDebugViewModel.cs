@@ -122,9 +122,9 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Common
             {
                 switch (m_CurrentEventLogSynthesisViewModel.Validity)
                 {
-                    case ValidityEventLog.Success:
+                    case ValidityEventLog.Valid:
                         // Success with nothing loaded is shown as not read rather than failed.
-                        LoadingMemoryArea = m_CurrentEventLogSynthesisViewModel.Loaded ? LoadingDevice.LoadingSucceed : LoadingDevice.NotRead;
+                        LoadingMemoryArea = m_CurrentEventLogSynthesisViewModel.Loaded ? LoadingDevice.Loaded : LoadingDevice.NotLoaded;
                         if (Items != null)
                         {
                             // Cleared even when the new result has no items, so stale rows from a
@@ -148,7 +148,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Common
                         }
                         break;
                     case ValidityEventLog.Failed:
-                        LoadingMemoryArea = LoadingDevice.ReadingFailed;
+                        LoadingMemoryArea = LoadingDevice.Error;
                         break;
                     case ValidityEventLog.CardNoSet:
                         LoadingMemoryArea = LoadingDevice.CardNoSet;
@@ -159,9 +159,9 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Common
             // If no result found
             if (m_CurrentEventLogSynthesisViewModel == null || !m_CurrentEventLogSynthesisViewModel.Loaded)
             {
-                // Only a state still at NotStarted is replaced; a state set above, such as
-                // ReadingFailed, is kept.
-                if (LoadingMemoryArea == LoadingDevice.NotStarted)
+                // Only a state still at None is replaced; a state set above, such as
+                // Error, is kept.
+                if (LoadingMemoryArea == LoadingDevice.None)
                 {
                     LoadingMemoryArea = LoadingDevice.CardNoSet;
                 }
@@ -206,7 +206,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Common
             {
                 // Compared only with the previous item, so the same day appearing again later
                 // starts a new group.
-                if ((index > 0) && DateTimeHelper.IsTheSameDay(item.Date, Items[index - 1].Date))
+                if ((index > 0) && DateTimeHelper.IsTheSameDay(item.Date.GetValueOrDefault(), Items[index - 1].Date.GetValueOrDefault()))
                 {
                     item.GroupIndex = Items[index - 1].GroupIndex;
                 }

@@ -73,9 +73,9 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Detect
 
             if (this.m_MemoryArea != null)
             {
-                // An area that exists but is not yet read from the device is shown as Initialized,
-                // not MemoryAreaLoaded. SetConnectionMode then keeps all entries disabled.
-                this.LoadingMemoryArea = this.m_MemoryArea.Loaded ? LoadingDevice.MemoryAreaLoaded : LoadingDevice.Initialized;
+                // An area that exists but is not yet read from the device is shown as NotLoaded,
+                // not Loaded. SetConnectionMode then keeps all entries disabled.
+                this.LoadingMemoryArea = this.m_MemoryArea.Loaded ? LoadingDevice.Loaded : LoadingDevice.NotLoaded;
                 
                 // titleAfter is one variable reused for every entry, and every lambda captures
                 // that variable, not its value. A lambda run after a later assignment sees the
@@ -243,7 +243,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Detect
             {
                 // No entries are created on this path, so the counter fields stay null and the
                 // lists stay empty.
-                this.LoadingMemoryArea = LoadingDevice.Empty;
+                this.LoadingMemoryArea = LoadingDevice.CardNoSet;
             }
         }
 

@@ -63,7 +63,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Detect
         /// <param name="loadingService"></param>
         /// <param name="afterSalesServiceService"></param>
         public DetectorViewModel(ICommunicationService communicationService, ILoadingService loadingService, IAfterSalesServiceService afterSalesServiceService)
-            : base(communicationService, loadingService, afterSalesServiceService, TypeDevice.AfterSalesServiceDetector)
+            : base(communicationService, loadingService, afterSalesServiceService, TypeDevice.Detector)
         {
         }
         #endregion

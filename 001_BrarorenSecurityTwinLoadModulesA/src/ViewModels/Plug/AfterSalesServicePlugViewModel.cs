@@ -113,8 +113,8 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Plug
             if (m_MemoryArea != null)
             {
                 // The loading state mirrors the area's own Loaded flag, so an area that is present
-                // but not yet read shows as in progress rather than as an error.
-                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.Success : LoadingDevice.InProgress;
+                // but not yet read shows as not loaded rather than as an error.
+                LoadingMemoryArea = m_MemoryArea.Loaded ? LoadingDevice.Loaded : LoadingDevice.NotLoaded;
 
                 //CounterPowerOnReset
                 string title               = AfterSalesServiceResources.CounterPowerOnReset;

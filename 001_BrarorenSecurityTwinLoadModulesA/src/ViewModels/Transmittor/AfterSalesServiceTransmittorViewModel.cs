@@ -60,7 +60,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Transm
         #region Methods
 
         /// <summary>
-        /// A null area gives NotAvailable and no items. Items are appended on each call without
+        /// A null area gives CardNoSet and no items. Items are appended on each call without
         /// clearing, so calling this twice would list every counter twice.
         /// </summary>
         public void Initialize(MemoryAreaTransmittorAfterSalesService205Bo memoryArea)
@@ -207,7 +207,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Transm
             }
             else
             {
-                LoadingMemoryArea = LoadingDevice.NotAvailable;
+                LoadingMemoryArea = LoadingDevice.CardNoSet;
             }
         }
 

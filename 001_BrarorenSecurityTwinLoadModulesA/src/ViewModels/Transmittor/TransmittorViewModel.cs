@@ -10,11 +10,8 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Transm
     using Business.Services.ServicesContract.BusinessObject;
     using Helpers.Threading;
     using Services;
-    using Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.FieldUnit;
     using Business.Services.ServicesContract.Enumeration;
-    using DeviceServices.Services;
     using ViewModels.Common;
-    using Common = Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Common;
     using Transmittor = Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Transmittor;
     using Business.CompositeServices.CompositeServicesContract;
 
@@ -104,7 +101,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Transm
             ILoadingService loadingService,
             IAfterSalesServiceService afterSalesServiceService
             )
-            : base(communicationService, loadingService, afterSalesServiceService, TypeDevice.Transmittor)
+            : base(communicationService, loadingService, afterSalesServiceService, TypeDevice.TT)
         {
         }
 

@@ -1,0 +1,26 @@
+using System.Windows.Controls;
+
+using Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Detector;
+
+namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Detector
+{
+    /// <summary>
+    /// Interaction logic for DetectorView.
+    /// </summary>
+    public partial class DetectorView : UserControl
+    {
+        public DetectorView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Builds the XAML first, then binds the view model.
+        /// </summary>
+        public DetectorView(DetectorViewModel viewModel)
+            : this()
+        {
+            this.DataContext = viewModel;
+        }
+    }
+}

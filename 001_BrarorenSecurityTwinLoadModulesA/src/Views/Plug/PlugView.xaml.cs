@@ -1,0 +1,26 @@
+using System.Windows.Controls;
+
+using Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Plug;
+
+namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Plug
+{
+    /// <summary>
+    /// Interaction logic for PlugView.
+    /// </summary>
+    public partial class PlugView : UserControl
+    {
+        public PlugView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Builds the XAML first, then binds the view model.
+        /// </summary>
+        public PlugView(PlugViewModel viewModel)
+            : this()
+        {
+            this.DataContext = viewModel;
+        }
+    }
+}
