@@ -196,7 +196,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 string.Empty,
                 false);
 
-            DialogService.ShowModuleDialog(LocalizationStrings.AddDistantInstallation, path);
+            DialogService.ShowModuleDialog(LocalizationStrings.AddDistantInstallation, path, null);
         }
 
         /// <summary>

@@ -134,7 +134,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     AlarmsSystemDiscovered.PartialLocalSerialNumber,
                     true);
 
-                DialogService.ShowModuleDialog(LocalizationStrings.AddInstallation, path);
+                DialogService.ShowModuleDialog(LocalizationStrings.AddInstallation, path, null);
             }
             else
             {
@@ -146,7 +146,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     AlarmsSystemDiscovered.InstallationId,
                     false);
 
-                DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, path);
+                DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, path, null);
             }
         }
 

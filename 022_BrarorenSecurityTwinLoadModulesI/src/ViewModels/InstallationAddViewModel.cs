@@ -432,28 +432,28 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 sbMessage.Append("• ");
                 switch (session.Code)
                 {
-                    case CommunicationSessionCode.WrongAccessCode:
+                    case CommunicationSessionCode.IncorrectCode:
                         sbMessage.AppendLine(LocalizationStrings.IncorrectCode);
                         break;
-                    case CommunicationSessionCode.InstallationAlreadyConnected:
+                    case CommunicationSessionCode.ConnectionAlreadyOpened:
                         sbMessage.AppendLine(LocalizationStrings.ConnectionAlreadyOpened);
                         break;
-                    case CommunicationSessionCode.InstallationAccessModeIsWrong:
+                    case CommunicationSessionCode.BadAccessMode:
                         sbMessage.AppendLine(LocalizationStrings.BadAccessMode);
                         break;
-                    case CommunicationSessionCode.InstallationNotFound:
+                    case CommunicationSessionCode.InvalidSerialNumber:
                         sbMessage.AppendLine(LocalizationStrings.BadOrUnknowSerialNumber);
                         break;
-                    case CommunicationSessionCode.InstallationNotCompatible:
+                    case CommunicationSessionCode.ProblemVersion:
                         sbMessage.AppendLine(LocalizationStrings.ErrorProblemVersion);
                         break;
-                    case CommunicationSessionCode.Error:
+                    case CommunicationSessionCode.ErrorConnection:
                         sbMessage.AppendLine(LocalizationStrings.ErrorConnection);
                         break;
-                    case CommunicationSessionCode.ErrorTTDisconnected:
+                    case CommunicationSessionCode.TTDisconnected:
                         sbMessage.AppendLine(LocalizationStrings.ErrorTTDisconnected);
                         break;
-                    case CommunicationSessionCode.NetworkForbidden:
+                    case CommunicationSessionCode.ConnectionNotAllowed:
                         sbMessage.AppendLine(LocalizationStrings.ConnectionNotAllowed);
                         break;
                     case CommunicationSessionCode.OutOfReach:
@@ -648,7 +648,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 message = messageError;
             }
 
-            DialogService.ShowError(LocalizationStrings.AddInstallation, message);
+            DialogService.ShowError(LocalizationStrings.AddInstallation, message, null);
             IsBusy = false;
         }
 
@@ -683,7 +683,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 ThreadingHelper.ExecuteOnUiThread(() =>
                                                       {
                                                           DialogService.CloseDialogByModuleViewModelId(UniqueId);
-                                                          DialogService.ShowError(LocalizationStrings.InstallationDisconnection, LocalizationStrings.ErrorProblemVersion);
+                                                          DialogService.ShowError(LocalizationStrings.InstallationDisconnection, LocalizationStrings.ErrorProblemVersion, null);
                                                       });
             }
         }
@@ -709,19 +709,19 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     // Launch a native procedure
                     if (IsLocalAdding)
                     {
-                        m_connectionSimulationResult = m_ConnectionService.ConnectToNewInstallation(m_InstallationSaved, CommunicationType.Local);
+                        m_connectionSimulationResult = m_ConnectionService.ConnectToNewInstallation(m_InstallationSaved, CommunicationType.Dongle);
                     }
                     else
                     {
-                        m_connectionSimulationResult = m_ConnectionService.ConnectToNewInstallation(m_InstallationSaved, CommunicationType.Distant);
+                        m_connectionSimulationResult = m_ConnectionService.ConnectToNewInstallation(m_InstallationSaved, CommunicationType.WebService);
                     }
                 }
                 catch (ConnectionServiceException)
                 {
                     Logger.Log("A Connection Service Exception occurs in the method ConnectToInstallation", Category.Exception, Priority.Low);
-                    // A service failure becomes a closed session with code Error, so the loading
+                    // A service failure becomes a closed session with code ErrorConnection, so the loading
                     // step reports it like any other refused connection.
-                    m_connectionSimulationResult = new CommunicationSession(false, CommunicationType.None, CommunicationSessionCode.Error);
+                    m_connectionSimulationResult = new CommunicationSession(false, CommunicationType.None, CommunicationSessionCode.ErrorConnection);
                 }
             }
 
@@ -756,17 +756,17 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 catch (ConfigurationServiceException)
                 {
                     // Updates Connection simulation result
-                    m_connectionSimulationResult = new CommunicationSession(false, m_connectionSimulationResult.Type, CommunicationSessionCode.Error);
+                    m_connectionSimulationResult = new CommunicationSession(false, m_connectionSimulationResult.Type, CommunicationSessionCode.ErrorConnection);
                 }
                 catch (ArgumentNullException)
                 {
                     // Updates Connection simulation result
-                    m_connectionSimulationResult = new CommunicationSession(false, m_connectionSimulationResult.Type, CommunicationSessionCode.Error);
+                    m_connectionSimulationResult = new CommunicationSession(false, m_connectionSimulationResult.Type, CommunicationSessionCode.ErrorConnection);
                 }
                 catch (ArgumentException)
                 {
                     // Updates Connection simulation result
-                    m_connectionSimulationResult = new CommunicationSession(false, m_connectionSimulationResult.Type, CommunicationSessionCode.Error);
+                    m_connectionSimulationResult = new CommunicationSession(false, m_connectionSimulationResult.Type, CommunicationSessionCode.ErrorConnection);
                 }
             }
             return m_connectionSimulationResult;

@@ -398,7 +398,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
             this.m_connectionSimulationResult = null;
             // Clear the result before disconnecting so nothing left over is read as an open
             // session.
-            Disconnect(CustomDialogResult.OK);
+            Disconnect(CustomDialogResult.Ok);
 
             this.IsBusy = false;
         }
@@ -409,7 +409,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
         private void CancelConnection()
         {
             this.Logger.Log("Cancels the connection", Microsoft.Practices.Prism.Logging.Category.Info, Microsoft.Practices.Prism.Logging.Priority.Low);
-            Disconnect(CustomDialogResult.OK);
+            Disconnect(CustomDialogResult.Ok);
             this.DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Cancel);
 
             // Only for plug connections, offer read-only consultation after the dialog is closed.
@@ -430,7 +430,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
             {
                 // Only OK or Yes disconnect. This overload is also the callback of the retry
                 // Yes/No dialog, so answering No ends the retries.
-                if (result == CustomDialogResult.OK || result == CustomDialogResult.Yes)
+                if (result == CustomDialogResult.Ok || result == CustomDialogResult.Yes)
                 {
                     this.m_ConnectionService.Disconnect();
                 }
@@ -692,7 +692,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
         private void LoadingFinishedWithErrors(string messageError)
         {
             this.DialogService.CloseDialogByModuleViewModelId(this.UniqueId);
-            Disconnect(CustomDialogResult.OK);
+            Disconnect(CustomDialogResult.Ok);
             // An empty message, as happens after a device service error or a null result, falls
             // back to the connect-or-plug text.
             string messageGood = string.IsNullOrEmpty(messageError) ? LocalizationStrings.ConnectToInternetOrPlugDongle : messageError;
@@ -751,19 +751,19 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                         case CommunicationSessionCode.IncorrectCode:
                             message.AppendLine((sessions.Count > 1 ? " " + this.GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.IncorrectCode);
                             break;
-                        case CommunicationSessionCode.SessionAlreadyOpen:
+                        case CommunicationSessionCode.ConnectionAlreadyOpened:
                             message.AppendLine((sessions.Count > 1 ? " " + this.GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.ConnectionAlreadyOpened);
                             break;
                         case CommunicationSessionCode.BadAccessMode:
                             message.AppendLine((sessions.Count > 1 ? " " + this.GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.BadAccessMode);
                             break;
-                        case CommunicationSessionCode.BadOrUnknowSerialNumber:
+                        case CommunicationSessionCode.InvalidSerialNumber:
                             message.AppendLine((sessions.Count > 1 ? " " + this.GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.BadOrUnknowSerialNumber);
                             break;
-                        case CommunicationSessionCode.BadVersion:
+                        case CommunicationSessionCode.ProblemVersion:
                             message.AppendLine((sessions.Count > 1 ? " " + this.GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.ErrorProblemVersion);
                             break;
-                        case CommunicationSessionCode.ConnectionFailed:
+                        case CommunicationSessionCode.ErrorConnection:
                             message.AppendLine((sessions.Count > 1 ? " " + this.GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.ErrorConnection);
                             break;
                         case CommunicationSessionCode.TTDisconnected:
@@ -816,7 +816,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
         /// <param name="result">Result of popup ok cancel</param>
         private void OnNavigationToConsultationChoose(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.OK)
+            if (result == CustomDialogResult.Ok)
             {
                 this.NavigateToInstallationConsultation();
             }
@@ -937,11 +937,11 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 catch (ConnectionServiceException)
                 {
                     this.Logger.Log("A Connection Service Exception occurs in the method ConnectToInstallation", Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.Low);
-                    // A service exception becomes a single closed session with ConnectionFailed,
+                    // A service exception becomes a single closed session with ErrorConnection,
                     // so the load step reports it as a normal connect failure.
                     this.m_connectionSimulationResult = new List<CommunicationSession>
                     {
-                        new CommunicationSession(false, CommunicationType.Unknown, CommunicationSessionCode.ConnectionFailed)
+                        new CommunicationSession(false, CommunicationType.None, CommunicationSessionCode.ErrorConnection)
                     };
                 }
             }
@@ -978,14 +978,14 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 }
                 catch (ConfigurationServiceException)
                 {
-                    // A load failure is turned into a single closed session with ConnectionFailed
+                    // A load failure is turned into a single closed session with ErrorConnection
                     // on the service's current channel type, so the caller treats it the same as a
                     // failed connection.
-                    this.m_connectionSimulationResult = new List<CommunicationSession> { new CommunicationSession(false, this.m_ConnectionService.Type, CommunicationSessionCode.ConnectionFailed) };
+                    this.m_connectionSimulationResult = new List<CommunicationSession> { new CommunicationSession(false, this.m_ConnectionService.Type, CommunicationSessionCode.ErrorConnection) };
                 }
                 catch (ArgumentException)
                 {
-                    this.m_connectionSimulationResult = new List<CommunicationSession> { new CommunicationSession(false, this.m_ConnectionService.Type, CommunicationSessionCode.ConnectionFailed) };
+                    this.m_connectionSimulationResult = new List<CommunicationSession> { new CommunicationSession(false, this.m_ConnectionService.Type, CommunicationSessionCode.ErrorConnection) };
                 }
             }
 

@@ -217,6 +217,8 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 Name = m_Installation.Name;
                 ReminderNote = m_OriginalReminderNote;
                 ReminderDate = m_OriginalReminderDate;
+                // CanDelete depends on the original date loaded here, after the view bound the command.
+                DeleteCommand.RaiseCanExecuteChanged();
             }
         }
 
@@ -236,7 +238,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     // The event is published before the dialog closes, so listeners can refresh
                     // that installation.
                     EventAggregator.GetEvent<InstallationReminderNoteChangedEvent>().Publish(m_Installation.Id);
-                    DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.OK);
+                    DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
                 },
                 LocalizationStrings.InstallationsReminderEditingInProgressTitle,
                 LocalizationStrings.InstallationsReminderEditingInProgressContent);

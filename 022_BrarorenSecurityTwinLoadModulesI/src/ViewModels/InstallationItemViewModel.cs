@@ -84,7 +84,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
         {
             get
             {
-                var result = InstallationReminderNoteState.None;
+                var result = InstallationReminderNoteState.NoReminder;
                 if (m_InstallationInfos != null && m_InstallationInfos.Installation != null)
                 {
                     if (m_InstallationInfos.Installation.DateReminder.HasValue)
@@ -96,20 +96,20 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                         var dateTimeTodayPlusSevenDays = dateTimeToday.AddDays(7);
 
                         // A reminder at or before today's midnight is overdue; e.g. today 10
-                        // March, a reminder at 10 March 00:00 is TooLate, while 10 March 09:00
+                        // March, a reminder at 10 March 00:00 is ReminderPassed, while 10 March 09:00
                         // falls to the next check.
                         if (dateTimeToday >= dateReminder)
                         {
-                            result = InstallationReminderNoteState.TooLate;
+                            result = InstallationReminderNoteState.ReminderPassed;
                         }
                         else if(dateReminder <= dateTimeTodayPlusSevenDays)
                         {
-                            result = InstallationReminderNoteState.InSevenDays;
+                            result = InstallationReminderNoteState.ReminderClose;
                         }
                         else
                         {
-                            // Reminders further ahead than seven days get the Old state.
-                            result = InstallationReminderNoteState.Old;
+                            // Reminders further ahead than seven days get the ReminderSet state.
+                            result = InstallationReminderNoteState.ReminderSet;
                         }
                     }
                 }
@@ -164,7 +164,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     false);
 
                 // Opens the connection dialog without closing any current one.
-                DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, path);
+                DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, path, null);
             }
         }
     }

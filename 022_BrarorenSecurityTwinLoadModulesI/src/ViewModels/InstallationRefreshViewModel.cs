@@ -242,7 +242,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 			// This is cleared so a later run does not reuse sessions from the cancelled attempt.
 			this.m_connectionSimulationResult = null;
 
-			this.Disconnect(CustomDialogResult.OK);
+			this.Disconnect(CustomDialogResult.Ok);
 
 			this.IsBusy = false;
 		}
@@ -255,7 +255,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 			{
 				// Only OK or Yes disconnects. This method also serves as the Yes/No callback
 				// below, so answering Yes retries the disconnection and No leaves it connected.
-				if (result == CustomDialogResult.OK || result == CustomDialogResult.Yes)
+				if (result == CustomDialogResult.Ok || result == CustomDialogResult.Yes)
 				{
 					m_ConnectionService.Disconnect();
 				}
@@ -268,7 +268,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 			}
 			catch (NotImplementedException)
 			{
-				ThreadingHelper.ExecuteOnUiThread(() => { DialogService.CloseDialogByModuleViewModelId(UniqueId); DialogService.ShowError(LocalizationStrings.InstallationDisconnection, LocalizationStrings.ErrorProblemVersion); });
+				ThreadingHelper.ExecuteOnUiThread(() => { DialogService.CloseDialogByModuleViewModelId(UniqueId); DialogService.ShowError(LocalizationStrings.InstallationDisconnection, LocalizationStrings.ErrorProblemVersion, null); });
 			}
 		}
 
@@ -456,7 +456,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 			// The refresh dialog is closed and the connection dropped before the error is shown,
 			// so the error's close callback starts from a disconnected state.
 			this.DialogService.CloseDialogByModuleViewModelId(this.UniqueId);
-			Disconnect(CustomDialogResult.OK);
+			Disconnect(CustomDialogResult.Ok);
 
 			string message;
 			if (string.IsNullOrEmpty(messageError))
@@ -514,7 +514,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 					messageError.Append("• ");
 					switch (session.Code)
 					{
-						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.AuthenticationIssue:
+						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.IncorrectCode:
 							// The channel name is prefixed only when several sessions are
 							// reported. For example, two failed sessions give two bullet lines,
 							// each naming its channel and followed by a blank line. A single
@@ -524,10 +524,10 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.ConnectionAlreadyOpened:
 							messageError.AppendLine((sessions.Count > 1 ? " " + GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.ConnectionAlreadyOpened);
 							break;
-						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.BadMode:
+						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.BadAccessMode:
 							messageError.AppendLine((sessions.Count > 1 ? " " + GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.BadAccessMode);
 							break;
-						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.BadSerialNumber:
+						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.InvalidSerialNumber:
 							messageError.AppendLine((sessions.Count > 1 ? " " + GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.BadOrUnknowSerialNumber);
 							break;
 						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.NotSupported:
@@ -536,10 +536,10 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.DongleError:
 							messageError.AppendLine((sessions.Count > 1 ? " " + GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.ErrorConnection);
 							break;
-						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.InstallationDisconnected:
+						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.TTDisconnected:
 							messageError.AppendLine((sessions.Count > 1 ? " " + GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.ErrorTTDisconnected);
 							break;
-						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.AccessRefused:
+						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.ConnectionNotAllowed:
 							messageError.AppendLine((sessions.Count > 1 ? " " + GetCommunicationSessionType(session) : string.Empty) + LocalizationStrings.ConnectionNotAllowed);
 							break;
 						case Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.UnlimitedTimeReached:
@@ -578,7 +578,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 				// "iserialnumbervisible".
 				string parameters = string.Format(CultureInfo.CurrentCulture, "InstallationConnectionView?installationid={0}&iserialnumbervisible={1}", m_InstallationSelected.Id, true);
 
-				DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, parameters);
+				DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, parameters, null);
 			}
 		}
 
@@ -586,7 +586,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 		/// <param name="result">The user choice.</param>
 		private void OnNavigationToConsultationChoose(CustomDialogResult result)
 		{
-			if (result == CustomDialogResult.OK)
+			if (result == CustomDialogResult.Ok)
 			{
 				NavigateToInstallationConsultation();
 			}
@@ -628,7 +628,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 						// skipped only if neither was raised.
 						if (!string.IsNullOrEmpty(messageError))
 						{
-							this.DialogService.ShowError(LocalizationStrings.ConsultToInstallation, messageError);
+							this.DialogService.ShowError(LocalizationStrings.ConsultToInstallation, messageError, null);
 						}
 					}));
 				}
@@ -687,11 +687,11 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 					}
 
 					// This blocks the connection thread, polling every 500 ms, until the service
-					// reports Available. There is no time limit, so cancelling or closing joins
-					// this thread and waits with it.
-					if (this.m_ConnectionService.State != Business.Services.ServicesContract.Enumeration.CommunicationState.Available)
+					// is available (Disconnected: the previous session is closed). There is no time
+					// limit, so cancelling or closing joins this thread and waits with it.
+					if (this.m_ConnectionService.State != Business.Services.ServicesContract.Enumeration.CommunicationState.Disconnected)
 					{
-						while (this.m_ConnectionService.State != Business.Services.ServicesContract.Enumeration.CommunicationState.Available)
+						while (this.m_ConnectionService.State != Business.Services.ServicesContract.Enumeration.CommunicationState.Disconnected)
 						{
 							System.Threading.Thread.Sleep(500);
 						}
@@ -704,7 +704,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 					Logger.Log("A Connection Service Exception occurs in the method ConnectToInstallation", Category.Exception, Priority.Low);
 					// A connection failure becomes one closed session with DongleError, so
 					// GetMessageError prints the connection error line without a channel prefix.
-					this.m_connectionSimulationResult = new List<CommunicationSession> { new CommunicationSession(false, Business.Services.ServicesContract.Enumeration.CommunicationType.NotDefined, Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.DongleError) };
+					this.m_connectionSimulationResult = new List<CommunicationSession> { new CommunicationSession(false, Business.Services.ServicesContract.Enumeration.CommunicationType.None, Business.Services.ServicesContract.Enumeration.CommunicationSessionCode.DongleError) };
 				}
 			}
 

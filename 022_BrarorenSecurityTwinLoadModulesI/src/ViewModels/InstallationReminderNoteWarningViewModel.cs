@@ -116,9 +116,9 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     resultInstallationClients.ForEach(x => installationItems.Add(new InstallationItemViewModel(x)));
                 }
 
-                // Only TooLate reminders count; InSevenDays and Old states are not included in the
+                // Only ReminderPassed reminders count; ReminderClose and ReminderSet states are not included in the
                 // warning.
-                var nbResult = installationItems.Count(x => x.ReminderNoteState == InstallationReminderNoteState.TooLate);
+                var nbResult = installationItems.Count(x => x.ReminderNoteState == InstallationReminderNoteState.ReminderPassed);
 
                 // Exactly one overdue installation uses the singular text without a number; any
                 // other count, zero included, fills the plural text, e.g. 3 gives the plural

@@ -147,7 +147,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
             UpdateData();
 
             // Show the warning to the user if at least one installation has a delayed reminder note
-            if (Installations.Any(x => x.ReminderNoteState == InstallationReminderNoteState.Delayed))
+            if (Installations.Any(x => x.ReminderNoteState == InstallationReminderNoteState.ReminderPassed))
             {
                 DialogService.ShowModuleDialog(LocalizationStrings.InstallationReminderNoteWarningTitle, "InstallationReminderNoteWarningView", null);
             }
@@ -306,7 +306,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                 InstallationBo installationBo = installationItem.InstallationInfos.Installation;
 
                 // The dialog title says Add when there is no note yet and Edit otherwise.
-                string urlParameterTitle = installationItem.ReminderNoteState == InstallationReminderNoteState.NoReminderNote ? LocalizationStrings.InstallationsReminderAdd : LocalizationStrings.InstallationsReminderEdit;
+                string urlParameterTitle = installationItem.ReminderNoteState == InstallationReminderNoteState.NoReminder ? LocalizationStrings.InstallationsReminderAdd : LocalizationStrings.InstallationsReminderEdit;
 
                 string urlParameterInstallationId = string.Format(CultureInfo.CurrentCulture, "InstallationEditReminderNoteView?installationid={0}", installationBo.Id);
                 DialogService.ShowModuleDialog(urlParameterTitle, urlParameterInstallationId, null);

@@ -1,8 +1,6 @@
 using System.Linq;
 using Braroren.Security.TwinLoad.Core.Views;
 using Braroren.Security.TwinLoad.Modules.Installations.ViewModels;
-using Braroren.Security.TwinLoad.Resources.Modules.Installations.Localization;
-using Braroren.Security.TwinLoad.Core.Services.Localizization;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls;
 using System.Windows.Controls;

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Threading;
-using Braroren.Security.TwinLoad.Core.Utils;
 using Braroren.Security.TwinLoad.Core.Views;
-using Braroren.Security.TwinLoad.Infrastructure.Common;
 using Braroren.Security.TwinLoad.Modules.Installations.ViewModels;
 
 namespace Braroren.Security.TwinLoad.Modules.Installations.Views
@@ -35,6 +33,31 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.Views
             else
             {
                 accessCodePasswordBox.Focus();
+            }
+        }
+
+        /// <summary>
+        /// The password box has no bindable password: each change is handed to the view model.
+        /// </summary>
+        private void OnAccessCodePasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var viewModel = DataContext as InstallationConnectionViewModel;
+            if (viewModel != null)
+            {
+                viewModel.AccessCode = accessCodePasswordBox.Password;
+            }
+        }
+
+        /// <summary>
+        /// ValidationCommand turns the view model busy; once the busy indicator shows, its LoadingCommand
+        /// starts the connection and the download.
+        /// </summary>
+        private void OnBusyIndicatorIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            var viewModel = DataContext as InstallationConnectionViewModel;
+            if ((bool)e.NewValue && viewModel != null)
+            {
+                viewModel.LoadingCommand.Execute();
             }
         }
 

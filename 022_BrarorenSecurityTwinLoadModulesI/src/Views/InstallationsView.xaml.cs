@@ -7,7 +7,6 @@ using Braroren.Security.TwinLoad.Modules.Installations.ViewModels;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls;
 using System.Windows.Controls;
-using Braroren.Security.TwinLoad.Core.Utils;
 
 namespace Braroren.Security.TwinLoad.Modules.Installations.Views
 {
