@@ -29,7 +29,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug.Extensions;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Helpers.Threading;
 
@@ -405,7 +404,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                             return detector.InovaId;
                         }
                         break;
-                    case TypeDevice.GenericTransceiver:
+                    case TypeDevice.Inorec:
                         AlarmSystemLearnedGenericTransceiverBo genericTransceiver = m_AlarmSystemFound.GenericTransceiverDevices.FirstOrDefault(x => x.DeviceIndex == deviceIndex);
                         if (genericTransceiver != null)
                         {
@@ -421,9 +420,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                             return relay.InovaId;
                         }
                         break;
-                    case TypeDevice.Siren:
-                        // Siren devices are looked up in the transmittor list, matching the Siren
-                        // to Transmittor category mapping.
+                    case TypeDevice.TT:
+                        // TT devices are looked up in the transmittor list, matching the TT to
+                        // Transmittor category mapping.
                         AlarmSystemLearnedDeviceBo siren = m_AlarmSystemFound.TransmittorDevices.FirstOrDefault(x => x.DeviceIndex == deviceIndex);
                         if (siren != null)
                         {
@@ -556,11 +555,11 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
         private HierarchicalNavigationLink CreateGenericTransceiverNode(IEnumerable<AlarmSystemLearnedGenericTransceiverBo> genericTransceiverDevices)
         {
             // Create generic transceiver node.
-            string genericTransceiverUrl = string.Format(CultureInfo.CurrentCulture, "DeviceSynthesisView?treeviewnodecategory={0}&installationid={1}&ModuleName=ConfigurationInstallationModule", TreeViewNodeCategory.Transceivers, m_InstallationId);
+            string genericTransceiverUrl = string.Format(CultureInfo.CurrentCulture, "DeviceSynthesisView?treeviewnodecategory={0}&installationid={1}&ModuleName=ConfigurationInstallationModule", TreeViewNodeCategory.GenericTransceivers, m_InstallationId);
             NavigationLink genericTransceiverNavigationLink = new NavigationLink("MainConfigurationRegion", genericTransceiverUrl);
-            // The node is created with the RadioRelay name and the Transceivers category.
-            // UpdateNames later replaces the name with the localized one for Transceivers.
-            HierarchicalNavigationLink genericTransceiverNode = new HierarchicalNavigationLink(TreeViewNodeCategory.RadioRelay.ToString(), genericTransceiverNavigationLink, TreeViewNodeCategory.Transceivers, false, "MainConfigurationRegion");
+            // The node is created with the RadioRelay name and the GenericTransceivers category.
+            // UpdateNames later replaces the name with the localized one for GenericTransceivers.
+            HierarchicalNavigationLink genericTransceiverNode = new HierarchicalNavigationLink(TreeViewNodeCategory.RadioRelay.ToString(), genericTransceiverNavigationLink, TreeViewNodeCategory.GenericTransceivers, false, "MainConfigurationRegion");
 
             // Create child node of generic transceiver node.
             foreach (AlarmSystemLearnedGenericTransceiverBo item in genericTransceiverDevices)
@@ -577,7 +576,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                 else if (item.GenericTransceiverType == TypeGenericTransceiverDevice.Inorec)
                 {
                     pageUrlsChildren = "InorecView?addressinova={0}&devicerefcode={1}&deviceindex={2}";
-                    treeviewNodeCategoryChildren = TreeViewNodeCategory.Receiver;
+                    treeviewNodeCategoryChildren = TreeViewNodeCategory.Receptor;
                 }
 
                 string childrenUrl = string.Format(CultureInfo.CurrentCulture, pageUrlsChildren, item.InovaId, item.RefCode, item.DeviceIndex);
@@ -767,7 +766,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                     case TreeViewNodeCategory.AlarmSystem:
                         str = alarmSystem.NameAlarmSystem;
                         break;
-                    case TreeViewNodeCategory.Receiver:
+                    case TreeViewNodeCategory.Receptor:
                         str = alarmSystem.GetNameInorec(deviceIndex);
                         break;
                     case TreeViewNodeCategory.Siren:
@@ -813,7 +812,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                     case TreeViewNodeCategory.AlarmSystem:
                         anomaly = alarmSystem.GetAnomalyAlarmSystem();
                         break;
-                    case TreeViewNodeCategory.Receiver:
+                    case TreeViewNodeCategory.Receptor:
                         anomaly = alarmSystem.GetAnomalyInorec(deviceIndex);
                         break;
                     case TreeViewNodeCategory.Siren:
@@ -843,7 +842,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
 
         private bool CheckIfIsConnectedMode()
         {
-            return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.NotSet && !(m_CommunicationService.State == CommunicationState.Disconnect || m_CommunicationService.State == CommunicationState.OutOfRange);
+            return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None && !(m_CommunicationService.State == CommunicationState.Disconnecting || m_CommunicationService.State == CommunicationState.Disconnected);
         }
 
         private HierarchicalNavigationLink CreateInstallationNode(string installationName)
@@ -955,7 +954,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                         category.DefaultName = LocalizationStrings.RadioRelay + " " + category.DeviceNumber.ToString(CultureInfo.InvariantCulture);
                         break;
                     }
-                case TreeViewNodeCategory.Receiver:
+                case TreeViewNodeCategory.Receptor:
                     {
                         category.DefaultName = LocalizationStrings.Receptor + " " + category.DeviceNumber.ToString(CultureInfo.InvariantCulture);
                         break;
@@ -975,7 +974,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                         category.DefaultName = LocalizationStrings.ServiceCodesHandbadge + " " + category.DeviceNumber.ToString(CultureInfo.InvariantCulture);
                         break;
                     }
-                case TreeViewNodeCategory.Transceivers:
+                case TreeViewNodeCategory.GenericTransceivers:
                     {
                         category.DefaultName = LocalizationStrings.RadioRelaysAndReceptors;
                         break;
@@ -1026,21 +1025,20 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                     return TreeViewNodeCategory.AlarmSystem;
                 case TypeDevice.Command:
                     return TreeViewNodeCategory.Command;
-                // The two mappings are not symmetric. Alarm maps to Siren and Siren maps to
-                // Transmittor, while GenericTransceiver maps to Receiver here but Receiver maps
-                // back to GenericTransceiver. Check both directions together before changing
-                // either one.
+                // Alarm maps to Siren and TT maps to Transmittor, while Inorec maps to Receptor
+                // here and Receptor maps back to Inorec. Check both directions together before
+                // changing either one.
                 case TypeDevice.Detector:
                     return TreeViewNodeCategory.Detector;
-                case TypeDevice.GenericTransceiver:
-                    return TreeViewNodeCategory.Receiver;
+                case TypeDevice.Inorec:
+                    return TreeViewNodeCategory.Receptor;
                 case TypeDevice.InputCard:
                     return TreeViewNodeCategory.InputCard;
                 case TypeDevice.Plug:
                     return TreeViewNodeCategory.Plug;
                 case TypeDevice.Relay:
                     return TreeViewNodeCategory.RadioRelay;
-                case TypeDevice.Siren:
+                case TypeDevice.TT:
                     return TreeViewNodeCategory.Transmittor;
                 default:
                     return TreeViewNodeCategory.Undefined;
@@ -1049,7 +1047,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
 
         /// <summary>
         /// This is used to fetch a device for its service codes. For an unmapped category the
-        /// device is requested with TypeDevice.Undefined.
+        /// device is requested with TypeDevice.Unknown.
         /// </summary>
         private TypeDevice ConvertTreeViewNodeCategoryToTypeDevice(TreeViewNodeCategory type)
         {
@@ -1057,8 +1055,8 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
             {
                 case TreeViewNodeCategory.AlarmSystem:
                     return TypeDevice.AlarmSystem;
-                case TreeViewNodeCategory.Receiver:
-                    return TypeDevice.GenericTransceiver;
+                case TreeViewNodeCategory.Receptor:
+                    return TypeDevice.Inorec;
                 case TreeViewNodeCategory.Siren:
                     return TypeDevice.Alarm;
                 case TreeViewNodeCategory.Command:
@@ -1068,9 +1066,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                 case TreeViewNodeCategory.RadioRelay:
                     return TypeDevice.Relay;
                 case TreeViewNodeCategory.Transmittor:
-                    return TypeDevice.Siren;
+                    return TypeDevice.TT;
                 default:
-                    return TypeDevice.Undefined;
+                    return TypeDevice.Unknown;
             }
         }
 
@@ -1100,9 +1098,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
         {
             // Other subscribers are told to save before the save dialog opens for this
             // installation.
-            EventAggregator.GetEvent<InstallationActionEvent>().Publish(InstallationAction.SaveCurrent);
+            EventAggregator.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Save);
             string saveViewUrl = string.Format(CultureInfo.CurrentCulture, "ConfigurationSaveView?installationid={0}", m_InstallationId);
-            DialogService.ShowModuleDialog(LocalizationStrings.SaveInstallation, saveViewUrl);
+            DialogService.ShowModuleDialog(LocalizationStrings.SaveInstallation, saveViewUrl, null);
         }
 
         private void CancelCurrentInstallationChanges()

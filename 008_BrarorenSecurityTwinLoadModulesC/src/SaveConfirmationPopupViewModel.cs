@@ -126,7 +126,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
 			if (navigationContext != null)
 			{
 				// Reads the "devicename" navigation parameter passed when the popup is opened.
-				m_DeviceName = navigationContext.Parameters["devicename"];
+				DeviceName = navigationContext.Parameters["devicename"];
 			}
 		}
 		#endregion methods

@@ -464,10 +464,10 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
                     }
                 }
             }
-            else
-            {
-                base.ConfirmNavigationRequest(navigationContext, continuationCallback);
-            }
+
+            // No configuration page took the request (an "error" navigation, or no page shown):
+            // the base class answers it.
+            base.ConfirmNavigationRequest(navigationContext, continuationCallback);
         }
 
         /// <summary>
@@ -543,9 +543,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
         /// <param name="result">Deconnexion callback result.</param>
         private void DeconnexionCallback(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.Yes || result == CustomDialogResult.Retry)
+            if (result == CustomDialogResult.Yes)
             {
-                // On Yes or Retry, the confirmation is sent to the inner view again with the
+                // On Yes, the confirmation is sent to the inner view again with the
                 // original callback, so that view makes the final decision.
                 this.configurationView.ConfirmNavigationRequest(this.navigationContext, this.continuationCallback);
             }
@@ -569,15 +569,15 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
         {
             try
             {
-                // Any answer other than Yes or Retry leaves the connection as it is.
-                if (result == CustomDialogResult.Yes || result == CustomDialogResult.Retry)
+                // Any answer other than Yes leaves the connection as it is.
+                if (result == CustomDialogResult.Yes)
                 {
                     this.connectionService.Disconnect();
                 }
             }
             catch (DisconnectionFailedException)
             {
-                // This method is its own dialog callback, so Yes or Retry tries disconnecting
+                // This method is its own dialog callback, so Yes tries disconnecting
                 // again. It keeps asking until disconnection succeeds or the user declines.
                 Helpers.Threading.ThreadingHelper.ExecuteOnUiThread(
                     () =>
@@ -596,7 +596,8 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
                         {
                             this.DialogService.ShowError(
                                 LocalizationStrings.InstallationDisconnection,
-                                LocalizationStrings.ErrorProblemVersion);
+                                LocalizationStrings.ErrorProblemVersion,
+                                null);
                         });
             }
         }
@@ -650,8 +651,8 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
         /// <param name="obj">Object associated.</param>
         private void ClosingDeconnexionCallback(CustomDialogResult obj)
         {
-            // Only Yes or Retry closes the application. Any other answer keeps it open.
-            if (obj == CustomDialogResult.Yes || obj == CustomDialogResult.Retry)
+            // Only Yes closes the application. Any other answer keeps it open.
+            if (obj == CustomDialogResult.Yes)
             {
                 this.Close();
             }
@@ -747,9 +748,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
         private bool CheckIfIsConnectedMode()
         {
             return this.communicationService != null
-                && this.communicationService.Type != CommunicationType.Unknown
+                && this.communicationService.Type != CommunicationType.None
                    && (this.communicationService.State != CommunicationState.Disconnecting
-                       || this.communicationService.State != CommunicationState.Disconnected);
+                       && this.communicationService.State != CommunicationState.Disconnected);
         }
 
         /// <summary>
@@ -761,8 +762,8 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
             // Camera edition needs all of these: a remote connection, a User account, an alarm
             // system in stocking mode, and a reference code outside the excluded list.
             return this.CheckIfIsConnectedMode()
-                    && this.communicationService.Type == CommunicationType.Remote
-                    && this.connectionService.UserTypeConnected == CommunicationUserType.User
+                    && this.communicationService.Type == CommunicationType.WebService
+                    && this.connectionService.UserTypeConnected == CommunicationUserType.Client
                     && this.currentAlarmSystem != null
                     && this.currentAlarmSystem.SystemMode == AlarmSystemSystemMode.StockingMode
                     && this.CheckAlarmSytemForCameraEdition();
@@ -1014,6 +1015,13 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
         {
             switch (action)
             {
+                // Apply and Cancel are handed on as the installation's Apply and Cancel.
+                case UserAction.Apply:
+                    this.EventAggregator.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
+                    break;
+                case UserAction.Cancel:
+                    this.EventAggregator.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Cancel);
+                    break;
                 // Copy is always published. Paste is published only while the main configuration
                 // page is valid.
                 case UserAction.Copy:
@@ -1040,7 +1048,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
                 {
                     // Only a local connection depends on the USB key, so remote sessions ignore
                     // its removal.
-                    if (this.connectionService.Type == CommunicationType.Local)
+                    if (this.connectionService.Type == CommunicationType.Dongle)
                     {
                         // Open dialogs are closed first, so the disconnection error is the only
                         // one shown. Both steps run on the UI thread.

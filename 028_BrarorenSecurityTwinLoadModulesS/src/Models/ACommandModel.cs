@@ -254,8 +254,8 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         private bool CheckIfIsConnectedMode()
         {
             return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None &&
-                   (m_CommunicationService.State != Business.Services.ServicesContract.Enumeration.CommunicationState.Connected ||
-                    m_CommunicationService.State != Business.Services.ServicesContract.Enumeration.CommunicationState.Connecting);
+                   (m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connected ||
+                    m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connecting);
         }
 
         /// <summary>

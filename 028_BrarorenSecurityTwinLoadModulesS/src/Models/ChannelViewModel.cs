@@ -79,25 +79,25 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         {
             switch (m_TypeCommandChannel)
             {
-                case TypeCommandChannel.LightReceptor:
+                case TypeCommandChannel.Light:
                     ChannelName = SystemCommandResources.LightReceptorCommandNode;
-                    ChannelItem = TypeCommandChannel.LightReceptor;
+                    ChannelItem = TypeCommandChannel.Light;
                     break;
-                case TypeCommandChannel.Relay1Receptor:
+                case TypeCommandChannel.Relay1:
                     ChannelName = SystemCommandResources.Relay1ReceptorCommandNode;
-                    ChannelItem = TypeCommandChannel.Relay1Receptor;
+                    ChannelItem = TypeCommandChannel.Relay1;
                     break;
-                case TypeCommandChannel.Relay2Receptor:
+                case TypeCommandChannel.Relay2:
                     ChannelName = SystemCommandResources.Relay2ReceptorCommandNode;
-                    ChannelItem = TypeCommandChannel.Relay2Receptor;
+                    ChannelItem = TypeCommandChannel.Relay2;
                     break;
-                case TypeCommandChannel.Relay3Receptor:
+                case TypeCommandChannel.Relay3:
                     ChannelName = SystemCommandResources.Relay3ReceptorCommandNode;
-                    ChannelItem = TypeCommandChannel.Relay3Receptor;
+                    ChannelItem = TypeCommandChannel.Relay3;
                     break;
-                case TypeCommandChannel.Relay4Receptor:
+                case TypeCommandChannel.Relay4:
                     ChannelName = SystemCommandResources.Relay4ReceptorCommandNode;
-                    ChannelItem = TypeCommandChannel.Relay4Receptor;
+                    ChannelItem = TypeCommandChannel.Relay4;
                     break;
                 default:
                     ChannelName = string.Empty;

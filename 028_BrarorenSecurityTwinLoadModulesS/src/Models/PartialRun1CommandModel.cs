@@ -66,7 +66,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
                 {
                     // Without edits, both partial run 1 modes, silent or not, count as already in
                     // this state and disable the command.
-                    case AlarmSystemSystemMode.PartialRun1:
+                    case AlarmSystemSystemMode.ArmedPartial1:
                     case AlarmSystemSystemMode.PartialRun1Silent:
                         break;
 

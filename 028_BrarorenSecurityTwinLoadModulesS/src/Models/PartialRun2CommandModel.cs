@@ -66,7 +66,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
                 {
                     // Without edits, both partial run 2 modes, silent or not, count as already in
                     // this state and disable the command.
-                    case AlarmSystemSystemMode.PartialRun2:
+                    case AlarmSystemSystemMode.ArmedPartial2:
                     case AlarmSystemSystemMode.PartialRun2Silent:
                         break;
 

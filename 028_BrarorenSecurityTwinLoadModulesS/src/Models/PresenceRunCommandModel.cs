@@ -72,7 +72,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
             {
                 // With no edits, the command is offered only when connected and the panel is not
                 // already presence running.
-                if (m_CurrentAlarmSystem.SystemMode != AlarmSystemSystemMode.PresenceRunning
+                if (m_CurrentAlarmSystem.SystemMode != AlarmSystemSystemMode.ArmedPresence
                     && m_IsConnectedMode)
                 {
                     canMakePresenceRun = true;

@@ -85,7 +85,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         /// <summary>
         /// Type of command group
         /// </summary>
-        private TypeCommandGroup m_TypeCommandGroup = TypeCommandGroup.Group11_SteppingSwitch;
+        private TypeCommandGroup m_TypeCommandGroup = TypeCommandGroup.Contactor;
 
         /// <summary>
         /// Type of command group
@@ -147,11 +147,11 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         {
             switch (m_ChannelItem)
             {
-                case TypeCommandChannel.Channel1:
+                case TypeCommandChannel.Relay1:
                     ChannelName = SystemCommandResources.Output1;
                     break;
 
-                case TypeCommandChannel.Channel2:
+                case TypeCommandChannel.Relay2:
                     ChannelName = SystemCommandResources.Output2;
                     break;
 
@@ -173,28 +173,28 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         {
             // A relay forced to unauthorized, or a missing relay, exposes no commands, so the
             // group keeps its default.
-            if (m_Relay != null && m_Relay.ActivationType != InputCardRelayActivationType.ForcedToUnauthorized)
+            if (m_Relay != null && m_Relay.ActivationType != InputCardRelayActivationType.Inactive)
             {
                 var availableOnEvent = m_Relay.OnTriggerEvent;
                 // Only relays driven by no event or by command get a command group; relays tied to
                 // any other trigger event stay without commands.
                 if (availableOnEvent == InputCardRelayConfigurationOnEvent.None
-                    || availableOnEvent == InputCardRelayConfigurationOnEvent.OnCommand)
+                    || availableOnEvent == InputCardRelayConfigurationOnEvent.Manual)
                 {
                     switch (m_Relay.ActivationType)
                     {
                         // Unreachable here because the outer test already excludes this type; kept
                         // so every activation type has a case.
-                        case InputCardRelayActivationType.ForcedToUnauthorized:
+                        case InputCardRelayActivationType.Inactive:
                             break;
-                        case InputCardRelayActivationType.LatchOnCommand:
-                            TypeCommandGroup = TypeCommandGroup.Group01_RunStop;
+                        case InputCardRelayActivationType.Bistable:
+                            TypeCommandGroup = TypeCommandGroup.OnOff;
                             break;
-                        case InputCardRelayActivationType.MonoOnCommand:
-                            TypeCommandGroup = TypeCommandGroup.Group00_Pulse;
+                        case InputCardRelayActivationType.Impulsional:
+                            TypeCommandGroup = TypeCommandGroup.Pulse;
                             break;
-                        case InputCardRelayActivationType.TimerOnCommand:
-                            TypeCommandGroup = TypeCommandGroup.Group07_Timer;
+                        case InputCardRelayActivationType.Timer:
+                            TypeCommandGroup = TypeCommandGroup.Timer;
                             break;
                     }
                 }
@@ -208,9 +208,9 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         {
             // Only run/stop, pulse and timer groups offer commands; any other group, including the
             // stepping switch default, hides them.
-            HaveCommands = (TypeCommandGroup == TypeCommandGroup.Group01_RunStop 
-                || TypeCommandGroup == TypeCommandGroup.Group00_Pulse 
-                || TypeCommandGroup == TypeCommandGroup.Group07_Timer) ? true : false;
+            HaveCommands = (TypeCommandGroup == TypeCommandGroup.OnOff 
+                || TypeCommandGroup == TypeCommandGroup.Pulse 
+                || TypeCommandGroup == TypeCommandGroup.Timer) ? true : false;
         }
                 
         /// <summary>

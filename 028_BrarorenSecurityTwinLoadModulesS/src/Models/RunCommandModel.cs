@@ -52,7 +52,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
             // either.
             switch (m_CurrentAlarmSystem.SystemMode)
             {
-                case AlarmSystemSystemMode.Run:
+                case AlarmSystemSystemMode.Armed:
                 case AlarmSystemSystemMode.RunSilent:
                     break;
 

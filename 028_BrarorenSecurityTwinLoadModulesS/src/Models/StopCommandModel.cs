@@ -31,7 +31,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
 
             // Disabled when the panel is already stopped or not connected; any other mode, armed
             // or partial, can be stopped.
-            if (m_CurrentAlarmSystem.SystemMode != AlarmSystemSystemMode.Stop
+            if (m_CurrentAlarmSystem.SystemMode != AlarmSystemSystemMode.Stopped
                 && m_IsConnectedMode)
             {
                 canStop = true;

@@ -96,27 +96,27 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         {
             switch (m_TypeCommandGroup)
             {
-                case TypeCommandGroup.Group11_SteppingSwitch:
+                case TypeCommandGroup.Contactor:
                     WorkingModeName = SystemCommandResources.SteppingSwitchCategory;
-                    WorkingModeItem = TypeCommandGroup.Group11_SteppingSwitch;
+                    WorkingModeItem = TypeCommandGroup.Contactor;
                     break;
-                // Group12_RunStop and Group01_RunStop share the same label but keep distinct
+                // Group12_RunStop and OnOff share the same label but keep distinct
                 // items, so callers can still tell them apart.
                 case TypeCommandGroup.Group12_RunStop:
                     WorkingModeName = SystemCommandResources.RunStopCategory;
                     WorkingModeItem = TypeCommandGroup.Group12_RunStop;
                     break;
-                case TypeCommandGroup.Group01_RunStop:
+                case TypeCommandGroup.OnOff:
                     WorkingModeName = SystemCommandResources.RunStopCategory;
-                    WorkingModeItem = TypeCommandGroup.Group01_RunStop;
+                    WorkingModeItem = TypeCommandGroup.OnOff;
                     break;
-                case TypeCommandGroup.Group00_Pulse:
+                case TypeCommandGroup.Pulse:
                     WorkingModeName = SystemCommandResources.PulseCategory;
-                    WorkingModeItem = TypeCommandGroup.Group00_Pulse;
+                    WorkingModeItem = TypeCommandGroup.Pulse;
                     break;
-                case TypeCommandGroup.Group07_Timer:
+                case TypeCommandGroup.Timer:
                     WorkingModeName = SystemCommandResources.TimerCategory;
-                    WorkingModeItem = TypeCommandGroup.Group07_Timer;
+                    WorkingModeItem = TypeCommandGroup.Timer;
                     break;
                 // An unlisted group gets an empty name and WorkingModeItem is left unchanged.
                 default:

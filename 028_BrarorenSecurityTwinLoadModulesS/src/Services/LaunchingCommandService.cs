@@ -200,11 +200,11 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
         /// <param name="result">The result.</param>
         private void OnSendCommandWhereModeSystemNotChanged(SendCommandActionCommunicationBo result)
         {
-            // A result counts as success only when it is non-null, has a Response status, carries
-            // either no Result or a Success code, and has StateCommand equal to COMMAND_OK. A null
+            // A result counts as success only when it is non-null, has a Done status, carries
+            // either no Result or a Done code, and has StateCommand equal to COMMAND_OK. A null
             // Result is accepted as success. The same rule is used by every result handler in this
             // class.
-            if (result != null && result.Status == ActionCommunicationStatus.Response && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Success)) && result.StateCommand == COMMAND_OK)
+            if (result != null && result.Status == ActionCommunicationStatus.Done && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Done)) && result.StateCommand == COMMAND_OK)
             {
                 ThreadingHelper.ExecuteOnUiThread(() =>
                 {
@@ -266,7 +266,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
         /// <param name="result">The result.</param>
         private void OnModeSystemChanged(SendCommandActionCommunicationBo result)
         {
-            if (result != null && result.Status == ActionCommunicationStatus.Response && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Success)) && result.StateCommand == COMMAND_OK)
+            if (result != null && result.Status == ActionCommunicationStatus.Done && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Done)) && result.StateCommand == COMMAND_OK)
             {
                 // If the current system is not an IAlarmSystemDeviceBo, a successful reply updates
                 // nothing, raises no event and schedules no re-read.
@@ -415,7 +415,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
         /// <param name="result">The result.</param>
         private void OnIsSameLocalNetworkAsIgdEnabledModemResult(SendCommandActionCommunicationBo result)
         {
-            if (result != null && result.Status == ActionCommunicationStatus.Response && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Success)) &&
+            if (result != null && result.Status == ActionCommunicationStatus.Done && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Done)) &&
                 result.StateCommand == COMMAND_OK)
             {
                 // The reply's Mode is split on '#' and handed on field by field. For example,
@@ -517,7 +517,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
         /// <param name="result">The result.</param>
         private void OnInstallationDeviceWithUserParametersVideoLocalNetworkAddressResult(SendCommandActionCommunicationBo result)
         {
-            if (result != null && result.Status == ActionCommunicationStatus.Response && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Success)) &&
+            if (result != null && result.Status == ActionCommunicationStatus.Done && (result.Result == null || (result.Result != null && result.Result.Code == ResultCommunicationCode.Done)) &&
                 result.StateCommand == COMMAND_OK)
             {
                 // The address is taken from Mode as is. On failure, string.Empty is raised instead
@@ -647,8 +647,8 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
         /// </summary>
         private void OnDeviceStateChanged(SendCommandActionCommunicationBo commandResult, TypeDevice typeDevice, int deviceNumber, int deviceIndex, bool isInhibited)
         {
-            if (commandResult != null && commandResult.Status == ActionCommunicationStatus.Response &&
-                       (commandResult.Result == null || (commandResult.Result != null && commandResult.Result.Code == ResultCommunicationCode.Success)) &&
+            if (commandResult != null && commandResult.Status == ActionCommunicationStatus.Done &&
+                       (commandResult.Result == null || (commandResult.Result != null && commandResult.Result.Code == ResultCommunicationCode.Done)) &&
                        commandResult.StateCommand == COMMAND_OK)
             {
                 IAlarmSystemDeviceBo alarmSystemBo = m_ConfigurationService.CurrentAlarmSystem as IAlarmSystemDeviceBo;
@@ -656,10 +656,10 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
                 {
                     switch (typeDevice)
                     {
-                        case TypeDevice.TransmitterReceptor:
+                        case TypeDevice.TT:
                         alarmSystemBo.SetConnectedTTInhibitionState(deviceIndex, isInhibited);
                         break;
-                        case TypeDevice.Transmitter:
+                        case TypeDevice.Command:
                         alarmSystemBo.SetConnectedCommandInhibitionState(deviceIndex, isInhibited);
                         break;
                         case TypeDevice.Detector:
@@ -671,7 +671,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
                         case TypeDevice.Relay:
                         alarmSystemBo.SetConnectedRelayInhibitionState(deviceIndex, isInhibited);
                         break;
-                        case TypeDevice.Siren:
+                        case TypeDevice.Alarm:
                         alarmSystemBo.SetConnectedAlarmInhibitionState(deviceIndex, isInhibited);
                         break;
                     }
@@ -730,35 +730,35 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
         /// </summary>
         public void LaunchTimerCommand(TypeCommandDevice typeCommandDevice, TypeCommandChannel typeCommandChannel)
         {
-            if (typeCommandDevice == TypeCommandDevice.TransmitterReceptor)
+            if (typeCommandDevice == TypeCommandDevice.CommandReceptor)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchTimerReceptorRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchTimerReceptorRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel3:
+                    case TypeCommandChannel.Relay3:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchTimerReceptorRelay3Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel4:
+                    case TypeCommandChannel.Relay4:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchTimerReceptorRelay4Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.All:
+                    case TypeCommandChannel.Light:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchTimerReceptorLightCommand(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
             }
-            if (typeCommandDevice == TypeCommandDevice.Siren)
+            if (typeCommandDevice == TypeCommandDevice.Relay)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchTimerAlarmSystemRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchTimerAlarmSystemRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
@@ -767,35 +767,35 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
 
         public void LaunchSteppingSwitchCommand(TypeCommandDevice typeCommandDevice, TypeCommandChannel typeCommandChannel)
         {
-            if (typeCommandDevice == TypeCommandDevice.TransmitterReceptor)
+            if (typeCommandDevice == TypeCommandDevice.CommandReceptor)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchSteppingSwitchReceptorRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchSteppingSwitchReceptorRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel3:
+                    case TypeCommandChannel.Relay3:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchSteppingSwitchReceptorRelay3Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel4:
+                    case TypeCommandChannel.Relay4:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchSteppingSwitchReceptorRelay4Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.All:
+                    case TypeCommandChannel.Light:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchSteppingSwitchReceptorLightCommand(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
             }
-            if (typeCommandDevice == TypeCommandDevice.Siren)
+            if (typeCommandDevice == TypeCommandDevice.Relay)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchSteppingSwitchAlarmSystemRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchSteppingSwitchAlarmSystemRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
@@ -804,35 +804,35 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
 
         public void LaunchPulseCommand(TypeCommandDevice typeCommandDevice, TypeCommandChannel typeCommandChannel)
         {
-            if (typeCommandDevice == TypeCommandDevice.TransmitterReceptor)
+            if (typeCommandDevice == TypeCommandDevice.CommandReceptor)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchPulseReceptorRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchPulseReceptorRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel3:
+                    case TypeCommandChannel.Relay3:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchPulseReceptorRelay3Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel4:
+                    case TypeCommandChannel.Relay4:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchPulseReceptorRelay4Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.All:
+                    case TypeCommandChannel.Light:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchPulseReceptorLightCommand(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
             }
-            if (typeCommandDevice == TypeCommandDevice.Siren)
+            if (typeCommandDevice == TypeCommandDevice.Relay)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchPulseAlarmSystemRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchPulseAlarmSystemRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
@@ -841,35 +841,35 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
 
         public void LaunchRunCommand(TypeCommandDevice typeCommandDevice, TypeCommandChannel typeCommandChannel)
         {
-            if (typeCommandDevice == TypeCommandDevice.TransmitterReceptor)
+            if (typeCommandDevice == TypeCommandDevice.CommandReceptor)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchRunReceptorRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchRunReceptorRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel3:
+                    case TypeCommandChannel.Relay3:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchRunReceptorRelay3Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel4:
+                    case TypeCommandChannel.Relay4:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchRunReceptorRelay4Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.All:
+                    case TypeCommandChannel.Light:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchRunReceptorLightCommand(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
             }
-            if (typeCommandDevice == TypeCommandDevice.Siren)
+            if (typeCommandDevice == TypeCommandDevice.Relay)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchRunAlarmSystemRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchRunAlarmSystemRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
@@ -878,35 +878,35 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Services
 
         public void LaunchStopCommand(TypeCommandDevice typeCommandDevice, TypeCommandChannel typeCommandChannel)
         {
-            if (typeCommandDevice == TypeCommandDevice.TransmitterReceptor)
+            if (typeCommandDevice == TypeCommandDevice.CommandReceptor)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchStopReceptorRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchStopReceptorRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel3:
+                    case TypeCommandChannel.Relay3:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchStopReceptorRelay3Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel4:
+                    case TypeCommandChannel.Relay4:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchStopReceptorRelay4Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.All:
+                    case TypeCommandChannel.Light:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchStopReceptorLightCommand(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }
             }
-            if (typeCommandDevice == TypeCommandDevice.Siren)
+            if (typeCommandDevice == TypeCommandDevice.Relay)
             {
                 switch (typeCommandChannel)
                 {
-                    case TypeCommandChannel.Channel1:
+                    case TypeCommandChannel.Relay1:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchStopAlarmSystemRelay1Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
-                    case TypeCommandChannel.Channel2:
+                    case TypeCommandChannel.Relay2:
                     this.ConfirmLaunchingCommandWithConfirmation(() => this.m_SystemCommandService.LaunchStopAlarmSystemRelay2Command(), this.OnSendCommandWhereModeSystemNotChanged);
                     break;
                 }

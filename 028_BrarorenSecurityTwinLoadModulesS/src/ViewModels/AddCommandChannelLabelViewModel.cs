@@ -132,7 +132,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         }
 
         /// <summary>
-        /// Always holds Unlock, Impulsional, Standard and Stop in that order once Initialize has
+        /// Always holds Contactor, Pulse, OnOff and Timer in that order once Initialize has
         /// run; SelectedWorkingGroupIndex indexes this list.
         /// </summary>
         public IList<WorkingModeViewModel> WorkingMode { get; set; }
@@ -179,6 +179,8 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             // channels from a previous installation.
             WorkingMode = new ObservableCollection<WorkingModeViewModel>();
             Channels = new ObservableCollection<ChannelViewModel>();
+            RaisePropertyChanged(() => this.WorkingMode);
+            RaisePropertyChanged(() => this.Channels);
 
             if (navigationContext != null)
             {
@@ -203,7 +205,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                     m_InstallationId = installationId;
                     m_TypeCommandChannel = typeCommandChannel;
                     m_TypeCommandGroup = typeCommandGroup;
-                    m_CommandChannels = m_CommandChannelService.FindByInstallationIdAndTypeCommandDevice(m_InstallationId, TypeCommandDevice.Broadcast);
+                    m_CommandChannels = m_CommandChannelService.FindByInstallationIdAndTypeCommandDevice(m_InstallationId, TypeCommandDevice.CommandReceptor);
 
                     // Editing mode is entered only when the device id parses and a device with
                     // that id exists on the first broadcast channel of the requested type;
@@ -245,10 +247,12 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             Channels.Clear();
             WorkingMode.Clear();
 
-            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.Unlock));
-            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.Impulsional));
-            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.Standard));
-            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.Stop));
+            // The four working modes WorkingModeViewModel names (stepping switch, pulse, run / stop,
+            // timer), the same groups the receptor labels are launched with.
+            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.Contactor));
+            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.Pulse));
+            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.OnOff));
+            WorkingMode.Add(new WorkingModeViewModel(TypeCommandGroup.Timer));
 
             if (m_CommandChannels != null && m_CommandChannels.Any())
             {

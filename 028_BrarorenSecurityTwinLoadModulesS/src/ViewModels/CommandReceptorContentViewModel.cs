@@ -425,7 +425,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                 result = result.OrderBy(item => item.CommandDeviceBo.TypeCommandGroup).ToList();
 
                 // This is the last pass, so the command channel is the primary sort key. For
-                // example, a Group1 pulse tag comes before a Group2 emission tag whatever their
+                // example, a Light pulse tag comes before a Relay1 on/off tag whatever their
                 // names are.
                 result = result.OrderBy(item => item.CommandChannel.TypeCommandChannel).ToList();
             }
@@ -456,7 +456,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         {
             // m_TypeCommandChannel is never assigned in this class, so it holds the enum default.
             // The device id is passed as null, so the id slot in the query string is empty.
-            string navigationString = string.Format("AddCommandChannelLabelView?installationid={0}&typecommandchannel={1}&typecommandgroup={2}&commanddeviceid={3}", m_InstallationId, m_TypeCommandChannel, TypeCommandGroup.Emission, null);
+            string navigationString = string.Format("AddCommandChannelLabelView?installationid={0}&typecommandchannel={1}&typecommandgroup={2}&commanddeviceid={3}", m_InstallationId, m_TypeCommandChannel, TypeCommandGroup.OnOff, null);
             base.DialogService.ShowModuleDialog(SystemCommandResources.AddNewDeviceTitle, navigationString, OnAddCommandGroupClosed);
         }
 
@@ -531,7 +531,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             {
                 // Launch commands are always sent to the receptor device type. Only the channel of
                 // the tag decides the target.
-                m_LaunchingCommandService.LaunchTimerCommand(TypeCommandDevice.Receptor, tagViewModel.CommandChannel.TypeCommandChannel);
+                m_LaunchingCommandService.LaunchTimerCommand(TypeCommandDevice.CommandReceptor, tagViewModel.CommandChannel.TypeCommandChannel);
             }
         }
 
@@ -543,7 +543,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         {
             if (tagViewModel != null && tagViewModel.CommandChannel != null)
             {
-                m_LaunchingCommandService.LaunchSteppingSwitchCommand(TypeCommandDevice.Receptor, tagViewModel.CommandChannel.TypeCommandChannel);
+                m_LaunchingCommandService.LaunchSteppingSwitchCommand(TypeCommandDevice.CommandReceptor, tagViewModel.CommandChannel.TypeCommandChannel);
             }
         }
 
@@ -555,7 +555,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         {
             if (tagViewModel != null && tagViewModel.CommandChannel != null)
             {
-                m_LaunchingCommandService.LaunchPulseCommand(TypeCommandDevice.Receptor, tagViewModel.CommandChannel.TypeCommandChannel);
+                m_LaunchingCommandService.LaunchPulseCommand(TypeCommandDevice.CommandReceptor, tagViewModel.CommandChannel.TypeCommandChannel);
             }
         }
 
@@ -567,7 +567,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         {
             if (tagViewModel != null && tagViewModel.CommandChannel != null)
             {
-                m_LaunchingCommandService.LaunchStopCommand(TypeCommandDevice.Receptor, tagViewModel.CommandChannel.TypeCommandChannel);
+                m_LaunchingCommandService.LaunchStopCommand(TypeCommandDevice.CommandReceptor, tagViewModel.CommandChannel.TypeCommandChannel);
             }
         }
 
@@ -579,7 +579,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         {
             if (tagViewModel != null && tagViewModel.CommandChannel != null)
             {
-                m_LaunchingCommandService.LaunchRunCommand(TypeCommandDevice.Receptor, tagViewModel.CommandChannel.TypeCommandChannel);
+                m_LaunchingCommandService.LaunchRunCommand(TypeCommandDevice.CommandReceptor, tagViewModel.CommandChannel.TypeCommandChannel);
             }
         }
 
@@ -595,26 +595,26 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             // methods below, or it falls into their default branches.
             switch (relayConfigurationCanal)
             {
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup2:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup3:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup4:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup5:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup1:
+                case InorecRelayConfigurationCanal.LightOnOff:
+                case InorecRelayConfigurationCanal.LightTimer:
+                case InorecRelayConfigurationCanal.LightImpulsional:
+                case InorecRelayConfigurationCanal.Relay1OnOff:
+                case InorecRelayConfigurationCanal.Relay1Timer:
+                case InorecRelayConfigurationCanal.Relay1Impulsional:
+                case InorecRelayConfigurationCanal.Relay2OnOff:
+                case InorecRelayConfigurationCanal.Relay2Timer:
+                case InorecRelayConfigurationCanal.Relay2Impulsional:
+                case InorecRelayConfigurationCanal.Relay3OnOff:
+                case InorecRelayConfigurationCanal.Relay3Timer:
+                case InorecRelayConfigurationCanal.Relay3Impulsional:
+                case InorecRelayConfigurationCanal.Relay4OnOff:
+                case InorecRelayConfigurationCanal.Relay4Timer:
+                case InorecRelayConfigurationCanal.Relay4Impulsional:
+                case InorecRelayConfigurationCanal.Relay1ToggleSwitch:
+                case InorecRelayConfigurationCanal.Relay2ToggleSwitch:
+                case InorecRelayConfigurationCanal.Relay3ToggleSwitch:
+                case InorecRelayConfigurationCanal.Relay4ToggleSwitch:
+                case InorecRelayConfigurationCanal.LightToggleSwitch:
                     return true;
                 default:
                     return false;
@@ -648,37 +648,36 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         /// <param name="relayConfigurationCanal">The relay configuration canal.</param>
         private TypeCommandGroup TypeCommandGroupForCanal(InorecRelayConfigurationCanal relayConfigurationCanal)
         {
-            // Plain transmitter canals map to Emission, Timed ones to Isolation, PulseEnabled ones
-            // to Pulse, and ManagedGroup ones to Management. Any other canal falls back to
-            // Emission.
+            // On/off canals map to OnOff, timer ones to Timer, impulsional ones to Pulse, and
+            // toggle-switch ones to Contactor. Any other canal falls back to OnOff.
             switch (relayConfigurationCanal)
             {
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5:
-                    return TypeCommandGroup.Emission;
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5Timed:
-                    return TypeCommandGroup.Isolation;
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5PulseEnabled:
+                case InorecRelayConfigurationCanal.LightOnOff:
+                case InorecRelayConfigurationCanal.Relay1OnOff:
+                case InorecRelayConfigurationCanal.Relay2OnOff:
+                case InorecRelayConfigurationCanal.Relay3OnOff:
+                case InorecRelayConfigurationCanal.Relay4OnOff:
+                    return TypeCommandGroup.OnOff;
+                case InorecRelayConfigurationCanal.LightTimer:
+                case InorecRelayConfigurationCanal.Relay1Timer:
+                case InorecRelayConfigurationCanal.Relay2Timer:
+                case InorecRelayConfigurationCanal.Relay3Timer:
+                case InorecRelayConfigurationCanal.Relay4Timer:
+                    return TypeCommandGroup.Timer;
+                case InorecRelayConfigurationCanal.LightImpulsional:
+                case InorecRelayConfigurationCanal.Relay1Impulsional:
+                case InorecRelayConfigurationCanal.Relay2Impulsional:
+                case InorecRelayConfigurationCanal.Relay3Impulsional:
+                case InorecRelayConfigurationCanal.Relay4Impulsional:
                     return TypeCommandGroup.Pulse;
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup2:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup3:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup4:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup5:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup1:
-                    return TypeCommandGroup.Management;
+                case InorecRelayConfigurationCanal.Relay1ToggleSwitch:
+                case InorecRelayConfigurationCanal.Relay2ToggleSwitch:
+                case InorecRelayConfigurationCanal.Relay3ToggleSwitch:
+                case InorecRelayConfigurationCanal.Relay4ToggleSwitch:
+                case InorecRelayConfigurationCanal.LightToggleSwitch:
+                    return TypeCommandGroup.Contactor;
                 default:
-                    return TypeCommandGroup.Emission;
+                    return TypeCommandGroup.OnOff;
             }
         }
 
@@ -687,37 +686,37 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         /// </summary>
         private TypeCommandChannel TypeCommandChannelForCanal(InorecRelayConfigurationCanal relayConfigurationCanal)
         {
-            // Every canal variant of group N maps to channel GroupN. Any unlisted canal falls back
-            // to Group1.
+            // Every canal variant of the light maps to channel Light, of relay N to channel RelayN.
+            // Any unlisted canal falls back to Light.
             switch (relayConfigurationCanal)
             {
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup1PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup1:
-                    return TypeCommandChannel.Group1;
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup2PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup2:
-                    return TypeCommandChannel.Group2;
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup3PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup3:
-                    return TypeCommandChannel.Group3;
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup4PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup4:
-                    return TypeCommandChannel.Group4;
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5Timed:
-                case InorecRelayConfigurationCanal.TransmitterOnGroup5PulseEnabled:
-                case InorecRelayConfigurationCanal.TransmitterOnManagedGroup5:
-                    return TypeCommandChannel.Group5;
+                case InorecRelayConfigurationCanal.LightOnOff:
+                case InorecRelayConfigurationCanal.LightTimer:
+                case InorecRelayConfigurationCanal.LightImpulsional:
+                case InorecRelayConfigurationCanal.LightToggleSwitch:
+                    return TypeCommandChannel.Light;
+                case InorecRelayConfigurationCanal.Relay1OnOff:
+                case InorecRelayConfigurationCanal.Relay1Timer:
+                case InorecRelayConfigurationCanal.Relay1Impulsional:
+                case InorecRelayConfigurationCanal.Relay1ToggleSwitch:
+                    return TypeCommandChannel.Relay1;
+                case InorecRelayConfigurationCanal.Relay2OnOff:
+                case InorecRelayConfigurationCanal.Relay2Timer:
+                case InorecRelayConfigurationCanal.Relay2Impulsional:
+                case InorecRelayConfigurationCanal.Relay2ToggleSwitch:
+                    return TypeCommandChannel.Relay2;
+                case InorecRelayConfigurationCanal.Relay3OnOff:
+                case InorecRelayConfigurationCanal.Relay3Timer:
+                case InorecRelayConfigurationCanal.Relay3Impulsional:
+                case InorecRelayConfigurationCanal.Relay3ToggleSwitch:
+                    return TypeCommandChannel.Relay3;
+                case InorecRelayConfigurationCanal.Relay4OnOff:
+                case InorecRelayConfigurationCanal.Relay4Timer:
+                case InorecRelayConfigurationCanal.Relay4Impulsional:
+                case InorecRelayConfigurationCanal.Relay4ToggleSwitch:
+                    return TypeCommandChannel.Relay4;
                 default:
-                    return TypeCommandChannel.Group1;
+                    return TypeCommandChannel.Light;
             }
         }
         #endregion
@@ -728,12 +727,10 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         /// <returns>True if a communication is available, otherwise false.</returns>
         private bool CheckIfIsConnectedMode()
         {
-            // Connected means a communication type is set and the state is neither Disconnected
-            // nor Error.
+            // Connected means a communication type is set and the state is not Disconnected.
             return m_CommunicationService != null
                 && m_CommunicationService.Type != CommunicationType.None
-                && m_CommunicationService.State != CommunicationState.Disconnected
-                && m_CommunicationService.State != CommunicationState.Error;
+                && m_CommunicationService.State != CommunicationState.Disconnected;
         }
         #endregion
 

@@ -164,12 +164,12 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             RelayCommands.Clear();
             if (m_Relay1 != null)
             {
-                RelayCommands.Add(new RelayCommandModel(TypeCommandChannel.Channel1, m_Relay1));
+                RelayCommands.Add(new RelayCommandModel(TypeCommandChannel.Relay1, m_Relay1));
             }
 
             if (m_Relay2 != null)
             {
-                RelayCommands.Add(new RelayCommandModel(TypeCommandChannel.Channel2,m_Relay2));
+                RelayCommands.Add(new RelayCommandModel(TypeCommandChannel.Relay2,m_Relay2));
             }
         }
 
@@ -206,11 +206,11 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
 
         private bool CheckIfIsConnectedMode()
         {
-            // Connected means a physical link type other than None and a state that is neither
-            // Disconnected nor InErrorState.
+            // Connected means a communication type other than None and a state other than
+            // Disconnected.
             return m_CommunicationService != null &&
-                m_CommunicationService.Type != TypePhysicalCommunication.None &&
-                !(m_CommunicationService.State == CommunicationState.Disconnected || m_CommunicationService.State == CommunicationState.InErrorState);
+                m_CommunicationService.Type != CommunicationType.None &&
+                m_CommunicationService.State != CommunicationState.Disconnected;
         }
     }
 }

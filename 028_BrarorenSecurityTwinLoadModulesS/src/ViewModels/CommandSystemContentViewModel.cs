@@ -262,10 +262,10 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             // delayed. Keep the two lists in step.
             switch(m_CurrentAlarmSystem.SystemMode)
             {
-                case AlarmSystemSystemMode.ArmedTimedShuntLocked:
-                case AlarmSystemSystemMode.ArmedTimedShuntUnlocked:
-                case AlarmSystemSystemMode.PartiallyActiveZone1Timed:
-                case AlarmSystemSystemMode.PartiallyActiveZone2Timed:
+                case AlarmSystemSystemMode.ArmedDelayedExit:
+                case AlarmSystemSystemMode.ArmedZoneDelayedExit:
+                case AlarmSystemSystemMode.ArmedPartial1DelayedExit:
+                case AlarmSystemSystemMode.ArmedPartial2DelayedExit:
                     IsInDelayedMode = true;
                     break;
                 default:
@@ -295,7 +295,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             BinaryZoneContainer binaryZoneContainer;
             // In presence mode the armed groups come from the presence zone set, not the general
             // active set.
-            if (m_CurrentAlarmSystem.SystemMode == AlarmSystemSystemMode.PresenceArmed)
+            if (m_CurrentAlarmSystem.SystemMode == AlarmSystemSystemMode.ArmedPresence)
             {
                 binaryZoneContainer = m_CurrentAlarmSystem.PresenceActiveZones;
             }
@@ -453,10 +453,10 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                     // The ejected-detector flag is listed only for non-delayed armed modes.
                     switch(systemMode)
                     {
-                        case AlarmSystemSystemMode.ArmedTimedShuntLocked:
-                        case AlarmSystemSystemMode.ArmedTimedShuntUnlocked:
-                        case AlarmSystemSystemMode.PartiallyActiveZone1Timed:
-                        case AlarmSystemSystemMode.PartiallyActiveZone2Timed:
+                        case AlarmSystemSystemMode.ArmedDelayedExit:
+                        case AlarmSystemSystemMode.ArmedZoneDelayedExit:
+                        case AlarmSystemSystemMode.ArmedPartial1DelayedExit:
+                        case AlarmSystemSystemMode.ArmedPartial2DelayedExit:
                             sb.Append(SystemCommandResources.OnSystemModeActionAnomalyIntroductionArmedDelayed);
                             sb.Append(Environment.NewLine);
 
@@ -473,10 +473,10 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                             }
                             break;
                         case AlarmSystemSystemMode.Armed:
-                        case AlarmSystemSystemMode.ArmedTimed:
-                        case AlarmSystemSystemMode.PartiallyActiveZone1:
-                        case AlarmSystemSystemMode.PartiallyActiveZone2:
-                        case AlarmSystemSystemMode.PresenceArmed:
+                        case AlarmSystemSystemMode.ArmedZone:
+                        case AlarmSystemSystemMode.ArmedPartial1:
+                        case AlarmSystemSystemMode.ArmedPartial2:
+                        case AlarmSystemSystemMode.ArmedPresence:
                             sb.Append(SystemCommandResources.OnSystemModeActionAnomalyIntroductionArmed);
                             sb.Append(Environment.NewLine);
 
@@ -498,8 +498,8 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                                 sb.Append(Environment.NewLine);
                             }
                             break;
-                        case AlarmSystemSystemMode.Stop:
-                        case AlarmSystemSystemMode.StopTimed:
+                        case AlarmSystemSystemMode.Stopped:
+                        case AlarmSystemSystemMode.StoppedPartialZone:
                             sb.Append(SystemCommandResources.OnSystemModeActionAnomalyIntroductionStopped);
                             sb.Append(Environment.NewLine);
 

@@ -70,8 +70,8 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                     {
                         var result = m_ActionToDo();
                         // Success needs status Done and either no result object or a result whose
-                        // code is NoError; a null result from the action counts as failure.
-                        isSuccess = result != null && result.Status == ActionCommunicationStatus.Done && (result.Result == null || result.Result != null && result.Result.Code == ResultCommunicationCode.NoError);
+                        // code is Done; a null result from the action counts as failure.
+                        isSuccess = result != null && result.Status == ActionCommunicationStatus.Done && (result.Result == null || result.Result != null && result.Result.Code == ResultCommunicationCode.Done);
 
                         // The callback runs on the worker thread before the finished notification
                         // is queued, and it receives the result even when it failed.

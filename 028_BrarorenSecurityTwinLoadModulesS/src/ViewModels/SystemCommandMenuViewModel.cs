@@ -279,13 +279,13 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                 inovaId = m_AlarmSystemFound.InputCardDevices.First().InovaId;
             }
 
-            string parameter = string.Format("CommandRelayContentView?addressinova={0}&typecommanddevice={1}", inovaId, TypeCommandDevice.Receptor);
+            string parameter = string.Format("CommandRelayContentView?addressinova={0}&typecommanddevice={1}", inovaId, TypeCommandDevice.CommandReceptor);
 
             var navigationLink = new NavigationLink("MainConfigurationRegion", parameter);
 
             var relayLink = new HierarchicalNavigationLink(SystemCommandResources.RelayCommandNode,
                                                            navigationLink,
-                                                           TreeViewNodeCategory.Relay);
+                                                           TreeViewNodeCategory.RelayCommand, false, string.Empty);
 
             #region Creation of the absent relay link
 
@@ -331,20 +331,20 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         /// </summary>
         private void CreateReceptorCommandNode(HierarchicalNavigationLink parentLink)
         {
-            string parameter = string.Format("CommandReceptorContentView?installationid={0}&typecommanddevice={1}", m_InstallationId, TypeCommandDevice.Receptor);
+            string parameter = string.Format("CommandReceptorContentView?installationid={0}&typecommanddevice={1}", m_InstallationId, TypeCommandDevice.CommandReceptor);
 
             var navigationLink = new NavigationLink("MainConfigurationRegion", parameter);
 
             var receptorLink = new HierarchicalNavigationLink(SystemCommandResources.ReceptorCommandNode,
                                                               navigationLink,
-                                                              TreeViewNodeCategory.ReceptorCommand);
+                                                              TreeViewNodeCategory.ReceptorCommand, false, string.Empty);
 
             AddLinkInNode(parentLink, receptorLink);
 
             #region Creation of the absent links
             // Queried once. Each check below is against this snapshot, so a channel is added only
             // when it was absent at query time.
-            IList<CommandChannelBo> lstCommands = m_CommandChannelService.FindByInstallationIdAndTypeCommandDevice(m_InstallationId, TypeCommandDevice.Receptor);
+            IList<CommandChannelBo> lstCommands = m_CommandChannelService.FindByInstallationIdAndTypeCommandDevice(m_InstallationId, TypeCommandDevice.CommandReceptor);
 
             CommandChannelBo commandChannelLight = lstCommands.FirstOrDefault(x => x.TypeCommandChannel == TypeCommandChannel.Light);
 
@@ -352,7 +352,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             {
                 // Missing channels get an empty name and the local creation time.
                 commandChannelLight = new CommandChannelBo(m_InstallationId,
-                                                       TypeCommandDevice.Receptor,
+                                                       TypeCommandDevice.CommandReceptor,
                                                        TypeCommandChannel.Light,
                                                        string.Empty,
                                                        DateTime.Now);
@@ -363,7 +363,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             if (commandChannelRelay1 == null)
             {
                 commandChannelRelay1 = new CommandChannelBo(m_InstallationId,
-                                                       TypeCommandDevice.Receptor,
+                                                       TypeCommandDevice.CommandReceptor,
                                                        TypeCommandChannel.Relay1,
                                                        string.Empty,
                                                        DateTime.Now);
@@ -374,7 +374,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             if (commandChannelRelay2 == null)
             {
                 commandChannelRelay2 = new CommandChannelBo(m_InstallationId,
-                                                       TypeCommandDevice.Receptor,
+                                                       TypeCommandDevice.CommandReceptor,
                                                        TypeCommandChannel.Relay2,
                                                        string.Empty,
                                                        DateTime.Now);
@@ -385,7 +385,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             if (commandChannelRelay3 == null)
             {
                 commandChannelRelay3 = new CommandChannelBo(m_InstallationId,
-                                                       TypeCommandDevice.Receptor,
+                                                       TypeCommandDevice.CommandReceptor,
                                                        TypeCommandChannel.Relay3,
                                                        string.Empty,
                                                        DateTime.Now);
@@ -396,7 +396,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             if (commandChannelRelay4 == null)
             {
                 commandChannelRelay4 = new CommandChannelBo(m_InstallationId,
-                                                       TypeCommandDevice.Receptor,
+                                                       TypeCommandDevice.CommandReceptor,
                                                        TypeCommandChannel.Relay4,
                                                        string.Empty,
                                                        DateTime.Now);
@@ -414,7 +414,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             // installation category, so a language change leaves it as is.
             return new HierarchicalNavigationLink(GetInstallationName(),
                                                   navigationLink,
-                                                  TreeViewNodeCategory.Installation);
+                                                  TreeViewNodeCategory.Installation, false, string.Empty);
         }
 
         private string GetInstallationName()
@@ -491,7 +491,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                 case TreeViewNodeCategory.Relay4ReceptorCommand:
                     category.DefaultName = SystemCommandResources.Relay4ReceptorCommandNode;
                     break;
-                case TreeViewNodeCategory.Relay:
+                case TreeViewNodeCategory.RelayCommand:
                     category.DefaultName = SystemCommandResources.RelayCommandNode;
                     break;
             }
@@ -571,10 +571,10 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             // Unknown device types map to the receptor category.
             switch (type)
             {
-                case TypeCommandDevice.Receptor:
+                case TypeCommandDevice.CommandReceptor:
                     return TreeViewNodeCategory.ReceptorCommand;
                 case TypeCommandDevice.Relay:
-                    return TreeViewNodeCategory.Relay;
+                    return TreeViewNodeCategory.RelayCommand;
                 default:
                     return TreeViewNodeCategory.ReceptorCommand;
             }

@@ -1,0 +1,19 @@
+using Braroren.Security.TwinLoad.Core.Views;
+using Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModels;
+
+namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.Views
+{
+    public partial class ConfigurationSaveView : ModuleViewBase
+    {
+        public ConfigurationSaveView()
+        {
+            InitializeComponent();
+        }
+
+        public ConfigurationSaveView(ConfigurationSaveViewModel viewModel)
+            : this()
+        {
+            DataContext = viewModel;
+        }
+    }
+}

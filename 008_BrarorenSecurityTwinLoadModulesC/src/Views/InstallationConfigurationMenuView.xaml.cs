@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModels;
+
+namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.Views
+{
+    public partial class InstallationConfigurationMenuView : UserControl
+    {
+        public InstallationConfigurationMenuView()
+        {
+            InitializeComponent();
+        }
+
+        public InstallationConfigurationMenuView(InstallationConfigurationMenuViewModel viewModel)
+            : this()
+        {
+            DataContext = viewModel;
+        }
+    }
+}

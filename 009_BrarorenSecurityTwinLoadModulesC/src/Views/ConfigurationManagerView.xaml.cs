@@ -1,0 +1,24 @@
+using System.Windows.Controls;
+using Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels;
+using Microsoft.Practices.Prism.Regions;
+
+namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.Views
+{
+    public partial class ConfigurationManagerView : UserControl
+    {
+        public ConfigurationManagerView()
+        {
+            InitializeComponent();
+        }
+
+        public ConfigurationManagerView(ConfigurationManagerViewModel viewModel, IRegionManager regionManager)
+            : this()
+        {
+            // The menu and main configuration regions are made now, before the view is shown: the
+            // view model navigates them as soon as it is navigated to.
+            RegionManager.SetRegionManager(this, regionManager);
+            RegionManager.UpdateRegions();
+            DataContext = viewModel;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows.Controls;
+
+using Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels;
+
+namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Views
+{
+    /// <summary>
+    /// Commands of the receptor channels and their labels (CommandReceptorContentViewModel).
+    /// </summary>
+    public partial class CommandReceptorContentView : UserControl
+    {
+        public CommandReceptorContentView()
+        {
+            InitializeComponent();
+        }
+
+        public CommandReceptorContentView(CommandReceptorContentViewModel viewModel)
+            : this()
+        {
+            this.DataContext = viewModel;
+        }
+    }
+}

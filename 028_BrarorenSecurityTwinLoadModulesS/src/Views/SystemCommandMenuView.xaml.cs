@@ -1,0 +1,23 @@
+using System.Windows.Controls;
+
+using Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels;
+
+namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Views
+{
+    /// <summary>
+    /// Tree of the installation's command channels (SystemCommandMenuViewModel).
+    /// </summary>
+    public partial class SystemCommandMenuView : UserControl
+    {
+        public SystemCommandMenuView()
+        {
+            InitializeComponent();
+        }
+
+        public SystemCommandMenuView(SystemCommandMenuViewModel viewModel)
+            : this()
+        {
+            this.DataContext = viewModel;
+        }
+    }
+}
