@@ -1,5 +1,4 @@
 using System;
-using CommonLibrary;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;

@@ -6,7 +6,6 @@ using Microsoft.Practices.Prism.Logging;
 
 using Braroren.Security.TwinLoad.Modules.DongleFirmware.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DongleFirmware.Views;
-using Braroren.Security.TwinLoad.Core.Interfaces;
 
 
 namespace Braroren.Security.TwinLoad.Modules.DongleFirmware

@@ -114,7 +114,7 @@ namespace Braroren.Security.TwinLoad.Modules.Clients.ViewModels
                 // Any civility other than Mister gets the madam salutation. Example: Mister, last
                 // name Durand, first name Paul gives the mister salutation followed by " Durand
                 // Paul"; missing names leave their spaces in place.
-                string civility = ClientInfos.Civility == Business.Services.ServicesContract.Enumeration.ContactCivility.Mister ? ClientResources.CivilityMister : ClientResources.CivilityMadam;
+                string civility = ClientInfos.Civility == Business.Services.ServicesContract.Enumeration.ContactCivility.Mr ? ClientResources.CivilityMister : ClientResources.CivilityMadam;
                 result = civility + " " + ClientInfos.LastName + " " + ClientInfos.FirstName;
             }
             return result;

@@ -369,7 +369,7 @@ namespace Braroren.Security.TwinLoad.Modules.Clients.ViewModels
 
                         if (!string.IsNullOrEmpty(messageError))
                         {
-                            DialogService.ShowError(LocalizationStrings.ConsultToInstallation, messageError);
+                            DialogService.ShowError(LocalizationStrings.ConsultToInstallation, messageError, null);
                         }
                     }));
                 }
@@ -464,7 +464,7 @@ namespace Braroren.Security.TwinLoad.Modules.Clients.ViewModels
                         // Opens the connection view as a dialog with iserialnumbervisible=false,
                         // because the installation is already known.
                         string requestUri = string.Format(CultureInfo.CurrentCulture, "InstallationConnectionView?installationid={0}&iserialnumbervisible={1}", installation.Id, false);
-                        DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, requestUri);
+                        DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, requestUri, null);
                     }
                 }
             }
@@ -673,7 +673,7 @@ namespace Braroren.Security.TwinLoad.Modules.Clients.ViewModels
                 // The popup's choice is read whatever the result is, but it is only used when the
                 // result is OK. Any other result drops the pending list.
                 m_DeleteLinkedInstallationsWithClient = m_DeleteClientConfirmationPopupViewModel.DeleteLinkedInstallations;
-                if (result == CustomDialogResult.OK)
+                if (result == CustomDialogResult.Ok)
                 {
                     ExecuteDeleteClients();
                 }

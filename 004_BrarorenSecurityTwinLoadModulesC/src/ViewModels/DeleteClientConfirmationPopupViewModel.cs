@@ -160,7 +160,7 @@ namespace Braroren.Security.TwinLoad.Modules.Clients.ViewModels
         {
             // The dialog is found by this view model's UniqueId; OK is the result the caller reads
             // as confirmation of the deletion.
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.OK);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
         }
 
         private void OnCancel()

@@ -802,13 +802,13 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.ViewModels
                 case UserAction.Cancel:
                     CancelInstaller();
                     break;
-                case UserAction.Save:
+                case UserAction.Apply:
                     Validate();
                     if (IsValid)
                     {
                         SaveInstaller();
                         // The confirmation is shown only after a successful save.
-                        DialogService.ShowInformation(ClientResources.SaveDone, ClientResources.ModificationsCorrectlySaved);
+                        DialogService.ShowInformation(ClientResources.SaveDone, ClientResources.ModificationsCorrectlySaved, null);
                     }
                     break;
             }
@@ -912,7 +912,7 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.ViewModels
         {
 
             // Madam wins when both flags are set. Any other state is saved as Mr.
-            return IsMadamCivility ? ContactCivility.Ms : ContactCivility.Mr;
+            return IsMadamCivility ? ContactCivility.Mrs : ContactCivility.Mr;
 
         }
 
@@ -965,7 +965,7 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.ViewModels
                 Phone = SelectedInstaller.Phone;
                 PostalCode = SelectedInstaller.PostalCode;
                 IsMisterCivility = SelectedInstaller.Civility == ContactCivility.Mr;
-                IsMadamCivility = SelectedInstaller.Civility == ContactCivility.Ms;
+                IsMadamCivility = SelectedInstaller.Civility == ContactCivility.Mrs;
                 ImageDisplaySource = SelectedInstaller.ImageContact;
             }
             else
@@ -1083,7 +1083,7 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.ViewModels
         {
             // The password changes only when the dialog is confirmed and both entries match.
             // Otherwise the old value stays.
-            if (result == CustomDialogResult.Valid && m_PasswordViewModel.NewPassword.Equals(m_PasswordViewModel.NewPasswordConfirmation))
+            if (result == CustomDialogResult.Ok && m_PasswordViewModel.NewPassword.Equals(m_PasswordViewModel.NewPasswordConfirmation))
             {
                 // Only encrypted text is stored in Password. The plain text never reaches the
                 // installer record.

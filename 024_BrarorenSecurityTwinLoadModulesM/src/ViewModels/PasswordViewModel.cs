@@ -1,14 +1,10 @@
 using System;
 using System.Windows;
 using Braroren.Security.TwinLoad.Core;
-using Braroren.Security.TwinLoad.Core.EventsAggregation;
-using Braroren.Security.TwinLoad.Core.HelperClasses;
-using Braroren.Security.TwinLoad.Core.Services.DataManager;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Helpers.Encryption;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
-using Braroren.Security.TwinLoad.ServicesContract.DTO;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;
@@ -298,14 +294,14 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.ViewModels
         }
 
         /// <summary>
-        /// The first Validate only sets IsCodeModified; the dialog closes with Valid on a later
+        /// The first Validate only sets IsCodeModified; the dialog closes with Ok on a later
         /// call while it is still set.
         /// </summary>
         public void Validate()
         {
             if (IsCodeModified)
             {
-                DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Valid);
+                DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
             }
             else
             {
