@@ -29,9 +29,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 TypeDevice.AlarmSystem,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.FirmwarePrincipal,
-                    TypeMemoryArea.EventLog,
-                    TypeMemoryArea.AccessCodes,
+                    TypeMemoryArea.AfterSalesService,
+                    TypeMemoryArea.EventLogDebug,
+                    TypeMemoryArea.Stack,
                     TypeMemoryArea.HandBadge
                 }
             },
@@ -46,8 +46,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 TypeDevice.RECEIVER,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.FirmwarePrincipal,
-                    TypeMemoryArea.EventLog,
+                    TypeMemoryArea.AfterSalesService,
+                    TypeMemoryArea.EventLogDebug,
                     TypeMemoryArea.HandBadge
                 }
             },
@@ -55,21 +55,37 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 TypeDevice.TT,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.EventLog
+                    TypeMemoryArea.AfterSalesService,
+                    TypeMemoryArea.EventLogDebug,
+                    TypeMemoryArea.AfterSalesServicePlug
                 }
             },
             {
                 TypeDevice.Detector,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.EventLog
+                    TypeMemoryArea.AfterSalesService
                 }
             },
             {
                 TypeDevice.Alarm,
                 new List<TypeMemoryArea>()
                 {
-                    TypeMemoryArea.EventLog
+                    TypeMemoryArea.AfterSalesService
+                }
+            },
+            {
+                TypeDevice.Command,
+                new List<TypeMemoryArea>()
+                {
+                    TypeMemoryArea.AfterSalesService
+                }
+            },
+            {
+                TypeDevice.Plug,
+                new List<TypeMemoryArea>()
+                {
+                    TypeMemoryArea.AfterSalesServicePlug
                 }
             }
         };
@@ -391,7 +407,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
                                 // Initialize the memory area business object.
                                 MemoryAreaBo memory_area = m_MemoryAreaFactoryService.GetVersionedMemoryArea(
-                                    (typeMemoryArea == TypeMemoryArea.HandBadge) ? TypeDevice.HAND_BADGE : type, 
+                                    (typeMemoryArea == TypeMemoryArea.HandBadge && type != TypeDevice.AlarmSystem) ? TypeDevice.HAND_BADGE : type, 
                                     new MemoryAreaBo(rawMemoryAreaVersion), 
                                     typeMemoryArea,
                                     true);
@@ -481,7 +497,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                         foreach (MemoryAreaBo memoryArea in memoryAreas)
                         {
                             MemoryAreaBo loadedMemoryArea = m_MemoryAreaFactoryService.GetVersionedMemoryArea(
-                                (memoryArea != null && memoryArea.Header != null && memoryArea.Header.Type != TypeMemoryArea.HandBadge) ? type : TypeDevice.HAND_BADGE,
+                                (memoryArea != null && memoryArea.Header != null && (memoryArea.Header.Type != TypeMemoryArea.HandBadge || type == TypeDevice.AlarmSystem)) ? type : TypeDevice.HAND_BADGE,
                                 memoryArea,
                                 (memoryArea != null && memoryArea.Header != null) ? memoryArea.Header.Type : TypeMemoryArea.Unknown,
                                 loadWithCommunication);

@@ -248,7 +248,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         /// <summary>
         /// Disconnects the communication in progress.
         /// </summary>
-        /// <exception cref="ConnectionServiceException">The disconnection failed</exception>
+        /// <exception cref="Services.ServicesContract.Exception.DisconnectionFailedException">The disconnection failed</exception>
+        /// <exception cref="ConnectionServiceException">A communication service exception occurs</exception>
         public void Disconnect()
         {
             if (m_Logger.IsInfoEnabled) m_Logger.Info(this.GetType().Name + " - Disconnect called.");
@@ -257,11 +258,11 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             {
                 m_CommunicationService.Close();
             }
-            catch (Services.ServicesContract.Exception.DisconnectionFailedException disconex)
+            catch (Services.ServicesContract.Exception.DisconnectionFailedException)
             {
                 string message = this.GetType().Name + " - Method Disconnect - A disconnection failed exception occurs.";
                 m_Logger.Error(message);
-                throw new ConnectionServiceException(message, disconex);
+                throw;
             }
             catch (CommunicationServiceException commex)
             {

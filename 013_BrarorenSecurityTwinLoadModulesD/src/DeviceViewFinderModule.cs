@@ -115,6 +115,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder
             // Register the Unity services
             this.m_Container.RegisterType<ILoadingService, LoadingService>(
                 new ContainerControlledLifetimeManager());
+            // The alarm screen asks for the loading service under this name.
+            this.m_Container.RegisterType<ILoadingService, LoadingService>("DeviceWizardLoadingService",
+                new ContainerControlledLifetimeManager());
 
             // Each service uses ContainerControlledLifetimeManager, so the container holds one
             // instance for its lifetime and every resolver shares it, including any state the

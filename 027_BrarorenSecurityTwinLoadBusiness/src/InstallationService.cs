@@ -345,9 +345,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 throw new ArgumentNullException("installation", @"The parameter 'installation' is null");
             }
 
-            // An installation that matches no stored row by Id or serial number is skipped without
-            // any exception.
-            if (IsDataAccessObjectInstanciated() && IsAlreadyExisting(installation))
+            // An installation that matches no stored row by Id (the row deleted below) is skipped
+            // without any exception.
+            if (IsDataAccessObjectInstanciated() && m_InstallationDAO.FindByIds(new List<Guid> { installation.Id })?.Count > 0)
             {
                 try
                 {

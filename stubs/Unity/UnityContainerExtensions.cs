@@ -33,6 +33,11 @@ namespace Microsoft.Practices.Unity
             return container.RegisterType(typeof(TFrom), typeof(TTo), name, null, injectionMembers);
         }
 
+        public static IUnityContainer RegisterType<TFrom, TTo>(this IUnityContainer container, string name, LifetimeManager lifetimeManager, params InjectionMember[] injectionMembers) where TTo : TFrom
+        {
+            return container.RegisterType(typeof(TFrom), typeof(TTo), name, lifetimeManager, injectionMembers);
+        }
+
         public static IUnityContainer RegisterType(this IUnityContainer container, Type from, Type to, string name, params InjectionMember[] injectionMembers)
         {
             return container.RegisterType(from, to, name, null, injectionMembers);

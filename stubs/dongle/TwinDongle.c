@@ -186,6 +186,7 @@ static void AddDefaultZone(State *s, uint16_t id, uint32_t size, uint16_t descri
     case 35: area[0x10] = 1; area[0x11] = 3; area[0x12] = 5; break; /* firmware version */
     case 32: memcpy(area + 0x10, s->systemAddress, 3); break;        /* production: InovaId */
     case 17: memcpy(area + 16, "000000123411567822444444", 24); break; /* master, installer, monitoring, video */
+    case 49: memset(area + 18, 0xFF, size - 18); break;              /* hand badge: every slot empty */
     }
     StoreZone(s, s->systemAddress, id, area, size);
     free(area);
@@ -219,6 +220,9 @@ static void Defaults(State *s)
     AddDefaultZone(s, 32, 64, 0x0001);          /* Production */
     AddDefaultZone(s, 42, 512, 0x0104);         /* AutomaticOnOff */
     AddDefaultZone(s, 18, 64, 0x0109);          /* parameters protections */
+    AddDefaultZone(s, 34, 1020, 0x0108);        /* EventLogDebug: count, index, 100 events of 10 bytes */
+    AddDefaultZone(s, 48, 420, 0x0000);         /* Stack: count, index, 100 items of 4 bytes */
+    AddDefaultZone(s, 49, 9018, 0x0000);        /* HandBadge: index, 1000 slots of 9 bytes */
 }
 
 static int SaveState(State *s)

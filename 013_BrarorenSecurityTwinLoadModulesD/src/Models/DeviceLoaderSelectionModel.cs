@@ -18,6 +18,7 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Command;
+using CommandDeviceBo = Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.Device.CommandDeviceBo;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Models
 {
@@ -363,7 +364,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Models
                         Refresh(device as CommandDeviceBo);
                         break;
 
-                    case TypeDevice.Transmittor:
+                    case TypeDevice.TT:
                         Refresh(device as TransmittorDeviceBo);
                         break;
 

@@ -45,7 +45,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Selectors
                         dataTemplate = PlugTemplate;
                         break;
 
-                    case TreeViewNodeCategory.InputOutputCard:
+                    case TreeViewNodeCategory.InputCard:
                         dataTemplate = InputOutputCardTemplate;
                         break;
 

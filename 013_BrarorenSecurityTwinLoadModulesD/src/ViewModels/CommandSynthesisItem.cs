@@ -600,7 +600,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             // A direct driver connection allows updates only in TotalAccess mode, while the web
             // service path also accepts Connected. Both paths require an Administrator user.
             return m_ConnectionService != null
-                && m_ConnectionService.Type == CommunicationType.ComDriver
+                && m_ConnectionService.Type == CommunicationType.Dongle
                 && m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator
                 && m_CurrentAlarmSystem != null
                 && m_CurrentAlarmSystem.SystemMode == AlarmSystemSystemMode.TotalAccess;

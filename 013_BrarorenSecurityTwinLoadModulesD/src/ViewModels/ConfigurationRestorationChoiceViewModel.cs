@@ -12,8 +12,6 @@ using Microsoft.Practices.Prism.Regions;
 
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Infrastructure;
-using Braroren.Security.TwinLoad.Infrastructure.Messenger;
-using Braroren.Security.TwinLoad.Infrastructure.Communications;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
@@ -21,7 +19,6 @@ using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesCon
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Messages;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Models;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
@@ -157,7 +154,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             // First throws if no device with this coded reference belongs to the current
             // installation, so the dialog cannot open without one.
             DeviceBo CustomerDevice = Devices.First(x => x.InstallationId == m_InstallationId);
-            DeviceBo CustomerPanel = m_ConfigurationService.GetDevice(CustomerDevice.AddressInova, TypeDevice.Panel);
+            DeviceBo CustomerPanel = m_ConfigurationService.GetDevice(CustomerDevice.AddressInova, TypeDevice.AlarmSystem);
 
             // The panel's commercial reference fills the popup text; a null panel would throw
             // here.
@@ -250,7 +247,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             // Keep trace of the device backup that will be used for the restore
             SelectedConfiguration = ConfigurationsFound.FirstOrDefault(x => x.IsChecked);
 
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.OK);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
         }
 
 

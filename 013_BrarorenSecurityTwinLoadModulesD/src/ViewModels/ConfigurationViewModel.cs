@@ -5,15 +5,12 @@ using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;
 
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
-using Braroren.Security.TwinLoad.Infrastructure.Enumerations;
-using Braroren.Security.TwinLoad.Infrastructure.Messenger;
 using Braroren.Security.TwinLoad.Infrastructure;
 using Braroren.Security.TwinLoad.Controls;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Models;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Messages;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;

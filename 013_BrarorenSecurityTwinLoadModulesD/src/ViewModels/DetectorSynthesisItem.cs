@@ -4,7 +4,6 @@ using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesCon
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Core.SystemCommand;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
@@ -559,7 +558,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                 IsDeviceInAnomaly = m_CurrentAlarmSystem.GetAnomalyDetector(m_DetectorDevice.DeviceIndex);
                 // Only the ON state counts as inhibited. Any other state value gives false.
                 Inhibited = m_CurrentAlarmSystem.GetConnectedDetectorInhibited(m_DetectorDevice.DeviceIndex) ==
-                            Enumeration.AlarmSystemFunctionState.ON;
+                            Enumeration.AlarmSystemFunctionState.Active;
                 PowerSupply1Anomaly = m_CurrentAlarmSystem.GetConnectedDetectorPowerSupply1Anomaly(
                     m_DetectorDevice.DeviceIndex);
                 SelfMonitoringAnomaly = m_CurrentAlarmSystem.GetConnectedDetectorSelfMonitoringAnomaly(
@@ -601,8 +600,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             // Dongle (Realtime) mode accepts only the Special system mode, while the web-service
             // check below also accepts Device mode. Both checks fail when the connection service
             // or the alarm system is null.
-            return m_ConnectionService != null && m_ConnectionService.Type == CommunicationType.Realtime &&
-                    m_ConnectionService.UserTypeConnected == CommunicationUserType.Admin && m_CurrentAlarmSystem != null &&
+            return m_ConnectionService != null && m_ConnectionService.Type == CommunicationType.Dongle &&
+                    m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator && m_CurrentAlarmSystem != null &&
                     m_CurrentAlarmSystem.SystemMode == Enumeration.AlarmSystem.AlarmSystemSystemMode.Special;
         }
 
@@ -611,7 +610,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             // Web-service mode accepts Special or Device system mode, but the connected user must
             // still be Admin.
             return m_ConnectionService != null && m_ConnectionService.Type == CommunicationType.WebService &&
-                   m_ConnectionService.UserTypeConnected == CommunicationUserType.Admin && m_CurrentAlarmSystem != null &&
+                   m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator && m_CurrentAlarmSystem != null &&
                    (m_CurrentAlarmSystem.SystemMode == Enumeration.AlarmSystem.AlarmSystemSystemMode.Special ||
                    m_CurrentAlarmSystem.SystemMode == Enumeration.AlarmSystem.AlarmSystemSystemMode.Device);
         }

@@ -41,7 +41,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 
                 switch (m_TypeFirmwareSelected)
                 {
-                    case TypeFirmware.Master:
+                    case TypeFirmware.Principal:
                         result = LocalizationStrings.UpdateMasterFirmware;
                         break;
                     case TypeFirmware.Radio:

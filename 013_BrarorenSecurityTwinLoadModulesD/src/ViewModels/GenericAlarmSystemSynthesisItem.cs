@@ -834,13 +834,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                     IsInputOutputCard = false;
                     break;
 
-                case TreeViewNodeCategory.CTAC:
+                case TreeViewNodeCategory.Plug:
                     IsAlarmSystem = false;
                     IsPlug = true;
                     IsInputOutputCard = false;
                     break;
 
-                case TreeViewNodeCategory.CEAC:
+                case TreeViewNodeCategory.InputCard:
                     IsAlarmSystem = false;
                     IsPlug = false;
                     IsInputOutputCard = true;

@@ -382,10 +382,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 
         private bool CheckIfIsConnectedMode()
         {
-            // Returns false when the service is null or its type is Unknown. Otherwise the result
-            // depends on the two State comparisons exactly as written.
-            return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.Unknown &&
-                   (m_CommunicationService.State != CommunicationState.Open || !(m_CommunicationService.State == CommunicationState.OpenConnected));
+            // Returns false when the service is null or its type is None; otherwise the link must
+            // be connected.
+            return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None &&
+                   m_CommunicationService.State == CommunicationState.Connected;
         }
     }
 }

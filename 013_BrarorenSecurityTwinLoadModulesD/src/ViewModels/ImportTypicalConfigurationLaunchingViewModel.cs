@@ -248,7 +248,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                         // No callback is passed here because a bad file does not affect the device
                         // connection, unlike the branches below that pass
                         // DisconnectCommunicationCallback.
-                        DialogService.ShowError(LocalizationStrings.ImportingTypicalConfigurationPopupTitle, LocalizationStrings.TypicalConfigurationNotValid);
+                        DialogService.ShowError(LocalizationStrings.ImportingTypicalConfigurationPopupTitle, LocalizationStrings.TypicalConfigurationNotValid, null);
 
                         #endregion Show exception to the user
                     });

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
-using Braroren.Security.TwinLoad.DeviceServicesContract.DeviceService;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
@@ -208,7 +207,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             {
                 // The dialog is closed before the report is generated, so report generation runs
                 // after the options window has gone.
-                DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.OK);
+                DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Ok);
 
                 // The two flags are passed as read at click time; at least one is true because
                 // CanOkCommand gates this call.

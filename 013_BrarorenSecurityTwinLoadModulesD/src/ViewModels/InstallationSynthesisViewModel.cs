@@ -839,14 +839,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
         {
             var alarmSystem = m_ConfigurationService.CurrentAlarmSystem as IAlarmSystemDeviceBo;
 
-            // The state test is true for every State, because no value can equal both Disconnected
-            // and Offline at once, so IsConnectedMode depends only on a non-null service whose
-            // Type is not None. Tightening it to && would change which devices get ConsultDevice
-            // calls further down.
+            // Connected mode: a communication service with a type, whose link is not disconnected.
+            // It decides which devices get ConsultDevice calls further down.
             IsConnectedMode = m_CommunicationService != null
                               && m_CommunicationService.Type != CommunicationType.None
-                              && (m_CommunicationService.State != CommunicationState.Disconnected
-                                  || m_CommunicationService.State != CommunicationState.Offline);
+                              && m_CommunicationService.State != CommunicationState.Disconnected;
 
             IsAlarmSystemValidDevice = alarmSystem != null;
             if (IsAlarmSystemValidDevice)
@@ -872,7 +869,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                 // Only a technician may see the mode switches; a dongle connection hides both of
                 // them too. At most one of the two flags can be true, because SystemMode holds a
                 // single value.
-                bool isAuthorizedSystemStateMode = m_ConnectionService.UserTypeConnected == CommunicationUserType.Technician;
+                bool isAuthorizedSystemStateMode = m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer;
 
                 // IsDongleConnection is read here, so OnConnectionToInstallationChanged must run
                 // before InitializeDevices; Initialize keeps that order.
@@ -988,7 +985,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             // fixed localized default designation, never a catalogue name.
             if (alarmSystem != null && alarmSystem.IsInputCardConnected)
             {
-                var cardSynthesisItem = new GenericAlarmSystemSynthesisItem(TreeViewNodeCategory.InputOutputCard, alarmSystem)
+                var cardSynthesisItem = new GenericAlarmSystemSynthesisItem(TreeViewNodeCategory.InputCard, alarmSystem)
                 {
                     CommercialDesignation = LocalizationStrings.DefaultExtensionCardDesignation,
                     IsConnectedMode = m_IsConnectedMode
@@ -1023,12 +1020,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                                 alarmSystemCommandDevice.InovaId,
                                 alarmSystemCommandDevice.RefCode,
                                 alarmSystemCommandDevice.DeviceIndex,
-                                TypeDevice.RemoteControlCommand);
+                                TypeDevice.Command);
                         }
 
                         var device = m_ConfigurationService.GetDevice(
                             alarmSystemCommandDevice.InovaId, 
-                            TypeDevice.RemoteControlCommand) as CommandDevice601Bo;
+                            TypeDevice.Command) as CommandDevice601Bo;
 
                         // set general information
                         bool isProductNotSupported = true;
@@ -1052,7 +1049,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 
                             // Offline, a found device and product always count as supported; in
                             // every other state support follows device.Loaded.
-                            if (m_ConnectionService.State == CommunicationState.Offline)
+                            if (m_ConnectionService.State == CommunicationState.Disconnected)
                             {
                                 isProductNotSupported = false;
                             }
@@ -1112,12 +1109,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                                 alarmSystemDetectorDevice.InovaId,
                                 alarmSystemDetectorDevice.RefCode,
                                 alarmSystemDetectorDevice.DeviceIndex,
-                                TypeDevice.VolumetricDetector800);
+                                TypeDevice.Detector);
                         }
 
                         var device = m_ConfigurationService.GetDevice(
                             alarmSystemDetectorDevice.InovaId, 
-                            TypeDevice.VolumetricDetector800) as DetectorDevice704Bo;
+                            TypeDevice.Detector) as DetectorDevice704Bo;
 
                         // set general information
                         bool isProductNotSupported = true;
@@ -1136,7 +1133,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                             commercialReference = product.RefCom;
                             serialNumber = m_ConfigurationService.GetSerialNumberDisplayed(device.SerialNumber);
 
-                            if (m_ConnectionService.State == CommunicationState.Offline)
+                            if (m_ConnectionService.State == CommunicationState.Disconnected)
                             {
                                 isProductNotSupported = false;
                             }
@@ -1187,12 +1184,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                            alarmSystemTransmittorDevice.InovaId,
                            alarmSystemTransmittorDevice.RefCode,
                            alarmSystemTransmittorDevice.DeviceIndex,
-                           TypeDevice.Transmitter);
+                           TypeDevice.TT);
                     }
 
                     var device = m_ConfigurationService.GetDevice(
                         alarmSystemTransmittorDevice.InovaId, 
-                        TypeDevice.Transmitter) as ITransmittorDeviceBo;
+                        TypeDevice.TT) as ITransmittorDeviceBo;
 
                     // set general information
                     bool isProductNotSupported = true;
@@ -1248,7 +1245,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                             serialNumberPlug = LocalizationStrings.OldRangeProduct;
                         }
 
-                        if (m_ConnectionService.State == CommunicationState.Offline)
+                        if (m_ConnectionService.State == CommunicationState.Disconnected)
                         {
                             isProductNotSupported = false;
                         }
@@ -1319,7 +1316,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                 if (m_ConnectionService.State == CommunicationState.Connected
                    || m_ConnectionService.State == CommunicationState.Disconnecting)
                 {
-                    return m_ConnectionService.Type == CommunicationType.DongleUsb;
+                    return m_ConnectionService.Type == CommunicationType.Dongle;
                 }
             }
 
@@ -1470,7 +1467,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                         {
                             // Both Yes and OK are taken as confirmation; any other dialog result
                             // cancels the switch.
-                            if (dialogResult == CustomDialogResult.Yes || dialogResult == CustomDialogResult.OK)
+                            if (dialogResult == CustomDialogResult.Yes || dialogResult == CustomDialogResult.Ok)
                             {
                                 SendCommandActionCommunicationBo validatedReport = m_SystemCommandService.LaunchInstallationCommand();
 
@@ -1479,9 +1476,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                                 // Any other outcome leaves the stored mode unchanged, with no
                                 // message shown.
                                 if (validatedReport != null
-                                    && validatedReport.Status == ActionCommunicationStatus.Completed
+                                    && validatedReport.Status == ActionCommunicationStatus.Done
                                     && validatedReport.Result != null
-                                    && validatedReport.Result.Code == ResultCommunicationCode.NoError
+                                    && validatedReport.Result.Code == ResultCommunicationCode.Done
                                     && validatedReport.StateCommand == COMMAND_OK)
                                 {
                                     ((IAlarmSystemDeviceBo)m_ConfigurationService.CurrentAlarmSystem).SystemMode = AlarmSystemSystemMode.Installation;
@@ -1508,14 +1505,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                     LocalizationStrings.SystemStateTestSwitchingCommandDescription,
                     dialogResult =>
                     {
-                        if (dialogResult == CustomDialogResult.Yes || dialogResult == CustomDialogResult.OK)
+                        if (dialogResult == CustomDialogResult.Yes || dialogResult == CustomDialogResult.Ok)
                         {
                             SendCommandActionCommunicationBo validatedReport = m_SystemCommandService.LaunchTestCommand();
 
                             if (validatedReport != null
-                                && validatedReport.Status == ActionCommunicationStatus.Completed
+                                && validatedReport.Status == ActionCommunicationStatus.Done
                                 && validatedReport.Result != null
-                                && validatedReport.Result.Code == ResultCommunicationCode.NoError
+                                && validatedReport.Result.Code == ResultCommunicationCode.Done
                                 && validatedReport.StateCommand == COMMAND_OK)
                             {
                                 ((IAlarmSystemDeviceBo)m_ConfigurationService.CurrentAlarmSystem).SystemMode = AlarmSystemSystemMode.Test;

@@ -9,6 +9,7 @@ using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Events.HandBadge;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
+using Microsoft.Practices.Unity;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 {
@@ -85,8 +86,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 
 			switch (sourceTypeDevice) {
 				case TypeDevice.AlarmSystem:
-				case TypeDevice.RemoteConfiguration:
-				case TypeDevice.Transmittor: break;
+				case TypeDevice.Command:
+				case TypeDevice.TT: break;
 				default: {
 					String strLogMessage = GetType().Name + " - Constructor - The parameter 'sourceTypeDevice' is not valid.";
 					Logger.Log(strLogMessage, Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High);

@@ -201,25 +201,25 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 						// Only command devices reported as connected for remote configuration are
 						// listed.
 						if (currentAlarmSystem.GetConnectedCommandRemoteConfiguration(learnedDevice.DeviceIndex)) {
-							DeviceBo loadedCommandDevice = m_ConfigurationService.GetDevice(learnedDevice.InovaId, TypeDevice.RemoteConfiguration);
+							DeviceBo loadedCommandDevice = m_ConfigurationService.GetDevice(learnedDevice.InovaId, TypeDevice.Command);
 							// Device indexes are zero-based, so index 2 is shown as "Command 3".
 							String name = LocalizationStrings.Command + " " + (learnedDevice.DeviceIndex + 1).ToString(CultureInfo.InvariantCulture);
-							AddDeviceToFound(loadedCommandDevice, currentAlarmSystem.GetNameCommand(learnedDevice.DeviceIndex), name, TypeDevice.RemoteConfiguration, learnedDevice.InovaId, learnedDevice.RefCode, learnedDevice.DeviceIndex);
+							AddDeviceToFound(loadedCommandDevice, currentAlarmSystem.GetNameCommand(learnedDevice.DeviceIndex), name, TypeDevice.Command, learnedDevice.InovaId, learnedDevice.RefCode, learnedDevice.DeviceIndex);
 						}
 					}
 				}
 
 				foreach (AlarmSystemLearnedDeviceBo learnedDevice in currentAlarmSystem.TransmittorDevices) {
 					if (learnedDevice.InovaId != m_AddressInovaSelected) {
-						DeviceBo loadedTransmittorDevice = m_ConfigurationService.GetDevice(learnedDevice.InovaId, TypeDevice.Transmittor);
+						DeviceBo loadedTransmittorDevice = m_ConfigurationService.GetDevice(learnedDevice.InovaId, TypeDevice.TT);
 						// Transmittors loaded as TransmittorDevice000Bo, or whose type and ref
 						// code have no memory areas, cannot receive codes and are left out.
 						if (!(loadedTransmittorDevice is TransmittorDevice000Bo) &&
-							m_ConfigurationService.GetDeviceHasMemoryAreas(TypeDevice.Transmittor, learnedDevice.RefCode, learnedDevice.DeviceIndex)) {
+							m_ConfigurationService.GetDeviceHasMemoryAreas(TypeDevice.TT, learnedDevice.RefCode, learnedDevice.DeviceIndex)) {
 							// Same one-based naming as for commands: index 0 is shown as
 							// "Transmittor 1".
 							String name = LocalizationStrings.Transmittor + " " + (learnedDevice.DeviceIndex + 1).ToString(CultureInfo.InvariantCulture);
-							AddDeviceToFound(loadedTransmittorDevice, currentAlarmSystem.GetNameTransmittor(learnedDevice.DeviceIndex), name, TypeDevice.Transmittor, learnedDevice.InovaId, learnedDevice.RefCode, learnedDevice.DeviceIndex);
+							AddDeviceToFound(loadedTransmittorDevice, currentAlarmSystem.GetNameTransmittor(learnedDevice.DeviceIndex), name, TypeDevice.TT, learnedDevice.InovaId, learnedDevice.RefCode, learnedDevice.DeviceIndex);
 						}
 					}
 				}
@@ -311,14 +311,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 		/// Called when [cancel add].
 		/// </summary>
 		private void OnCancelAdd() {
-			DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Cancelled);
+			DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Cancel);
 		}
 
 		/// <summary>
 		/// Called when [validation].
 		/// </summary>
 		private void OnValidation() {
-			DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Validated);
+			DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
 		}
 
 		/// <summary>

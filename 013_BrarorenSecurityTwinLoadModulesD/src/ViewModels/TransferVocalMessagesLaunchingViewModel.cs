@@ -57,7 +57,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 
             // Only IP devices are accepted; any other TypeDevice is logged and rejected before the
             // service is resolved.
-            if(typeDevice != TypeDevice.IP)
+            if(typeDevice != TypeDevice.Plug)
             {
                 String logInfo = String.Format("{0} - Constructor - The parameter 'typeDevice' is not valid.", GetType().Name);
                 Logger.Log(logInfo, Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High);

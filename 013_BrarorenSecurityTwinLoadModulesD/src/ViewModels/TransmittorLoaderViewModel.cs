@@ -98,14 +98,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                             {
                                 // The result is dereferenced below for its Name, so GetDevice must
                                 // return a device for every learned plug.
-                                var plugDevice = m_ConfigurationService.GetDevice(device.InovaId, TypeDevice.PlugDevice);
+                                var plugDevice = m_ConfigurationService.GetDevice(device.InovaId, TypeDevice.Plug);
 
                                 // Plugs fall back to a plain label with no index, so unnamed plugs
                                 // all show the same name.
                                 string defaultName = LocalizationStrings.Plug;
 
                                 // Add plug device to list
-                                this.AddDeviceToFound(plugDevice, plugDevice.Name, defaultName, Business.Services.ServicesContract.Enumeration.TypeDevice.PlugDevice, device.InovaId, device.RefCode, device.DeviceIndex);
+                                this.AddDeviceToFound(plugDevice, plugDevice.Name, defaultName, Business.Services.ServicesContract.Enumeration.TypeDevice.Plug, device.InovaId, device.RefCode, device.DeviceIndex);
                             }
                         }
                     }
@@ -118,7 +118,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                     if (device.InovaId != m_AddressInovaSelected)
                     {
                         // Add transmittor devices recorded in alarm system 
-                        var deviceRecorded = m_ConfigurationService.GetDevice(device.InovaId, TypeDevice.TransmittorDevice);
+                        var deviceRecorded = m_ConfigurationService.GetDevice(device.InovaId, TypeDevice.TT);
 
                         // Transmittor 000
                         if (deviceRecorded is TransmittorDevice000Bo)
@@ -131,7 +131,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                         // The memory area check uses the learned reference code and index, so the
                         // same device type can be listed or hidden depending on its reference
                         // code.
-                        bool hasMemoryAreas = this.m_ConfigurationService.GetDeviceHasMemoryAreas(TypeDevice.TransmittorDevice, device.RefCode, device.DeviceIndex);
+                        bool hasMemoryAreas = this.m_ConfigurationService.GetDeviceHasMemoryAreas(TypeDevice.TT, device.RefCode, device.DeviceIndex);
 
                         if (!hasMemoryAreas)
                         {
@@ -144,7 +144,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                         string defaultName = LocalizationStrings.Transmittor + " " + (device.DeviceIndex + 1).ToString(CultureInfo.InvariantCulture);
 
                         // Add transmittor device to list
-                        this.AddDeviceToFound(deviceRecorded, currentAlarmSystem.GetNameTransmittor(device.DeviceIndex), defaultName, Business.Services.ServicesContract.Enumeration.TypeDevice.TransmittorDevice, device.InovaId, device.RefCode, device.DeviceIndex);
+                        this.AddDeviceToFound(deviceRecorded, currentAlarmSystem.GetNameTransmittor(device.DeviceIndex), defaultName, Business.Services.ServicesContract.Enumeration.TypeDevice.TT, device.InovaId, device.RefCode, device.DeviceIndex);
                     }
                 }
             }
@@ -194,7 +194,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
         {
             // The caller tells validation from cancel only by the dialog result; the selection
             // itself stays in DevicesFound.
-            this.DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Validate);
+            this.DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Ok);
         }
         #endregion
 

@@ -808,7 +808,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             // Dongle mode requires all three: a DLL communication type, a Final user type, and an
             // alarm system whose SystemMode is Dongle. A null connection service or alarm system
             // gives false.
-            return m_ConnectionService != null && m_ConnectionService.Type == CommunicationType.Dll && m_ConnectionService.UserTypeConnected == CommunicationUserType.Final && m_CurrentAlarmSystem != null && m_CurrentAlarmSystem.SystemMode == AlarmSystemSystemMode.Dongle;
+            return m_ConnectionService != null && m_ConnectionService.Type == CommunicationType.Dongle && m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator && m_CurrentAlarmSystem != null && m_CurrentAlarmSystem.SystemMode == AlarmSystemSystemMode.Dongle;
         }
 
         /// <summary> 
@@ -819,7 +819,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
         {
             // Over the web service, both Dongle and Simulation system modes are accepted, with the
             // same Final user type requirement. The DLL path above accepts only Dongle.
-            return m_ConnectionService != null && m_ConnectionService.Type == CommunicationType.WebService && m_ConnectionService.UserTypeConnected == CommunicationUserType.Final && m_CurrentAlarmSystem != null && (m_CurrentAlarmSystem.SystemMode == Business.Services.ServicesContract.Enumeration.AlarmSystem.AlarmSystemSystemMode.Dongle || m_CurrentAlarmSystem.SystemMode == Business.Services.ServicesContract.Enumeration.AlarmSystem.AlarmSystemSystemMode.Simulation);
+            return m_ConnectionService != null && m_ConnectionService.Type == CommunicationType.WebService && m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator && m_CurrentAlarmSystem != null && (m_CurrentAlarmSystem.SystemMode == Business.Services.ServicesContract.Enumeration.AlarmSystem.AlarmSystemSystemMode.Dongle || m_CurrentAlarmSystem.SystemMode == Business.Services.ServicesContract.Enumeration.AlarmSystem.AlarmSystemSystemMode.Simulation);
         }
  
         /// <summary>
@@ -948,7 +948,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                 // gives uppercase hex pairs joined by hyphens. For example, bytes 0x0A, 0x1B
                 // become "0A-1B". The transmittor is identified to the service both by this text
                 // and by its DeviceIndex.
-                m_LaunchingTransferVocalMessagesService.LaunchTransferVocalMessages(BitConverter.ToString(m_CurrentAlarmSystem.GetConnectedTransmittorInovaId(m_TransmittorDevice.DeviceIndex)), TypeDevice.Transmitter, m_TransmittorDevice.DeviceIndex);
+                m_LaunchingTransferVocalMessagesService.LaunchTransferVocalMessages(BitConverter.ToString(m_CurrentAlarmSystem.GetConnectedTransmittorInovaId(m_TransmittorDevice.DeviceIndex)), TypeDevice.TT, m_TransmittorDevice.DeviceIndex);
             }
         }
     }

@@ -7,7 +7,7 @@ using Microsoft.Practices.Prism.Commands;
 namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels
 {
     /// <summary>
-    /// Compares an entered password with a stored encrypted one and closes its dialog as Finished
+    /// Compares an entered password with a stored encrypted one and closes its dialog as Ok
     /// on a match.
     /// </summary>
     public class PasswordCheckViewModel : BrarorenViewModelBase
@@ -66,7 +66,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels
 
         public void Cancel()
         {
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Canceled);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Cancel);
         }
 
         public DelegateCommand ValidationCommand
@@ -87,7 +87,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels
             // before any input only matches if the decrypted value is empty.
             if (m_EncryptionHelper.Decrypt(m_PasswordCheck).Equals(m_Password))
             {
-                DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Finished);
+                DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
             }
             else
             {

@@ -27,7 +27,6 @@ using Microsoft.Practices.Unity;
 using Braroren.Security.TwinLoad.Controls.Data;
 using Braroren.Security.TwinLoad.Controls.Launching;
 using Braroren.Security.TwinLoad.Localization;
-using Braroren.Security.TwinLoad.Infrastructure.Services.Logging;
 using System.Windows;
 using System.Windows.Threading;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
@@ -420,8 +419,8 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels
       {
         // Disconnects only while the connection is opened or opening. A disconnection event in any
         // other state is ignored, so Disconnect is not called twice.
-        if (m_ConnectionService.State == CommunicationState.Opened ||
-            m_ConnectionService.State == CommunicationState.Opening)
+        if (m_ConnectionService.State == CommunicationState.Connected ||
+            m_ConnectionService.State == CommunicationState.Connecting)
         {
           Disconnect(CustomDialogResult.Yes);
         }

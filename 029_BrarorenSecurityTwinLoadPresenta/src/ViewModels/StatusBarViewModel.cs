@@ -618,7 +618,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels
             if (result != CustomDialogResult.Ok)
             {
                 Logger.Log(GetType().Name + " - Method OnDongleFirmwareVersionUpgradeFinished - An upgrading error or exception happened.", Category.Exception, Priority.High);
-                ThreadingHelper.ExecuteOnUiThread((Action)(() => DialogService.ShowError(LocalizationStrings.DongleFirmwareVersionUpgradeError, LocalizationStrings.DongleFirmwareVersionUpgradeErrorMessage)));
+                ThreadingHelper.ExecuteOnUiThread((Action)(() => DialogService.ShowError(LocalizationStrings.DongleFirmwareVersionUpgradeError, LocalizationStrings.DongleFirmwareVersionUpgradeErrorMessage, null)));
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for Telerik UI for WPF (Telerik.Windows.Controls.RadGridView): the data grid the views declare. It
 // hosts a plain WPF DataGrid and gives it the Telerik-shaped members the program uses: ItemsSource, Columns
-// found by unique name, SortDescriptors, AutoGenerateColumns, and the Sorting and RowLoaded events.
+// found by unique name, SortDescriptors, AutoGenerateColumns, SelectedItems, and the Sorting, RowLoaded and
+// SelectionChanged events.
 using System;
 using System.Collections;
 using System.Collections.ObjectModel;
@@ -25,6 +26,8 @@ namespace Telerik.Windows.Controls
 
         private readonly ObservableCollection<ColumnSortDescriptor> m_SortDescriptors = new ObservableCollection<ColumnSortDescriptor>();
 
+        private readonly ObservableCollection<object> m_SelectedItems = new ObservableCollection<object>();
+
         public RadGridView()
         {
             m_DataGrid = new GridViewDataGrid
@@ -35,6 +38,7 @@ namespace Telerik.Windows.Controls
             m_DataGrid.Sorting += OnDataGridSorting;
             m_DataGrid.LoadingRow += OnDataGridLoadingRow;
             m_DataGrid.AutoGeneratingColumn += OnDataGridAutoGeneratingColumn;
+            m_DataGrid.SelectionChanged += OnDataGridSelectionChanged;
 
             m_Columns.CollectionChanged += OnColumnsChanged;
             m_SortDescriptors.CollectionChanged += OnSortDescriptorsChanged;
@@ -51,6 +55,11 @@ namespace Telerik.Windows.Controls
         /// Raised when a data row has been prepared for its item and is in the visual tree.
         /// </summary>
         public event EventHandler<RowLoadedEventArgs> RowLoaded;
+
+        /// <summary>
+        /// Raised when rows have been selected or unselected; <see cref="SelectedItems"/> then holds the new selection.
+        /// </summary>
+        public event SelectionChangedEventHandler SelectionChanged;
 
         public IEnumerable ItemsSource
         {
@@ -72,6 +81,14 @@ namespace Telerik.Windows.Controls
         public ObservableCollection<ColumnSortDescriptor> SortDescriptors
         {
             get { return m_SortDescriptors; }
+        }
+
+        /// <summary>
+        /// Gets the items of the selected rows, in the order they were selected.
+        /// </summary>
+        public ObservableCollection<object> SelectedItems
+        {
+            get { return m_SelectedItems; }
         }
 
         public bool AutoGenerateColumns
@@ -196,6 +213,27 @@ namespace Telerik.Windows.Controls
                 default:
                     return null;
             }
+        }
+
+        private void OnDataGridSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Only the grid's own rows: selectors inside the cells raise the same routed event.
+            if (e.OriginalSource != m_DataGrid)
+            {
+                return;
+            }
+
+            foreach (object item in e.RemovedItems)
+            {
+                m_SelectedItems.Remove(item);
+            }
+
+            foreach (object item in e.AddedItems)
+            {
+                m_SelectedItems.Add(item);
+            }
+
+            SelectionChanged?.Invoke(this, e);
         }
 
         private void OnDataGridLoadingRow(object sender, DataGridRowEventArgs e)

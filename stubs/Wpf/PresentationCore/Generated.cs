@@ -2,6 +2,8 @@
 // Do not edit: run `dotnet run --project stubs/Wpf/Generator` after building the program; hand-written members go in the other files here.
 #pragma warning disable
 [assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("PresentationFramework")]
+[assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("ReachFramework")]
+[assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("System.Printing")]
 [assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("WindowsBase")]
 
 namespace System.Windows
@@ -26,6 +28,11 @@ namespace System.Windows
         }
     }
 
+    public sealed partial class RoutedEvent
+    {
+        internal RoutedEvent() { }
+    }
+
     public partial class RoutedEventArgs : global::System.EventArgs
     {
         public RoutedEventArgs()
@@ -37,13 +44,26 @@ namespace System.Windows
             get { return __p_Handled; }
             set { __p_Handled = value; }
         }
+        private global::System.Object __p_OriginalSource;
+        public global::System.Object OriginalSource
+        {
+            get { return __p_OriginalSource; }
+        }
+        private global::System.Windows.RoutedEvent __p_RoutedEvent;
+        public global::System.Windows.RoutedEvent RoutedEvent
+        {
+            get { return __p_RoutedEvent; }
+            set { __p_RoutedEvent = value; }
+        }
     }
 
     public delegate void RoutedEventHandler(global::System.Object sender, global::System.Windows.RoutedEventArgs e);
 
     public partial class UIElement : global::System.Windows.Media.Visual
     {
+        public static readonly global::System.Windows.DependencyProperty IsManipulationEnabledProperty = global::System.Windows.DependencyProperty.Register("IsManipulationEnabled", typeof(global::System.Boolean), typeof(global::System.Windows.UIElement), new global::System.Windows.PropertyMetadata(default(global::System.Boolean)));
         public static readonly global::System.Windows.DependencyProperty OpacityProperty = global::System.Windows.DependencyProperty.Register("Opacity", typeof(global::System.Double), typeof(global::System.Windows.UIElement), new global::System.Windows.PropertyMetadata(1.0));
+        public static readonly global::System.Windows.DependencyProperty VisibilityProperty = global::System.Windows.DependencyProperty.Register("Visibility", typeof(global::System.Windows.Visibility), typeof(global::System.Windows.UIElement), new global::System.Windows.PropertyMetadata(default(global::System.Windows.Visibility)));
         public UIElement() : base()
         {
         }
@@ -52,14 +72,55 @@ namespace System.Windows
         {
             get { return __p_CommandBindings ?? (__p_CommandBindings = new global::System.Windows.Input.CommandBindingCollection()); }
         }
+        private global::System.Windows.Size __p_DesiredSize;
+        public global::System.Windows.Size DesiredSize
+        {
+            get { return __p_DesiredSize; }
+        }
+        public global::System.Boolean IsManipulationEnabled
+        {
+            get { return (global::System.Boolean)GetValue(IsManipulationEnabledProperty); }
+            set { SetValue(IsManipulationEnabledProperty, value); }
+        }
+        public global::System.Double Opacity
+        {
+            get { return (global::System.Double)GetValue(OpacityProperty); }
+            set { SetValue(OpacityProperty, value); }
+        }
+        private global::System.Windows.Size __p_RenderSize;
+        public global::System.Windows.Size RenderSize
+        {
+            get { return __p_RenderSize; }
+            set { __p_RenderSize = value; }
+        }
+        public global::System.Windows.Visibility Visibility
+        {
+            get { return (global::System.Windows.Visibility)GetValue(VisibilityProperty); }
+            set { SetValue(VisibilityProperty, value); }
+        }
         public event global::System.Windows.DependencyPropertyChangedEventHandler IsVisibleChanged;
+        public event global::System.EventHandler LayoutUpdated;
         public event global::System.Windows.Input.KeyboardFocusChangedEventHandler PreviewGotKeyboardFocus;
+        public event global::System.Windows.Input.TextCompositionEventHandler PreviewTextInput;
+        public void Arrange(global::System.Windows.Rect finalRect)
+        {
+        }
         public void BeginAnimation(global::System.Windows.DependencyProperty dp, global::System.Windows.Media.Animation.AnimationTimeline animation)
+        {
+        }
+        public global::System.Boolean Focus()
+        {
+            return default;
+        }
+        public void Measure(global::System.Windows.Size availableSize)
         {
         }
         public virtual global::System.Boolean MoveFocus(global::System.Windows.Input.TraversalRequest request)
         {
             return default;
+        }
+        public void UpdateLayout()
+        {
         }
     }
 
@@ -80,6 +141,29 @@ namespace System.Windows
         public UIPropertyMetadata(global::System.Windows.PropertyChangedCallback propertyChangedCallback) : base()
         {
             this.PropertyChangedCallback = propertyChangedCallback;
+        }
+    }
+
+    public enum Visibility : global::System.Byte
+    {
+        Visible = unchecked((global::System.Byte)0),
+        Hidden = unchecked((global::System.Byte)1),
+        Collapsed = unchecked((global::System.Byte)2),
+    }
+}
+
+namespace System.Windows.Documents
+{
+    public abstract partial class DocumentPaginator
+    {
+        protected DocumentPaginator()
+        {
+        }
+        private global::System.Windows.Size __p_PageSize;
+        public virtual global::System.Windows.Size PageSize
+        {
+            get { return __p_PageSize; }
+            set { __p_PageSize = value; }
         }
     }
 }
@@ -214,6 +298,32 @@ namespace System.Windows.Input
         internal InputEventArgs() : base() { }
     }
 
+    public sealed partial class InputManager : global::System.Windows.Threading.DispatcherObject
+    {
+        internal InputManager() : base() { }
+        private static global::System.Windows.Input.InputManager __p_Current;
+        public static global::System.Windows.Input.InputManager Current
+        {
+            get { return __p_Current; }
+        }
+        public event global::System.Windows.Input.NotifyInputEventHandler PreNotifyInput;
+    }
+
+    public partial class KeyEventArgs : global::System.Windows.Input.KeyboardEventArgs
+    {
+        internal KeyEventArgs() : base() { }
+        private global::System.Windows.Input.Key __p_Key;
+        public global::System.Windows.Input.Key Key
+        {
+            get { return __p_Key; }
+        }
+    }
+
+    public static partial class Keyboard
+    {
+        public static readonly global::System.Windows.RoutedEvent KeyDownEvent;
+    }
+
     public partial class KeyboardEventArgs : global::System.Windows.Input.InputEventArgs
     {
         internal KeyboardEventArgs() : base() { }
@@ -225,6 +335,18 @@ namespace System.Windows.Input
     }
 
     public delegate void KeyboardFocusChangedEventHandler(global::System.Object sender, global::System.Windows.Input.KeyboardFocusChangedEventArgs e);
+
+    public partial class NotifyInputEventArgs : global::System.EventArgs
+    {
+        internal NotifyInputEventArgs() { }
+        private global::System.Windows.Input.StagingAreaInputItem __p_StagingItem;
+        public global::System.Windows.Input.StagingAreaInputItem StagingItem
+        {
+            get { return __p_StagingItem; }
+        }
+    }
+
+    public delegate void NotifyInputEventHandler(global::System.Object sender, global::System.Windows.Input.NotifyInputEventArgs e);
 
     public partial class RoutedCommand : global::System.Windows.Input.ICommand
     {
@@ -247,14 +369,51 @@ namespace System.Windows.Input
         {
         }
     }
+
+    public partial class StagingAreaInputItem
+    {
+        internal StagingAreaInputItem() { }
+        private global::System.Windows.Input.InputEventArgs __p_Input;
+        public global::System.Windows.Input.InputEventArgs Input
+        {
+            get { return __p_Input; }
+        }
+    }
+
+    public partial class TextCompositionEventArgs : global::System.Windows.Input.InputEventArgs
+    {
+        internal TextCompositionEventArgs() : base() { }
+        private global::System.String __p_Text;
+        public global::System.String Text
+        {
+            get { return __p_Text; }
+        }
+    }
+
+    public delegate void TextCompositionEventHandler(global::System.Object sender, global::System.Windows.Input.TextCompositionEventArgs e);
+}
+
+namespace System.Windows.Markup
+{
+    public partial interface IAddChild
+    {
+        void AddChild(global::System.Object value);
+        void AddText(global::System.String text);
+    }
 }
 
 namespace System.Windows.Media
 {
     public abstract partial class Brush : global::System.Windows.Media.Animation.Animatable, global::System.IFormattable
     {
+        public static readonly global::System.Windows.DependencyProperty OpacityProperty = global::System.Windows.DependencyProperty.Register("Opacity", typeof(global::System.Double), typeof(global::System.Windows.Media.Brush), new global::System.Windows.PropertyMetadata(default(global::System.Double)));
         protected Brush() : base()
         {
+        }
+        public global::System.Double Opacity
+        {
+            get { return (global::System.Double)GetValue(OpacityProperty); }
+            set { SetValue(OpacityProperty, value); }
         }
         global::System.String global::System.IFormattable.ToString(global::System.String format, global::System.IFormatProvider formatProvider)
         {
@@ -264,6 +423,10 @@ namespace System.Windows.Media
 
     public partial struct Color : global::System.IFormattable, global::System.IEquatable<global::System.Windows.Media.Color>
     {
+        public static global::System.Windows.Media.Color FromRgb(global::System.Byte r, global::System.Byte g, global::System.Byte b)
+        {
+            return default;
+        }
         global::System.String global::System.IFormattable.ToString(global::System.String format, global::System.IFormatProvider formatProvider)
         {
             return default;
@@ -277,9 +440,167 @@ namespace System.Windows.Media
     public abstract partial class ImageSource : global::System.Windows.Media.Animation.Animatable, global::System.IFormattable
     {
         internal ImageSource() : base() { }
+        private global::System.Double __p_Height;
+        public virtual global::System.Double Height
+        {
+            get { return __p_Height; }
+        }
+        private global::System.Double __p_Width;
+        public virtual global::System.Double Width
+        {
+            get { return __p_Width; }
+        }
         global::System.String global::System.IFormattable.ToString(global::System.String format, global::System.IFormatProvider formatProvider)
         {
             return default;
+        }
+    }
+
+    public sealed partial class PointCollection : global::System.Windows.Freezable, global::System.IFormattable, global::System.Collections.IList, global::System.Collections.ICollection, global::System.Collections.IEnumerable, global::System.Collections.Generic.IList<global::System.Windows.Point>, global::System.Collections.Generic.ICollection<global::System.Windows.Point>, global::System.Collections.Generic.IEnumerable<global::System.Windows.Point>
+    {
+        internal readonly global::System.Collections.Generic.List<global::System.Windows.Point> __items = new global::System.Collections.Generic.List<global::System.Windows.Point>();
+        public PointCollection() : base()
+        {
+        }
+        public PointCollection(global::System.Collections.Generic.IEnumerable<global::System.Windows.Point> collection) : base()
+        {
+        }
+        public global::System.Int32 Count
+        {
+            get { return __items.Count; }
+        }
+        public global::System.Windows.Point this[global::System.Int32 index]
+        {
+            get { return __items[index]; }
+            set { __items[index] = (global::System.Windows.Point)value; }
+        }
+        public void Add(global::System.Windows.Point value)
+        {
+            __items.Add(value);
+        }
+        public global::System.Windows.Media.PointCollection.Enumerator GetEnumerator()
+        {
+            return default;
+        }
+        global::System.String global::System.IFormattable.ToString(global::System.String format, global::System.IFormatProvider formatProvider)
+        {
+            return default;
+        }
+        global::System.Object global::System.Collections.IList.this[global::System.Int32 index]
+        {
+            get { return (global::System.Object)__items[index]; }
+            set { __items[index] = (global::System.Windows.Point)value; }
+        }
+        global::System.Boolean global::System.Collections.IList.IsReadOnly
+        {
+            get { return false; }
+        }
+        global::System.Boolean global::System.Collections.IList.IsFixedSize
+        {
+            get { return false; }
+        }
+        global::System.Int32 global::System.Collections.IList.Add(global::System.Object value)
+        {
+            __items.Add((global::System.Windows.Point)value); return __items.Count - 1;
+        }
+        global::System.Boolean global::System.Collections.IList.Contains(global::System.Object value)
+        {
+            if (!(value is global::System.Windows.Point)) return false; return __items.Contains((global::System.Windows.Point)value);
+        }
+        void global::System.Collections.IList.Clear()
+        {
+            __items.Clear();
+        }
+        global::System.Int32 global::System.Collections.IList.IndexOf(global::System.Object value)
+        {
+            if (!(value is global::System.Windows.Point)) return -1; return __items.IndexOf((global::System.Windows.Point)value);
+        }
+        void global::System.Collections.IList.Insert(global::System.Int32 index, global::System.Object value)
+        {
+            __items.Insert(index, (global::System.Windows.Point)value);
+        }
+        void global::System.Collections.IList.Remove(global::System.Object value)
+        {
+            if (!(value is global::System.Windows.Point)) return; __items.Remove((global::System.Windows.Point)value);
+        }
+        void global::System.Collections.IList.RemoveAt(global::System.Int32 index)
+        {
+            __items.RemoveAt(index);
+        }
+        global::System.Object global::System.Collections.ICollection.SyncRoot
+        {
+            get { return __items; }
+        }
+        global::System.Boolean global::System.Collections.ICollection.IsSynchronized
+        {
+            get { return false; }
+        }
+        void global::System.Collections.ICollection.CopyTo(global::System.Array array, global::System.Int32 index)
+        {
+            ((global::System.Collections.ICollection)__items).CopyTo(array, index);
+        }
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
+        {
+            return __items.GetEnumerator();
+        }
+        global::System.Int32 global::System.Collections.Generic.IList<global::System.Windows.Point>.IndexOf(global::System.Windows.Point item)
+        {
+            return __items.IndexOf(item);
+        }
+        void global::System.Collections.Generic.IList<global::System.Windows.Point>.Insert(global::System.Int32 index, global::System.Windows.Point item)
+        {
+            __items.Insert(index, item);
+        }
+        void global::System.Collections.Generic.IList<global::System.Windows.Point>.RemoveAt(global::System.Int32 index)
+        {
+            __items.RemoveAt(index);
+        }
+        global::System.Boolean global::System.Collections.Generic.ICollection<global::System.Windows.Point>.IsReadOnly
+        {
+            get { return false; }
+        }
+        void global::System.Collections.Generic.ICollection<global::System.Windows.Point>.Clear()
+        {
+            __items.Clear();
+        }
+        global::System.Boolean global::System.Collections.Generic.ICollection<global::System.Windows.Point>.Contains(global::System.Windows.Point item)
+        {
+            return __items.Contains(item);
+        }
+        void global::System.Collections.Generic.ICollection<global::System.Windows.Point>.CopyTo(global::System.Windows.Point[] array, global::System.Int32 arrayIndex)
+        {
+            __items.CopyTo(array, arrayIndex);
+        }
+        global::System.Boolean global::System.Collections.Generic.ICollection<global::System.Windows.Point>.Remove(global::System.Windows.Point item)
+        {
+            return __items.Remove(item);
+        }
+        global::System.Collections.Generic.IEnumerator<global::System.Windows.Point> global::System.Collections.Generic.IEnumerable<global::System.Windows.Point>.GetEnumerator()
+        {
+            return __items.GetEnumerator();
+        }
+
+        public partial struct Enumerator : global::System.Collections.IEnumerator, global::System.Collections.Generic.IEnumerator<global::System.Windows.Point>, global::System.IDisposable
+        {
+            private global::System.Windows.Point __p_Current;
+            public global::System.Windows.Point Current
+            {
+                get { return __p_Current; }
+            }
+            public global::System.Boolean MoveNext()
+            {
+                return default;
+            }
+            global::System.Object global::System.Collections.IEnumerator.Current
+            {
+                get { return default; }
+            }
+            void global::System.Collections.IEnumerator.Reset()
+            {
+            }
+            void global::System.IDisposable.Dispose()
+            {
+            }
         }
     }
 

@@ -2,12 +2,103 @@
 // Do not edit: run `dotnet run --project stubs/Wpf/Generator` after building the program; hand-written members go in the other files here.
 #pragma warning disable
 [assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("PresentationCore")]
+[assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("ReachFramework")]
+[assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("System.Printing")]
 [assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("WindowsBase")]
+
+namespace Microsoft.Win32
+{
+    public abstract partial class CommonDialog
+    {
+        protected CommonDialog()
+        {
+        }
+        public virtual global::System.Nullable<global::System.Boolean> ShowDialog()
+        {
+            return default;
+        }
+    }
+
+    public abstract partial class FileDialog : global::Microsoft.Win32.CommonDialog
+    {
+        protected FileDialog() : base()
+        {
+        }
+        private global::System.String __p_FileName;
+        public global::System.String FileName
+        {
+            get { return __p_FileName; }
+            set { __p_FileName = value; }
+        }
+        private global::System.String __p_Filter;
+        public global::System.String Filter
+        {
+            get { return __p_Filter; }
+            set { __p_Filter = value; }
+        }
+        private global::System.Int32 __p_FilterIndex;
+        public global::System.Int32 FilterIndex
+        {
+            get { return __p_FilterIndex; }
+            set { __p_FilterIndex = value; }
+        }
+    }
+
+    public sealed partial class OpenFileDialog : global::Microsoft.Win32.FileDialog
+    {
+        public OpenFileDialog() : base()
+        {
+        }
+        private global::System.Boolean __p_Multiselect;
+        public global::System.Boolean Multiselect
+        {
+            get { return __p_Multiselect; }
+            set { __p_Multiselect = value; }
+        }
+    }
+
+    public sealed partial class SaveFileDialog : global::Microsoft.Win32.FileDialog
+    {
+        public SaveFileDialog() : base()
+        {
+        }
+    }
+}
 
 namespace System.Windows
 {
     public partial class Application : global::System.Windows.Threading.DispatcherObject
     {
+        private global::System.Windows.Window __p_MainWindow;
+        public global::System.Windows.Window MainWindow
+        {
+            get { return __p_MainWindow; }
+            set { __p_MainWindow = value; }
+        }
+        private global::System.Windows.ResourceDictionary __p_Resources;
+        public global::System.Windows.ResourceDictionary Resources
+        {
+            get { return __p_Resources ?? (__p_Resources = new global::System.Windows.ResourceDictionary()); }
+            set { __p_Resources = value; }
+        }
+        public event global::System.Windows.Threading.DispatcherUnhandledExceptionEventHandler DispatcherUnhandledException;
+        protected virtual void OnStartup(global::System.Windows.StartupEventArgs e)
+        {
+        }
+        public global::System.Int32 Run()
+        {
+            return default;
+        }
+        public void Shutdown()
+        {
+        }
+    }
+
+    public partial class DataTemplate : global::System.Windows.FrameworkTemplate
+    {
+        public DataTemplate() : base()
+        {
+        }
     }
 
     public partial class FrameworkContentElement : global::System.Windows.ContentElement, global::System.ComponentModel.ISupportInitialize
@@ -32,8 +123,13 @@ namespace System.Windows
     public partial class FrameworkElement : global::System.Windows.UIElement, global::System.ComponentModel.ISupportInitialize
     {
         public static readonly global::System.Windows.DependencyProperty ActualWidthProperty = global::System.Windows.DependencyProperty.Register("ActualWidth", typeof(global::System.Double), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(default(global::System.Double)));
+        public static readonly global::System.Windows.DependencyProperty DataContextProperty = global::System.Windows.DependencyProperty.Register("DataContext", typeof(global::System.Object), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(null));
         protected static readonly global::System.Windows.DependencyProperty DefaultStyleKeyProperty = global::System.Windows.DependencyProperty.Register("DefaultStyleKey", typeof(global::System.Object), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(null));
+        public static readonly global::System.Windows.DependencyProperty HorizontalAlignmentProperty = global::System.Windows.DependencyProperty.Register("HorizontalAlignment", typeof(global::System.Windows.HorizontalAlignment), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(global::System.Windows.HorizontalAlignment.Stretch));
+        public static readonly global::System.Windows.DependencyProperty MarginProperty = global::System.Windows.DependencyProperty.Register("Margin", typeof(global::System.Windows.Thickness), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(default(global::System.Windows.Thickness)));
         public static readonly global::System.Windows.DependencyProperty NameProperty = global::System.Windows.DependencyProperty.Register("Name", typeof(global::System.String), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(null));
+        public static readonly global::System.Windows.DependencyProperty TagProperty = global::System.Windows.DependencyProperty.Register("Tag", typeof(global::System.Object), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(null));
+        public static readonly global::System.Windows.DependencyProperty WidthProperty = global::System.Windows.DependencyProperty.Register("Width", typeof(global::System.Double), typeof(global::System.Windows.FrameworkElement), new global::System.Windows.PropertyMetadata(double.NaN));
         public FrameworkElement() : base()
         {
         }
@@ -41,10 +137,25 @@ namespace System.Windows
         {
             get { return (global::System.Double)GetValue(ActualWidthProperty); }
         }
+        public global::System.Object DataContext
+        {
+            get { return (global::System.Object)GetValue(DataContextProperty); }
+            set { SetValue(DataContextProperty, value); }
+        }
+        public global::System.Windows.HorizontalAlignment HorizontalAlignment
+        {
+            get { return (global::System.Windows.HorizontalAlignment)GetValue(HorizontalAlignmentProperty); }
+            set { SetValue(HorizontalAlignmentProperty, value); }
+        }
         private global::System.Boolean __p_IsLoaded;
         public global::System.Boolean IsLoaded
         {
             get { return __p_IsLoaded; }
+        }
+        public global::System.Windows.Thickness Margin
+        {
+            get { return (global::System.Windows.Thickness)GetValue(MarginProperty); }
+            set { SetValue(MarginProperty, value); }
         }
         public global::System.String Name
         {
@@ -56,8 +167,19 @@ namespace System.Windows
         {
             get { return __p_Parent; }
         }
+        public global::System.Object Tag
+        {
+            get { return (global::System.Object)GetValue(TagProperty); }
+            set { SetValue(TagProperty, value); }
+        }
+        public global::System.Double Width
+        {
+            get { return (global::System.Double)GetValue(WidthProperty); }
+            set { SetValue(WidthProperty, value); }
+        }
         public event global::System.Windows.RoutedEventHandler Loaded;
         public event global::System.Windows.SizeChangedEventHandler SizeChanged;
+        public event global::System.Windows.RoutedEventHandler Unloaded;
         protected virtual void OnInitialized(global::System.EventArgs e)
         {
         }
@@ -85,6 +207,13 @@ namespace System.Windows
         public FrameworkPropertyMetadata(global::System.Object defaultValue) : base()
         {
             this.DefaultValue = defaultValue;
+        }
+    }
+
+    public abstract partial class FrameworkTemplate : global::System.Windows.Threading.DispatcherObject
+    {
+        protected FrameworkTemplate() : base()
+        {
         }
     }
 
@@ -154,12 +283,110 @@ namespace System.Windows
         }
     }
 
+    public partial class ResourceDictionary : global::System.Collections.IDictionary, global::System.Collections.ICollection, global::System.Collections.IEnumerable, global::System.ComponentModel.ISupportInitialize
+    {
+        internal readonly global::System.Collections.Hashtable __items = new global::System.Collections.Hashtable();
+        public ResourceDictionary()
+        {
+        }
+        public global::System.Object this[global::System.Object key]
+        {
+            get { return __items[key]; }
+            set { __items[key] = value; }
+        }
+        private global::System.Collections.ObjectModel.Collection<global::System.Windows.ResourceDictionary> __p_MergedDictionaries;
+        public global::System.Collections.ObjectModel.Collection<global::System.Windows.ResourceDictionary> MergedDictionaries
+        {
+            get { return __p_MergedDictionaries ?? (__p_MergedDictionaries = new global::System.Collections.ObjectModel.Collection<global::System.Windows.ResourceDictionary>()); }
+        }
+        private global::System.Uri __p_Source;
+        public global::System.Uri Source
+        {
+            get { return __p_Source; }
+            set { __p_Source = value; }
+        }
+        global::System.Collections.ICollection global::System.Collections.IDictionary.Keys
+        {
+            get { return __items.Keys; }
+        }
+        global::System.Collections.ICollection global::System.Collections.IDictionary.Values
+        {
+            get { return __items.Values; }
+        }
+        global::System.Boolean global::System.Collections.IDictionary.IsReadOnly
+        {
+            get { return false; }
+        }
+        global::System.Boolean global::System.Collections.IDictionary.IsFixedSize
+        {
+            get { return false; }
+        }
+        global::System.Boolean global::System.Collections.IDictionary.Contains(global::System.Object key)
+        {
+            return __items.Contains(key);
+        }
+        void global::System.Collections.IDictionary.Add(global::System.Object key, global::System.Object value)
+        {
+            __items.Add(key, value);
+        }
+        void global::System.Collections.IDictionary.Clear()
+        {
+            __items.Clear();
+        }
+        global::System.Collections.IDictionaryEnumerator global::System.Collections.IDictionary.GetEnumerator()
+        {
+            return __items.GetEnumerator();
+        }
+        void global::System.Collections.IDictionary.Remove(global::System.Object key)
+        {
+            __items.Remove(key);
+        }
+        global::System.Int32 global::System.Collections.ICollection.Count
+        {
+            get { return __items.Count; }
+        }
+        global::System.Object global::System.Collections.ICollection.SyncRoot
+        {
+            get { return __items; }
+        }
+        global::System.Boolean global::System.Collections.ICollection.IsSynchronized
+        {
+            get { return false; }
+        }
+        void global::System.Collections.ICollection.CopyTo(global::System.Array array, global::System.Int32 index)
+        {
+            __items.CopyTo(array, index);
+        }
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
+        {
+            return __items.GetEnumerator();
+        }
+        void global::System.ComponentModel.ISupportInitialize.BeginInit()
+        {
+        }
+        void global::System.ComponentModel.ISupportInitialize.EndInit()
+        {
+        }
+    }
+
     public enum ResourceDictionaryLocation : global::System.Int32
     {
         None = 0,
         SourceAssembly = 1,
         ExternalAssembly = 2,
     }
+
+    public partial class RoutedPropertyChangedEventArgs<T> : global::System.Windows.RoutedEventArgs
+    {
+        internal RoutedPropertyChangedEventArgs() : base() { }
+        private T __p_NewValue;
+        public T NewValue
+        {
+            get { return __p_NewValue; }
+        }
+    }
+
+    public delegate void RoutedPropertyChangedEventHandler<T>(global::System.Object sender, global::System.Windows.RoutedPropertyChangedEventArgs<T> e);
 
     public partial class SizeChangedEventArgs : global::System.Windows.RoutedEventArgs
     {
@@ -177,6 +404,24 @@ namespace System.Windows
     }
 
     public delegate void SizeChangedEventHandler(global::System.Object sender, global::System.Windows.SizeChangedEventArgs e);
+
+    public partial class StartupEventArgs : global::System.EventArgs
+    {
+        internal StartupEventArgs() { }
+    }
+
+    public partial class Style : global::System.Windows.Threading.DispatcherObject, global::System.Windows.Markup.IAddChild
+    {
+        public Style() : base()
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
+    }
 
     [global::System.AttributeUsage((global::System.AttributeTargets)1)]
     public sealed partial class ThemeInfoAttribute : global::System.Attribute
@@ -201,6 +446,40 @@ namespace System.Windows
 
     public partial struct Thickness : global::System.IEquatable<global::System.Windows.Thickness>
     {
+        public Thickness(global::System.Double uniformLength) : this()
+        {
+        }
+        public Thickness(global::System.Double left, global::System.Double top, global::System.Double right, global::System.Double bottom) : this()
+        {
+            this.Left = left;
+            this.Top = top;
+            this.Right = right;
+            this.Bottom = bottom;
+        }
+        private global::System.Double __p_Bottom;
+        public global::System.Double Bottom
+        {
+            get { return __p_Bottom; }
+            set { __p_Bottom = value; }
+        }
+        private global::System.Double __p_Left;
+        public global::System.Double Left
+        {
+            get { return __p_Left; }
+            set { __p_Left = value; }
+        }
+        private global::System.Double __p_Right;
+        public global::System.Double Right
+        {
+            get { return __p_Right; }
+            set { __p_Right = value; }
+        }
+        private global::System.Double __p_Top;
+        public global::System.Double Top
+        {
+            get { return __p_Top; }
+            set { __p_Top = value; }
+        }
         global::System.Boolean global::System.IEquatable<global::System.Windows.Thickness>.Equals(global::System.Windows.Thickness other)
         {
             return base.Equals((object)other);
@@ -220,6 +499,16 @@ namespace System.Windows
         public Window() : base()
         {
         }
+        private global::System.Windows.Window __p_Owner;
+        public global::System.Windows.Window Owner
+        {
+            get { return __p_Owner; }
+            set { __p_Owner = value; }
+        }
+        public event global::System.ComponentModel.CancelEventHandler Closing;
+        public void Show()
+        {
+        }
     }
 }
 
@@ -229,6 +518,13 @@ namespace System.Windows.Controls
     {
         public static readonly global::System.Windows.DependencyProperty BorderBrushProperty = global::System.Windows.DependencyProperty.Register("BorderBrush", typeof(global::System.Windows.Media.Brush), typeof(global::System.Windows.Controls.Border), new global::System.Windows.PropertyMetadata(null));
         public Border() : base()
+        {
+        }
+    }
+
+    public partial class Button : global::System.Windows.Controls.Primitives.ButtonBase
+    {
+        public Button() : base()
         {
         }
     }
@@ -270,6 +566,14 @@ namespace System.Windows.Controls
             get { return __items[index]; }
             set { __items[index] = (global::System.Windows.Controls.ColumnDefinition)value; }
         }
+        public void Add(global::System.Windows.Controls.ColumnDefinition value)
+        {
+            __items.Add(value);
+        }
+        public global::System.Boolean Remove(global::System.Windows.Controls.ColumnDefinition value)
+        {
+            return __items.Remove(value);
+        }
         global::System.Int32 global::System.Collections.Generic.IList<global::System.Windows.Controls.ColumnDefinition>.IndexOf(global::System.Windows.Controls.ColumnDefinition item)
         {
             return __items.IndexOf(item);
@@ -286,10 +590,6 @@ namespace System.Windows.Controls
         {
             get { return false; }
         }
-        void global::System.Collections.Generic.ICollection<global::System.Windows.Controls.ColumnDefinition>.Add(global::System.Windows.Controls.ColumnDefinition item)
-        {
-            __items.Add(item);
-        }
         void global::System.Collections.Generic.ICollection<global::System.Windows.Controls.ColumnDefinition>.Clear()
         {
             __items.Clear();
@@ -301,10 +601,6 @@ namespace System.Windows.Controls
         void global::System.Collections.Generic.ICollection<global::System.Windows.Controls.ColumnDefinition>.CopyTo(global::System.Windows.Controls.ColumnDefinition[] array, global::System.Int32 arrayIndex)
         {
             __items.CopyTo(array, arrayIndex);
-        }
-        global::System.Boolean global::System.Collections.Generic.ICollection<global::System.Windows.Controls.ColumnDefinition>.Remove(global::System.Windows.Controls.ColumnDefinition item)
-        {
-            return __items.Remove(item);
         }
         global::System.Collections.Generic.IEnumerator<global::System.Windows.Controls.ColumnDefinition> global::System.Collections.Generic.IEnumerable<global::System.Windows.Controls.ColumnDefinition>.GetEnumerator()
         {
@@ -369,7 +665,7 @@ namespace System.Windows.Controls
         }
     }
 
-    public partial class ContentControl : global::System.Windows.Controls.Control
+    public partial class ContentControl : global::System.Windows.Controls.Control, global::System.Windows.Markup.IAddChild
     {
         public static readonly global::System.Windows.DependencyProperty ContentProperty = global::System.Windows.DependencyProperty.Register("Content", typeof(global::System.Object), typeof(global::System.Windows.Controls.ContentControl), new global::System.Windows.PropertyMetadata(null));
         public ContentControl() : base()
@@ -379,6 +675,12 @@ namespace System.Windows.Controls
         {
             get { return (global::System.Object)GetValue(ContentProperty); }
             set { SetValue(ContentProperty, value); }
+        }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
         }
     }
 
@@ -532,7 +834,18 @@ namespace System.Windows.Controls
         }
     }
 
-    public partial class Decorator : global::System.Windows.FrameworkElement
+    public partial class DataTemplateSelector
+    {
+        public DataTemplateSelector()
+        {
+        }
+        public virtual global::System.Windows.DataTemplate SelectTemplate(global::System.Object item, global::System.Windows.DependencyObject container)
+        {
+            return default;
+        }
+    }
+
+    public partial class Decorator : global::System.Windows.FrameworkElement, global::System.Windows.Markup.IAddChild
     {
         public Decorator() : base()
         {
@@ -543,6 +856,12 @@ namespace System.Windows.Controls
             get { return __p_Child; }
             set { __p_Child = value; }
         }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
     }
 
     public abstract partial class DefinitionBase : global::System.Windows.FrameworkContentElement
@@ -550,10 +869,20 @@ namespace System.Windows.Controls
         internal DefinitionBase() : base() { }
     }
 
+    public partial class DockPanel : global::System.Windows.Controls.Panel
+    {
+        public DockPanel() : base()
+        {
+        }
+    }
+
     public partial class Grid : global::System.Windows.Controls.Panel
     {
         public static readonly global::System.Windows.DependencyProperty ColumnProperty = global::System.Windows.DependencyProperty.RegisterAttached("Column", typeof(global::System.Int32), typeof(global::System.Windows.Controls.Grid), new global::System.Windows.PropertyMetadata(default(global::System.Int32)));
+        public static readonly global::System.Windows.DependencyProperty ColumnSpanProperty = global::System.Windows.DependencyProperty.RegisterAttached("ColumnSpan", typeof(global::System.Int32), typeof(global::System.Windows.Controls.Grid), new global::System.Windows.PropertyMetadata(1));
         public static readonly global::System.Windows.DependencyProperty RowProperty = global::System.Windows.DependencyProperty.RegisterAttached("Row", typeof(global::System.Int32), typeof(global::System.Windows.Controls.Grid), new global::System.Windows.PropertyMetadata(default(global::System.Int32)));
+        public static readonly global::System.Windows.DependencyProperty RowSpanProperty = global::System.Windows.DependencyProperty.RegisterAttached("RowSpan", typeof(global::System.Int32), typeof(global::System.Windows.Controls.Grid), new global::System.Windows.PropertyMetadata(1));
+        public static readonly global::System.Windows.DependencyProperty ShowGridLinesProperty = global::System.Windows.DependencyProperty.Register("ShowGridLines", typeof(global::System.Boolean), typeof(global::System.Windows.Controls.Grid), new global::System.Windows.PropertyMetadata(default(global::System.Boolean)));
         public Grid() : base()
         {
         }
@@ -567,6 +896,11 @@ namespace System.Windows.Controls
         {
             get { return __p_RowDefinitions ?? (__p_RowDefinitions = new global::System.Windows.Controls.RowDefinitionCollection()); }
         }
+        public global::System.Boolean ShowGridLines
+        {
+            get { return (global::System.Boolean)GetValue(ShowGridLinesProperty); }
+            set { SetValue(ShowGridLinesProperty, value); }
+        }
         public static global::System.Int32 GetColumn(global::System.Windows.UIElement element)
         {
             return (global::System.Int32)((global::System.Windows.DependencyObject)element).GetValue(ColumnProperty);
@@ -579,9 +913,31 @@ namespace System.Windows.Controls
         {
             ((global::System.Windows.DependencyObject)element).SetValue(ColumnProperty, value);
         }
+        public static void SetColumnSpan(global::System.Windows.UIElement element, global::System.Int32 value)
+        {
+            ((global::System.Windows.DependencyObject)element).SetValue(ColumnSpanProperty, value);
+        }
         public static void SetRow(global::System.Windows.UIElement element, global::System.Int32 value)
         {
             ((global::System.Windows.DependencyObject)element).SetValue(RowProperty, value);
+        }
+        public static void SetRowSpan(global::System.Windows.UIElement element, global::System.Int32 value)
+        {
+            ((global::System.Windows.DependencyObject)element).SetValue(RowSpanProperty, value);
+        }
+    }
+
+    public partial class HeaderedContentControl : global::System.Windows.Controls.ContentControl
+    {
+        public HeaderedContentControl() : base()
+        {
+        }
+    }
+
+    public partial class Image : global::System.Windows.FrameworkElement
+    {
+        public Image() : base()
+        {
         }
     }
 
@@ -630,10 +986,6 @@ namespace System.Windows.Controls
         {
             __items.RemoveAt(index);
         }
-        global::System.Int32 global::System.Collections.ICollection.Count
-        {
-            get { return __items.Count; }
-        }
         global::System.Object global::System.Collections.ICollection.SyncRoot
         {
             get { return __items; }
@@ -648,7 +1000,7 @@ namespace System.Windows.Controls
         }
     }
 
-    public partial class ItemsControl : global::System.Windows.Controls.Control
+    public partial class ItemsControl : global::System.Windows.Controls.Control, global::System.Windows.Markup.IAddChild
     {
         public static readonly global::System.Windows.DependencyProperty ItemsSourceProperty = global::System.Windows.DependencyProperty.Register("ItemsSource", typeof(global::System.Collections.IEnumerable), typeof(global::System.Windows.Controls.ItemsControl), new global::System.Windows.PropertyMetadata(null));
         public ItemsControl() : base()
@@ -664,9 +1016,15 @@ namespace System.Windows.Controls
             get { return (global::System.Collections.IEnumerable)GetValue(ItemsSourceProperty); }
             set { SetValue(ItemsSourceProperty, value); }
         }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
     }
 
-    public abstract partial class Panel : global::System.Windows.FrameworkElement
+    public abstract partial class Panel : global::System.Windows.FrameworkElement, global::System.Windows.Markup.IAddChild
     {
         protected Panel() : base()
         {
@@ -676,6 +1034,26 @@ namespace System.Windows.Controls
         {
             get { return __p_Children ?? (__p_Children = new global::System.Windows.Controls.UIElementCollection()); }
         }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
+    }
+
+    public sealed partial class PasswordBox : global::System.Windows.Controls.Control
+    {
+        public PasswordBox() : base()
+        {
+        }
+        private global::System.String __p_Password;
+        public global::System.String Password
+        {
+            get { return __p_Password; }
+            set { __p_Password = value; }
+        }
+        public event global::System.Windows.RoutedEventHandler PasswordChanged;
     }
 
     public partial class PrintDialog
@@ -726,6 +1104,11 @@ namespace System.Windows.Controls
         {
             get { return __items.Count; }
         }
+        public global::System.Windows.Controls.RowDefinition this[global::System.Int32 index]
+        {
+            get { return __items[index]; }
+            set { __items[index] = (global::System.Windows.Controls.RowDefinition)value; }
+        }
         public void Add(global::System.Windows.Controls.RowDefinition value)
         {
             __items.Add(value);
@@ -734,22 +1117,21 @@ namespace System.Windows.Controls
         {
             __items.Clear();
         }
+        public void Insert(global::System.Int32 index, global::System.Windows.Controls.RowDefinition value)
+        {
+            __items.Insert(index, value);
+        }
+        public global::System.Boolean Remove(global::System.Windows.Controls.RowDefinition value)
+        {
+            return __items.Remove(value);
+        }
         public void RemoveAt(global::System.Int32 index)
         {
             __items.RemoveAt(index);
         }
-        global::System.Windows.Controls.RowDefinition global::System.Collections.Generic.IList<global::System.Windows.Controls.RowDefinition>.this[global::System.Int32 index]
-        {
-            get { return __items[index]; }
-            set { __items[index] = (global::System.Windows.Controls.RowDefinition)value; }
-        }
         global::System.Int32 global::System.Collections.Generic.IList<global::System.Windows.Controls.RowDefinition>.IndexOf(global::System.Windows.Controls.RowDefinition item)
         {
             return __items.IndexOf(item);
-        }
-        void global::System.Collections.Generic.IList<global::System.Windows.Controls.RowDefinition>.Insert(global::System.Int32 index, global::System.Windows.Controls.RowDefinition item)
-        {
-            __items.Insert(index, item);
         }
         global::System.Boolean global::System.Collections.Generic.ICollection<global::System.Windows.Controls.RowDefinition>.IsReadOnly
         {
@@ -762,10 +1144,6 @@ namespace System.Windows.Controls
         void global::System.Collections.Generic.ICollection<global::System.Windows.Controls.RowDefinition>.CopyTo(global::System.Windows.Controls.RowDefinition[] array, global::System.Int32 arrayIndex)
         {
             __items.CopyTo(array, arrayIndex);
-        }
-        global::System.Boolean global::System.Collections.Generic.ICollection<global::System.Windows.Controls.RowDefinition>.Remove(global::System.Windows.Controls.RowDefinition item)
-        {
-            return __items.Remove(item);
         }
         global::System.Collections.Generic.IEnumerator<global::System.Windows.Controls.RowDefinition> global::System.Collections.Generic.IEnumerable<global::System.Windows.Controls.RowDefinition>.GetEnumerator()
         {
@@ -822,7 +1200,66 @@ namespace System.Windows.Controls
         }
     }
 
-    public partial class TextBox : global::System.Windows.Controls.Primitives.TextBoxBase
+    public partial class SelectionChangedEventArgs : global::System.Windows.RoutedEventArgs
+    {
+        internal SelectionChangedEventArgs() : base() { }
+        private global::System.Collections.IList __p_AddedItems;
+        public global::System.Collections.IList AddedItems
+        {
+            get { return __p_AddedItems ?? (__p_AddedItems = new global::System.Collections.Generic.List<object>()); }
+        }
+        private global::System.Collections.IList __p_RemovedItems;
+        public global::System.Collections.IList RemovedItems
+        {
+            get { return __p_RemovedItems ?? (__p_RemovedItems = new global::System.Collections.Generic.List<object>()); }
+        }
+    }
+
+    public delegate void SelectionChangedEventHandler(global::System.Object sender, global::System.Windows.Controls.SelectionChangedEventArgs e);
+
+    public partial class StackPanel : global::System.Windows.Controls.Panel
+    {
+        public StackPanel() : base()
+        {
+        }
+    }
+
+    public partial class StyleSelector
+    {
+        public StyleSelector()
+        {
+        }
+        public virtual global::System.Windows.Style SelectStyle(global::System.Object item, global::System.Windows.DependencyObject container)
+        {
+            return default;
+        }
+    }
+
+    public partial class TabControl : global::System.Windows.Controls.Primitives.Selector
+    {
+        public TabControl() : base()
+        {
+        }
+    }
+
+    public partial class TextBlock : global::System.Windows.FrameworkElement, global::System.Windows.Markup.IAddChild, global::System.IServiceProvider
+    {
+        public TextBlock() : base()
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
+        global::System.Object global::System.IServiceProvider.GetService(global::System.Type serviceType)
+        {
+            return default;
+        }
+    }
+
+    public partial class TextBox : global::System.Windows.Controls.Primitives.TextBoxBase, global::System.Windows.Markup.IAddChild
     {
         public static readonly global::System.Windows.DependencyProperty MaxLengthProperty = global::System.Windows.DependencyProperty.Register("MaxLength", typeof(global::System.Int32), typeof(global::System.Windows.Controls.TextBox), new global::System.Windows.PropertyMetadata(default(global::System.Int32)));
         public static readonly global::System.Windows.DependencyProperty TextProperty = global::System.Windows.DependencyProperty.Register("Text", typeof(global::System.String), typeof(global::System.Windows.Controls.TextBox), new global::System.Windows.PropertyMetadata(null));
@@ -845,6 +1282,12 @@ namespace System.Windows.Controls
             get { return (global::System.String)GetValue(TextProperty); }
             set { SetValue(TextProperty, value); }
         }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
     }
 
     public partial class TextChangedEventArgs : global::System.Windows.RoutedEventArgs
@@ -854,13 +1297,34 @@ namespace System.Windows.Controls
 
     public delegate void TextChangedEventHandler(global::System.Object sender, global::System.Windows.Controls.TextChangedEventArgs e);
 
+    public partial class TreeView : global::System.Windows.Controls.ItemsControl
+    {
+        public TreeView() : base()
+        {
+        }
+        public event global::System.Windows.RoutedPropertyChangedEventHandler<global::System.Object> SelectedItemChanged;
+    }
+
     public partial class UIElementCollection : global::System.Collections.IList, global::System.Collections.ICollection, global::System.Collections.IEnumerable
     {
         internal readonly global::System.Collections.Generic.List<object> __items = new global::System.Collections.Generic.List<object>();
         internal UIElementCollection() { }
+        public virtual global::System.Int32 Count
+        {
+            get { return __items.Count; }
+        }
+        public virtual global::System.Windows.UIElement this[global::System.Int32 index]
+        {
+            get { return (global::System.Windows.UIElement)__items[index]; }
+            set { __items[index] = value; }
+        }
         public virtual global::System.Int32 Add(global::System.Windows.UIElement element)
         {
             __items.Add(element); return __items.Count - 1;
+        }
+        public virtual void Clear()
+        {
+            __items.Clear();
         }
         public virtual void Remove(global::System.Windows.UIElement element)
         {
@@ -887,10 +1351,6 @@ namespace System.Windows.Controls
         {
             return __items.Contains(value);
         }
-        void global::System.Collections.IList.Clear()
-        {
-            __items.Clear();
-        }
         global::System.Int32 global::System.Collections.IList.IndexOf(global::System.Object value)
         {
             return __items.IndexOf(value);
@@ -906,10 +1366,6 @@ namespace System.Windows.Controls
         void global::System.Collections.IList.RemoveAt(global::System.Int32 index)
         {
             __items.RemoveAt(index);
-        }
-        global::System.Int32 global::System.Collections.ICollection.Count
-        {
-            get { return __items.Count; }
         }
         global::System.Object global::System.Collections.ICollection.SyncRoot
         {
@@ -939,6 +1395,14 @@ namespace System.Windows.Controls
 
 namespace System.Windows.Controls.Primitives
 {
+    public abstract partial class ButtonBase : global::System.Windows.Controls.ContentControl
+    {
+        protected ButtonBase() : base()
+        {
+        }
+        public event global::System.Windows.RoutedEventHandler Click;
+    }
+
     public partial class DragDeltaEventArgs : global::System.Windows.RoutedEventArgs
     {
         internal DragDeltaEventArgs() : base() { }
@@ -967,9 +1431,16 @@ namespace System.Windows.Controls.Primitives
 
     public abstract partial class Selector : global::System.Windows.Controls.ItemsControl
     {
+        public static readonly global::System.Windows.DependencyProperty SelectedIndexProperty = global::System.Windows.DependencyProperty.Register("SelectedIndex", typeof(global::System.Int32), typeof(global::System.Windows.Controls.Primitives.Selector), new global::System.Windows.PropertyMetadata(default(global::System.Int32)));
         protected Selector() : base()
         {
         }
+        public global::System.Int32 SelectedIndex
+        {
+            get { return (global::System.Int32)GetValue(SelectedIndexProperty); }
+            set { SetValue(SelectedIndexProperty, value); }
+        }
+        public event global::System.Windows.Controls.SelectionChangedEventHandler SelectionChanged;
     }
 
     public abstract partial class TextBoxBase : global::System.Windows.Controls.Control
@@ -1036,6 +1507,11 @@ namespace System.Windows.Data
         {
             get { return __p_CanSort; }
         }
+        private global::System.Int32 __p_Count;
+        public virtual global::System.Int32 Count
+        {
+            get { return __p_Count; }
+        }
         private global::System.ComponentModel.SortDescriptionCollection __p_SortDescriptions;
         public virtual global::System.ComponentModel.SortDescriptionCollection SortDescriptions
         {
@@ -1069,9 +1545,117 @@ namespace System.Windows.Data
 
 namespace System.Windows.Documents
 {
-    public abstract partial class TextElement : global::System.Windows.FrameworkContentElement
+    public partial class FixedDocument : global::System.Windows.FrameworkContentElement, global::System.Windows.Markup.IAddChild, global::System.IServiceProvider
+    {
+        public FixedDocument() : base()
+        {
+        }
+        private global::System.Windows.Documents.DocumentPaginator __p_DocumentPaginator;
+        public global::System.Windows.Documents.DocumentPaginator DocumentPaginator
+        {
+            get { return __p_DocumentPaginator; }
+        }
+        private global::System.Windows.Documents.PageContentCollection __p_Pages;
+        public global::System.Windows.Documents.PageContentCollection Pages
+        {
+            get { return __p_Pages ?? (__p_Pages = new global::System.Windows.Documents.PageContentCollection()); }
+        }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
+        global::System.Object global::System.IServiceProvider.GetService(global::System.Type serviceType)
+        {
+            return default;
+        }
+    }
+
+    public sealed partial class FixedPage : global::System.Windows.FrameworkElement, global::System.Windows.Markup.IAddChild
+    {
+        public FixedPage() : base()
+        {
+        }
+        private global::System.Windows.Controls.UIElementCollection __p_Children;
+        public global::System.Windows.Controls.UIElementCollection Children
+        {
+            get { return __p_Children ?? (__p_Children = new global::System.Windows.Controls.UIElementCollection()); }
+        }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
+    }
+
+    public sealed partial class PageContent : global::System.Windows.FrameworkElement, global::System.Windows.Markup.IAddChild
+    {
+        public PageContent() : base()
+        {
+        }
+        private global::System.Windows.Documents.FixedPage __p_Child;
+        public global::System.Windows.Documents.FixedPage Child
+        {
+            get { return __p_Child; }
+            set { __p_Child = value; }
+        }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
+    }
+
+    public sealed partial class PageContentCollection : global::System.Collections.Generic.IEnumerable<global::System.Windows.Documents.PageContent>, global::System.Collections.IEnumerable
+    {
+        internal PageContentCollection() { }
+        public global::System.Int32 Add(global::System.Windows.Documents.PageContent newPageContent)
+        {
+            return default;
+        }
+        global::System.Collections.Generic.IEnumerator<global::System.Windows.Documents.PageContent> global::System.Collections.Generic.IEnumerable<global::System.Windows.Documents.PageContent>.GetEnumerator()
+        {
+            return ((global::System.Collections.Generic.IEnumerable<global::System.Windows.Documents.PageContent>)new global::System.Windows.Documents.PageContent[0]).GetEnumerator();
+        }
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
+        {
+            return new object[0].GetEnumerator();
+        }
+    }
+
+    public abstract partial class TextElement : global::System.Windows.FrameworkContentElement, global::System.Windows.Markup.IAddChild
     {
         public static readonly global::System.Windows.DependencyProperty ForegroundProperty = global::System.Windows.DependencyProperty.Register("Foreground", typeof(global::System.Windows.Media.Brush), typeof(global::System.Windows.Documents.TextElement), new global::System.Windows.PropertyMetadata(null));
         internal TextElement() : base() { }
+        void global::System.Windows.Markup.IAddChild.AddChild(global::System.Object value)
+        {
+        }
+        void global::System.Windows.Markup.IAddChild.AddText(global::System.String text)
+        {
+        }
+    }
+}
+
+namespace System.Windows.Documents.Serialization
+{
+    public abstract partial class SerializerWriter
+    {
+        protected SerializerWriter()
+        {
+        }
+        public virtual void Write(global::System.Windows.Documents.FixedDocument fixedDocument)
+        {
+        }
+    }
+}
+
+namespace System.Windows.Markup
+{
+    public partial interface IStyleConnector
+    {
+        void Connect(global::System.Int32 connectionId, global::System.Object target);
     }
 }

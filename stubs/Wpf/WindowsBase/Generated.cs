@@ -3,6 +3,8 @@
 #pragma warning disable
 [assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("PresentationCore")]
 [assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("PresentationFramework")]
+[assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("ReachFramework")]
+[assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("System.Printing")]
 
 namespace System.ComponentModel
 {
@@ -113,14 +115,83 @@ namespace System.Windows
         }
     }
 
+    public partial struct Point : global::System.IFormattable
+    {
+        public Point(global::System.Double x, global::System.Double y) : this()
+        {
+            this.X = x;
+            this.Y = y;
+        }
+        private global::System.Double __p_X;
+        public global::System.Double X
+        {
+            get { return __p_X; }
+            set { __p_X = value; }
+        }
+        private global::System.Double __p_Y;
+        public global::System.Double Y
+        {
+            get { return __p_Y; }
+            set { __p_Y = value; }
+        }
+        public static global::System.Boolean operator ==(global::System.Windows.Point point1, global::System.Windows.Point point2)
+        {
+            return global::System.Object.Equals(point1, point2);
+        }
+        public static global::System.Boolean operator !=(global::System.Windows.Point point1, global::System.Windows.Point point2)
+        {
+            return !global::System.Object.Equals(point1, point2);
+        }
+        global::System.String global::System.IFormattable.ToString(global::System.String format, global::System.IFormatProvider formatProvider)
+        {
+            return default;
+        }
+    }
+
     public delegate void PropertyChangedCallback(global::System.Windows.DependencyObject d, global::System.Windows.DependencyPropertyChangedEventArgs e);
 
     public partial class PropertyMetadata
     {
     }
 
+    public partial struct Rect : global::System.IFormattable
+    {
+        public Rect(global::System.Windows.Point location, global::System.Windows.Size size) : this()
+        {
+            this.Location = location;
+            this.Size = size;
+        }
+        private global::System.Windows.Point __p_Location;
+        public global::System.Windows.Point Location
+        {
+            get { return __p_Location; }
+            set { __p_Location = value; }
+        }
+        private global::System.Windows.Size __p_Size;
+        public global::System.Windows.Size Size
+        {
+            get { return __p_Size; }
+            set { __p_Size = value; }
+        }
+        global::System.String global::System.IFormattable.ToString(global::System.String format, global::System.IFormatProvider formatProvider)
+        {
+            return default;
+        }
+    }
+
     public partial struct Size : global::System.IFormattable
     {
+        public Size(global::System.Double width, global::System.Double height) : this()
+        {
+            this.Width = width;
+            this.Height = height;
+        }
+        private global::System.Double __p_Height;
+        public global::System.Double Height
+        {
+            get { return __p_Height; }
+            set { __p_Height = value; }
+        }
         private global::System.Double __p_Width;
         public global::System.Double Width
         {
@@ -150,6 +221,212 @@ namespace System.Windows.Input
         Down = 7,
     }
 
+    public enum Key : global::System.Int32
+    {
+        None = 0,
+        Cancel = 1,
+        Back = 2,
+        Tab = 3,
+        LineFeed = 4,
+        Clear = 5,
+        Return = 6,
+        Enter = 6,
+        Pause = 7,
+        Capital = 8,
+        CapsLock = 8,
+        KanaMode = 9,
+        HangulMode = 9,
+        JunjaMode = 10,
+        FinalMode = 11,
+        HanjaMode = 12,
+        KanjiMode = 12,
+        Escape = 13,
+        ImeConvert = 14,
+        ImeNonConvert = 15,
+        ImeAccept = 16,
+        ImeModeChange = 17,
+        Space = 18,
+        Prior = 19,
+        PageUp = 19,
+        Next = 20,
+        PageDown = 20,
+        End = 21,
+        Home = 22,
+        Left = 23,
+        Up = 24,
+        Right = 25,
+        Down = 26,
+        Select = 27,
+        Print = 28,
+        Execute = 29,
+        Snapshot = 30,
+        PrintScreen = 30,
+        Insert = 31,
+        Delete = 32,
+        Help = 33,
+        D0 = 34,
+        D1 = 35,
+        D2 = 36,
+        D3 = 37,
+        D4 = 38,
+        D5 = 39,
+        D6 = 40,
+        D7 = 41,
+        D8 = 42,
+        D9 = 43,
+        A = 44,
+        B = 45,
+        C = 46,
+        D = 47,
+        E = 48,
+        F = 49,
+        G = 50,
+        H = 51,
+        I = 52,
+        J = 53,
+        K = 54,
+        L = 55,
+        M = 56,
+        N = 57,
+        O = 58,
+        P = 59,
+        Q = 60,
+        R = 61,
+        S = 62,
+        T = 63,
+        U = 64,
+        V = 65,
+        W = 66,
+        X = 67,
+        Y = 68,
+        Z = 69,
+        LWin = 70,
+        RWin = 71,
+        Apps = 72,
+        Sleep = 73,
+        NumPad0 = 74,
+        NumPad1 = 75,
+        NumPad2 = 76,
+        NumPad3 = 77,
+        NumPad4 = 78,
+        NumPad5 = 79,
+        NumPad6 = 80,
+        NumPad7 = 81,
+        NumPad8 = 82,
+        NumPad9 = 83,
+        Multiply = 84,
+        Add = 85,
+        Separator = 86,
+        Subtract = 87,
+        Decimal = 88,
+        Divide = 89,
+        F1 = 90,
+        F2 = 91,
+        F3 = 92,
+        F4 = 93,
+        F5 = 94,
+        F6 = 95,
+        F7 = 96,
+        F8 = 97,
+        F9 = 98,
+        F10 = 99,
+        F11 = 100,
+        F12 = 101,
+        F13 = 102,
+        F14 = 103,
+        F15 = 104,
+        F16 = 105,
+        F17 = 106,
+        F18 = 107,
+        F19 = 108,
+        F20 = 109,
+        F21 = 110,
+        F22 = 111,
+        F23 = 112,
+        F24 = 113,
+        NumLock = 114,
+        Scroll = 115,
+        LeftShift = 116,
+        RightShift = 117,
+        LeftCtrl = 118,
+        RightCtrl = 119,
+        LeftAlt = 120,
+        RightAlt = 121,
+        BrowserBack = 122,
+        BrowserForward = 123,
+        BrowserRefresh = 124,
+        BrowserStop = 125,
+        BrowserSearch = 126,
+        BrowserFavorites = 127,
+        BrowserHome = 128,
+        VolumeMute = 129,
+        VolumeDown = 130,
+        VolumeUp = 131,
+        MediaNextTrack = 132,
+        MediaPreviousTrack = 133,
+        MediaStop = 134,
+        MediaPlayPause = 135,
+        LaunchMail = 136,
+        SelectMedia = 137,
+        LaunchApplication1 = 138,
+        LaunchApplication2 = 139,
+        Oem1 = 140,
+        OemSemicolon = 140,
+        OemPlus = 141,
+        OemComma = 142,
+        OemMinus = 143,
+        OemPeriod = 144,
+        Oem2 = 145,
+        OemQuestion = 145,
+        Oem3 = 146,
+        OemTilde = 146,
+        AbntC1 = 147,
+        AbntC2 = 148,
+        Oem4 = 149,
+        OemOpenBrackets = 149,
+        Oem5 = 150,
+        OemPipe = 150,
+        Oem6 = 151,
+        OemCloseBrackets = 151,
+        Oem7 = 152,
+        OemQuotes = 152,
+        Oem8 = 153,
+        Oem102 = 154,
+        OemBackslash = 154,
+        ImeProcessed = 155,
+        System = 156,
+        OemAttn = 157,
+        DbeAlphanumeric = 157,
+        OemFinish = 158,
+        DbeKatakana = 158,
+        OemCopy = 159,
+        DbeHiragana = 159,
+        OemAuto = 160,
+        DbeSbcsChar = 160,
+        OemEnlw = 161,
+        DbeDbcsChar = 161,
+        OemBackTab = 162,
+        DbeRoman = 162,
+        Attn = 163,
+        DbeNoRoman = 163,
+        CrSel = 164,
+        DbeEnterWordRegisterMode = 164,
+        ExSel = 165,
+        DbeEnterImeConfigureMode = 165,
+        EraseEof = 166,
+        DbeFlushString = 166,
+        Play = 167,
+        DbeCodeInput = 167,
+        Zoom = 168,
+        DbeNoCodeInput = 168,
+        NoName = 169,
+        DbeDetermineString = 169,
+        Pa1 = 170,
+        DbeEnterDialogConversionMode = 170,
+        OemClear = 171,
+        DeadCharProcessed = 172,
+    }
+
     public partial class TraversalRequest
     {
         internal TraversalRequest() { }
@@ -165,11 +442,44 @@ namespace System.Windows.Input
     }
 }
 
+namespace System.Windows.Markup
+{
+    public abstract partial class InternalTypeHelper
+    {
+        protected InternalTypeHelper()
+        {
+        }
+        protected virtual void AddEventHandler(global::System.Reflection.EventInfo eventInfo, global::System.Object target, global::System.Delegate handler)
+        {
+        }
+        protected virtual global::System.Delegate CreateDelegate(global::System.Type delegateType, global::System.Object target, global::System.String handler)
+        {
+            return default;
+        }
+        protected virtual global::System.Object CreateInstance(global::System.Type type, global::System.Globalization.CultureInfo culture)
+        {
+            return default;
+        }
+        protected virtual global::System.Object GetPropertyValue(global::System.Reflection.PropertyInfo propertyInfo, global::System.Object target, global::System.Globalization.CultureInfo culture)
+        {
+            return default;
+        }
+        protected virtual void SetPropertyValue(global::System.Reflection.PropertyInfo propertyInfo, global::System.Object target, global::System.Object value, global::System.Globalization.CultureInfo culture)
+        {
+        }
+    }
+}
+
 namespace System.Windows.Threading
 {
     public sealed partial class Dispatcher
     {
         internal Dispatcher() { }
+    }
+
+    public partial class DispatcherEventArgs : global::System.EventArgs
+    {
+        internal DispatcherEventArgs() { }
     }
 
     public abstract partial class DispatcherObject
@@ -179,6 +489,8 @@ namespace System.Windows.Threading
     public partial class DispatcherOperation
     {
     }
+
+    public delegate global::System.Object DispatcherOperationCallback(global::System.Object arg);
 
     public enum DispatcherOperationStatus : global::System.Int32
     {
@@ -211,4 +523,22 @@ namespace System.Windows.Threading
     public partial class DispatcherTimer
     {
     }
+
+    public sealed partial class DispatcherUnhandledExceptionEventArgs : global::System.Windows.Threading.DispatcherEventArgs
+    {
+        internal DispatcherUnhandledExceptionEventArgs() : base() { }
+        private global::System.Exception __p_Exception;
+        public global::System.Exception Exception
+        {
+            get { return __p_Exception; }
+        }
+        private global::System.Boolean __p_Handled;
+        public global::System.Boolean Handled
+        {
+            get { return __p_Handled; }
+            set { __p_Handled = value; }
+        }
+    }
+
+    public delegate void DispatcherUnhandledExceptionEventHandler(global::System.Object sender, global::System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e);
 }

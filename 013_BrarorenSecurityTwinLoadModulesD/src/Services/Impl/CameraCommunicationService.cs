@@ -158,7 +158,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             {
                 foreach (CameraModel camera in cameras)
                 {
-                    camera.ConfigurationState = CameraConfigurationState.NotConfigured;
+                    camera.ConfigurationState = CameraConfigurationState.Unconfigurated;
                 }
 
                 Parallel.ForEach(cameras, ConfigureCameraForUse);
@@ -186,20 +186,20 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         string cameraSecondChannelActivationByFrameRate1Url = GetCameraSecondChannelActivationByFrameRate1Url(camera, selectedCamera);
                         PlugCameraCgiType plugCameraCgiType = ConvertValueAsEnum<PlugCameraCgiType>(selectedCamera.CgiType);
                         PlugCameraGenerationType plugCameraGenerationType = ConvertValueAsEnum<PlugCameraGenerationType>(selectedCamera.GenerationType);
-                        CameraRequestResult cameraRequestResult = CameraRequestResult.OK;
+                        CameraRequestResult cameraRequestResult = CameraRequestResult.Ok200;
                         CameraRequestResult cameraConfigurationResult = CameraRequestResult.NotConfigured;
 
                         // TW-59879 : No second channel activation nor configuration on Sie cameras.
                         if (GetCameraSecondChannelConfigurable(plugCameraCgiType))
                         {
                             // Querying an activation for the second channel (by VidCapSize).
-                            if (plugCameraCgiType == PlugCameraCgiType.MultipleSize && !string.IsNullOrEmpty(cameraSecondChannelActivationByVidCapSizeUrl))
+                            if (plugCameraCgiType == PlugCameraCgiType.HandledbySonyCgi && !string.IsNullOrEmpty(cameraSecondChannelActivationByVidCapSizeUrl))
                             {
                                 cameraRequestResult = this.ActivateCameraSecondChannelByVidCapSize(camera, cameraSecondChannelActivationByVidCapSizeUrl);
                             }
 
                             // Activating by FrameRate1 if needed.
-                            if (cameraRequestResult == CameraRequestResult.OK)
+                            if (cameraRequestResult == CameraRequestResult.Ok200)
                             {
                                 this.ActivateCameraSecondChannelByFrameRate1(camera, cameraSecondChannelActivationByFrameRate1Url);
 
@@ -207,7 +207,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                 cameraConfigurationResult = this.ConfigureSecondChannelResolution(camera, plugCameraGenerationType);
 
                                 // Try with a another format if needed.
-                                if (cameraConfigurationResult == CameraRequestResult.OK)
+                                if (cameraConfigurationResult == CameraRequestResult.Ok200)
                                 {
                                     cameraConfigurationResult = this.ConfigureSecondChannelResolutionExtra(camera, plugCameraGenerationType);
                                 }
@@ -220,22 +220,22 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                         switch (cameraConfigurationResult)
                         {
-                            case CameraRequestResult.OK:
-                                camera.ConfigurationState = CameraConfigurationState.Ok;
+                            case CameraRequestResult.Ok200:
+                                camera.ConfigurationState = CameraConfigurationState.Configurated;
 
                                 break;
-                            case CameraRequestResult.UnauthorizedRequest:
-                                camera.ConfigurationState = CameraConfigurationState.Failure;
+                            case CameraRequestResult.Unauthorized401:
+                                camera.ConfigurationState = CameraConfigurationState.Unauthorized;
 
                                 break;
                             case CameraRequestResult.NotConfigured:
-                                camera.ConfigurationState = CameraConfigurationState.NotConfigured;
+                                camera.ConfigurationState = CameraConfigurationState.Unconfigurated;
                                 
                                 break;
                         }
 
                         // Flag result.
-                        this.FlagIsCameraConfiguratedForUse(camera, plugCameraCgiType == PlugCameraCgiType.FullConfiguredInPage);
+                        this.FlagIsCameraConfiguratedForUse(camera, plugCameraCgiType == PlugCameraCgiType.HandledbyDahua);
                     }
                 }
             }
@@ -280,7 +280,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         // Waiting a second before testing again.
                         Thread.Sleep(WAIT_TIME);
                     }
-                    else if (cameraRequestResult == CameraRequestResult.OK)
+                    else if (cameraRequestResult == CameraRequestResult.Ok200)
                     {
                         // Waiting the camera reboot.
                         Thread.Sleep(WAIT_TIME_REBOOT);
@@ -332,7 +332,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         // Waiting a second before testing again.
                         Thread.Sleep(WAIT_TIME);
                     }
-                    else if (cameraRequestResult == CameraRequestResult.OK)
+                    else if (cameraRequestResult == CameraRequestResult.Ok200)
                     {
                         // Waiting a second before configuring the second channel resolution.
                         Thread.Sleep(WAIT_TIME);
@@ -378,7 +378,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         // Waiting a second before testing again.
                         Thread.Sleep(WAIT_TIME);
                     }
-                    else if (cameraRequestResult == CameraRequestResult.OK)
+                    else if (cameraRequestResult == CameraRequestResult.Ok200)
                     {
                         Thread.Sleep(WAIT_TIME);
                     }
@@ -404,14 +404,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             m_Logger.Log(this.GetType().Name + " - ConfigureSecondChannelResolutionExtra called.", Category.Debug, Priority.High);
 
             // Attempt(s) at testing the result on the camera.
-            if (camera != null && cameraGenerationType == PlugCameraGenerationType.DahuaType)
+            if (camera != null && cameraGenerationType == PlugCameraGenerationType.Dahua)
             {
                 string cameraIpAddress = camera.IpAddress.ToString(false);
 
                 // Test several formats.
                 Uri requestUri = new Uri(string.Format(SECOND_CHANNEL_EXTRA_CONFIGURATION1_DAHUA, cameraIpAddress));
                 cameraRequestResult = this.ConfigureSecondChannelResolutionExtraContent(camera.Login, camera.Password, requestUri);
-                if (cameraRequestResult == CameraRequestResult.OK)
+                if (cameraRequestResult == CameraRequestResult.Ok200)
                 {
                     requestUri = new Uri(string.Format(SECOND_CHANNEL_EXTRA_CONFIGURATION2_DAHUA, cameraIpAddress));
                     cameraRequestResult = this.ConfigureSecondChannelResolutionExtraContent(camera.Login, camera.Password, requestUri);
@@ -462,7 +462,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         // Waiting a second before testing again.
                         Thread.Sleep(WAIT_TIME);
                     }
-                    else if (cameraRequestResult == CameraRequestResult.OK)
+                    else if (cameraRequestResult == CameraRequestResult.Ok200)
                     {
                         Thread.Sleep(WAIT_TIME);
                     }
@@ -549,7 +549,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             {
                 foreach (CameraModel camera in cameras)
                 {
-                    camera.ConfigurationState = CameraConfigurationState.NotConfigured;
+                    camera.ConfigurationState = CameraConfigurationState.Unconfigurated;
                 }
 
                 Parallel.ForEach(cameras, this.FlagIsCameraConfiguratedForUse);
@@ -579,8 +579,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
             if (camera != null)
             {
-                if (camera.ConfigurationState == CameraConfigurationState.Ok ||
-                    camera.ConfigurationState == CameraConfigurationState.NotConfigured)
+                if (camera.ConfigurationState == CameraConfigurationState.Configurated ||
+                    camera.ConfigurationState == CameraConfigurationState.Unconfigurated)
                 {
                     int count = 0;
                     bool isConfigurationCheckEnded = false;
@@ -630,12 +630,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                                 if (isConfigurated)
                                 {
-                                    camera.ConfigurationState = CameraConfigurationState.Ok;
+                                    camera.ConfigurationState = CameraConfigurationState.Configurated;
                                     camera.Snapshot = image;
                                 }
                                 else
                                 {
-                                    camera.ConfigurationState = CameraConfigurationState.Nok;
+                                    camera.ConfigurationState = CameraConfigurationState.Unreachable;
                                 }
                             }
                             else
@@ -648,7 +648,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         {
                             string errorMessage = GetType().Name + " - Method FlagIsCameraConfiguratedForUse - An exception happened + " + ex.Message + ".";
                             m_Logger.Log(errorMessage, Category.Exception, Priority.High);
-                            camera.ConfigurationState = CameraConfigurationState.NotConfigured;
+                            camera.ConfigurationState = CameraConfigurationState.Unconfigurated;
                         }
 
                         if (!isConfigurationCheckEnded)
@@ -724,19 +724,19 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                     if (isConfigurated)
                     {
-                        camera.ConfigurationState = CameraConfigurationState.Ok;
+                        camera.ConfigurationState = CameraConfigurationState.Configurated;
                         camera.Snapshot = image;
                     }
                     else
                     {
-                        camera.ConfigurationState = CameraConfigurationState.Nok;
+                        camera.ConfigurationState = CameraConfigurationState.Unreachable;
                     }
                 }
                 else
                 {
                     // Never been OK in database so no snapshot.
                     // -> NOK.
-                    camera.ConfigurationState = CameraConfigurationState.Nok;
+                    camera.ConfigurationState = CameraConfigurationState.Unreachable;
                 }
 
                 // RFC 380 : Camera anomaly.
@@ -843,14 +843,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 string cameraIpAddress = camera.IpAddress.ToString(false);
                 switch (generationType)
                 {
-                    case PlugCameraGenerationType.BrarorenType:
+                    case PlugCameraGenerationType.BraleniaSecondGen:
                         result = string.Format(SECOND_CHANNEL_ACTIVATION_BY_FRAMERATE1_URL, cameraIpAddress);
                         break;
 
                     case PlugCameraGenerationType.Unknown:
                     case PlugCameraGenerationType.TruvisionType:
                     case PlugCameraGenerationType.SieType:
-                    case PlugCameraGenerationType.DahuaType:
+                    case PlugCameraGenerationType.Dahua:
                     default:
                         result = string.Empty;
                         break;
@@ -879,7 +879,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     SECOND_CHANNEL_RESOLUTION_CONFIGURATION_URL_HIGH :
                     SECOND_CHANNEL_RESOLUTION_CONFIGURATION_URL_LOW;
 
-                if (cameraGenerationType == PlugCameraGenerationType.DahuaType)
+                if (cameraGenerationType == PlugCameraGenerationType.Dahua)
                 {
                     url = cameraHighResolutionUsage ?
                         SECOND_CHANNEL_RESOLUTION_CONFIGURATION_DAHUA_URL_HIGH :
@@ -903,13 +903,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
             switch (plugCameraCgiType)
             {
-                case PlugCameraCgiType.MultipleSize:
-                case PlugCameraCgiType.NonMultipleSize:
-                case PlugCameraCgiType.FullConfiguredInPage:
+                case PlugCameraCgiType.HandledbySonyCgi:
+                case PlugCameraCgiType.HandledbySonyCgiButNoVidCapSize:
+                case PlugCameraCgiType.HandledbyDahua:
                     result = true;
                     break;
 
-                case PlugCameraCgiType.NoCgiNoResolution:
+                case PlugCameraCgiType.UnhandledbySonyCgi:
                 default:
                     result = false;
                     break;
@@ -938,7 +938,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                 if (videoDevice != null)
                 {
-                    cameraHighResolutionUsage = videoDevice.PlugCameraHighDefinition == AlarmSystemFunctionState.On;
+                    cameraHighResolutionUsage = videoDevice.PlugCameraHighDefinition == AlarmSystemFunctionState.Active;
                 }
             }
 
@@ -1047,7 +1047,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     {
                         // Evaluate the result.
                         result = response.StatusCode == HttpStatusCode.NoContent || response.StatusCode == HttpStatusCode.OK ?
-                            CameraRequestResult.OK : CameraRequestResult.NotConfigured;
+                            CameraRequestResult.Ok200 : CameraRequestResult.NotConfigured;
 
                         // Close it.
                         response.Close();
@@ -1057,7 +1057,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 {
                     if (exception.Message.Contains(CAMERA_REQUEST_RESULT_UNAUTHORIZED_KEYWORD))
                     {
-                        result = CameraRequestResult.UnauthorizedRequest;
+                        result = CameraRequestResult.Unauthorized401;
                     }
                 }
             }

@@ -124,7 +124,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         /// </summary>
         private void OnTransmittorLoadingPopupClosed(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.OK)
+            if (result == CustomDialogResult.Ok)
                 ExportOnlineWarranty();
         }
 

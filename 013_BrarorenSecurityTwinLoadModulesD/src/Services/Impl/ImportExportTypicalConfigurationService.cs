@@ -153,7 +153,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             // for an edited device. An edited device returns before the fields are touched.
             if (isEdited)
             {
-                m_DialogService.ShowWarning(LocalizationStrings.CreatingTypicalConfigurationPopupTitle, LocalizationStrings.CreatingTypicalConfigurationDeviceIsEdited);
+                m_DialogService.ShowWarning(LocalizationStrings.CreatingTypicalConfigurationPopupTitle, LocalizationStrings.CreatingTypicalConfigurationDeviceIsEdited, null);
 
                 return;
             }
@@ -201,10 +201,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                                 exportTypicalConfigurationLaunchingViewModel = null;
                                             }
 
-                                            // Only an error close or a close still in progress
-                                            // asks the user whether to retry. Any other result
-                                            // ends the export silently.
-                                            if (result == CustomDialogResult.CloseHasError || result == CustomDialogResult.StillClosing)
+                                            // Only an error close asks the user whether to
+                                            // retry. Any other result ends the export silently.
+                                            if (result == CustomDialogResult.Error)
                                             {
                                                 m_DialogService.ShowYesNo(LocalizationStrings.CreatingTypicalConfiguration
                                                     , LocalizationStrings.CreatingTypicalConfigurationWithErrors
@@ -268,14 +267,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
             if (isEdited)
             {
-                m_DialogService.ShowWarning(LocalizationStrings.CreatingTypicalConfigurationPopupTitle, LocalizationStrings.CreatingTypicalConfigurationDeviceIsEdited);
+                m_DialogService.ShowWarning(LocalizationStrings.CreatingTypicalConfigurationPopupTitle, LocalizationStrings.CreatingTypicalConfigurationDeviceIsEdited, null);
 
                 return;
             }            
 
             // The fields are set only for a transmitter, so a call with another type leaves the
             // previous selection in place for any pending callback.
-            if (typeDevice == TypeDevice.Transmitter)
+            if (typeDevice == TypeDevice.TT)
             {
                 m_AddressInovaSelected = addressInova;
                 m_TypeDeviceSelected = typeDevice;
@@ -291,7 +290,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             {
                 // A device that is not a transmitter only gets a warning. No file is written and
                 // the stored selection does not change.
-                m_DialogService.ShowWarning(LocalizationStrings.CreatingTypicalConfiguration, LocalizationStrings.CreatingTypicalConfigurationWithErrors);
+                m_DialogService.ShowWarning(LocalizationStrings.CreatingTypicalConfiguration, LocalizationStrings.CreatingTypicalConfigurationWithErrors, null);
             }
         }
 
@@ -357,7 +356,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             // still sees the earlier selection.
             if (isEdited)
             {
-                m_DialogService.ShowWarning(LocalizationStrings.ImportingTypicalConfigurationPopupTitle, LocalizationStrings.ImportingTypicalConfigurationDeviceIsEdited);
+                m_DialogService.ShowWarning(LocalizationStrings.ImportingTypicalConfigurationPopupTitle, LocalizationStrings.ImportingTypicalConfigurationDeviceIsEdited, null);
 
                 return;
             }
@@ -393,7 +392,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                                     // Only an error close or a close still in progress offers a
                                     // retry. Any other result ends the import.
-                                    if (result == CustomDialogResult.CloseHasError || result == CustomDialogResult.StillClosing)
+                                    if (result == CustomDialogResult.Error)
                                     {
                                         m_DialogService.ShowYesNo(LocalizationStrings.ImportingTypicalConfiguration
                                             , LocalizationStrings.ImportingTypicalConfigurationWithErrors
@@ -458,12 +457,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
             if (isEdited)
             {
-                m_DialogService.ShowWarning(LocalizationStrings.ImportingTypicalConfigurationPopupTitle, LocalizationStrings.ImportingTypicalConfigurationDeviceIsEdited);
+                m_DialogService.ShowWarning(LocalizationStrings.ImportingTypicalConfigurationPopupTitle, LocalizationStrings.ImportingTypicalConfigurationDeviceIsEdited, null);
 
                 return;
             }
 
-            if (typeDevice == TypeDevice.Transmitter)
+            if (typeDevice == TypeDevice.TT)
             {
                 m_AddressInovaSelected = addressInova;
                 m_TypeDeviceSelected = typeDevice;
@@ -478,7 +477,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             {
                 // A non-transmitter device gets a warning and nothing is imported. The stored
                 // selection is left as it was.
-                m_DialogService.ShowWarning(LocalizationStrings.ImportingTypicalConfiguration, LocalizationStrings.ImportingTypicalConfigurationWithErrors);
+                m_DialogService.ShowWarning(LocalizationStrings.ImportingTypicalConfiguration, LocalizationStrings.ImportingTypicalConfigurationWithErrors, null);
             }
         }
 
@@ -513,14 +512,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                             switch (result)
                             {
-                                // A Retry result from the main-part dialog moves on to the plug-in
-                                // part instead of repeating the main part, so the plug file is
-                                // still offered after the main export ends this way.
-                                case CustomDialogResult.Retry:
+                                // Once the main-part export has finished, the flow moves on to the
+                                // plug-in part, so the plug file is still offered.
+                                case CustomDialogResult.Ok:
                                     OnCreateTypicalConfigurationTransmittorPlug(CustomDialogResult.Yes);
                                     break;
-                                case CustomDialogResult.CloseHasError:
-                                case CustomDialogResult.StillClosing:
+                                case CustomDialogResult.Error:
                                     m_DialogService.ShowYesNo(LocalizationStrings.CreatingTypicalConfiguration
                                         , LocalizationStrings.CreatingTypicalConfigurationWithErrors
                                         , OnExportingWithErrorsTransmittor);
@@ -572,7 +569,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                 // An error in the plug-in step offers a retry of the whole
                                 // transmitter export, starting again from the information dialog
                                 // and the main-part file, not from the plug-in file alone.
-                                if (result == CustomDialogResult.CloseHasError || result == CustomDialogResult.StillClosing)
+                                if (result == CustomDialogResult.Error)
                                 {
                                     m_DialogService.ShowYesNo(LocalizationStrings.CreatingTypicalConfiguration
                                         , LocalizationStrings.CreatingTypicalConfigurationWithErrors
@@ -614,13 +611,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                             switch (result)
                             {
-                                case CustomDialogResult.Retry:
-                                    // A Retry result from the main-part import moves on to the
-                                    // plug-in import rather than reloading the main file.
+                                case CustomDialogResult.Ok:
+                                    // Once the main-part import has finished, the flow moves on to
+                                    // the plug-in import.
                                     OnImportTypicalConfigurationTransmittorPlug(CustomDialogResult.Yes);
                                     break;
-                                case CustomDialogResult.CloseHasError:
-                                case CustomDialogResult.StillClosing:
+                                case CustomDialogResult.Error:
                                     m_DialogService.ShowYesNo(LocalizationStrings.ImportingTypicalConfiguration
                                         , LocalizationStrings.ImportingTypicalConfigurationWithErrors
                                         , OnImportingWithErrorsTransmittor);
@@ -670,7 +666,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                                 // An error in the plug-in step retries the whole transmitter
                                 // import, starting again from the main part.
-                                if (result == CustomDialogResult.CloseHasError || result == CustomDialogResult.StillClosing)
+                                if (result == CustomDialogResult.Error)
                                 {
                                     m_DialogService.ShowYesNo(LocalizationStrings.ImportingTypicalConfiguration
                                         , LocalizationStrings.ImportingTypicalConfigurationWithErrors

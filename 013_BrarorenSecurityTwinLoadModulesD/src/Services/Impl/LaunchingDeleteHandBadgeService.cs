@@ -187,7 +187,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                                                  switch (result)
                                                  {
-                                                     case CustomDialogResult.OK:
+                                                     case CustomDialogResult.Ok:
                                                      case CustomDialogResult.Yes:
                                                          // The refresh and navigation happen only after the
                                                          // user closes the success message.
@@ -217,7 +217,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
         private void OnRetryLaunchingDeleteHandBadge(CustomDialogResult result)
         {
-            if(result == CustomDialogResult.OK)//Retry
+            if(result == CustomDialogResult.Ok)//Retry
                 DeleteHandBadgePopup(m_AddressInovaSelected, m_DeviceTypeSelected, m_ServiceCodeIndexSelected, m_ServiceCodeCodeSelected);
         }
 
@@ -237,8 +237,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     return TreeViewNodeCategory.ControlCiePanelBraroren;
                 case TypeDevice.BackgroundDetector:
                     return TreeViewNodeCategory.BackgroundDetectorBrarorenTechno;
-                case TypeDevice.Siren:
-                    return TreeViewNodeCategory.SirenDevice;
+                case TypeDevice.Alarm:
+                    return TreeViewNodeCategory.Siren;
                 case TypeDevice.Barriers:
                     return TreeViewNodeCategory.BarrierBrarorenTechno;
                 case TypeDevice.DetectorsCieBrarorenTechnology:

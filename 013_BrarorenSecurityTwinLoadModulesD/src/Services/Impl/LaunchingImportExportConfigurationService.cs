@@ -7,12 +7,9 @@ using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesCon
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.Enumeration.DeviceConstants;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Core.ExportImport;
 using Braroren.Security.TwinLoad.Core.Services;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
@@ -197,9 +194,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     m_DialogService.ShowYesNo(popupTitle, popupContent,
                     (CustomDialogResult customDialogButton) =>
                     {
-                        // On this Yes/No dialog, Button3 is the "yes" answer. Any other result
-                        // closes the warning and saves nothing.
-                        if (customDialogButton == CustomDialogResult.Button3)
+                        // Only the "yes" answer saves; any other result closes the warning and
+                        // saves nothing.
+                        if (customDialogButton == CustomDialogResult.Yes)
                         {
                             LaunchSaveVocalMessagesPopup(typeDevice, popupTitle, popupContent);
                         }
@@ -210,7 +207,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 {
                     // popupContent is not used on this path. The relayed case always shows its own
                     // fixed message under the caller's title.
-                    m_DialogService.ShowInformation(popupTitle, LocalizationStrings.SaveVocalMessagesRelayedWarningContentPopup);
+                    m_DialogService.ShowInformation(popupTitle, LocalizationStrings.SaveVocalMessagesRelayedWarningContentPopup, null);
                 }
             }
         }
@@ -253,15 +250,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                                  viewModel = null;
                                              }
 
-                                             // Results not listed in this switch, such as Button4,
+                                             // Results not listed in this switch, such as Exception,
                                              // close the dialog without any follow-up message.
                                              switch (result)
                                              {
-                                                 case CustomDialogResult.Button1: // Save vocal message with success
-                                                 case CustomDialogResult.Button3: // Save vocal message with two success
-                                                     m_DialogService.ShowInformation(popupTitle, LocalizationStrings.SaveVocalMessagesWithSuccess);
+                                                 case CustomDialogResult.Ok: // Save vocal message with success
+                                                     m_DialogService.ShowInformation(popupTitle, LocalizationStrings.SaveVocalMessagesWithSuccess, null);
                                                      break;
-                                                 case CustomDialogResult.Button2: // Unknown error
+                                                 case CustomDialogResult.Error: // Unknown error
                                                      m_DialogService.ShowOkCancel(popupTitle, LocalizationStrings.SaveVocalMessagesWithErrors,
                                                                                   OnRetryLaunchingSaveVocalMessagesChoose);
                                                      break;
@@ -272,9 +268,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
         private void OnRetryLaunchingSaveVocalMessagesChoose(CustomDialogResult result)
         {
-            // On the OK/Cancel retry prompt, only Button1 (OK) relaunches the save; Cancel ends
-            // the flow.
-            if (result == CustomDialogResult.Button1)
+            // On the OK/Cancel retry prompt, only OK relaunches the save; Cancel ends the flow.
+            if (result == CustomDialogResult.Ok)
             {
                 LaunchSaveVocalMessagesPopup(m_TypeDeviceSelected, m_PopupTitleSelected
                                              , m_PopupContentSelected);
@@ -320,10 +315,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         /// <param name="result">Le resultat de la fermeture du pop up</param>
         void OnConfigurationRestorationChoicePopupClosed(CustomDialogResult result)
         {
-            // The restore goes ahead only if the user confirmed with Button1 and a saved
+            // The restore goes ahead only if the user confirmed with OK and a saved
             // configuration was actually selected. Otherwise closing the choice popup does
             // nothing.
-            if (result == CustomDialogResult.Button1 
+            if (result == CustomDialogResult.Ok 
                 && m_ConfigurationRestorationChoiceViewModel!=null 
                 && m_ConfigurationRestorationChoiceViewModel.SelectedConfiguration!=null )
             {
@@ -334,7 +329,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 string content = string.Format(LocalizationStrings.ConfigurationRestorationWarningPopupContent, alarmSystemInstallationName);
                 m_DialogService.ShowYesNo(LocalizationStrings.ConfigurationRestorationChoicePopupTitle, content, (CustomDialogResult customDialogButton) =>
                 {
-                    if (customDialogButton == CustomDialogResult.Button3)
+                    if (customDialogButton == CustomDialogResult.Yes)
                     {
                         // The "as" cast yields null if the stored alarm system is not a DeviceBo.
                         // LaunchConfigurationRestorationPopup then logs and throws
@@ -386,14 +381,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                                  // offers no retry. Success and failure both end with
                                                  // an information popup that runs
                                                  // DisconnectCommunicationCallback when it is closed.
-                                                 case CustomDialogResult.Button1:
-                                                 case CustomDialogResult.Button3:
+                                                 case CustomDialogResult.Ok:
                                                      m_DialogService.ShowInformation(LocalizationStrings.ConfigurationRestorationPopupTitle, LocalizationStrings.ConfigurationRestorationWithSuccess, DisconnectCommunicationCallback);
                                                      break;
-                                                 case CustomDialogResult.Button2:
-                                                 // Button4 is treated as a failure here as well as
-                                                 // Button2.
-                                                 case CustomDialogResult.Button4:
+                                                 case CustomDialogResult.Error:
+                                                 // An exception is treated as a failure here as well
+                                                 // as an error.
+                                                 case CustomDialogResult.Exception:
                                                      m_DialogService.ShowInformation(LocalizationStrings.ConfigurationRestorationPopupTitle, LocalizationStrings.ConfigurationRestorationWithErrors, DisconnectCommunicationCallback);
                                                      break;
                                              }

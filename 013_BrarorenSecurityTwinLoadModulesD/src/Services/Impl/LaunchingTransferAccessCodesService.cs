@@ -154,7 +154,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                                  // Any other result closes silently.
                                                  switch (result)
                                                  {
-                                                     case CustomDialogResult.OK:
+                                                     case CustomDialogResult.Ok:
                                                      case CustomDialogResult.Yes:
                                                          m_DialogService.ShowInformation(LocalizationStrings.TransferAccessCodesTitlePopup, LocalizationStrings.TransferAccessCodesWithSuccess, null);
                                                          break;
@@ -218,7 +218,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         /// </summary>
         private void OnRetryLaunchingChoose(CustomDialogResult result)
         {
-           if(result == CustomDialogResult.OK)
+           if(result == CustomDialogResult.Ok)
                LaunchTransferAccessCodes(m_SourceAddressInovaSelected, m_SourceTypeDeviceSelected, m_Targets);
         }
 

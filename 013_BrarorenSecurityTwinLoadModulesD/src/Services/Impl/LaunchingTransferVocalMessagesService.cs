@@ -129,8 +129,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     , LocalizationStrings.TransferVocalMessagesWarningContentPopup, 
                     (CustomDialogResult result) =>
                     {
-                        // Button3 is the "yes" answer; any other result cancels the transfer.
-                        if (result == CustomDialogResult.Button3)
+                        // Only the "yes" answer transfers; any other result cancels the transfer.
+                        if (result == CustomDialogResult.Yes)
                         {
                             LaunchPopup(addressInova, typeDevice);
                         }
@@ -139,7 +139,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 else
                 {
                     m_DialogService.ShowInformation(LocalizationStrings.TransferVocalMessagesTitlePopup,
-                                                    LocalizationStrings.TransferVocalMessagesRelayedWarningContentPopup);
+                                                    LocalizationStrings.TransferVocalMessagesRelayedWarningContentPopup, null);
                 }
             }
        }
@@ -179,15 +179,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                              }
                                              switch (result)
                                              {
-                                                 case CustomDialogResult.Button1: // Transfert des messages vocaux effectué avec succès
-                                                 case CustomDialogResult.Button3: // Transfert du deuxième messages vocaux effectué avec succès
+                                                 case CustomDialogResult.Ok: // Transfert des messages vocaux effectué avec succès
                                                      m_DialogService.ShowInformation(LocalizationStrings.TransferVocalMessagesTitlePopup, 
-                                                    LocalizationStrings.TransferVocalMessagesWithSuccess);
+                                                    LocalizationStrings.TransferVocalMessagesWithSuccess, null);
                                                      break;
-                                                 // Only Button2 leads to the retry prompt. Results
+                                                 // Only Error leads to the retry prompt. Results
                                                  // not listed in this switch close the dialog
                                                  // silently.
-                                                 case CustomDialogResult.Button2: // Erreur lors du transfert d'un des messages 
+                                                 case CustomDialogResult.Error: // Erreur lors du transfert d'un des messages 
                                                      m_DialogService.ShowOkCancel(LocalizationStrings.TransferVocalMessagesTitlePopup, LocalizationStrings.TransferVocalMessagesWithErrors,
                                                                                   OnRetryLaunchingChoose);
                                                      break;
@@ -198,9 +197,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
 		private void OnRetryLaunchingChoose(CustomDialogResult result)
 		{
-			// Only Button1 (OK) on the retry prompt relaunches the transfer with the stored
-			// address and device type.
-			if(result == CustomDialogResult.Button1)
+			// Only OK on the retry prompt relaunches the transfer with the stored address and
+			// device type.
+			if(result == CustomDialogResult.Ok)
 			{
 				LaunchPopup(m_AddressInovaSelected, m_TypeDeviceSelected);
 			}

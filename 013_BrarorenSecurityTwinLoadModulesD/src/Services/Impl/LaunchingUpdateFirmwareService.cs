@@ -114,7 +114,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         {
             // Only the principal path passes forTransmissionModule through; when it is true the
             // update later targets the device type PLUG instead of the device's own type.
-            LaunchUpdateFirmware(device, forTransmissionModule, TypeFirmware.PRINCIPAL, currentVersion);
+            LaunchUpdateFirmware(device, forTransmissionModule, TypeFirmware.Principal, currentVersion);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         {
             // Radio updates pass no current version, so the version checks further down are
             // skipped and any selected radio file goes straight to confirmation.
-            LaunchUpdateFirmware(device, false, TypeFirmware.RADIO, null);
+            LaunchUpdateFirmware(device, false, TypeFirmware.Radio, null);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
         public void LaunchUpdateFirmwareVideo(IDeviceBo device, Version currentVersion)
         {
-            LaunchUpdateFirmware(device, false, TypeFirmware.VIDEO, currentVersion);
+            LaunchUpdateFirmware(device, false, TypeFirmware.Video, currentVersion);
         }
 
         /// <summary>
@@ -155,15 +155,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             if (device != null)
             {
                 // Any other firmware type falls through silently, with no dialog and no message.
-                if (typeFirmware == TypeFirmware.PRINCIPAL ||
-                    typeFirmware == TypeFirmware.RADIO     ||
-                    typeFirmware == TypeFirmware.VIDEO)
+                if (typeFirmware == TypeFirmware.Principal ||
+                    typeFirmware == TypeFirmware.Radio     ||
+                    typeFirmware == TypeFirmware.Video)
                 {
                     OpenFileDialog dlg = null;
                     // The helper checks pick the dialog. If radio or video is requested but not
                     // allowed for this device, control falls to the principal check, so a
                     // principal filter can be offered for a radio or video request.
-                    if (typeFirmware == TypeFirmware.RADIO && DeviceBoHelper.CanUpdateRadioFirmware(device) == true)
+                    if (typeFirmware == TypeFirmware.Radio && DeviceBoHelper.CanUpdateRadioFirmware(device) == true)
                     {
                         dlg = new OpenFileDialog
                         {
@@ -172,7 +172,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         };
                     }
                     else
-                    if (typeFirmware == TypeFirmware.VIDEO && DeviceBoHelper.CanUpdateVideoFirmware(device) == true)
+                    if (typeFirmware == TypeFirmware.Video && DeviceBoHelper.CanUpdateVideoFirmware(device) == true)
                     {
                         dlg = new OpenFileDialog
                         {
@@ -200,7 +200,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                             // Version checks run only when a current version is known; a null
                             // current version skips them and allows the launch.
-                            if (typeFirmware == TypeFirmware.PRINCIPAL || typeFirmware == TypeFirmware.VIDEO)
+                            if (typeFirmware == TypeFirmware.Principal || typeFirmware == TypeFirmware.Video)
                             {
                                 if (currentVersion != null)
                                 {
@@ -212,11 +212,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                     String filter = String.Empty;
                                     switch (typeFirmware)
                                     {
-                                        case TypeFirmware.PRINCIPAL:
+                                        case TypeFirmware.Principal:
                                             filter = DeviceBoHelper.GetFilterPrincipalFirmware(device, forTransmissionModule).ToLower();
                                             break;
 
-                                        case TypeFirmware.VIDEO:
+                                        case TypeFirmware.Video:
                                             filter = DeviceBoHelper.GetFilterVideoFirmware(device).ToLower();
                                             break;
                                     }
@@ -249,11 +249,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                         //Check less important firmware version allowed
                                         launch = false;
                                         m_DialogService.ShowWarning(LocalizationStrings.UpdatingFirmwarePopupTitle,
-                                                                    LocalizationStrings.UpdatingFirmwareVersionTooLowPopupContent);
+                                                                    LocalizationStrings.UpdatingFirmwareVersionTooLowPopupContent, null);
                                     }
 
                                     //Check if plug firemware version allowed:
-                                    if (device.Type == BusinessEnum.TypeDevice.PLUG &
+                                    if (device.Type == BusinessEnum.TypeDevice.Plug &
                                         launch)
                                     {
                                         // A plug below the threshold may not jump past it in one
@@ -266,7 +266,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                             launch = false;
                                             String message = String.Format(LocalizationStrings.UpdatingFirmwareVersionPlugFirmwareTooLowPopupContent,
                                                                            PLUG_FIRMWARE_MINIMAL_VERSION_FOR_FURTHER_UPDATE);
-                                            m_DialogService.ShowWarning(LocalizationStrings.UpdatingFirmwarePopupTitle, message);
+                                            m_DialogService.ShowWarning(LocalizationStrings.UpdatingFirmwarePopupTitle, message, null);
                                         }
                                     }
                                 }
@@ -281,14 +281,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                                           LocalizationStrings.UpdatingFirmwarePopupContent,
                                                           (customDialogButton) =>
                                                           {
-                                                              if (customDialogButton == CustomDialogResult.YES)
+                                                              if (customDialogButton == CustomDialogResult.Yes)
                                                               {
                                                                   var content = File.ReadAllBytes(dlg.FileName);
 
                                                                   // A transmission-module update is sent as PLUG
                                                                   // whatever the host device type is.
                                                                   LaunchPopup(DeviceBoHelper.GetAddressInovaUsed(device),
-                                                                              forTransmissionModule ? BusinessEnum.TypeDevice.PLUG : device.Type,
+                                                                              forTransmissionModule ? BusinessEnum.TypeDevice.Plug : device.Type,
                                                                               typeFirmware,
                                                                               content);
                                                               }
@@ -342,26 +342,26 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     {
                         // YES and OK both count as success, and the success notice then triggers
                         // the disconnect callback.
-                        case CustomDialogResult.YES:
-                        case CustomDialogResult.OK:
+                        case CustomDialogResult.Yes:
+                        case CustomDialogResult.Ok:
                             m_DialogService.ShowInformation(GetCaption(typeFirmware), GetContentOnSucces(typeFirmware), DisconnectCommunicationCallback);
                             break;
 
-                        // CANCEL is treated as a failure. Choosing OK on the error prompt reopens
-                        // the launch popup with the stored values, and this can repeat without
-                        // limit.
-                        case CustomDialogResult.CANCEL:
+                        // Error (the firmware popup failed) asks for a retry. Choosing OK on the
+                        // error prompt reopens the launch popup with the stored values, and this
+                        // can repeat without limit.
+                        case CustomDialogResult.Error:
                             {
                                 m_DialogService.ShowOkCancel(GetCaption(typeFirmware), GetContentOnError(typeFirmware), OnRetryLaunchingChoose);
                             }
                             break;
 
                         // NONE and any other result close without further feedback.
-                        case CustomDialogResult.NONE:
+                        case CustomDialogResult.None:
                         default:
                             break;
                     }
-                }, firmwareLaunchingViewModel, popupDraggable: false);
+                }, firmwareLaunchingViewModel, closeCommandEnable: false);
         }
 
         /// <summary>
@@ -376,15 +376,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             String caption = String.Empty;
             switch (firmware)
             {
-                case TypeFirmware.PRINCIPAL:
+                case TypeFirmware.Principal:
                     caption = LocalizationStrings.UpdateMasterFirmware;
                     break;
 
-                case TypeFirmware.RADIO:
+                case TypeFirmware.Radio:
                     caption = LocalizationStrings.UpdateRadioFirmware;
                     break;
 
-                case TypeFirmware.VIDEO:
+                case TypeFirmware.Video:
                     caption = LocalizationStrings.UpdateVideoFirmware;
                     break;
             }
@@ -402,15 +402,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             String caption = String.Empty;
             switch (firmware)
             {
-                case TypeFirmware.PRINCIPAL:
+                case TypeFirmware.Principal:
                     caption = LocalizationStrings.UpdateMasterFirmwareSuccess;
                     break;
 
-                case TypeFirmware.RADIO:
+                case TypeFirmware.Radio:
                     caption = LocalizationStrings.UpdateRadioFirmwareSuccess;
                     break;
 
-                case TypeFirmware.VIDEO:
+                case TypeFirmware.Video:
                     caption = LocalizationStrings.UpdateVideoFirmwareSuccess;
                     break;
             }
@@ -428,15 +428,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             String caption = String.Empty;
             switch (firmware)
             {
-                case TypeFirmware.PRINCIPAL:
+                case TypeFirmware.Principal:
                     caption = LocalizationStrings.UpdateMasterFirmwareError;
                     break;
 
-                case TypeFirmware.RADIO:
+                case TypeFirmware.Radio:
                     caption = LocalizationStrings.UpdateRadioFirmwareError;
                     break;
 
-                case TypeFirmware.VIDEO:
+                case TypeFirmware.Video:
                     caption = LocalizationStrings.UpdateVideoFirmwareError;
                     break;
             }
@@ -451,7 +451,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         private void OnRetryLaunchingChoose(CustomDialogResult result)
         {
             // Only OK retries. Cancel ends the flow with the stored values left in place.
-            if(result == CustomDialogResult.OK)
+            if(result == CustomDialogResult.Ok)
             {
                 LaunchPopup(m_AddressInovaSelected, m_TypeDeviceSelected, m_TypeFirmwareSelected, m_ContentSelected);
             }

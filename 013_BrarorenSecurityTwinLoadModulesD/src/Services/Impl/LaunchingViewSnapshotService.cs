@@ -10,13 +10,11 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.System;
-using Braroren.Security.TwinLoad.Core.Services.ServicesContract.Toolbox;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Utilities;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Unity;
@@ -152,7 +150,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 // A detector qualifies only when its snapshot function is reported Connected and
                 // no relay number is assigned to it. Any relay number above zero disables the
                 // snapshot.
-                bool isSnapshotConnected = m_CurrentAlarmSystem.GetConnectedDetectorViewSnapshot(device.DeviceIndex) == AlarmSystemFunctionState.Connected;
+                bool isSnapshotConnected = m_CurrentAlarmSystem.GetConnectedDetectorViewSnapshot(device.DeviceIndex) == AlarmSystemFunctionState.Active;
                 bool isRelayConnected = m_CurrentAlarmSystem.GetConnectedDetectorRelayNumber(device.DeviceIndex) > 0;
                 isValid = isSnapshotConnected && !isRelayConnected;
             }
@@ -226,7 +224,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 bool videoCodeSet = m_ConfigurationService.IsCarirOutdoorVideoCodeSet;
                 if (isModeRequestedBeforeDownload || videoCodeSet)
                 {
-                    OnDetectorSnapshotCodeTestPopupClosedExclusionZones(CustomDialogResult.OK);
+                    OnDetectorSnapshotCodeTestPopupClosedExclusionZones(CustomDialogResult.Ok);
                 }
                 else
                 {
@@ -239,7 +237,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         private void OnDetectorSnapshotCodeTestPopupClosedExclusionZones(CustomDialogResult result)
         {
             //Test validated
-            if (result == CustomDialogResult.OK)
+            if (result == CustomDialogResult.Ok)
             {
                 // Setting the flag here makes later calls skip the code popup, for this flow and
                 // for the lens flow alike, since both read the same configuration flag.
@@ -284,7 +282,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 }
                 switch (result)
                 {
-                    case CustomDialogResult.OK:
+                    case CustomDialogResult.Ok:
                     case CustomDialogResult.Upgrade:
                         OnDownloadCarirSnapshotMemoryAreaSuccessExclusionZones(addressInova, currentExclusionZones);
                         break;
@@ -358,7 +356,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         private void OnViewSnapshotPopupClosedExclusionZones(CustomDialogResult result)
         {
             //Close popup with Validation
-            if (result == CustomDialogResult.OK && m_CarirViewSnapshotWithExclusionZonesViewModel != null && m_CarirViewSnapshotWithExclusionZonesViewModel.ConfiguratedExclusionZones != null)
+            if (result == CustomDialogResult.Ok && m_CarirViewSnapshotWithExclusionZonesViewModel != null && m_CarirViewSnapshotWithExclusionZonesViewModel.ConfiguratedExclusionZones != null)
             {
                 IList<Tuple<DetectorExclusionZone, DetectorExclusionZoneBo>> exclusionZones = new List<Tuple<DetectorExclusionZone, DetectorExclusionZoneBo>>();
 
@@ -381,7 +379,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
         private void OnRetryDownloadCarirSnapshotMemoryAreaExclusionZones(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.OK)
+            if (result == CustomDialogResult.Ok)
             {
                 DownloadCarirSnapshotMemoryAreaExclusionZones(m_AddressInovaSelected, m_CurrentExclusionZones);
             }
@@ -440,7 +438,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 bool videoCodeSet = m_ConfigurationService.IsCarirOutdoorVideoCodeSet;
                 if (isModeRequestedBeforeDownload || videoCodeSet)
                 {
-                    OnDetectorSnapshotCodeTestPopupClosedLensesBundles(CustomDialogResult.OK);
+                    OnDetectorSnapshotCodeTestPopupClosedLensesBundles(CustomDialogResult.Ok);
                 }
                 else
                 {
@@ -453,7 +451,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         private void OnDetectorSnapshotCodeTestPopupClosedLensesBundles(CustomDialogResult result)
         {
             //Test validated
-            if (result == CustomDialogResult.OK)
+            if (result == CustomDialogResult.Ok)
             {
                 m_ConfigurationService.IsCarirOutdoorVideoCodeSet = true;
 
@@ -490,7 +488,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 }
                 switch (result)
                 {
-                    case CustomDialogResult.OK:
+                    case CustomDialogResult.Ok:
                     case CustomDialogResult.Upgrade:
                         OnDownloadCarirSnapshotMemoryAreaSuccessLensesBundles(addressInova, lensChoice);
                         break;
@@ -554,7 +552,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         private void OnViewSnapshotPopupClosedLensBundles(CustomDialogResult result)
         {
             //Close popup with Validation
-            if (result == CustomDialogResult.OK && m_CarirViewSnapshotWithLensBundlesViewModel != null && m_CarirViewSnapshotWithLensBundlesViewModel.NeedCoverBlades)
+            if (result == CustomDialogResult.Ok && m_CarirViewSnapshotWithLensBundlesViewModel != null && m_CarirViewSnapshotWithLensBundlesViewModel.NeedCoverBlades)
             {
                 m_CarirViewSnapshotWithLensBundlesViewModel.ShowCoverBladesInstructionWindow();
             }
@@ -562,7 +560,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
         private void OnRetryDownloadCarirSnapshotMemoryAreaLensesBundles(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.OK)
+            if (result == CustomDialogResult.Ok)
             {
                 DownloadCarirSnapshotMemoryAreaLensesBundles(m_AddressInovaSelected, m_CurrentLensChoice);
             }

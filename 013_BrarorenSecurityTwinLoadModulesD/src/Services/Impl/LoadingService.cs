@@ -247,7 +247,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             // loaded while the link is CONNECTED or ABORT. In every other state the callback runs
             // at once.
             DeviceBo device = m_ConfigurationService != null ? m_ConfigurationService.GetDevice(m_AddressInova, m_Type) : null;
-            if (device == null || (!device.Loaded && (m_CommunicationService.State == CommunicationState.CONNECTED || m_CommunicationService.State == CommunicationState.ABORT)))
+            if (device == null || (!device.Loaded && (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Disconnected)))
             {
                 // The override names must match DeviceLoadingViewModel's constructor parameters.
                 // The loading flag chooses between a full load and a consult.
@@ -271,7 +271,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
                         switch (result)
                         {
-                            case CustomDialogResult.OK:
+                            case CustomDialogResult.Ok:
                                 {
                                     if (callback != null)
                                     {
@@ -280,10 +280,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                     break;
                                 }
 
-                            // A failed or cancelled load asks the user to retry (YES) or fall back
-                            // to consult (any other answer). Any result other than OK or CANCEL
-                            // ends silently without the callback.
-                            case CustomDialogResult.CANCEL:
+                            // A failed load (the loading popup closes with Error) asks the user to
+                            // retry (YES) or fall back to consult (any other answer). Any result
+                            // other than OK or Error ends silently without the callback.
+                            case CustomDialogResult.Error:
                                 {
                                     m_DialogService.ShowYesNo(LocalizationStrings.Loading, LocalizationStrings.LoadingWithErrors, OnLoadingWithErrors);
                                     break;
@@ -308,7 +308,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
         {
             // YES retries through the public entry, so the retry is again a full load; every other
             // answer consults, and both paths reuse the stored request.
-            if (result == CustomDialogResult.YES)
+            if (result == CustomDialogResult.Yes)
             {
                 LoadDevice(m_Type, m_AddressInova, m_RefCode, m_DeviceIndex, m_Callback);
             }

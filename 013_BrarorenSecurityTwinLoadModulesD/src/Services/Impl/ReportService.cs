@@ -224,10 +224,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                             generateInstallationReportLaunchingViewModel = null;
                         }
 
-                        // Cancel or OtherAction offers a retry; a Yes reopens the save dialog with
-                        // the same options rather than reusing the chosen file.
-                        if (result == CustomDialogResult.Cancel ||
-                            result == CustomDialogResult.OtherAction)
+                        // An error or an exception offers a retry; a Yes reopens the save dialog
+                        // with the same options rather than reusing the chosen file.
+                        if (result == CustomDialogResult.Error ||
+                            result == CustomDialogResult.Exception)
                         {
                             this.m_DialogService.ShowYesNo(LocalizationStrings.InstallationReportCommand,
                                 LocalizationStrings.ExportInstallationReportWithErrors, OnExportingWithErrors);
@@ -645,7 +645,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                     }));
                         }
                         else if (learnedGenericTransceiverBo.GenericTransceiverType ==
-                                 TypeGenericTransceiverDevice.Inorec232)
+                                 TypeGenericTransceiverDevice.Inorec)
                         {
                             interfaceElements.AddRange(this.GetAllPrintableElements("InorecSummaryView",
                                 new Dictionary<string, string>()
@@ -747,7 +747,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             this.CreatePages(document, "AlarmSystemView", "ReportHeaderView", true,
                 new Dictionary<string, string>()
                     {
-                        { "treeviewnodecategory", TreeViewNodeCategory.CentralUnit.ToString() },
+                        { "treeviewnodecategory", TreeViewNodeCategory.AlarmSystem.ToString() },
                         { "installationid", this.m_ConfigurationService != null &&
                             this.m_ConfigurationService.InstallationConfiguration != null ?
                                 this.m_ConfigurationService.InstallationConfiguration.Id.ToString() : null },
@@ -827,7 +827,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             {
                 // Badges of the central unit come before those of any learned device.
                 this.CreateHandBadgesPages(document, this.m_ConfigurationService.CurrentAlarmSystem as
-                    IDeviceWithServiceCodes, TreeViewNodeCategory.CentralUnit);
+                    IDeviceWithServiceCodes, TreeViewNodeCategory.AlarmSystem);
             }
         }
 
@@ -973,7 +973,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         }, "ReportHeaderView", true,
                         new Dictionary<string, string>()
                             {
-                                { "treeviewnodecategory", TreeViewNodeCategory.CommandsRoot.ToString() },
+                                { "treeviewnodecategory", TreeViewNodeCategory.Commands.ToString() },
                                 { "reportprintdate", this.GetReportPrintDateFormatted() },
                                 { "reportheadertype", TypeReportHeader.DetailedConfigurationHeader.ToString() }
                             });
@@ -1030,7 +1030,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         this.CreatePages(document, "AlarmView", "ReportHeaderView", true,
                             new Dictionary<string, string>()
                                 {
-                                    { "treeviewnodecategory", TreeViewNodeCategory.Alarm.ToString() },
+                                    { "treeviewnodecategory", TreeViewNodeCategory.Siren.ToString() },
                                     { "addressinova", learnedDeviceBo.InovaId },
                                     { "devicerefcode", learnedDeviceBo.RefCode.ToString(CultureInfo.InvariantCulture) },
                                     { "deviceindex", learnedDeviceBo.DeviceIndex.ToString(CultureInfo.InvariantCulture) },
@@ -1061,7 +1061,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         this.CreatePages(document, "TransmittorView", "ReportHeaderView", true,
                             new Dictionary<string, string>()
                                 {
-                                    { "treeviewnodecategory", TreeViewNodeCategory.Transmitter.ToString() },
+                                    { "treeviewnodecategory", TreeViewNodeCategory.Transmittor.ToString() },
                                     { "addressinova", learnedDeviceBo.InovaId },
                                     { "devicerefcode", learnedDeviceBo.RefCode.ToString(CultureInfo.InvariantCulture) },
                                     { "deviceindex", learnedDeviceBo.DeviceIndex.ToString(CultureInfo.InvariantCulture) },
@@ -1095,7 +1095,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                             this.CreatePages(document, "RelayView", "ReportHeaderView", true,
                                 new Dictionary<string, string>()
                                     {
-                                        { "treeviewnodecategory", TreeViewNodeCategory.Relay.ToString() },
+                                        { "treeviewnodecategory", TreeViewNodeCategory.RadioRelay.ToString() },
                                         { "addressinova", learnedGenericTransceiverBo.InovaId },
                                         { "devicerefcode", learnedGenericTransceiverBo.RefCode.ToString(CultureInfo.InvariantCulture) },
                                         { "deviceindex", learnedGenericTransceiverBo.DeviceIndex.ToString(CultureInfo.InvariantCulture) },
@@ -1104,12 +1104,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                     });
                         }
                         else if (learnedGenericTransceiverBo.GenericTransceiverType ==
-                            TypeGenericTransceiverDevice.Inorec232)
+                            TypeGenericTransceiverDevice.Inorec)
                         {
                             this.CreatePages(document, "InorecView", "ReportHeaderView", true,
                                 new Dictionary<string, string>()
                                     {
-                                        { "treeviewnodecategory", TreeViewNodeCategory.Inorec.ToString() },
+                                        { "treeviewnodecategory", TreeViewNodeCategory.Receptor.ToString() },
                                         { "addressinova", learnedGenericTransceiverBo.InovaId },
                                         { "devicerefcode", learnedGenericTransceiverBo.RefCode.ToString(CultureInfo.InvariantCulture) },
                                         { "deviceindex", learnedGenericTransceiverBo.DeviceIndex.ToString(CultureInfo.InvariantCulture) },

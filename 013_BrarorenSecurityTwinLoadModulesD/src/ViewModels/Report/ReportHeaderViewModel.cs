@@ -168,7 +168,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report
             m_CurrentAlarmSystem = m_ConfigurationService.CurrentAlarmSystem as IAlarmSystemDeviceBo;
             // Without a category the device path runs with None. That maps to Device.None and to
             // an empty default name.
-            var category = TreeViewNodeCategory.None;
+            var category = TreeViewNodeCategory.Undefined;
             if (parameters.ContainsKey("treeviewnodecategory"))
             {
                 category = (TreeViewNodeCategory)Enum.Parse(typeof(TreeViewNodeCategory),
@@ -296,7 +296,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report
                 case TreeViewNodeCategory.Camera:
                 case TreeViewNodeCategory.Receptor:
                 case TreeViewNodeCategory.RadioRelay:
-                case TreeViewNodeCategory.PlugGSMRTCIP:
+                case TreeViewNodeCategory.Plug:
                 case TreeViewNodeCategory.InputCard:
                     {
                         string defaultName = GetDefaultName(treeViewNodeCategorySelected, deviceIndexString);
@@ -383,28 +383,28 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report
                     typeDevice = Device.Command;
                     break;
                 case TreeViewNodeCategory.Detector:
-                    typeDevice = Device.WirelessDevice;
+                    typeDevice = Device.Detector;
                     break;
                 case TreeViewNodeCategory.Siren:
-                    typeDevice = Device.Siren;
+                    typeDevice = Device.Alarm;
                     break;
                 case TreeViewNodeCategory.Transmittor:
-                    typeDevice = Device.Transmitter;
+                    typeDevice = Device.TT;
                     break;
                 case TreeViewNodeCategory.RadioRelay:
-                    typeDevice = Device.RadioRelay;
+                    typeDevice = Device.Relay;
                     break;
                 case TreeViewNodeCategory.Receptor:
-                    typeDevice = Device.Receptor;
+                    typeDevice = Device.Inorec;
                     break;
                 case TreeViewNodeCategory.InputCard:
                     typeDevice = Device.InputCard;
                     break;
-                case TreeViewNodeCategory.PlugGSMRTCIP:
+                case TreeViewNodeCategory.Plug:
                     typeDevice = Device.Plug;
                     break;
                 default:
-                    typeDevice = Device.None;
+                    typeDevice = Device.Unknown;
                     break;
             }
 
@@ -507,12 +507,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report
                 case TreeViewNodeCategory.InputCard:
                     deviceDefaultName = LocalizationStrings.InputCard;
                     break;
-                case TreeViewNodeCategory.PlugGSMRTCIP:
+                case TreeViewNodeCategory.Plug:
                     // The plug name depends on the current alarm system's connection flags rather
                     // than on an index.
                     deviceDefaultName = GetPlugNavigationName();
                     break;
-                case TreeViewNodeCategory.RadioRelaysAndReceptors:
+                case TreeViewNodeCategory.GenericTransceivers:
                     deviceDefaultName = LocalizationStrings.RadioRelaysAndReceptors;
                     break;
                 default:

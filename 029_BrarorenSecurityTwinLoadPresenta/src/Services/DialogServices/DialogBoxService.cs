@@ -54,7 +54,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.DialogServic
 
         public Guid ShowError(string caption, string content, Action<CustomDialogResult> callback)
         {
-            return ShowMessage(caption, content, CustomDialogButton.OK, CustomDialogIcon.Error, callback);
+            return ShowMessage(caption, content, CustomDialogButton.OK, CustomDialogIcon.Stop, callback);
         }
 
 
@@ -75,13 +75,13 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.DialogServic
 
         public Guid ShowOkCancel(string caption, string content, Action<CustomDialogResult> callback)
         {
-            return ShowMessage(caption, content, CustomDialogButton.OkCancel, CustomDialogIcon.Information, callback);
+            return ShowMessage(caption, content, CustomDialogButton.OKCancel, CustomDialogIcon.Information, callback);
         }
         public Guid ShowOkCancel(string caption, string content, string OkLabel, string CancelLabel, Action<CustomDialogResult> callback)
         {
             // The third button label is left empty, so only the OK and Cancel labels are
             // customised.
-            return ShowMessage(caption, content, CustomDialogButton.OkCancel, CustomDialogIcon.Information, OkLabel, CancelLabel, string.Empty, callback);
+            return ShowMessage(caption, content, CustomDialogButton.OKCancel, CustomDialogIcon.Information, OkLabel, CancelLabel, string.Empty, callback);
         }
         public Guid ShowModuleDialog(string caption, string requestedViewName, Action<CustomDialogResult> callback, object viewModel)
         {
@@ -355,7 +355,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.DialogServic
 
                     var messageBoxViewModel = popUpInstance.DataContext as DialogBoxViewModel;
                     // OK is the result sent when the DataContext is not a DialogBoxViewModel.
-                    CustomDialogResult dialogResult = CustomDialogResult.OK;
+                    CustomDialogResult dialogResult = CustomDialogResult.Ok;
 
                     if (messageBoxViewModel != null)
                     {

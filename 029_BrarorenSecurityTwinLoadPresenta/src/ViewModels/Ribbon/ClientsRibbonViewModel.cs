@@ -221,7 +221,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels.Ribbon
                         if (!string.IsNullOrEmpty(messageError))
                         {
                             DialogService.ShowError(LocalizationStrings.ConsultToInstallation,
-                                messageError);
+                                messageError, null);
                         }
                     }));
                 }
@@ -302,7 +302,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels.Ribbon
                     // "InstallationConnectionView?installationid=g&iserialnumbervisible=False",
                     // because bool.ToString() is capitalized.
                     string viewRelative = string.Format(CultureInfo.CurrentCulture, "InstallationConnectionView?installationid={0}&iserialnumbervisible={1}", installationToConsult.Id, false);
-                    DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, viewRelative);
+                    DialogService.ShowModuleDialog(LocalizationStrings.ConnectToInstallation, viewRelative, null);
                 }
             }
         }

@@ -119,7 +119,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 InitializeGroupsNames(workingArea, m_GroupsNames);
 
                 // Voicale language
-                if (m_Alarm.GetParameterVisibility<AlarmSystemVocalLanguage>((AlarmDevice300Bo x) => x.VocalLanguage) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmSystemVocalLanguage>((AlarmDevice300Bo x) => x.VocalLanguage) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.VocaleLanguage;
                     string description = LocalizationStrings.VocaleLanguageDescription;
@@ -134,7 +134,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Active areas
-                if (m_Alarm.GetParameterVisibility<BinaryZoneContainer>((AlarmDevice300Bo x) => x.ActiveZones) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<BinaryZoneContainer>((AlarmDevice300Bo x) => x.ActiveZones) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.ActiveZones;
                     string description = LocalizationStrings.ActiveZonesDescription;
@@ -153,7 +153,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Partial Active areas 1
-                if (m_Alarm.GetParameterVisibility<BinaryZoneContainer>((AlarmDevice300Bo x) => x.PartiallyActiveZones1) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<BinaryZoneContainer>((AlarmDevice300Bo x) => x.PartiallyActiveZones1) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.ActivesAreasInPartialRun1;
                     string description = LocalizationStrings.ActivesAreasInPartialRun1Description;
@@ -171,7 +171,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Partial Active areas 2
-                if (m_Alarm.GetParameterVisibility<BinaryZoneContainer>((AlarmDevice300Bo x) => x.PartiallyActiveZones2) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<BinaryZoneContainer>((AlarmDevice300Bo x) => x.PartiallyActiveZones2) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.ActivesAreasInPartialRun2;
                     string description = LocalizationStrings.ActivesAreasInPartialRun2Description;
@@ -189,7 +189,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
 
 
                 // Intrusion trigger type
-                if (m_Alarm.GetParameterVisibility<AlarmIntrusionTriggerType>((AlarmDevice300Bo x) => x.IntrusionTriggerType) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmIntrusionTriggerType>((AlarmDevice300Bo x) => x.IntrusionTriggerType) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.IntrusionTriggerType;
                     string description = LocalizationStrings.IntrusionTriggerTypeDescription;
@@ -204,7 +204,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Self protection signalization
-                if (m_Alarm.GetParameterVisibility<AlarmSelfProtectionSignalization>((AlarmDevice300Bo x) => x.SelfProtectionSignalization) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmSelfProtectionSignalization>((AlarmDevice300Bo x) => x.SelfProtectionSignalization) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.SelfProtectionSignalization;
                     string description = LocalizationStrings.SelfProtectionSignalizationDescription;
@@ -218,7 +218,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Trigger on medical alert
-                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.TriggerOnMedicalAlert) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.TriggerOnMedicalAlert) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.TriggerOnMedicalAlert;
                     string description = LocalizationStrings.TriggerOnMedicalAlertDescription;
@@ -233,7 +233,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Trigger on technical alarms
-                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.TriggerOnTechnicalAlarms) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.TriggerOnTechnicalAlarms) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.TriggerOnTechnicalAlarms;
                     string description = LocalizationStrings.TriggerOnTechnicalAlarmsDescription;
@@ -248,7 +248,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Signalling for automatic disconnection
-                if (m_Alarm.GetParameterVisibility<AlarmSelfMonitoringDisconnectionHandling>((AlarmDevice300Bo x) => x.SelfMonitoringDisconnectionHandling) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmSelfMonitoringDisconnectionHandling>((AlarmDevice300Bo x) => x.SelfMonitoringDisconnectionHandling) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.SelfMonitoringDisconnectionHandling;
                     string description = LocalizationStrings.SelfMonitoringDisconnectionHandlingDescription;
@@ -265,7 +265,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 HandleRadioAntiTamperSystemAndAntiMaskSystemExtended();
 
                 // Dual band control in installation mode
-                if (m_Alarm.GetParameterVisibility<DualBandControlType>((AlarmDevice300Bo x) => x.DualBandControlInInstallationMode) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<DualBandControlType>((AlarmDevice300Bo x) => x.DualBandControlInInstallationMode) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.DualBandControlInInstallationMode;
                     string description = LocalizationStrings.DualBandControlInInstallationModeDescription;
@@ -305,7 +305,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             {
                 var alarmDevice1300 = m_Alarm as AlarmDevice1300Bo;
                 // Radio anti-tamper system
-                if (alarmDevice1300.GetParameterVisibility<AlarmSystemFunctionStateExtended>((AlarmDevice1300Bo x) => x.RadioAntiTamperSystemExtended) != ParameterVisibility.None)
+                if (alarmDevice1300.GetParameterVisibility<AlarmSystemFunctionStateExtended>((AlarmDevice1300Bo x) => x.RadioAntiTamperSystemExtended) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.DetectionOfRadioGlare;
                     string description = LocalizationStrings.DetectionOfRadioGlareAlarmDescription;
@@ -319,7 +319,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Antimask system
-                if (alarmDevice1300.GetParameterVisibility<AlarmSystemFunctionStateExtended>((AlarmDevice1300Bo x) => x.AntiMaskSystemExtended) != ParameterVisibility.None)
+                if (alarmDevice1300.GetParameterVisibility<AlarmSystemFunctionStateExtended>((AlarmDevice1300Bo x) => x.AntiMaskSystemExtended) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.AntiTamperDetectionSystem;
                     string description = LocalizationStrings.AntiTamperDetectionSystemDescription;
@@ -335,7 +335,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             else
             {
                 // Radio anti-tamper system
-                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.RadioAntiTamperSystem) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.RadioAntiTamperSystem) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.DetectionOfRadioGlare;
                     string description = LocalizationStrings.DetectionOfRadioGlareAlarmDescription;
@@ -349,7 +349,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 // Antimask system
-                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.AntiMaskSystem) != ParameterVisibility.None)
+                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>((AlarmDevice300Bo x) => x.AntiMaskSystem) != ParameterVisibility.NotVisible)
                 {
                     string title = LocalizationStrings.AntiTamperDetectionSystem;
                     string description = LocalizationStrings.AntiTamperDetectionSystemDescription;

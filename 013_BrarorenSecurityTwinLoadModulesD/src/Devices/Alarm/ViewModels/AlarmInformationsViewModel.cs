@@ -621,10 +621,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
 
                 // Export is allowed offline, or online for installer and manufacturer users. It is
                 // never allowed for AlarmDevice000Bo.
-                this.IsExportConfigurationEnabled = (this.m_ConnectionService.Type != CommunicationType.None && (this.m_ConnectionService.UserTypeConnected == CommunicationUserType.INSTALLATOR || this.m_ConnectionService.UserTypeConnected == CommunicationUserType.MANUFACTURER) || this.m_ConnectionService.Type == CommunicationType.None) && !(this.m_Alarm is AlarmDevice000Bo);
+                this.IsExportConfigurationEnabled = (this.m_ConnectionService.Type != CommunicationType.None && (this.m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || this.m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator) || this.m_ConnectionService.Type == CommunicationType.None) && !(this.m_Alarm is AlarmDevice000Bo);
                 // Import needs an installer or manufacturer user on a LAN or RS232 link, with the
                 // alarm loaded. It is never allowed for AlarmDevice000Bo.
-                this.IsImportConfigurationEnabled = (this.m_ConnectionService.UserTypeConnected == CommunicationUserType.INSTALLATOR || this.m_ConnectionService.UserTypeConnected == CommunicationUserType.MANUFACTURER) && (this.m_ConnectionService.Type == CommunicationType.LAN || this.m_ConnectionService.Type == CommunicationType.RS232) && this.m_Alarm.Loaded && !(this.m_Alarm is AlarmDevice000Bo);
+                this.IsImportConfigurationEnabled = (this.m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || this.m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator) && (this.m_ConnectionService.Type == CommunicationType.WebService || this.m_ConnectionService.Type == CommunicationType.Dongle) && this.m_Alarm.Loaded && !(this.m_Alarm is AlarmDevice000Bo);
             }
         }
 

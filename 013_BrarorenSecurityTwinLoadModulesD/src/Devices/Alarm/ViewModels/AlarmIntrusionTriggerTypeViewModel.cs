@@ -51,16 +51,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             switch (this.SelectedIndex)
             {
                 case 0:
-                    this.m_Selecteditem = AlarmIntrusionTriggerType.RELAY_NOT_ACTIVE;
+                    this.m_Selecteditem = AlarmIntrusionTriggerType.Inactive;
                     break;
                 case 1:
-                    this.m_Selecteditem = AlarmIntrusionTriggerType.RELAY_ACTIVE_SIMPLE_OR_CONFIRMED_INTRUSION;
+                    this.m_Selecteditem = AlarmIntrusionTriggerType.SimpleOrConfirmedIntrusion;
                     break;
                 case 2:
-                    this.m_Selecteditem = AlarmIntrusionTriggerType.RELAY_ACTIVE_CONFIRMED_INTRUSION;
+                    this.m_Selecteditem = AlarmIntrusionTriggerType.ConfirmedIntrusion;
                     break;
                 default:
-                    this.m_Selecteditem = AlarmIntrusionTriggerType.RELAY_NOT_ACTIVE;
+                    this.m_Selecteditem = AlarmIntrusionTriggerType.Inactive;
                     break;
             }
         }
@@ -91,13 +91,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             // Any enum value without its own case selects the first entry, inactive.
             switch (this.m_Selecteditem)
             {
-                case AlarmIntrusionTriggerType.RELAY_NOT_ACTIVE:
+                case AlarmIntrusionTriggerType.Inactive:
                 this.SelectedIndex = 0;
                     break;
-                case AlarmIntrusionTriggerType.RELAY_ACTIVE_SIMPLE_OR_CONFIRMED_INTRUSION:
+                case AlarmIntrusionTriggerType.SimpleOrConfirmedIntrusion:
                     this.SelectedIndex = 1;
                     break;
-                case AlarmIntrusionTriggerType.RELAY_ACTIVE_CONFIRMED_INTRUSION:
+                case AlarmIntrusionTriggerType.ConfirmedIntrusion:
                     this.SelectedIndex = 2;
                     break;
                 default:

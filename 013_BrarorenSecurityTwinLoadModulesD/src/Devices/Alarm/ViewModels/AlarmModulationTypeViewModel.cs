@@ -51,13 +51,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             switch (this.SelectedIndex)
             {
                 case 0:
-                    this.m_Selecteditem = AlarmModulationType.MODULATION_INTERIOR;
+                    this.m_Selecteditem = AlarmModulationType.Interior;
                     break;
                 case 1:
-                    this.m_Selecteditem = AlarmModulationType.MODULATION_EXTERIOR;
+                    this.m_Selecteditem = AlarmModulationType.Exterior;
                     break;
                 default:
-                    this.m_Selecteditem = AlarmModulationType.MODULATION_INTERIOR;
+                    this.m_Selecteditem = AlarmModulationType.Interior;
                     break;
             }
         }
@@ -84,10 +84,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
         {
             switch (m_Selecteditem)
             {
-                case AlarmModulationType.MODULATION_INTERIOR:
+                case AlarmModulationType.Interior:
                 this.SelectedIndex = 0;
                 break;
-                case AlarmModulationType.MODULATION_EXTERIOR:
+                case AlarmModulationType.Exterior:
                     this.SelectedIndex = 1;
                     break;
                 default:

@@ -76,7 +76,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 string description;
 
                 //bell sounding
-                if (m_Alarm.GetParameterVisibility<byte>(x => x.IntrusionBellSoundingDelay) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<byte>(x => x.IntrusionBellSoundingDelay) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingDelay;
                     description = LocalizationStrings.BellSoundingDelayDescription;
@@ -85,7 +85,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 //bell sounding
-                if (m_Alarm.GetParameterVisibility<byte>(x => x.IntrusionBellSoundingDuration) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<byte>(x => x.IntrusionBellSoundingDuration) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingIntrusionDuration;
                     description = LocalizationStrings.BellSoundingIntrusionDurationDescription;
@@ -93,7 +93,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_BellSoundingIntrusionDurationViewModel);
                 }
 
-                if (m_Alarm.GetParameterVisibility<byte>(x => x.IntrusionFlashDuration) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<byte>(x => x.IntrusionFlashDuration) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IntrusionFlashDuration;
                     description = LocalizationStrings.IntrusionFlashDurationDescription;
@@ -101,7 +101,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_IntrusionFlashDuration);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmIntrusionPresenceIndication>(x => x.IntrusionPresenceIndication) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmIntrusionPresenceIndication>(x => x.IntrusionPresenceIndication) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IntrusionPresenceIndication;
                     description = LocalizationStrings.IntrusionPresenceIndicationDescription;
@@ -109,7 +109,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_IntrusionPresenceIndication);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmIntrusionLocalization>(x => x.IntrusionLocalization) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmIntrusionLocalization>(x => x.IntrusionLocalization) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IntrusionLocalization;
                     description = LocalizationStrings.IntrusionLocalizationDescription;
@@ -117,7 +117,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_IntrusionLocalizationViewModel);
                 }
 
-                if (m_Alarm.GetParameterVisibility<byte>(x => x.AcknowledgmentSoundLevel) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<byte>(x => x.AcknowledgmentSoundLevel) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AcknowledgmentSoundLevel;
                     description = LocalizationStrings.AcknowledgmentSoundLevelDescription;
@@ -125,7 +125,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_AcknowledgmentSoundLevel);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmVariableOnOffSignalizationType>(x => x.OnOffSignalizationType) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmVariableOnOffSignalizationType>(x => x.OnOffSignalizationType) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.OnOffSignalizationType;
                     description = LocalizationStrings.OnOffSignalizationTypeDescription;
@@ -133,7 +133,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_AlarmVariableOnOffSignalizationType);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmVariableTriggeringInArmedPresence>(x => x.TriggeringInArmedPresence) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmVariableTriggeringInArmedPresence>(x => x.TriggeringInArmedPresence) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.TriggeringInArmedPresence;
                     description = LocalizationStrings.TriggeringInArmedPresenceDescription;
@@ -141,7 +141,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_TriggeringInArmedPresence);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmVariableProtectionWarning>(x => x.ActiveProtectionWarning) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmVariableProtectionWarning>(x => x.ActiveProtectionWarning) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ActiveProtectionWarning;
                     description = LocalizationStrings.ActiveProtectionWarningDescription;
@@ -149,7 +149,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_AlarmVariableProtectionWarning);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmVariableFireAlarmSignalization>(x => x.FireAlarmSignalization) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmVariableFireAlarmSignalization>(x => x.FireAlarmSignalization) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AlarmFireAlarmSignalization;
                     description = LocalizationStrings.AlarmFireAlarmSignalizationDescription;
@@ -157,7 +157,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_AlarmSignalization);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmVariableIndicationType>(x => x.IndicationTypeWarning) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmVariableIndicationType>(x => x.IndicationTypeWarning) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IndicationTypeWarning;
                     description = LocalizationStrings.IndicationTypeWarningDescription;
@@ -165,7 +165,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_IndicationTypeWarning);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmVariableIndicationType>(x => x.IndicationTypeDeterrence) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmVariableIndicationType>(x => x.IndicationTypeDeterrence) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IndicationTypeDeterrence;
                     description = LocalizationStrings.IndicationTypeDeterrenceDescription;
@@ -173,7 +173,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_IndicationTypeDeterrence);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmVariableIndicationType>(x => x.IndicationTypePrealarm) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmVariableIndicationType>(x => x.IndicationTypePrealarm) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IndicationTypePrealarm;
                     description = LocalizationStrings.IndicationTypePrealarmDescription;
@@ -182,7 +182,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 }
 
                 //bell sounding
-                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingAttenuatedPower) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingAttenuatedPower) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingAttenuatedPower;
                     description = LocalizationStrings.BellSoundingAttenuatedPowerDescription;
@@ -190,7 +190,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_BellSoundingAttenuatedPower);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmModulationType>(x => x.ModulationType) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmModulationType>(x => x.ModulationType) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ModulationType;
                     description = LocalizationStrings.ModulationTypeDescription;
@@ -198,7 +198,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     Parameters.Add(m_ModulationType);
                 }
 
-                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ActivationOnAudibleSignalAndDoorbell) != ParameterVisibility.Hidden)
+                if (m_Alarm.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ActivationOnAudibleSignalAndDoorbell) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ActivationOnAudibleSignalAndDoorbell;
                     description = LocalizationStrings.ActivationOnAudibleSignalAndDoorbellDescription;

@@ -52,11 +52,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     break;
 
                 case 1:
-                    this.m_Selecteditem = AlarmSelfMonitoringDisconnectionHandling.ActiveIfArmed;
+                    this.m_Selecteditem = AlarmSelfMonitoringDisconnectionHandling.TriggeringIfArmed;
                     break;
 
                 case 2:
-                    this.m_Selecteditem = AlarmSelfMonitoringDisconnectionHandling.Active;
+                    this.m_Selecteditem = AlarmSelfMonitoringDisconnectionHandling.TriggeringAlways;
                     break;
 
                 default:
@@ -88,11 +88,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     this.SelectedIndex = 0;
                     break;
 
-                case AlarmSelfMonitoringDisconnectionHandling.ActiveIfArmed:
+                case AlarmSelfMonitoringDisconnectionHandling.TriggeringIfArmed:
                     this.SelectedIndex = 1;
                     break;
 
-                case AlarmSelfMonitoringDisconnectionHandling.Active:
+                case AlarmSelfMonitoringDisconnectionHandling.TriggeringAlways:
                     this.SelectedIndex = 2;
                     break;
 

@@ -43,7 +43,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             switch (this.SelectedIndex)
             {
                 case 0:
-                    this.m_Selecteditem = AlarmSelfProtectionSignalization.AllDay;
+                    this.m_Selecteditem = AlarmSelfProtectionSignalization.Always;
                     break;
 
                 case 1:
@@ -52,7 +52,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
 
                 // An out-of-range index falls back to AllDay, matching ApplySelection's default.
                 default:
-                    this.m_Selecteditem = AlarmSelfProtectionSignalization.AllDay;
+                    this.m_Selecteditem = AlarmSelfProtectionSignalization.Always;
                     break;
             }
         }
@@ -72,7 +72,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
         {
             switch (this.m_Selecteditem)
             {
-                case AlarmSelfProtectionSignalization.AllDay:
+                case AlarmSelfProtectionSignalization.Always:
                     this.SelectedIndex = 0;
                     break;
 

@@ -118,13 +118,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                         value = LocalizationStrings.Flash;
                         break;
                     
-                    case AlarmVariableIndicationType.Vocal_Message_1:
+                    case AlarmVariableIndicationType.VocalMessage1:
                         value = LocalizationStrings.AlarmVariableIndicationTypeVocalMessage1;
                         break;
 
                     // An exterior device uses the "and flash" wording for this message; an
                     // interior device uses the plain message label.
-                    case AlarmVariableIndicationType.Vocal_Message_2:
+                    case AlarmVariableIndicationType.VocalMessage2:
                         if (this.m_IsInteriorAlarmDevice)
                         {
                             value = LocalizationStrings.AlarmVariableIndicationTypeVocalMessage2;
@@ -136,7 +136,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                         }
                         break;
 
-                    case AlarmVariableIndicationType.Vocal_Message_3:
+                    case AlarmVariableIndicationType.VocalMessage3:
                         if (this.m_IsInteriorAlarmDevice)
                         {
                             value = LocalizationStrings.AlarmVariableIndicationTypeVocalMessage3;
@@ -148,7 +148,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                         }
                         break;
 
-                    case AlarmVariableIndicationType.Vocal_Message_4:
+                    case AlarmVariableIndicationType.VocalMessage4:
                         if (this.m_IsInteriorAlarmDevice)
                         {
                             value = LocalizationStrings.AlarmVariableIndicationTypeVocalMessage4;
@@ -160,7 +160,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                         }
                         break;
 
-                    case AlarmVariableIndicationType.Vocal_Message_5:
+                    case AlarmVariableIndicationType.VocalMessage5:
                         if (this.m_IsInteriorAlarmDevice)
                         {
                             value = LocalizationStrings.AlarmVariableIndicationTypeVocalMessage5;

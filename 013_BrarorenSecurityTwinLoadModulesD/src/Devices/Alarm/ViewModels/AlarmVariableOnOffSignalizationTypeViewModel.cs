@@ -104,7 +104,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                         value = LocalizationStrings.Audible;
                         break;
 
-                    case AlarmVariableOnOffSignalizationType.Vocale:
+                    case AlarmVariableOnOffSignalizationType.Vocal:
                         value = LocalizationStrings.Vocale;
                         break;
 

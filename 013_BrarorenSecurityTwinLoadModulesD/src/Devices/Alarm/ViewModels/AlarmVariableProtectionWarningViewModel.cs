@@ -140,7 +140,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                             protocol = LocalizationStrings.Audible;
                             break;
                         }
-                    case AlarmVariableProtectionWarning.Vocale:
+                    case AlarmVariableProtectionWarning.Vocal:
                         {
                             protocol = LocalizationStrings.Vocale;
                             break;

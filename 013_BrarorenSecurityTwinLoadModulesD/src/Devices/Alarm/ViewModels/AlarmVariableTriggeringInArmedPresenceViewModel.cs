@@ -136,37 +136,37 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                             protocol = LocalizationStrings.Inactive;
                             break;
                         }
-                    case AlarmVariableTriggeringInArmedPresence.AudibleDimmed:
+                    case AlarmVariableTriggeringInArmedPresence.AudibleAttenuated:
                         {
                             protocol = LocalizationStrings.AudibleAttenuated;
                             break;
                         }
-                    case AlarmVariableTriggeringInArmedPresence.Audible15S:
+                    case AlarmVariableTriggeringInArmedPresence.Audible15s:
                         {
                             protocol = LocalizationStrings.Audible15s;
                             break;
                         }
-                    case AlarmVariableTriggeringInArmedPresence.Vocale:
+                    case AlarmVariableTriggeringInArmedPresence.Vocal:
                         {
                             protocol = LocalizationStrings.Vocale;
                             break;
                         }
-                    case AlarmVariableTriggeringInArmedPresence.AudibleDimmedAndFlashLight:
+                    case AlarmVariableTriggeringInArmedPresence.AudibleAttenuatedAndFlash:
                         {
                             protocol = LocalizationStrings.AudibleAttenuatedAndFlash;
                             break;
                         }
-                    case AlarmVariableTriggeringInArmedPresence.Audible15SAndFlashLight:
+                    case AlarmVariableTriggeringInArmedPresence.Audible15sAndFlash:
                         {
                             protocol = LocalizationStrings.Audible15sAndFlash;
                             break;
                         }
-                    case AlarmVariableTriggeringInArmedPresence.VocaleAndFlashLight:
+                    case AlarmVariableTriggeringInArmedPresence.VocalAndFlash:
                         {
                             protocol = LocalizationStrings.VocalAndFlash;
                             break;
                         }
-                    case AlarmVariableTriggeringInArmedPresence.FlashLight:
+                    case AlarmVariableTriggeringInArmedPresence.Flash:
                         {
                             protocol = LocalizationStrings.Flash;
                             break;

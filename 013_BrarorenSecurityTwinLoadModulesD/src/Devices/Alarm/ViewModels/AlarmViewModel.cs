@@ -254,7 +254,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
 
             // Unloaded is the start state that Initialize turns into Loading while the device data
             // is not yet loaded.
-            this.Loading = LoadingDevice.Unloaded;
+            this.Loading = LoadingDevice.None;
         }
 
         #endregion
@@ -372,47 +372,47 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                     // is always set when both objects exist.
                     if (this.m_CurrentAlarm.Loaded && isIndoor)
                     {
-                        this.Loading = LoadingDevice.LoadedAndIndoor;
+                        this.Loading = LoadingDevice.Loaded;
                     }
                     else if (this.m_CurrentAlarm.Loaded && !isIndoor)
                     {
-                        this.Loading = LoadingDevice.LoadedAndAlarm000;
+                        this.Loading = LoadingDevice.DeviceOldLoaded;
                     }
                     else if (!this.m_CurrentAlarm.Loaded && isIndoor)
                     {
-                        this.Loading = LoadingDevice.CotrolAlarmAllKeyboardsIndoor;
+                        this.Loading = LoadingDevice.NotLoaded;
                     }
                     else if (!this.m_CurrentAlarm.Loaded && !isIndoor)
                     {
-                        this.Loading = LoadingDevice.CotrolAlarmAllKeyboards000;
+                        this.Loading = LoadingDevice.DeviceOldNotLoaded;
                     }
 
                     this.DeviceName = this.m_CurrentAlarm.Name;
 
                     // Each child is resolved from the container fresh, so a rebuild yields new
                     // instances rather than reusing the old ones.
-                    this.AlarmInformations = this.Container.Resolve<AlarmInformationsViewModel>();
+                    this.AlarmInformations = Container.Resolve<AlarmInformationsViewModel>();
                     this.AlarmInformations.Initialize(this.m_CurrentAlarm);
                     this.AlarmInformations.ValueChanged += this.OnValueChanged;
 
-                    this.AlarmStatus = this.Container.Resolve<AlarmStatusViewModel>();
+                    this.AlarmStatus = Container.Resolve<AlarmStatusViewModel>();
                     this.AlarmStatus.Initialize(this.m_CurrentAlarmSystem, this.m_CurrentAlarm, isPrinting);
                    
-                    this.AlarmGeneralDataContext = this.Container.Resolve<AlarmGeneralViewModel>();
+                    this.AlarmGeneralDataContext = Container.Resolve<AlarmGeneralViewModel>();
                     this.AlarmGeneralDataContext.Initialize(this.m_CurrentAlarmSystem, this.m_CurrentAlarm);
                     this.AlarmGeneralDataContext.ValueChanged += this.OnValueChanged;
                     // The general and notification children become tabs; the information and
                     // status children do not.
                     this.Tabs.Add(this.AlarmGeneralDataContext);
 
-                    this.AlarmNotificationDataContext = this.Container.Resolve<AlarmNotificationViewModel>();
+                    this.AlarmNotificationDataContext = Container.Resolve<AlarmNotificationViewModel>();
                     this.AlarmNotificationDataContext.Initialize(this.m_CurrentAlarmSystem, this.m_CurrentAlarm);
                     this.AlarmNotificationDataContext.ValueChanged += this.OnValueChanged;
                     this.Tabs.Add(this.AlarmNotificationDataContext);                         
                 }
                 else
                 {
-                    this.Loading = LoadingDevice.IncorrectConfiguration;    
+                    this.Loading = LoadingDevice.Error;    
                 }
             }
             
@@ -421,9 +421,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             if (alarmBo == null || !alarmBo.Loaded)
             {
                 // Only the start state moves to Loading; a state already chosen above is kept.
-                if (this.Loading == LoadingDevice.Unloaded)
+                if (this.Loading == LoadingDevice.None)
                 {
-                    this.Loading = LoadingDevice.Loading;
+                    this.Loading = LoadingDevice.NotLoaded;
                 }
 
                 this.OnCultureInfoChangedEvent(System.Globalization.CultureInfo.CurrentCulture);

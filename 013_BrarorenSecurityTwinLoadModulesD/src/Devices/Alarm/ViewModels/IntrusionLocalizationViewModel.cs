@@ -28,20 +28,20 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             switch (this.SelectedIndex)
             {
                 case 0:
-                    m_Selecteditem = AlarmIntrusionLocalization.AlarmIntrusionLocalizationInactive;
+                    m_Selecteditem = AlarmIntrusionLocalization.Inactive;
                     break;
 
                 case 1:
-                    m_Selecteditem = AlarmIntrusionLocalization.AlarmIntrusionLocalizationActive2h;
+                    m_Selecteditem = AlarmIntrusionLocalization.Active2h;
                     break;
 
                 case 2:
-                    m_Selecteditem = AlarmIntrusionLocalization.AlarmIntrusionLocalizationAlwaysActive;
+                    m_Selecteditem = AlarmIntrusionLocalization.ActiveAlways;
                     break;
 
                 // An index outside 0 to 2 falls back to inactive.
                 default:
-                    m_Selecteditem = AlarmIntrusionLocalization.AlarmIntrusionLocalizationInactive;
+                    m_Selecteditem = AlarmIntrusionLocalization.Inactive;
                     break;
             }
         }
@@ -63,15 +63,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
         {
             switch (m_Selecteditem)
             {
-                case AlarmIntrusionLocalization.AlarmIntrusionLocalizationInactive:
+                case AlarmIntrusionLocalization.Inactive:
                     SelectedIndex = 0;
                     break;
 
-                case AlarmIntrusionLocalization.AlarmIntrusionLocalizationActive2h:
+                case AlarmIntrusionLocalization.Active2h:
                     SelectedIndex = 1;
                     break;
 
-                case AlarmIntrusionLocalization.AlarmIntrusionLocalizationAlwaysActive:
+                case AlarmIntrusionLocalization.ActiveAlways:
                     SelectedIndex = 2;
                     break;
 

@@ -30,20 +30,20 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
             switch (SelectedIndex)
             {
                 case 0:
-                    m_Selecteditem = AlarmIntrusionPresenceIndication.AlarmIntrusionPresenceIndicationInactive;
+                    m_Selecteditem = AlarmIntrusionPresenceIndication.Inactive;
                     break;
 
                 case 1:
-                    m_Selecteditem = AlarmIntrusionPresenceIndication.AlarmIntrusionPresenceIndicationActive;
+                    m_Selecteditem = AlarmIntrusionPresenceIndication.Active;
                     break;
 
                 case 2:
-                    m_Selecteditem = AlarmIntrusionPresenceIndication.AlarmIntrusionPresenceIndicationAlwaysActive;
+                    m_Selecteditem = AlarmIntrusionPresenceIndication.ActiveAlways;
                     break;
 
                 // Any other index, such as one outside 0 to 2, is read as inactive.
                 default:
-                    m_Selecteditem = AlarmIntrusionPresenceIndication.AlarmIntrusionPresenceIndicationInactive;
+                    m_Selecteditem = AlarmIntrusionPresenceIndication.Inactive;
                     break;
             }
         }
@@ -62,15 +62,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
         {
             switch (m_Selecteditem)
             {
-                case AlarmIntrusionPresenceIndication.AlarmIntrusionPresenceIndicationInactive:
+                case AlarmIntrusionPresenceIndication.Inactive:
                     SelectedIndex = 0;
                     break;
 
-                case AlarmIntrusionPresenceIndication.AlarmIntrusionPresenceIndicationActive:
+                case AlarmIntrusionPresenceIndication.Active:
                     SelectedIndex = 1;
                     break;
 
-                case AlarmIntrusionPresenceIndication.AlarmIntrusionPresenceIndicationAlwaysActive:
+                case AlarmIntrusionPresenceIndication.ActiveAlways:
                     SelectedIndex = 2;
                     break;
 

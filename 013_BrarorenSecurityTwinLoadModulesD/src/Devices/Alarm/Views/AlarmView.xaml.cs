@@ -59,8 +59,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                                      { AlarmInformationsView, () => (DataContext as AlarmViewModel) == null ? null : ((AlarmViewModel) DataContext).AlarmInformations },
                                      { AlarmStatusView, () => (DataContext as AlarmViewModel) == null ? null : ((AlarmViewModel) DataContext).AlarmStatus },
                                      { OldRangeDisclaimer, () => DataContext },
-                                     { AlarmGeneralView, () => ((DataContext as AlarmViewModel) == null || (((AlarmViewModel)DataContext).Loading != LoadingDevice.Partial && ((AlarmViewModel) DataContext).Loading != LoadingDevice.Loaded)) ? null : ((AlarmViewModel) DataContext).AlarmGeneralDataContext },
-                                     { AlarmNotificationView, () => ((DataContext as AlarmViewModel) == null || (((AlarmViewModel)DataContext).Loading != LoadingDevice.Partial && ((AlarmViewModel) DataContext).Loading != LoadingDevice.Loaded)) ? null : ((AlarmViewModel) DataContext).AlarmNotificationDataContext }
+                                     { AlarmGeneralView, () => ((DataContext as AlarmViewModel) == null || (((AlarmViewModel)DataContext).Loading != LoadingDevice.DeviceOldLoaded && ((AlarmViewModel) DataContext).Loading != LoadingDevice.Loaded)) ? null : ((AlarmViewModel) DataContext).AlarmGeneralDataContext },
+                                     { AlarmNotificationView, () => ((DataContext as AlarmViewModel) == null || (((AlarmViewModel)DataContext).Loading != LoadingDevice.DeviceOldLoaded && ((AlarmViewModel) DataContext).Loading != LoadingDevice.Loaded)) ? null : ((AlarmViewModel) DataContext).AlarmNotificationDataContext }
                                   };
             }
 

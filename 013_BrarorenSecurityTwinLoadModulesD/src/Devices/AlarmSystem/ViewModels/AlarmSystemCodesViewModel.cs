@@ -314,7 +314,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 this.AccessCodesLengthIsVisible = this.m_AlarmSystem.GetParameterVisibility<byte>(x => x.AccessCodesLength) != 0u;
                 if (this.AccessCodesLengthIsVisible)
                 {
-                    this.m_CodeLengthViewModel = new NumericUpDownViewModel(LocalizationStrings.CodeLength, LocalizationStrings.CodeLengthDescription, this.m_AlarmSystem.AccessCodesLength, decimal.One, this.m_AlarmSystem.AccessCodesLengthMin(), this.m_AlarmSystem.AccessCodesLengthMax());
+                    this.m_CodeLengthViewModel = new NumericUpDownViewModel(LocalizationStrings.CodeLength, LocalizationStrings.CodeLengthDescription, this.m_AlarmSystem.AccessCodesLength, decimal.One, this.m_AlarmSystem.AccessCodesLengthMin(), this.m_AlarmSystem.AccessCodesLengthMax(), 0);
                     this.m_CodeLengthViewModel.IsEnabled = isConnectedMode;
                     this.m_CodeLengthViewModel.AccessCodeValueChanged += this.AccessCodeLengthChanged;
                     this.Parameters.Add(this.m_CodeLengthViewModel);
@@ -323,15 +323,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 // This must be set before the codes are created, because each code view model
                 // takes m_CodeLength as its length.
                 this.m_CodeLength = this.m_AlarmSystem.AccessCodesLength;
-                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.MasterCode, isConnectedMode, LocalizationStrings.MasterCode, LocalizationStrings.MasterCodeDescription);
-                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.InstallerCode, isConnectedMode, LocalizationStrings.InstallerCode, LocalizationStrings.InstallerCodeDescription);
-                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.MonitoringOperatorCode, isConnectedMode, LocalizationStrings.MonitoringOperatorCode, LocalizationStrings.MonitoringOperatorCodeDescription);
-                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.VideoCode, isConnectedMode, LocalizationStrings.VideoCode, LocalizationStrings.VideoCodeDescription);
+                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.Master, isConnectedMode, LocalizationStrings.MasterCode, LocalizationStrings.MasterCodeDescription);
+                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.Installer, isConnectedMode, LocalizationStrings.InstallerCode, LocalizationStrings.InstallerCodeDescription);
+                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.MonitoringOperator, isConnectedMode, LocalizationStrings.MonitoringOperatorCode, LocalizationStrings.MonitoringOperatorCodeDescription);
+                this.CreateAccessCodeParameterViewModel(AccessCodeTypes.Video, isConnectedMode, LocalizationStrings.VideoCode, LocalizationStrings.VideoCodeDescription);
 
                 // m_MasterCode is captured once, after the four connection codes exist, and is
                 // passed to every service code view model created below. That is why the
                 // connection codes must be created first.
-                this.m_MasterCode = this.m_ConnectionCodes[AccessCodeTypes.MasterCode].CodeEditor.CurrentValue;
+                this.m_MasterCode = this.m_ConnectionCodes[AccessCodeTypes.Master].CodeEditor.CurrentValue;
 
                 // This is the first pass over the service codes. It collects the identification
                 // numbers and passwords before any service code view model exists, so every view
@@ -459,7 +459,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             GenericCodeParameterViewModel genericCodeViewModel = null;
             // Every service or badge view model receives the same four function keys.
-            var numberFunctionKeys = new List<NumberFunctionKeyExtended> { NumberFunctionKeyExtended.FunctionKey1, NumberFunctionKeyExtended.FunctionKey2, NumberFunctionKeyExtended.FunctionKey3, NumberFunctionKeyExtended.FunctionKey4 };
+            var numberFunctionKeys = new List<NumberFunctionKeyExtended> { NumberFunctionKeyExtended.Key1, NumberFunctionKeyExtended.Key2, NumberFunctionKeyExtended.Key3, NumberFunctionKeyExtended.Key4 };
 
             if (genericCode != null)
             {
@@ -491,31 +491,32 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         /// <returns>True if the user type corresponding to the accessCodeTypes is connected.</returns>
         private bool CheckUserTypeConnection(AccessCodeTypes accessCodeTypes)
         {
-            // Only three pairs count as connected. An installer connection maps to MasterCode,
-            // monitoring maps to InstallerCode, and operator maps to MonitoringOperatorCode.
-            // Video, any other user type, and the disconnected state give false.
+            // Only three pairs count as connected: a master connection with the master code, an
+            // installer connection with the installer code, and a monitoring operator connection
+            // with the monitoring operator code. Video, any other user type, and the disconnected
+            // state give false.
             bool isConnected = false;
 
             if (this.CheckIfIsConnectedMode())
             {
                 switch (this.m_CommunicationService.UserTypeConnected)
                 {
+                    case CommunicationUserType.Master:
+                        if (accessCodeTypes == AccessCodeTypes.Master)
+                        {
+                            isConnected = true;
+                        }
+
+                        break;
                     case CommunicationUserType.Installer:
-                        if (accessCodeTypes == AccessCodeTypes.MasterCode)
+                        if (accessCodeTypes == AccessCodeTypes.Installer)
                         {
                             isConnected = true;
                         }
 
                         break;
-                    case CommunicationUserType.Monitoring:
-                        if (accessCodeTypes == AccessCodeTypes.InstallerCode)
-                        {
-                            isConnected = true;
-                        }
-
-                        break;
-                    case CommunicationUserType.Operator:
-                        if (accessCodeTypes == AccessCodeTypes.MonitoringOperatorCode)
+                    case CommunicationUserType.MonitoringOperator:
+                        if (accessCodeTypes == AccessCodeTypes.MonitoringOperator)
                         {
                             isConnected = true;
                         }
@@ -630,7 +631,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 // This is read after the reset loop, so the service codes are checked against the
                 // new default master code, not the previous one.
-                var newMasterCode = this.m_ConnectionCodes[AccessCodeTypes.MasterCode].CodeEditor.CurrentValue;
+                var newMasterCode = this.m_ConnectionCodes[AccessCodeTypes.Master].CodeEditor.CurrentValue;
 
                 foreach (var code in this.ServicesCodes)
                 {
@@ -830,7 +831,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         /// <param name="result">The result.</param>
         private void OnTransferAccessCodesSelectionPopupClosed(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.OKButton)
+            if (result == CustomDialogResult.Ok)
             {
                 // The user must confirm twice: once with OK in the selection dialog and once with
                 // Yes in the warning. Nothing happens if no device is checked.
@@ -840,7 +841,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     {
                         this.DialogService.ShowYesNo(LocalizationStrings.TransferAccessCodesSelectionPopupTitle, LocalizationStrings.TransferAccessCodesWarningContentPopup, (customDialogButton) =>
                         {
-                            if (customDialogButton == CustomDialogResult.YesButton)
+                            if (customDialogButton == CustomDialogResult.Yes)
                             {
                                 // Checked entries without a DevicePresented are dropped.
                                 IList<DeviceBo> selectedDevices = this.m_TransferAccessCodesSelectionViewModel.DevicesFound.Where(x => x.IsChecked && x.DevicePresented != null).Select(x => x.DevicePresented).ToList();
@@ -936,7 +937,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             // After a new installation or a data load, the edited flag is copied from the device
             // instead of being left as set by earlier events.
-            if (installationAction == InstallationAction.New || installationAction == InstallationAction.LoadData)
+            if (installationAction == InstallationAction.New || installationAction == InstallationAction.Load)
             {
                 this.m_IsEdited = this.m_AlarmSystem.IsEdited;
             }
@@ -1097,22 +1098,22 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
             this.UpdateDefaultsLabels(this.m_CodeLengthViewModel, LocalizationStrings.CodeLength, LocalizationStrings.CodeLengthDescription);
 
             AlarmSystemAccessCodeParameterViewModel connectionCode;
-            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.MasterCode, out connectionCode))
+            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.Master, out connectionCode))
             {
                 this.UpdateDefaultsLabels(connectionCode, LocalizationStrings.MasterCode, LocalizationStrings.MasterCodeDescription);
             }
 
-            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.InstallerCode, out connectionCode))
+            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.Installer, out connectionCode))
             {
                 this.UpdateDefaultsLabels(connectionCode, LocalizationStrings.InstallerCode, LocalizationStrings.InstallerCodeDescription);
             }
 
-            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.MonitoringOperatorCode, out connectionCode))
+            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.MonitoringOperator, out connectionCode))
             {
                 this.UpdateDefaultsLabels(connectionCode, LocalizationStrings.MonitoringOperatorCode, LocalizationStrings.MonitoringOperatorCodeDescription);
             }
 
-            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.VideoCode, out connectionCode))
+            if (this.m_ConnectionCodes.TryGetValue(AccessCodeTypes.Video, out connectionCode))
             {
                 this.UpdateDefaultsLabels(connectionCode, LocalizationStrings.VideoCode, LocalizationStrings.VideoCodeDescription);
             }
@@ -1143,7 +1144,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 // The master code is found by comparing the sender with the stored view model
                 // reference. Only a change to that editor pushes the new value into the service
                 // codes' verification field below.
-                bool isMasterCodeChanged = source == this.m_ConnectionCodes[AccessCodeTypes.MasterCode];
+                bool isMasterCodeChanged = source == this.m_ConnectionCodes[AccessCodeTypes.Master];
 
                 // Each code keeps a list of values it may not take, so one password cannot be
                 // reused for another code. The old value is freed and the new one reserved on

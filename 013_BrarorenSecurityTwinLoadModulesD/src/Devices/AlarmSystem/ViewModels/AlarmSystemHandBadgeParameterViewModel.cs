@@ -174,123 +174,123 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 		/// </summary>
 		private Boolean IsAlarmSystemFunctionOld(String function)
 		{
-			if (function.Equals(AlarmSystemFunctionKey.__131__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone1.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__133__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone2.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__135__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone12.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__137__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone3.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__139__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone13.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__141__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone23.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__143__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone123.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__145__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone4.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__147__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone14.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__149__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone24.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__151__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone124.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__153__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone34.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__155__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone134.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__157__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone234.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__159__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldStopZone1234.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__163__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone1.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__165__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone2.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__167__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone12.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__169__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone3.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__171__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone13.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__173__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone23.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__175__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone123.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__177__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone4.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__179__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone14.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__181__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone24.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__183__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone124.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__185__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone34.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__187__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone134.ToString()))
 			{
 				return true;
 			}
-			if (function.Equals(AlarmSystemFunctionKey.__189__.ToString()))
+			if (function.Equals(AlarmSystemFunctionKey.OldRunZone234.ToString()))
 			{
 				return true;
 			}
-			return function.Equals(AlarmSystemFunctionKey.__191__.ToString());
+			return function.Equals(AlarmSystemFunctionKey.OldRunZone1234.ToString());
 		}
 
 		/// <summary>

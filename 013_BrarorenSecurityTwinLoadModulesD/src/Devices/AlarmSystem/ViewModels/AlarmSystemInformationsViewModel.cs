@@ -4,12 +4,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
     using Business.DeviceServices.DeviceServicesContract;
     using Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
     using Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug;
-    using Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Repeater;
     using Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor;
     using Business.Services.ServicesContract;
     using Business.Services.ServicesContract.BusinessObject;
     using Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
-    using Business.Services.ServicesContract.Delegates;
     using Business.Services.ServicesContract.Enumeration;
     using Business.Services.ServicesContract.Enumeration.System;
     using Business.Services.ServicesContract.Exception;
@@ -1033,7 +1031,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 // Import also needs an installer or administrator on a wire or Wi-Fi link, with
                 // the panel loaded.
                 IsExportConfigurationEnabled = (m_ConnectionService.Type != CommunicationType.None && (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator)) || (m_ConnectionService.Type == CommunicationType.None);
-                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator) && (m_ConnectionService.Type == CommunicationType.Wire || m_ConnectionService.Type == CommunicationType.Wifi) && m_AlarmSystem.Loaded;
+                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator) && (m_ConnectionService.Type == CommunicationType.Dongle || m_ConnectionService.Type == CommunicationType.WebService) && m_AlarmSystem.Loaded;
                 IsSaveVocalMessagesEnabled = CanLaunchSaveVocalMessagesCommand();
             }
 
@@ -1112,6 +1110,20 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 {
                     ExecuteOnUiThread(() => { throw exception; }, true);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Called once the video user parameters of the installation are loaded (or at once offline):
+        /// the cameras' state is then updated from the transmission module.
+        /// </summary>
+        /// <param name="isPrinting">if set to <c>true</c> [is printing].</param>
+        private void LoadInstallationDeviceWithUserParametersVideoAsyncCallback(bool isPrinting)
+        {
+            // The camera service itself only queries in the connected camera edition mode.
+            if (this.m_CameraInformationsService != null)
+            {
+                this.m_CameraInformationsService.UpdateCamerasStatusWithTransmissionModule();
             }
         }
 
@@ -1421,7 +1433,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             // Camera edition mode means connected over Wi-Fi as an installer; administrators are
             // not included here.
-            return CheckIfIsConnectedMode() && this.m_CommunicationService.Type == CommunicationType.Wifi && this.m_CommunicationService.UserTypeConnected == CommunicationUserType.Installer;
+            return CheckIfIsConnectedMode() && this.m_CommunicationService.Type == CommunicationType.WebService && this.m_CommunicationService.UserTypeConnected == CommunicationUserType.Installer;
         }
 
         /// <summary>
@@ -1450,7 +1462,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         /// <returns><c>true</c> if [is valid dongle connection]; otherwise, <c>false</c>.</returns>
         private bool IsValidDongleConnection()
         {
-            return IsValidUserTypeAndAlarmSystem() && this.m_ConnectionService.Type == CommunicationType.Wire;
+            return IsValidUserTypeAndAlarmSystem() && this.m_ConnectionService.Type == CommunicationType.Dongle;
         }
 
         /// <summary>
@@ -1488,7 +1500,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         /// <returns><c>true</c> if [is valid plug connection]; otherwise, <c>false</c>.</returns>
         private bool IsValidPlugConnection()
         {
-            return IsValidUserTypeAndAlarmSystem() && this.m_ConnectionService.Type == CommunicationType.Wifi && m_PlugDevice != null && m_PlugDevice.PlugFirmwareSoftwareVersion >= FirmwareVersion.PLUG_FIRMWARE_MINIMAL_VERSION_FOR_SAVE_VOCAL_MESSAGES;
+            return IsValidUserTypeAndAlarmSystem() && this.m_ConnectionService.Type == CommunicationType.WebService && m_PlugDevice != null && m_PlugDevice.PlugFirmwareSoftwareVersion >= FirmwareVersion.PLUG_FIRMWARE_MINIMAL_VERSION_FOR_SAVE_VOCAL_MESSAGES;
         }
 
         /// <summary>
@@ -1502,7 +1514,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
             if (transmittorDevice != null)
             {
-                isWebServiceConnectionValidWithTransmittor = IsValidUserTypeAndAlarmSystem() && this.m_ConnectionService.Type == CommunicationType.Wifi && transmittorDevice.PlugFirmwareSoftwareVersion >= FirmwareVersion.PLUG_FIRMWARE_MINIMAL_VERSION_FOR_SAVE_VOCAL_MESSAGES;
+                isWebServiceConnectionValidWithTransmittor = IsValidUserTypeAndAlarmSystem() && this.m_ConnectionService.Type == CommunicationType.WebService && transmittorDevice.PlugFirmwareSoftwareVersion >= FirmwareVersion.PLUG_FIRMWARE_MINIMAL_VERSION_FOR_SAVE_VOCAL_MESSAGES;
             }
 
             return isWebServiceConnectionValidWithTransmittor;

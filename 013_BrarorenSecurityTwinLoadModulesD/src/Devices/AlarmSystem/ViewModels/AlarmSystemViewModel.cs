@@ -10,20 +10,16 @@ using Telerik.Windows.Controls.GridView;
 
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Core.Framework.EventArgsDefinition;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
 using Braroren.Security.TwinLoad.Localization;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.BusinessObjectTreeDefinition.TreeView;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
-using Braroren.Security.TwinLoad.Services.ServicesContract;
-using Braroren.Security.TwinLoad.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Services.ServicesContract.Requests;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSystem.ViewModels
 {
@@ -252,8 +248,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
             {
                 // This is false when no alarm system is loaded yet, so the view can bind before
                 // Initialize runs.
-                return m_CurrentAlarmSystem != null && m_CurrentAlarmSystem.GetParameterVisibility<AlarmSystemFunctionKeyConfiguration>(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey1))
-                     != ParameterVisibility.None;
+                return m_CurrentAlarmSystem != null && m_CurrentAlarmSystem.GetParameterVisibility<AlarmSystemFunctionKeyConfiguration>(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.Key1))
+                     != ParameterVisibility.NotVisible;
             }
         }
 
@@ -284,7 +280,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
             // This is the starting state. Initialize later turns it into NoDevice only if nothing
             // else has replaced it.
-            Loading = LoadingDevice.Uninitialized;
+            Loading = LoadingDevice.None;
 
             #endregion
         }
@@ -332,9 +328,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     // loading still gets all its tabs, but Loading tells the view the data is
                     // incomplete.
                     if (m_CurrentAlarmSystem.Loaded)
-                        Loading = LoadingDevice.DeviceLoaded;
+                        Loading = LoadingDevice.Loaded;
                     else
-                        Loading = LoadingDevice.Loading;
+                        Loading = LoadingDevice.NotLoaded;
 
                     DeviceName = m_CurrentAlarmSystem.Name;
 
@@ -404,8 +400,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     // parameter is visible. When it is hidden, FunctionKeys stays null and no tab
                     // is added. This test must match FunctionKeysIsVisible so the bound visibility
                     // agrees with the tab list.
-                    if (m_CurrentAlarmSystem.GetParameterVisibility<AlarmSystemFunctionKeyConfiguration>(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey1))
-                        != ParameterVisibility.None)
+                    if (m_CurrentAlarmSystem.GetParameterVisibility<AlarmSystemFunctionKeyConfiguration>(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.Key1))
+                        != ParameterVisibility.NotVisible)
                     {
                         FunctionKeys = Container.Resolve<FunctionKeysViewModel>();
                         FunctionKeys.Initialize(m_CurrentAlarmSystem);
@@ -428,7 +424,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 }
                 else
                 {
-                    Loading = LoadingDevice.FailedToLoad;
+                    Loading = LoadingDevice.Error;
                 }
             }
 
@@ -440,8 +436,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 // Reached with Uninitialized only when no device came back at all. A wrong device
                 // type has already set FailedToLoad, and a found alarm system has already set
                 // Loaded or Loading.
-                if (Loading == LoadingDevice.Uninitialized)
-                    Loading = LoadingDevice.NoDevice;
+                if (Loading == LoadingDevice.None)
+                    Loading = LoadingDevice.NotLoaded;
 
                 // The "information not updated" text is built here on the first pass because the
                 // culture handler only rebuilds it on a later culture change. With no current

@@ -10,10 +10,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-    using Braroren.Security.TwinLoad.Core.Helpers;
     using Braroren.Security.TwinLoad.Core.ViewModels.Common;
     using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Enumeration;
-    using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Helpers;
     using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
     using Braroren.Security.TwinLoad.Localization;
 

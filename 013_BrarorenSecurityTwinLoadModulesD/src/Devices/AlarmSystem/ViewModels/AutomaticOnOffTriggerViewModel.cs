@@ -7,11 +7,8 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using System.Collections;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSystem.Helpers;
 using System.Globalization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
-using Braroren.Security.TwinLoad.Business.ConfigurationServices.Enumeration;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSystem.Helpers.Predicates;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSystem.ViewModels
@@ -486,9 +483,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 // shift is what the minus one in UpdateValues accounts for.
                 switch ((AlarmSystemAutomaticOnOffDay)Enum.Parse(typeof(AlarmSystemAutomaticOnOffDay), value))
                 {
-                    case AlarmSystemAutomaticOnOffDay.UnknownDayOfWeek:
+                    case AlarmSystemAutomaticOnOffDay.Deleted:
                         continue;
-                    case AlarmSystemAutomaticOnOffDay.All:
+                    case AlarmSystemAutomaticOnOffDay.Default:
                         continue;
                     default:
                         Days.Add(value);

@@ -98,7 +98,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 // The function state parameter exists only when the device does not hide it.
                 // Otherwise m_AutomaticOnOffState stays null, and apply skips it.
-                AutomaticOnOffFunctionIsVisible = m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.AutomaticOnOffFunction) != EGestionState.Hidden;
+                AutomaticOnOffFunctionIsVisible = m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.AutomaticOnOffFunction) != ParameterVisibility.NotVisible;
 
                 if (AutomaticOnOffFunctionIsVisible)
                 {

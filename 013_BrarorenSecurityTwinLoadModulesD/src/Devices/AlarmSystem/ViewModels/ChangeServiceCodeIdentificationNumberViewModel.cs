@@ -192,7 +192,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         /// </summary>
         private void OnCancelCommand()
         {
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Canceled);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Cancel);
         }
 
         /// <summary>

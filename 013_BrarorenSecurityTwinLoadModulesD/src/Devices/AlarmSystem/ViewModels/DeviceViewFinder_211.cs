@@ -54,21 +54,21 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
             switch (SelectedIndex)
             {
                 case 0:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.None;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.Inactive;
                     break;
                 case 1:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.AlarmSignalingAndRecordingAndActionWireless;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.TwentyFourSignalEventLogAndAlarm;
                     break;
                 case 2:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.AlarmSignalingAndRecordingWireless;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.TwentyFourSignalEventLog;
                     break;
                 case 3:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.AlarmSignalingAndRecordingAndActionIfArmedWireless;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.TwentyFourSignalEventLogAndAlarmIfArmed;
                     break;
                 // Any index outside 0..3, such as -1 when nothing is selected, falls back to None
                 // rather than leaving the previous value in place.
                 default:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.None;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystemExtended.Inactive;
                     break;
             }
         }
@@ -101,16 +101,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             switch (m_SelectedDetectionNotification)
             {
-                case AlarmSystemAntiTamperDetectionSystemExtended.None:
+                case AlarmSystemAntiTamperDetectionSystemExtended.Inactive:
                     SelectedIndex = 0;
                     break;
-                case AlarmSystemAntiTamperDetectionSystemExtended.AlarmSignalingAndRecordingAndActionWireless:
+                case AlarmSystemAntiTamperDetectionSystemExtended.TwentyFourSignalEventLogAndAlarm:
                     SelectedIndex = 1;
                     break;
-                case AlarmSystemAntiTamperDetectionSystemExtended.AlarmSignalingAndRecordingWireless:
+                case AlarmSystemAntiTamperDetectionSystemExtended.TwentyFourSignalEventLog:
                     SelectedIndex = 2;
                     break;
-                case AlarmSystemAntiTamperDetectionSystemExtended.AlarmSignalingAndRecordingAndActionIfArmedWireless:
+                case AlarmSystemAntiTamperDetectionSystemExtended.TwentyFourSignalEventLogAndAlarmIfArmed:
                     SelectedIndex = 3;
                     break;
                 // A stored value not shown in this list is displayed as Inactive. It only becomes
@@ -166,16 +166,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
             switch (SelectedIndex)
             {
                 case 0:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.None;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.Inactive;
                     break;
                 case 1:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.AlarmSignalingAndRecordingAndAction;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.TwentyFourSignalEventLogAndAlarm;
                     break;
                 case 2:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.AlarmSignalingAndRecording;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.TwentyFourSignalEventLog;
                     break;
                 default:
-                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.None;
+                    m_SelectedDetectionNotification = AlarmSystemAntiTamperDetectionSystem.Inactive;
                     break;
             }
         }
@@ -199,13 +199,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             switch (m_SelectedDetectionNotification)
             {
-                case AlarmSystemAntiTamperDetectionSystem.None:
+                case AlarmSystemAntiTamperDetectionSystem.Inactive:
                     SelectedIndex = 0;
                     break;
-                case AlarmSystemAntiTamperDetectionSystem.AlarmSignalingAndRecordingAndAction:
+                case AlarmSystemAntiTamperDetectionSystem.TwentyFourSignalEventLogAndAlarm:
                     SelectedIndex = 1;
                     break;
-                case AlarmSystemAntiTamperDetectionSystem.AlarmSignalingAndRecording:
+                case AlarmSystemAntiTamperDetectionSystem.TwentyFourSignalEventLog:
                     SelectedIndex = 2;
                     break;
                 // Values not in this list display as index 0, which is Inactive.

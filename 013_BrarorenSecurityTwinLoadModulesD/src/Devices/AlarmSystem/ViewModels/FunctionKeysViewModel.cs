@@ -123,12 +123,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
       // Only the visibility of key 1 is checked; when it is Disabled none of the four keys is
       // created, and they stay null for Cleanup, Apply, Cancel and printing.
-      if (m_AlarmSystem.GetParameterVisibility(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey1)) != ParameterVisibility.Disabled)
+      if (m_AlarmSystem.GetParameterVisibility(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.Key1)) != ParameterVisibility.NotVisible)
       {
-        Key1 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey1), isConnectionMode));
-        Key2 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey2), isConnectionMode));
-        Key3 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey3), isConnectionMode));
-        Key4 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey4), isConnectionMode));
+        Key1 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.Key1), isConnectionMode));
+        Key2 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.Key2), isConnectionMode));
+        Key3 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.Key3), isConnectionMode));
+        Key4 = (BaseConfigurationParameterViewModel)InstantiateParameter(string.Empty, string.Empty, () => new FunctionKeyParameterViewModel(alarmSystem, alarmSystem.GetFunctionKeyConfiguration(NumberFunctionKey.Key4), isConnectionMode));
 
         // Each key opens an edit session so that Apply can commit it with EndEdit and Cancel can
         // roll it back with CancelEdit.
@@ -228,28 +228,28 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
           // A key flagged as out of bounds is skipped and the device keeps its previous
           // configuration for that key.
           var alarmSystemFunctionKeyConfiguration = GetAlarmSystemFunctionKeyConfiguration(Key1);
-          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey1, alarmSystemFunctionKeyConfiguration);
+          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.Key1, alarmSystemFunctionKeyConfiguration);
         }
 
         // Key2
         if (Key2 != null && !Key2.IsOutOfBoundsError)
         {
           var alarmSystemFunctionKeyConfiguration = GetAlarmSystemFunctionKeyConfiguration(Key2);
-          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey2, alarmSystemFunctionKeyConfiguration);
+          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.Key2, alarmSystemFunctionKeyConfiguration);
         }
 
         // Key3
         if (Key3 != null && !Key3.IsOutOfBoundsError)
         {
           var alarmSystemFunctionKeyConfiguration = GetAlarmSystemFunctionKeyConfiguration(Key3);
-          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey3, alarmSystemFunctionKeyConfiguration);
+          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.Key3, alarmSystemFunctionKeyConfiguration);
         }
 
         // Key4
         if (Key4 != null && !Key4.IsOutOfBoundsError)
         {
           var alarmSystemFunctionKeyConfiguration = GetAlarmSystemFunctionKeyConfiguration(Key4);
-          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.FunctionKey4, alarmSystemFunctionKeyConfiguration);
+          m_AlarmSystem.SetFunctionKeyConfiguration(NumberFunctionKey.Key4, alarmSystemFunctionKeyConfiguration);
         }
       }
     }
@@ -296,7 +296,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         // otherwise; the selected function and the checked groups are converted into a zone
         // container.
         result = new AlarmSystemFunctionKeyConfiguration(
-          functionKey.IsAccessTypeCoded ? AlarmSystemFunctionKeyAccessType.Coded : AlarmSystemFunctionKeyAccessType.NotCoded,
+          functionKey.IsAccessTypeCoded ? AlarmSystemFunctionKeyAccessType.Coded : AlarmSystemFunctionKeyAccessType.Direct,
           functionKey.SelectedItem,
           ConvertCheckItemsToBinaryZoneContainer(functionKey.Groups.Groups));
       }

@@ -65,10 +65,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
           m_SelectedFunctionOAS = AlarmSystemTriggeringSirenInArmedPresence.Inactive;
           break;
         case 1:
-          m_SelectedFunctionOAS = AlarmSystemTriggeringSirenInArmedPresence.SimpleActive;
+          m_SelectedFunctionOAS = AlarmSystemTriggeringSirenInArmedPresence.ActiveAndDiscreteSiren;
           break;
         case 2:
-          m_SelectedFunctionOAS = AlarmSystemTriggeringSirenInArmedPresence.ActivePowerDuring15s;
+          m_SelectedFunctionOAS = AlarmSystemTriggeringSirenInArmedPresence.ActiveGradual15s;
           break;
         // An index outside 0 to 2, such as -1 when nothing is selected, falls back to Inactive.
         default:
@@ -108,10 +108,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         case AlarmSystemTriggeringSirenInArmedPresence.Inactive:
           SelectedIndex = 0;
           break;
-        case AlarmSystemTriggeringSirenInArmedPresence.SimpleActive:
+        case AlarmSystemTriggeringSirenInArmedPresence.ActiveAndDiscreteSiren:
           SelectedIndex = 1;
           break;
-        case AlarmSystemTriggeringSirenInArmedPresence.ActivePowerDuring15s:
+        case AlarmSystemTriggeringSirenInArmedPresence.ActiveGradual15s:
           SelectedIndex = 2;
           break;
         default:

@@ -128,7 +128,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 // A parameter is created and listed only when the device model reports it as
                 // visible. Every later step (apply, relabel, cleanup) tests the field for null, so
                 // a hidden parameter stays null and is skipped everywhere.
-                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemVocalLanguage>(x => x.VocalLanguage) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemVocalLanguage>(x => x.VocalLanguage) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VocaleLanguage;
                     description = LocalizationStrings.VocaleLanguageDescription;
@@ -138,7 +138,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 // Visibility of the whole delay list is decided by Group1 alone. The other groups
                 // are assumed to follow it.
-                if(m_AlarmSystem.GetParameterVisibility<Int32>(x => x.GetInputDelayGroup(NumberGroup.Group1)) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<Int32>(x => x.GetInputDelayGroup(NumberGroup.Group1)) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.InputDelay;
                     description = String.Empty;
@@ -156,7 +156,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_InputDelay);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<Int32>(x => x.GetOutputDelayGroup(NumberGroup.Group1)) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<Int32>(x => x.GetOutputDelayGroup(NumberGroup.Group1)) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.OutputDelay;
                     description = String.Empty;
@@ -172,7 +172,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_OutputDelay);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemStartingBlocking>(x => x.StartingBlocking) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemStartingBlocking>(x => x.StartingBlocking) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.StartingLocker;
                     description = LocalizationStrings.StartingLockerDescription;
@@ -182,7 +182,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_StartingBlocking);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.PartiallyActiveZones1) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.PartiallyActiveZones1) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ActivesAreasInPartialRun1;
                     description = LocalizationStrings.ActivesAreasInPartialRun1Description;
@@ -202,7 +202,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_PartialActiveArea1);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.PartiallyActiveZones2) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.PartiallyActiveZones2) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ActivesAreasInPartialRun2;
                     description = LocalizationStrings.ActivesAreasInPartialRun2Description;
@@ -222,7 +222,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_PartialActiveArea2);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.PresenceActiveZones) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.PresenceActiveZones) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.PresenceActiveZones;
                     description = String.Empty;
@@ -240,7 +240,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_PresenceActiveZones);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.GroupProgrammationCommon) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.GroupProgrammationCommon) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommonGroupSetting;
                     description = LocalizationStrings.CommonGroupDescription;
@@ -271,7 +271,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_CommonGroupSetting);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.EntryRoute) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.EntryRoute) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.EntryRoute;
                     description = String.Empty;
@@ -280,7 +280,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_EntryRoute);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ExitRoute) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ExitRoute) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ExitRoute;
                     description = String.Empty;
@@ -289,7 +289,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_ExitRoute);
                 }
 
-                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemLineSwitching>(x => x.LineSwitching) != ParameterVisibility.None)
+                if(m_AlarmSystem.GetParameterVisibility<AlarmSystemLineSwitching>(x => x.LineSwitching) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.LineSwitching;
                     description = LocalizationStrings.LineSwitchingDescription;
@@ -300,7 +300,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 if(
                     m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.AntiTamperAlarmsInInstallationMode) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AntiTamperAlarmsInInstallationMode;
                     description = LocalizationStrings.AntiTamperAlarmsInInstallationModeDescription;
@@ -314,7 +314,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 if(
                     m_AlarmSystem.GetParameterVisibility<AlarmSystemRadioAnomalyHandling>(x => x.RadioFaultsIndications) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RadioFaultsIndications;
                     description = LocalizationStrings.RadioFaultsIndicationsDescription;
@@ -327,7 +327,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 if(
                     m_AlarmSystem.GetParameterVisibility<AlarmSystemConfirmationDelayDuration>(x => x.ConfirmationDelayDuration) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ConfirmationDelayDuration;
                     description = LocalizationStrings.ConfirmationDelayDurationDescription;
@@ -341,7 +341,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 if(
                     m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ManagerResetFunction) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ManagerResetFunction;
                     description = LocalizationStrings.ManagerResetFunctionDescription;
@@ -354,7 +354,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 if(
                     m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BlueLEDSignalization) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BlueLEDSignalization;
                     description = LocalizationStrings.BlueLEDSignalizationDescription;
@@ -367,7 +367,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 if(
                     m_AlarmSystem.GetParameterVisibility<DualBandControlType>(x => x.DualBandControl) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DualBandControl;
                     description = LocalizationStrings.DualBandControlDescription;
@@ -406,7 +406,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 if(
                     alarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(
                         x => x.SystemRearmament) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SystemRearmament;
                     description = LocalizationStrings.SystemRearmamentDescription;
@@ -430,7 +430,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 if(
                     alarmSystem.GetParameterVisibility<AlarmSystemActiveZonesSignalizationType>(
                         x => x.ActiveZonesSignalization) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AlarmSystemActiveZonesSignalizationType;
                     description = LocalizationStrings.AlarmSystemActiveZonesSignalizationTypeDescription;

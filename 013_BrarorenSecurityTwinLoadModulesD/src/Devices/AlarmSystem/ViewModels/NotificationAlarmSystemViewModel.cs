@@ -5,9 +5,7 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ServicesContract;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
-using Braroren.Security.TwinLoad.Infrastructure.Extensions;
 using Braroren.Security.TwinLoad.Localization;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSystem.ViewModels
@@ -307,7 +305,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 // A field is created only when its visibility is not Gone. Any other visibility
                 // still adds the field.
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemTypeOfSoundIndicationForIntrusionProtectionCommands>(x => x.TypeOfSoundIndicationForIntrusionProtectionCommands) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemTypeOfSoundIndicationForIntrusionProtectionCommands>(x => x.TypeOfSoundIndicationForIntrusionProtectionCommands) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SoundNotificationOnOffOn;
                     description =
@@ -321,7 +319,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 #region Alarm notification timed
 
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ProtectionActiveWarning) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ProtectionActiveWarning) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AlarmNotificationTimed;
                     description =
@@ -335,7 +333,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 #region Function OAS
 
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemTriggeringSirenInArmedPresence>(x => x.SirenTriggeringInArmedPresence) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemTriggeringSirenInArmedPresence>(x => x.SirenTriggeringInArmedPresence) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.FunctionOAS;
                     description =
@@ -351,7 +349,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 // The three sound notification fields share one view-model type and differ only in
                 // which device property they read and write.
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAudibleSoundIndication>(x => x.SoundIndicationWarning) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAudibleSoundIndication>(x => x.SoundIndicationWarning) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.WarningNotification;
                     description = LocalizationStrings.WarningNotification;
@@ -360,7 +358,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_WarningNotificationViewModel);
                 }
 
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAudibleSoundIndication>(x => x.SoundIndicationDeterrence) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAudibleSoundIndication>(x => x.SoundIndicationDeterrence) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DissuasionNotification;
                     description =
@@ -370,7 +368,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     Parameters.Add(m_DissuasionNotificationViewModel);
                 }
 
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAudibleSoundIndication>(x => x.SoundIndicationPrealarm) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAudibleSoundIndication>(x => x.SoundIndicationPrealarm) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.PrealarmNotification;
                     description = LocalizationStrings.PrealarmNotification;
@@ -383,7 +381,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 #region Function audible signal and doorbell
 
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ActivationOnAudibleSignalAndDoorbell) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.ActivationOnAudibleSignalAndDoorbell) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.FunctionAudibleSignalAndDoorBell;
                     description = LocalizationStrings.FunctionAudibleSignalAndDoorBell;
@@ -449,7 +447,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 #region Anomaly sound signalization
 
-                if (alarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.AnomalySoundSignalization) != ParameterVisibility.Gone)
+                if (alarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.AnomalySoundSignalization) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AnomalySoundSignalization;
                     description = LocalizationStrings.AnomalySoundSignalizationDescription;
@@ -480,7 +478,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 #region Radio anti tamper system extended
 
-                if (alarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystemExtended>(x => x.RadioAntiTamperSystemExtended) != ParameterVisibility.Gone)
+                if (alarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystemExtended>(x => x.RadioAntiTamperSystemExtended) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectionOfRadioGlare;
                     description = LocalizationStrings.DetectionOfRadioGlareAlarmDescription;
@@ -493,7 +491,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 #region Anti mask system extended
 
-                if (alarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystemExtended>(x => x.AntiMaskSystemExtended) != ParameterVisibility.Gone)
+                if (alarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystemExtended>(x => x.AntiMaskSystemExtended) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AntiTamperDetectionSystem;
                     description = LocalizationStrings.AntiTamperDetectionSystemDescription;
@@ -508,7 +506,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
             {
                 #region Radio anti tamper system
 
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystem>(x => x.RadioAntiTamperSystem) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystem>(x => x.RadioAntiTamperSystem) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectionOfRadioGlare;
                     description = LocalizationStrings.DetectionOfRadioGlareAlarmDescription;
@@ -521,7 +519,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 #region Anti mask system
 
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystem>(x => x.AntiMaskSystem) != ParameterVisibility.Gone)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemAntiTamperDetectionSystem>(x => x.AntiMaskSystem) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AntiTamperDetectionSystem;
                     description = LocalizationStrings.AntiTamperDetectionSystemDescription;
@@ -560,7 +558,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 maxValue = m_AlarmSystem.SoundIndicationLevelMax();
             }
 
-            if (m_AlarmSystem.GetParameterVisibility<byte>(x => x.SoundIndicationLevel) != ParameterVisibility.Gone)
+            if (m_AlarmSystem.GetParameterVisibility<byte>(x => x.SoundIndicationLevel) != ParameterVisibility.NotVisible)
             {
                 title = LocalizationStrings.SoundIndicationLevel;
                 description = LocalizationStrings.SoundIndicationLevelDescription;

@@ -203,7 +203,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
                 // The generic type argument matches the device property's type, so the visibility
                 // lookup can resolve the member from the expression.
-                if (m_AlarmSystem.GetParameterVisibility<byte>(x => x.BellSoundingDelay) != ParameterVisibility.Hidden)
+                if (m_AlarmSystem.GetParameterVisibility<byte>(x => x.BellSoundingDelay) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingDelay;
                     description = LocalizationStrings.BellSoundingDelay;
@@ -212,14 +212,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     m_BellSoundingDelayViewModel = InstantiateParameter(title, description, () => new TextBoxIntegerValidatorViewModel(title, description, BellSoundingDelay, LocalizationStrings.Second, BellSoundingDelayMin, BellSoundingDelayMax));
                     Parameters.Add(m_BellSoundingDelayViewModel);
                 }
-                if (m_AlarmSystem.GetParameterVisibility<byte>(x => x.BellSoundingIntrusionDuration) != ParameterVisibility.Hidden)
+                if (m_AlarmSystem.GetParameterVisibility<byte>(x => x.BellSoundingIntrusionDuration) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingIntrusionDuration;
                     description = LocalizationStrings.BellSoundingIntrusionDuration;
                     m_BellSoundingIntrusionDurationViewModel = InstantiateParameter(title, description, () => new TextBoxIntegerValidatorViewModel(title, description, BellSoundingIntrusionDuration, LocalizationStrings.Second, BellSoundingIntrusionDurationMin, BellSoundingIntrusionDurationMax));
                     Parameters.Add(m_BellSoundingIntrusionDurationViewModel);
                 }
-                if (m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.SirenActivationZone) != ParameterVisibility.Hidden)
+                if (m_AlarmSystem.GetParameterVisibility<BinaryZoneContainer>(x => x.SirenActivationZone) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SirenActivationZone;
                     description = LocalizationStrings.SirenActivationZone;
@@ -233,21 +233,21 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                     });
                     Parameters.Add(m_SirenActivationZonesManagerViewModel);
                 }
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingIntrusionTriggered) != ParameterVisibility.Hidden)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingIntrusionTriggered) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingIntrusionTriggered;
                     description = LocalizationStrings.BellSoundingIntrusionTriggered;
                     m_BellSoundingIntrusionTriggeredViewModel = InstantiateParameter(title, description, () => new FunctionStateViewModel(title, description, BellSoundingIntrusionTriggered));
                     Parameters.Add(m_BellSoundingIntrusionTriggeredViewModel);
                 }
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingPZInhibition) != ParameterVisibility.Hidden)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingPZInhibition) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingPZInhibition;
                     description = LocalizationStrings.BellSoundingPZInhibition;
                     m_BellSoundingPZInhibitionViewModel = InstantiateParameter(title, description, () => new BellSoundingPZInhibitionViewModel(title, description, BellSoundingPZInhibition));
                     Parameters.Add(m_BellSoundingPZInhibitionViewModel);
                 }
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingAttenuatedPower) != ParameterVisibility.Hidden)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BellSoundingAttenuatedPower) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BellSoundingAttenuatedPower;
                     description = LocalizationStrings.BellSoundingAttenuatedPowerDescription;

@@ -160,7 +160,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
         {
             // Fields are created only for a builder user or when not in connected mode; otherwise
             // the lists stay empty, and every later step sees null fields or empty lists.
-            IsInformationsDisplayed = (m_ConnectionService.UserTypeConnected == CommunicationUserType.Builder || !CheckIfIsConnectedMode());
+            IsInformationsDisplayed = (m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator || !CheckIfIsConnectedMode());
 
             m_InstallationDeviceWithUserParametersVideo = installationDeviceWithUserParametersVideo;
             m_Camera = cameraFound;

@@ -1,15 +1,11 @@
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.ReadingResult;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BinaryContainer;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Core.ViewModels.ObservableDictionary;
-using Braroren.Security.TwinLoad.Core.Windows;
-using Braroren.Security.TwinLoad.Infrastructure.DataModel;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Models;
@@ -358,17 +354,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             // inactive.
             switch (onAssociationType)
             {
-                case PlugCameraOnAssociationType.NotActive:
+                case PlugCameraOnAssociationType.Inactive:
                     return 0;
-                case PlugCameraOnAssociationType.Presence:
+                case PlugCameraOnAssociationType.ArmedPresence:
                     return 1;
                 case PlugCameraOnAssociationType.Armed:
                     return 2;
-                case PlugCameraOnAssociationType.Partial1:
+                case PlugCameraOnAssociationType.ArmedPartial1:
                     return 3;
-                case PlugCameraOnAssociationType.Partial2:
+                case PlugCameraOnAssociationType.ArmedPartial2:
                     return 4;
-                case PlugCameraOnAssociationType.Zone:
+                case PlugCameraOnAssociationType.ArmedZone:
                     return 5;
                 case PlugCameraOnAssociationType.AllTypes:
                     return 6;
@@ -388,11 +384,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             // As with the on types, any value not listed here maps to index 0, which is inactive.
             switch (offAssociationType)
             {
-                case PlugCameraOffAssociationType.NotActive:
+                case PlugCameraOffAssociationType.Inactive:
                     return 0;
                 case PlugCameraOffAssociationType.Stopped:
                     return 1;
-                case PlugCameraOffAssociationType.Zone:
+                case PlugCameraOffAssociationType.StoppedZone:
                     return 2;
                 case PlugCameraOffAssociationType.AllTypes:
                     return 3;

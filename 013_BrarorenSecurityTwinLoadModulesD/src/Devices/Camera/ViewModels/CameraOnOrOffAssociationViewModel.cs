@@ -222,19 +222,19 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                 // Any index without a mapping, including the initial -1, falls to Undefined.
                 default:
                 case 0:
-                    return PlugCameraOnAssociationType.Undefined;
+                    return PlugCameraOnAssociationType.Inactive;
                 case 1:
-                    return PlugCameraOnAssociationType.Live;
+                    return PlugCameraOnAssociationType.ArmedPresence;
                 case 2:
-                    return PlugCameraOnAssociationType.LiveRecording;
+                    return PlugCameraOnAssociationType.Armed;
                 case 3:
-                    return PlugCameraOnAssociationType.Playback;
+                    return PlugCameraOnAssociationType.ArmedPartial1;
                 case 4:
-                    return PlugCameraOnAssociationType.LiveOnly;
+                    return PlugCameraOnAssociationType.ArmedPartial2;
                 case 5:
-                    return PlugCameraOnAssociationType.LiveRecordingPlayback;
+                    return PlugCameraOnAssociationType.ArmedZone;
                 case 6:
-                    return PlugCameraOnAssociationType.RequestedOrDetected;
+                    return PlugCameraOnAssociationType.AllTypes;
             }
         }
 
@@ -244,15 +244,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             {
                 default:
                 case 0:
-                    return PlugCameraOffAssociationType.Undefined;
+                    return PlugCameraOffAssociationType.Inactive;
                 case 1:
-                    return PlugCameraOffAssociationType.Playback;
+                    return PlugCameraOffAssociationType.Stopped;
                 case 2:
-                    return PlugCameraOffAssociationType.Requested;
+                    return PlugCameraOffAssociationType.StoppedZone;
                 case 3:
-                    return PlugCameraOffAssociationType.RequestedOrDetected;
+                    return PlugCameraOffAssociationType.AllTypes;
                 case 4:
-                    return PlugCameraOffAssociationType.RequestedOrDetected;
+                    return PlugCameraOffAssociationType.AllTypes;
             }
         }
 
@@ -392,11 +392,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             {
                 // Group checkboxes are shown only for LiveRecordingPlayback when switching on, and
                 // only for Requested when switching off. Every other choice hides them.
-                IsHiddenCheckBoxes = GetOnAssociationType(m_SelectedValueIndex) != PlugCameraOnAssociationType.LiveRecordingPlayback;
+                IsHiddenCheckBoxes = GetOnAssociationType(m_SelectedValueIndex) != PlugCameraOnAssociationType.ArmedZone;
             }
             else
             {
-                IsHiddenCheckBoxes = GetOffAssociationType(m_SelectedValueIndex) != PlugCameraOffAssociationType.Requested;
+                IsHiddenCheckBoxes = GetOffAssociationType(m_SelectedValueIndex) != PlugCameraOffAssociationType.StoppedZone;
             }
         }
 

@@ -15,7 +15,6 @@ using Braroren.Security.TwinLoad.Infrastructure.EventArgs.Camera;
 
 
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels.Tree;
 using Braroren.Security.TwinLoad.Localization;
 using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Regions;
@@ -148,7 +147,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
 
             m_ConfigurationService = configurationService;
 
-            Loading = LoadingDevice.IsLoading;
+            Loading = LoadingDevice.None;
         }
 
         #endregion Constructor

@@ -38,8 +38,6 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
     using Braroren.Security.TwinLoad.Infrastructure.EventArgs.Camera;
     using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
     using Braroren.Security.TwinLoad.Localization;
-    using Braroren.Security.TwinLoad.Helpers.Settings;
-    using Braroren.Security.TwinLoad.Helpers.Time;
     using Braroren.Security.TwinLoad.Helpers.Threading;
     using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
     using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
@@ -668,8 +666,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
 
         private void OnDiscoveryFinishedHandler(IList<DiscoveryDeviceBo> discoveredDevices, DiscoveryType discoveryType)
         {
-            if (discoveryType == DiscoveryType.IgdEnabledModems ||
-                discoveryType == DiscoveryType.AllDevices)
+            if (discoveryType == DiscoveryType.UPnP)
             {
                 // Logic
                 if (!IsLoadingOrDiscoveringPlug)
@@ -685,14 +682,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             // Only the first router found is used. Its values go into the
                             // temporary fields first and become operational only once the plug
                             // confirms it shares that router's network.
-                            PlugNetworkAddress operationalGateway = new PlugNetworkAddress(selectedDevice.ContactAddress, useProxyAsDefault: true);
+                            PlugNetworkAddress operationalGateway = new PlugNetworkAddress(selectedDevice.ContactAddress, readFromDns: true);
 
                             m_GatewayIpAddressTemporary = operationalGateway;
-                            m_UpnpIgdProfileTemporary = selectedDevice.Profile.HasValue ? selectedDevice.Profile.Value : UpnpIgdProfile.IpConnection;
+                            m_UpnpIgdProfileTemporary = selectedDevice.Profile.HasValue ? selectedDevice.Profile.Value : UpnpIgdProfile.WANIPConnection;
                             m_UpnpPortTemporary = selectedDevice.ContactPort;
                             m_UpnpUrlTemporary = selectedDevice.ControlUrl;
 
-                            m_LaunchingCommandService.GetIsSameLocalNetworkAsIgdEnabledModem(operationalGateway.ToString(false), selectedDevice.ContactPort, (byte)(selectedDevice.Profile.HasValue ? selectedDevice.Profile.Value : UpnpIgdProfile.IpConnection), selectedDevice.ControlUrl);
+                            m_LaunchingCommandService.GetIsSameLocalNetworkAsIgdEnabledModem(operationalGateway.ToString(false), selectedDevice.ContactPort, (byte)(selectedDevice.Profile.HasValue ? selectedDevice.Profile.Value : UpnpIgdProfile.WANIPConnection), selectedDevice.ControlUrl);
                         }
                         catch (Exception ex)
                         {
@@ -855,6 +852,42 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             }
         }
 
+        private void DeviceLoadingThreadHandler()
+        {
+            try
+            {
+                // In connected mode the device carrying the video user parameters is read from the
+                // alarm system once per configuration; after that, and offline, the configuration
+                // service's copy is used.
+                if (IsConnectedMode &&
+                    !IsInstallationDeviceWithUserParametersVideoLoaded)
+                {
+                    m_ConfigurationService.LoadInstallationDeviceWithUserParametersVideo(m_InstallationSelected.Id);
+                }
+
+                m_InstallationDeviceWithUserParametersVideo = m_ConfigurationService.GetInstallationDeviceWithUserParametersVideo(m_InstallationSelected.Id);
+
+                // Close DialogBox
+                if (Application.Current != null &&
+                    Application.Current.Dispatcher != null)
+                {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(this.OnDeviceLoadingThreadFinished), new object[] { });
+                }
+            }
+            catch (Exception ex)
+            {
+                if (!(ex is ThreadAbortException))
+                {
+                    this.ExecuteOnUiThread(delegate
+                    {
+                        OnDeviceLoadingThreadFinishedWithErrors();
+
+                        throw ex;
+                    }, true);
+                }
+            }
+        }
+
         private void OnDeviceLoadingThreadFinished()
         {
             // Logic
@@ -880,7 +913,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                     NetworkDiscoveryNoResultWarningToDisplay = false;
 
                     AlarmSystemVideoMode videoMode = m_InstallationDeviceWithUserParametersVideo.VideoMode;
-                    IsVideoModeConfigured = (videoMode != AlarmSystemVideoMode.Undefined);
+                    IsVideoModeConfigured = (videoMode != AlarmSystemVideoMode.Unconfigured);
 
                     // Initialize Infos
                     InitializeModes(videoMode);
@@ -899,7 +932,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             Category.Info, Priority.Low);
 
             // Close DialogBox
-            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.First);
+            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Ok);
 
             EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
 
@@ -932,7 +965,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             Category.Info, Priority.Low);
 
             // Close DialogBox
-            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Second);
+            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Error);
 
             EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
         }
@@ -1024,7 +1057,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             Category.Info, Priority.Low);
 
             // Close DialogBox
-            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.First);
+            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Ok);
 
             EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
         }
@@ -1043,7 +1076,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             Category.Info, Priority.Low);
 
             // Close DialogBox
-            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Second);
+            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Error);
 
             EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
 
@@ -1131,10 +1164,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             Category.Info, Priority.Low);
 
             // Close DialogBox
-            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.First);
+            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Ok);
 
             EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
-            OnAddCamerasThreadFinishedCallback(CustomDialogResult.First);
+            OnAddCamerasThreadFinishedCallback(CustomDialogResult.Ok);
         }
 
         private void OnAddCamerasThreadFinishedWithErrors()
@@ -1151,7 +1184,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             Category.Info, Priority.Low);
 
             // Close DialogBox
-            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Second);
+            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Error);
 
             EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
 
@@ -1336,7 +1369,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             Category.Info, Priority.Low);
 
             // Close DialogBox
-            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.First);
+            DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Ok);
 
             EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
             EventAggregator.GetEvent<CameraListResetEvent>().Publish(new CameraListResetEventArgs(true, m_ForbiddenCameraUuidsForNodes));
@@ -1410,7 +1443,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             StringBuilder sbContent = new StringBuilder();
             sbContent.Append((IsIgdEnabledModemLaunchingCommandFailed ? LocalizationStrings.NetworkDiscoveryNoResultBodyPlugCantFind : LocalizationStrings.NetworkDiscoveryNoResultBodyGeneric));
 
-            DialogService.ShowInformation(LocalizationStrings.NetworkDiscoveryNoResultWarning, sbContent.ToString());
+            DialogService.ShowInformation(LocalizationStrings.NetworkDiscoveryNoResultWarning, sbContent.ToString(), null);
         }
 
         private void OnLaunchCamerasResearching()
@@ -1431,7 +1464,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
         private void OnCamerasResearchingPopupClosed(CustomDialogResult result)
         {
             // Eligibility Tests
-            if (result == CustomDialogResult.First &&
+            if (result == CustomDialogResult.Ok &&
                 m_CamerasResearchingViewModel != null &&
                 IsInstallationDeviceWithUserParametersVideoLoaded &&
                 IsInstallationDeviceWithUserParametersVideoFirmwareVersionEnough)
@@ -1501,7 +1534,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             {
                 // The preview uses the camera's direct address, not the proxy, and passes its
                 // credentials in the dialog query.
-                string cameraIpAddress = cameraModel.IpAddress.ToString(useProxyAsDefault: false);
+                string cameraIpAddress = cameraModel.IpAddress.ToString(padding: false);
                 string dialogSource = string.Format("CameraPreviewView?cameraipaddress={0}&camerastillimageurl={1}&cameralogin={2}&camerapassword={3}", cameraIpAddress, cameraModel.StillImageUrl, cameraModel.Login, cameraModel.Password);
                 string cameraDisplayName = GetCameraDisplayName(cameraModel);
 
@@ -1542,7 +1575,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                 }
             }
 
-            DialogService.ShowInformation(LocalizationStrings.CameraVideoModeToolTip, sbContent.ToString());
+            DialogService.ShowInformation(LocalizationStrings.CameraVideoModeToolTip, sbContent.ToString(), null);
         }
 
         private string GetVideoModeToolTipExpertBody()
@@ -1556,7 +1589,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                 index++;
                 remotePorts.Add(camera.RemotePort);
 
-                sbContent.Append(string.Format("• {0}", string.Format(LocalizationStrings.CameraVideoModeToolTipCamera, camera.RemotePort, camera.IpAddress.ToString(useProxyAsDefault: true), index)));
+                sbContent.Append(string.Format("• {0}", string.Format(LocalizationStrings.CameraVideoModeToolTipCamera, camera.RemotePort, camera.IpAddress.ToString(padding: true), index)));
                 sbContent.Append(Environment.NewLine);
             }
 
@@ -1577,7 +1610,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
         {
             StringBuilder sbContent = new StringBuilder();
 
-            string plugLocalAddress = (m_ConfigurationService.InstallationDeviceWithUserParametersVideoLocalNetworkAddress != null ? m_ConfigurationService.InstallationDeviceWithUserParametersVideoLocalNetworkAddress.ToString(useProxyAsDefault: true) : string.Empty);
+            string plugLocalAddress = (m_ConfigurationService.InstallationDeviceWithUserParametersVideoLocalNetworkAddress != null ? m_ConfigurationService.InstallationDeviceWithUserParametersVideoLocalNetworkAddress.ToString(padding: true) : string.Empty);
             sbContent.Append(string.Format("• {0}", string.Format(LocalizationStrings.CameraVideoModeToolTipPlug, plugLocalAddress)));
             sbContent.Append(Environment.NewLine);
 
@@ -1590,7 +1623,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
         private void OnDetectorCamerasAssociationPopupClosed(CustomDialogResult result)
         {
             // Eligibility Tests
-            if (result == CustomDialogResult.First &&
+            if (result == CustomDialogResult.Ok &&
                 m_DetectorCamerasAssociationViewModel != null &&
                 IsInstallationDeviceWithUserParametersVideoLoaded &&
                 IsInstallationDeviceWithUserParametersVideoFirmwareVersionEnough &&
@@ -1653,9 +1686,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
 
         private void OnRemoveCameraPopupClosed(CustomDialogResult result, CameraModel modelCamera)
         {
-            // The confirming choice of the yes/no dialog comes back as CustomDialogResult.Third;
+            // The confirming choice of the yes/no dialog comes back as CustomDialogResult.Yes;
             // every other result leaves the list unchanged.
-            if (result == CustomDialogResult.Third &&
+            if (result == CustomDialogResult.Yes &&
                 modelCamera != null &&
                 AllCameras.Contains(modelCamera))
             {
@@ -1720,7 +1753,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                     case AlarmSystemVideoMode.Expert:
                         m_SelectedMode = Modes[2];
                         break;
-                    case AlarmSystemVideoMode.Undefined:
+                    case AlarmSystemVideoMode.Unconfigured:
                     default:
                         m_SelectedMode = Modes[0];
                         break;
@@ -1729,7 +1762,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
 
                 // This reads the gateway after the probe or load has set it; on this branch it
                 // must not be null.
-                NetworkName = m_GatewayIpAddress.ToString(useProxyAsDefault: true);
+                NetworkName = m_GatewayIpAddress.ToString(padding: true);
             }
             else
             {
@@ -1747,7 +1780,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                     case AlarmSystemVideoMode.Expert:
                         m_SelectedMode = Modes[1];
                         break;
-                    case AlarmSystemVideoMode.Undefined:
+                    case AlarmSystemVideoMode.Unconfigured:
                     default:
                         m_SelectedMode = Modes[0];
                         break;
@@ -1929,13 +1962,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             {
                 switch (ConvertValueAsEnum<PlugCameraHardwareIdType>(cameraXml.HardwareIdType))
                 {
-                    case PlugCameraHardwareIdType.Onvif:
+                    case PlugCameraHardwareIdType.GetNetworkInterfaces:
                         hardwareAddress = m_CameraCommunicationService.GetCameraHardwareAddressByOnvif(camera);
                         break;
-                    case PlugCameraHardwareIdType.Upnp:
+                    case PlugCameraHardwareIdType.GetDeviceInformation:
                         hardwareAddress = camera.Uuid;
                         break;
-                    case PlugCameraHardwareIdType.None:
+                    case PlugCameraHardwareIdType.Unknown:
                     default:
                         hardwareAddress = string.Empty;
                         break;
@@ -2157,7 +2190,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                 NetworkDiscoveryNoResultWarningToDisplay = false;
 
                 AlarmSystemVideoMode videoMode = m_InstallationDeviceWithUserParametersVideo.VideoMode;
-                IsVideoModeConfigured = (videoMode != AlarmSystemVideoMode.Undefined);
+                IsVideoModeConfigured = (videoMode != AlarmSystemVideoMode.Unconfigured);
                 InitializeModes(videoMode);
                 InitializeInstallationDeviceWithUserParametersVideoCameras();
                 

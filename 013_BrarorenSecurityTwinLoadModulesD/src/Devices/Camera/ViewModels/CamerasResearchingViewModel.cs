@@ -417,10 +417,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
         {
             switch (discoveryType)
             {
-                // Only these two discovery types fill the list. Any other DiscoveryType leaves
+                // Only the ONVIF camera discovery fills the list. Any other DiscoveryType leaves
                 // IsLoading unchanged, so the research button stays disabled.
-                case DiscoveryType.FetchZeroPointFourDiscoveryDevice:
-                case DiscoveryType.FetchOneDiscoveryDevice:
+                case DiscoveryType.ONVIF:
                     // On the UI thread.
                     ThreadingHelper.ExecuteOnUiThread(() => { IsLoading = false; });
                     // Each device is marshalled to the UI thread on its own, because the handler
@@ -452,7 +451,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                     {
                         // Catalog entries whose CGI type or resolution type converts to None are
                         // ignored. This is the point where unsupported models are filtered out.
-                        if (cgiType != PlugCameraCgiType.None && resolutionType != PlugCameraResolutionType.None)
+                        if (cgiType != PlugCameraCgiType.Unknown && resolutionType != PlugCameraResolutionType.Unknown)
                         {
                             // Dahua
                             if (generationType == PlugCameraGenerationType.Dahua)
@@ -533,9 +532,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             {
                 switch (ConvertValueAsEnum<PlugCameraGenerationType>(catalogCamera.GenerationType))
                 {
-                    case PlugCameraGenerationType.Sony:
+                    case PlugCameraGenerationType.SonySixthGen:
                     case PlugCameraGenerationType.Ipro:
-                    case PlugCameraGenerationType.Daitem:
+                    case PlugCameraGenerationType.BraleniaFirstGen:
                     case PlugCameraGenerationType.Dahua:
                         isCameraEnabled = true;
                         break;
@@ -578,7 +577,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             // When no installation data could be loaded, this counts as standard definition.
             if (m_InstallationDeviceWithUserParametersVideo != null)
             {
-                high = (m_InstallationDeviceWithUserParametersVideo.PlugCameraHighDefinition == AlarmSystemFunctionState.On);
+                high = (m_InstallationDeviceWithUserParametersVideo.PlugCameraHighDefinition == AlarmSystemFunctionState.Active);
             }
             return high;
         }
@@ -595,11 +594,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             {
                 switch (ConvertValueAsEnum<PlugCameraGenerationType>(catalogCamera.GenerationType))
                 {
-                    case PlugCameraGenerationType.Sony:
+                    case PlugCameraGenerationType.SonySixthGen:
                     case PlugCameraGenerationType.Ipro:
                         url = SONY_STILLIMAGEURL;
                         break;
-                    case PlugCameraGenerationType.Daitem:
+                    case PlugCameraGenerationType.BraleniaFirstGen:
                         // Daitem uses the VGA snapshot only when high definition is On, and
                         // otherwise the mobile snapshot. The inline comment in the handler gives
                         // these as 640x480 and 320x240.
@@ -643,7 +642,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             m_DiscoveryService.DiscoveryOver += OnDiscoveryFinished;
 
             // Launch discovery
-            m_DiscoveryService.LaunchDiscoveryOnvifSonyAndDaitemCameras();
+            m_DiscoveryService.LaunchDiscoveryOnvifSonyAndBraleniaCameras();
         }
 
         /// <summary>
@@ -740,7 +739,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             IsLoading = true;
             IsCamerasAssociationValid = true;
 
-            m_DiscoveryService.LaunchDiscoveryOnvifSonyAndDaitemCameras();
+            m_DiscoveryService.LaunchDiscoveryOnvifSonyAndBraleniaCameras();
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Command;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Input;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Command;
@@ -299,7 +298,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             // We check if the command and the alarm system exist
             if (m_CurrentAlarmSystem != null && m_Command != null)
             {
-                AccessCodesLengthIsVisible = m_Command.GetParameterVisibility(x => x.AccessCodesLength) != ParameterVisibility.None;
+                AccessCodesLengthIsVisible = m_Command.GetParameterVisibility(x => x.AccessCodesLength) != ParameterVisibility.NotVisible;
 
                 // We check if the access code length is visible
                 if (AccessCodesLengthIsVisible)
@@ -317,7 +316,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
                 // We create the master code access code view model
                 CreateAccessCodeParameterViewModel(
-                    AccessCodeTypes.MasterUserCode,
+                    AccessCodeTypes.Master,
                     connectedMode,
                     LocalizationStrings.MasterCode,
                     LocalizationStrings.MasterCodeDescription,
@@ -325,7 +324,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
                 // We create the installer access code view model
                 CreateAccessCodeParameterViewModel(
-                    AccessCodeTypes.InstallerUserCode,
+                    AccessCodeTypes.Installer,
                     connectedMode,
                     LocalizationStrings.InstallerCode,
                     LocalizationStrings.InstallerCodeDescription,
@@ -349,7 +348,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
                 // Read after the four connection codes are created. The service code view models
                 // built below receive it as their verification value.
-                m_MasterCode = m_ConnectionCodes[AccessCodeTypes.MasterUserCode].CodeEditor.CurrentValue;
+                m_MasterCode = m_ConnectionCodes[AccessCodeTypes.Master].CodeEditor.CurrentValue;
 
                 var serviceCodes = m_Command.GetServiceCodes();
 
@@ -522,10 +521,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             {
                 switch (genericCode.GetServiceCodeType())
                 {
-                    case AlarmSystemServiceCodeType.Handbadge:
+                    case AlarmSystemServiceCodeType.HandBadge:
                         result = new CommandHandBadgeParameterViewModel(title, description, genericCode, m_MasterCode, m_CodeLength, m_CurrentAlarmSystem, m_Command, m_Command.AccessCodesLengthMax(), functionKeys);
                         break;
-                    case AlarmSystemServiceCodeType.Proxybadge:
+                    case AlarmSystemServiceCodeType.ProxyBadge:
                         result = new CommandProxyBadgeParameterViewModel(title, description, genericCode, m_MasterCode, m_CodeLength, m_CurrentAlarmSystem, m_Command, m_Command.AccessCodesLengthMax(), functionKeys);
                         break;
 
@@ -565,32 +564,32 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                 bool visibility = true;
                 switch (functionKey)
                 {
-                    case NumberFunctionKeyExtended.NumberFunctionKey1:
+                    case NumberFunctionKeyExtended.Key1:
                         // This returns true when the key is hidden; the result is negated below. A
                         // value outside the eight listed keys keeps visibility true, so it is
                         // never offered.
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration1) == ParameterVisibility.None;
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration1) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.NumberFunctionKey2:
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration2) == ParameterVisibility.None;
+                    case NumberFunctionKeyExtended.Key2:
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration2) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.NumberFunctionKey3:
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration3) == ParameterVisibility.None;
+                    case NumberFunctionKeyExtended.Key3:
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration3) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.NumberFunctionKey4:
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration4) == ParameterVisibility.None;
+                    case NumberFunctionKeyExtended.Key4:
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration4) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.NumberFunctionKey5:
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration5) == ParameterVisibility.None;
+                    case NumberFunctionKeyExtended.Key5:
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration5) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.NumberFunctionKey6:
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration6) == ParameterVisibility.None;
+                    case NumberFunctionKeyExtended.Key6:
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration6) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.NumberFunctionKey7:
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration7) == ParameterVisibility.None;
+                    case NumberFunctionKeyExtended.Key7:
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration7) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.NumberFunctionKey8:
-                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration8) == ParameterVisibility.None;
+                    case NumberFunctionKeyExtended.Key8:
+                        visibility = m_Command.GetParameterVisibility(x => x.FunctionKeyConfiguration8) == ParameterVisibility.NotVisible;
                         break;
                 }
 
@@ -620,8 +619,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
                 switch (currentUserTypeConnection)
                 {
-                    case CommunicationUserType.User:
-                        if (accessCodeTypes == AccessCodeTypes.MasterUserCode)
+                    case CommunicationUserType.Master:
+                        if (accessCodeTypes == AccessCodeTypes.Master)
                         {
                             result = true;
                         }
@@ -629,14 +628,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                         break;
 
                     case CommunicationUserType.Installer:
-                        if (accessCodeTypes == AccessCodeTypes.InstallerUserCode)
+                        if (accessCodeTypes == AccessCodeTypes.Installer)
                         {
                             result = true;
                         }
 
                         break;
 
-                    case CommunicationUserType.VideoUser:
+                    case CommunicationUserType.MonitoringOperator:
                         if (accessCodeTypes == AccessCodeTypes.MonitoringOperator)
                         {
                             result = true;
@@ -754,7 +753,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     code.Value.CodeEditor.VerificationValue = m_Command.GetAccessCodeDefault(code.Key, newCodeLength);
                 }
 
-                var masterCode = m_ConnectionCodes[AccessCodeTypes.MasterUserCode].CodeEditor.CurrentValue;
+                var masterCode = m_ConnectionCodes[AccessCodeTypes.Master].CodeEditor.CurrentValue;
 
                 foreach (var serviceCode in ServicesCodes)
                 {
@@ -793,9 +792,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                         isServiceCodeSessionCreated = ((CommandServiceCodeParameterViewModel)serviceCode).IsServiceCodeSessionCreated;
                         break;
 
-                    case AlarmSystemServiceCodeType.Handbadge:
+                    case AlarmSystemServiceCodeType.HandBadge:
                         break;
-                    case AlarmSystemServiceCodeType.Proxybadge:
+                    case AlarmSystemServiceCodeType.ProxyBadge:
                         break;
                 }
 
@@ -902,11 +901,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
             switch (type)
             {
-                case AlarmSystemServiceCodeType.Handbadge:
+                case AlarmSystemServiceCodeType.HandBadge:
                     title = LocalizationStrings.ServiceCodesHandbadge;
                     description = LocalizationStrings.ServiceCodesHandbadgeDescription;
                     break;
-                case AlarmSystemServiceCodeType.Proxybadge:
+                case AlarmSystemServiceCodeType.ProxyBadge:
                     title = LocalizationStrings.ServiceCodesProxybadge;
                     description = LocalizationStrings.ServiceCodesProxybadgeDescription;
                     break;
@@ -978,7 +977,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         {
             // Nothing happens unless the dialog returns OK and at least one device is checked. The
             // user then confirms once more.
-            if (result == CustomDialogResult.OK && m_TransferAccessCodesSelectionViewModel != null && m_TransferAccessCodesSelectionViewModel.DevicesFound != null)
+            if (result == CustomDialogResult.Ok && m_TransferAccessCodesSelectionViewModel != null && m_TransferAccessCodesSelectionViewModel.DevicesFound != null)
             {
                 var isAnyDeviceSelected = m_TransferAccessCodesSelectionViewModel.DevicesFound.Any(x => x.IsChecked);
 
@@ -1211,7 +1210,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     // - with activation state at zero
                     // - and who is not hand or proxy badge
                     var items = ServicesCodes
-                        .Where(x => (x.GenericCodeType == AlarmSystemServiceCodeType.None && x.ActivationState != 0) || x.GenericCodeType == AlarmSystemServiceCodeType.Handbadge || x.GenericCodeType == AlarmSystemServiceCodeType.Proxybadge)
+                        .Where(x => (x.GenericCodeType == AlarmSystemServiceCodeType.None && x.ActivationState != 0) || x.GenericCodeType == AlarmSystemServiceCodeType.HandBadge || x.GenericCodeType == AlarmSystemServiceCodeType.ProxyBadge)
                         .ToList();
                     // Only this property is replaced. The editors removed from it are still
                     // subscribed, and Cleanup no longer reaches them.
@@ -1269,12 +1268,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             UpdateDefaultsLabels(m_CodeLengthViewModel, LocalizationStrings.CodeLength, LocalizationStrings.CodeLengthDescription);
             // Codes are looked up with TryGetValue because the dictionary is empty when Initialize
             // ran without a command or an alarm system.
-            if (m_ConnectionCodes.TryGetValue(AccessCodeTypes.MasterUserCode, out var code))
+            if (m_ConnectionCodes.TryGetValue(AccessCodeTypes.Master, out var code))
             {
                 UpdateDefaultsLabels(code, LocalizationStrings.MasterCode, LocalizationStrings.MasterCodeDescription);
             }
 
-            if (m_ConnectionCodes.TryGetValue(AccessCodeTypes.InstallerUserCode, out code))
+            if (m_ConnectionCodes.TryGetValue(AccessCodeTypes.Installer, out code))
             {
                 UpdateDefaultsLabels(code, LocalizationStrings.InstallerCode, LocalizationStrings.InstallerCodeDescription);
             }
@@ -1314,7 +1313,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                 CheckIsDefaultAccessCodes();
 
                 // We check if master code is changed
-                var isMasterCodeChanged = source == m_ConnectionCodes[AccessCodeTypes.MasterUserCode];
+                var isMasterCodeChanged = source == m_ConnectionCodes[AccessCodeTypes.Master];
 
                 m_ConnectionCodes.ToList().ForEach(x =>
                 {

@@ -356,7 +356,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         {
             IsAccessTypeCoded = m_CommandFunctionKeyConfiguration.AccessType == AlarmSystemFunctionKeyAccessType.Coded;
             IsAccessTypeDirect = m_CommandFunctionKeyConfiguration.AccessType == AlarmSystemFunctionKeyAccessType.Direct;
-            IsAccessTypeRelay = m_CommandFunctionKeyConfiguration.Function == CommandFunctionKey.AccessWithKeypad || m_CommandFunctionKeyConfiguration.Function == CommandFunctionKey.AccessWithKeypadAndIdBadge;
+            IsAccessTypeRelay = m_CommandFunctionKeyConfiguration.Function == CommandFunctionKey.KeyboardRelay1 || m_CommandFunctionKeyConfiguration.Function == CommandFunctionKey.KeyboardRelay2;
         }
 
         /// <summary>
@@ -407,36 +407,36 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         private bool IsCommandFunctionOldOrInactive(string function)
         {
             if (function == CommandFunctionKey.Inactive.ToString() ||
-                function == CommandFunctionKey.AccessCodeThenKeyPlus10.ToString() ||
-                function == CommandFunctionKey.AccessCodeThenKeyPlus20.ToString() ||
-                function == CommandFunctionKey.AccessCodeThenKeyPlus30.ToString() ||
-                function == CommandFunctionKey.AccessCodeThenKeyPlus40.ToString() ||
-                function == CommandFunctionKey.AccessCodeThenKeyPlus50.ToString() ||
-                function == CommandFunctionKey.AccessCodeThenKeyPlus60.ToString() ||
-                function == CommandFunctionKey.AccessCodeThenKeyPlus70.ToString() ||
-                function == CommandFunctionKey.AccessCodePlusKey.ToString() ||
-                function == CommandFunctionKey.BadgePlusAccessCode.ToString() ||
-                function == CommandFunctionKey.BadgePlusAccessCodePlus10.ToString() ||
-                function == CommandFunctionKey.BadgePlusAccessCodePlus20.ToString() ||
-                function == CommandFunctionKey.BadgePlusAccessCodePlus30.ToString() ||
-                function == CommandFunctionKey.BadgePlusAccessCodePlus40.ToString() ||
-                function == CommandFunctionKey.BadgePlusAccessCodePlus50.ToString() ||
-                function == CommandFunctionKey.BadgePlusAccessCodePlus60.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCode.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus10.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus20.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus30.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus40.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus50.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus60.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus70.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus80.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus90.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus109.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus119.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus129.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus139.ToString() ||
-                function == CommandFunctionKey.BadgeAndAccessCodePlus149.ToString())
+                function == CommandFunctionKey.OldStopZone1.ToString() ||
+                function == CommandFunctionKey.OldStopZone2.ToString() ||
+                function == CommandFunctionKey.OldStopZone12.ToString() ||
+                function == CommandFunctionKey.OldStopZone3.ToString() ||
+                function == CommandFunctionKey.OldStopZone13.ToString() ||
+                function == CommandFunctionKey.OldStopZone23.ToString() ||
+                function == CommandFunctionKey.OldStopZone123.ToString() ||
+                function == CommandFunctionKey.OldStopZone4.ToString() ||
+                function == CommandFunctionKey.OldStopZone14.ToString() ||
+                function == CommandFunctionKey.OldStopZone24.ToString() ||
+                function == CommandFunctionKey.OldStopZone124.ToString() ||
+                function == CommandFunctionKey.OldStopZone34.ToString() ||
+                function == CommandFunctionKey.OldStopZone134.ToString() ||
+                function == CommandFunctionKey.OldStopZone234.ToString() ||
+                function == CommandFunctionKey.OldStopZone1234.ToString() ||
+                function == CommandFunctionKey.OldRunZone1.ToString() ||
+                function == CommandFunctionKey.OldRunZone2.ToString() ||
+                function == CommandFunctionKey.OldRunZone12.ToString() ||
+                function == CommandFunctionKey.OldRunZone3.ToString() ||
+                function == CommandFunctionKey.OldRunZone13.ToString() ||
+                function == CommandFunctionKey.OldRunZone23.ToString() ||
+                function == CommandFunctionKey.OldRunZone123.ToString() ||
+                function == CommandFunctionKey.OldRunZone4.ToString() ||
+                function == CommandFunctionKey.OldRunZone14.ToString() ||
+                function == CommandFunctionKey.OldRunZone24.ToString() ||
+                function == CommandFunctionKey.OldRunZone124.ToString() ||
+                function == CommandFunctionKey.OldRunZone34.ToString() ||
+                function == CommandFunctionKey.OldRunZone134.ToString() ||
+                function == CommandFunctionKey.OldRunZone234.ToString() ||
+                function == CommandFunctionKey.OldRunZone1234.ToString())
             {
                 return true;
             }
@@ -447,8 +447,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         private bool IsCommandHiddenForDevice(string function)
         {
             //Hide the keypad access commands for other devices except gate extended.
-            if (function == CommandFunctionKey.AccessWithKeypad.ToString() ||
-                function == CommandFunctionKey.AccessWithKeypadAndIdBadge.ToString())
+            if (function == CommandFunctionKey.KeyboardRelay1.ToString() ||
+                function == CommandFunctionKey.KeyboardRelay2.ToString())
             {
                 //For others device hide it.
                 if (!m_IsGateExtendedDisplay)
@@ -638,8 +638,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             // value, plus the two keypad access commands, are the ones that allow a choice of
             // access type.
             bool isOdd = (int)selectedCommand % 2 == 0;
-            bool isAccessWithKeypad = (int)selectedCommand == (int)CommandFunctionKey.AccessWithKeypad;
-            bool isAccessWithKeypadAndIdBadge = (int)selectedCommand == (int)CommandFunctionKey.AccessWithKeypadAndIdBadge;
+            bool isAccessWithKeypad = (int)selectedCommand == (int)CommandFunctionKey.KeyboardRelay1;
+            bool isAccessWithKeypadAndIdBadge = (int)selectedCommand == (int)CommandFunctionKey.KeyboardRelay2;
 
             // Inactive is excluded even if its value is even, so an inactive key is always locked
             // to coded access.
@@ -658,7 +658,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
             // The relay option only applies to the two keypad access commands, so this is
             // recomputed on every command change.
-            IsAccessTypeRelay = (int)selectedCommand == (int)CommandFunctionKey.AccessWithKeypad || (int)selectedCommand == (int)CommandFunctionKey.AccessWithKeypadAndIdBadge;
+            IsAccessTypeRelay = (int)selectedCommand == (int)CommandFunctionKey.KeyboardRelay1 || (int)selectedCommand == (int)CommandFunctionKey.KeyboardRelay2;
         }
 
         private void UpdateGroupAssociationState()
@@ -666,7 +666,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             CommandFunctionKey selectedCommand = (CommandFunctionKey)Enum.Parse(typeof(CommandFunctionKey), Commands[SelectedIndexCommand]);
             // Only alarm and fire zone commands use group association, and they require at least
             // one group checked.
-            if (selectedCommand == CommandFunctionKey.AlarmZone || selectedCommand == CommandFunctionKey.FireZone)
+            if (selectedCommand == CommandFunctionKey.ZoneOn || selectedCommand == CommandFunctionKey.ZoneOff)
             {
                 Groups.LeastOne = true;
                 Groups.Groups.ToList().ForEach(x => x.IsEnabled = true);

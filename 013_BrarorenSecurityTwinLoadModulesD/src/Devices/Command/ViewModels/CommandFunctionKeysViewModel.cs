@@ -1,19 +1,12 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Command;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.ItemList.Item.CommandFunctionKey;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.ItemList.Item.Relay;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Access;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Command;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Zone;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Settings;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
-using Braroren.Security.TwinLoad.Infrastructure.Views;
-using Braroren.Security.TwinLoad.Infrastructure.Views.View;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
 using Microsoft.Practices.Prism.Commands;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
@@ -163,14 +156,14 @@ public class CommandFunctionKeysViewModel : CommonDeviceViewModel
             // Hidden.
             bool isConnectionMode = CheckIfIsConnectedMode() && m_Command.Loaded,
                  isGateExtendedDisplay = m_Command.IsGateExtendedDisplay,
-                 isKey1ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key01),
-                 isKey2ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key02),
-                 isKey3ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key03),
-                 isKey4ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key04),
-                 isKey5ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key05),
-                 isKey6ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key06),
-                 isKey7ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key07),
-                 isKey8ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key08);
+                 isKey1ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key1),
+                 isKey2ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key2),
+                 isKey3ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key3),
+                 isKey4ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key4),
+                 isKey5ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key5),
+                 isKey6ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key6),
+                 isKey7ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key7),
+                 isKey8ParameterLocked = !GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key8);
 
             Key1 = InstantiateParameter(
                 string.Empty,
@@ -497,7 +490,7 @@ public class CommandFunctionKeysViewModel : CommonDeviceViewModel
         if (key is CommandFunctionKeyParameterViewModel functionKey)
         {
             function = new CommandFunctionKeyConfiguration(
-                functionKey.IsAccessTypeCoded ? AlarmSystemFunctionKeyAccessType.Coded : AlarmSystemFunctionKeyAccessType.FunctionKey,
+                functionKey.IsAccessTypeCoded ? AlarmSystemFunctionKeyAccessType.Coded : AlarmSystemFunctionKeyAccessType.Direct,
                 functionKey.SelectedItemCommand, functionKey.SelectedItemRelay, ConvertCheckItemsToBinaryZoneContainer(functionKey.Groups.Groups));
         }
         return function;
@@ -516,45 +509,45 @@ public class CommandFunctionKeysViewModel : CommonDeviceViewModel
             bool isfunctionKeyCommandConfigurationHidden = true;
             switch (functionKey)
             {
-                case NumberFunctionKeyExtended.Key01:
+                case NumberFunctionKeyExtended.Key1:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration1) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
-                case NumberFunctionKeyExtended.Key02:
+                case NumberFunctionKeyExtended.Key2:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration2) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
-                case NumberFunctionKeyExtended.Key03:
+                case NumberFunctionKeyExtended.Key3:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration3) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
-                case NumberFunctionKeyExtended.Key04:
+                case NumberFunctionKeyExtended.Key4:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration4) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
-                case NumberFunctionKeyExtended.Key05:
+                case NumberFunctionKeyExtended.Key5:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration5) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
-                case NumberFunctionKeyExtended.Key06:
+                case NumberFunctionKeyExtended.Key6:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration6) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
-                case NumberFunctionKeyExtended.Key07:
+                case NumberFunctionKeyExtended.Key7:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration7) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
-                case NumberFunctionKeyExtended.Key08:
+                case NumberFunctionKeyExtended.Key8:
                     isfunctionKeyCommandConfigurationHidden =
                         m_Command.GetParameterVisibility<CommandFunctionKeyConfiguration>(x => x.FunctionKeyConfiguration8) ==
-                        ParameterVisibility.Hidden;
+                        ParameterVisibility.NotVisible;
                     break;
             }
             isfunctionKeyCommandConfigurationVisible = !isfunctionKeyCommandConfigurationHidden;

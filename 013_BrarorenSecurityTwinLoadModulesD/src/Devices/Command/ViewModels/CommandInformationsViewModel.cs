@@ -401,12 +401,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         {
             // Both inhibition commands only publish a request carrying the device number and
             // index; IsInhibited is refreshed only when SetCommandProperties runs again.
-            EventAggregator.GetEvent<DeviceRequestInhibitionEvent>().Publish(new SendInhibitionCommandEventArgs(Business.Services.ServicesContract.Enumeration.TypeDevice.COMMAND, m_Command.DeviceNumber, m_Command.DeviceIndex, false));
+            EventAggregator.GetEvent<DeviceRequestInhibitionEvent>().Publish(new SendInhibitionCommandEventArgs(Business.Services.ServicesContract.Enumeration.TypeDevice.Command, m_Command.DeviceNumber, m_Command.DeviceIndex, false));
         }
 
         private void OnInhibitionCommand()
         {
-            EventAggregator.GetEvent<DeviceRequestInhibitionEvent>().Publish(new SendInhibitionCommandEventArgs(Business.Services.ServicesContract.Enumeration.TypeDevice.COMMAND, m_Command.DeviceNumber, m_Command.DeviceIndex, true));
+            EventAggregator.GetEvent<DeviceRequestInhibitionEvent>().Publish(new SendInhibitionCommandEventArgs(Business.Services.ServicesContract.Enumeration.TypeDevice.Command, m_Command.DeviceNumber, m_Command.DeviceIndex, true));
         }
 
         private void SetConnectionMode()
@@ -459,15 +459,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
                 // Export is allowed offline, or online for expert and installer users;
                 // CommandDevice000Bo is always excluded.
-                IsExportConfigurationEnabled = (m_ConnectionService.Type != Business.Services.ServicesContract.Enumeration.CommunicationType.NONE && (m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.EXPERT || m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.INSTALLER)
-                                               || m_ConnectionService.Type == Business.Services.ServicesContract.Enumeration.CommunicationType.NONE) && !(m_Command is CommandDevice000Bo);
+                IsExportConfigurationEnabled = (m_ConnectionService.Type != Business.Services.ServicesContract.Enumeration.CommunicationType.None && (m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.Administrator || m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.Installer)
+                                               || m_ConnectionService.Type == Business.Services.ServicesContract.Enumeration.CommunicationType.None) && !(m_Command is CommandDevice000Bo);
 
                 // Import needs an expert or installer user on a COM or TCP link and a loaded
                 // command; CommandDevice000Bo is excluded here too.
-                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.EXPERT
-                     || m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.INSTALLER)
-                    && (m_ConnectionService.Type == Business.Services.ServicesContract.Enumeration.CommunicationType.COM
-                     || m_ConnectionService.Type == Business.Services.ServicesContract.Enumeration.CommunicationType.TCP) && m_Command.Loaded && !(m_Command is CommandDevice000Bo);
+                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.Administrator
+                     || m_ConnectionService.UserTypeConnected == Business.Services.ServicesContract.Enumeration.CommunicationUserType.Installer)
+                    && (m_ConnectionService.Type == Business.Services.ServicesContract.Enumeration.CommunicationType.Dongle
+                     || m_ConnectionService.Type == Business.Services.ServicesContract.Enumeration.CommunicationType.WebService) && m_Command.Loaded && !(m_Command is CommandDevice000Bo);
             }
         }
 
@@ -578,7 +578,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
         private void GoToAssociatedDetector()
         {
-            EventAggregator.GetEvent<DeviceNavigationRequestEvent>().Publish(Tuple.Create((int)Business.Services.ServicesContract.Enumeration.TypeDevice.DETECTOR, m_AssociatedDetectorAddressInova));
+            EventAggregator.GetEvent<DeviceNavigationRequestEvent>().Publish(Tuple.Create((int)TreeViewNodeCategory.Detector, m_AssociatedDetectorAddressInova));
         }
 
         private void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
@@ -595,7 +595,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         {
             // After a new installation or an update read from the device, the edited flag follows
             // the command's own flag.
-            if (installationAction == InstallationAction.OnNew || installationAction == InstallationAction.OnUpdateFromDevice)
+            if (installationAction == InstallationAction.New || installationAction == InstallationAction.OnUpdateFromDevice)
             {
                 m_IsEdited = m_Command.IsEdited;
             }

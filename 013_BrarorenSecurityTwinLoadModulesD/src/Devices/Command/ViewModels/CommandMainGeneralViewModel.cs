@@ -97,7 +97,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                 // Each parameter follows the same pattern: skip it when the device marks it
                 // Invisible, otherwise create its editor and append it. The order of these blocks
                 // is the order the editors appear in Parameters.
-                if (m_Command.GetParameterVisibility(x => x.Backlight) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.Backlight) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommandBacklight;
                     description = LocalizationStrings.CommandBacklightDescription;
@@ -105,7 +105,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_BacklightViewModel);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.SoundIndicationLevel) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.SoundIndicationLevel) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SoundIndicationLevel;
                     description = LocalizationStrings.SoundIndicationLevelDescriptionOne;
@@ -115,7 +115,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_SoundIndicationLevelViewModel);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.LEDFunction) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.LEDFunction) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommandLEDFunction;
                     description = LocalizationStrings.CommandLEDFunctionDescription;
@@ -123,7 +123,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_LEDFunctionViewModel);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.VocalLanguage) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.VocalLanguage) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VocaleLanguage;
                     description = LocalizationStrings.VocaleLanguageDescription;
@@ -131,7 +131,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_VocaleLanguage);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.KeyboardGroupAssociation) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.KeyboardGroupAssociation) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommandKeyboardGroupAssociation;
                     description = LocalizationStrings.CommandKeyboardGroupAssociationDescription;
@@ -145,7 +145,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_KeyboardGroupAssociationViewModel);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.WarningFunction) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.WarningFunction) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommandWarningFunction;
                     description = LocalizationStrings.CommandWarningFunctionDescription;
@@ -153,7 +153,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_WarningFunctionViewModel);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.EnvelopeNumber) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.EnvelopeNumber) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.EnvelopeNumber;
                     description = LocalizationStrings.CommandEnvelopeNumberDescription;
@@ -161,7 +161,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_EnvelopeNumber);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.MessageOrWarningFunctionActivation) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.MessageOrWarningFunctionActivation) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommandMessageOrWarningFunctionActivation;
                     description = LocalizationStrings.CommandMessageOrWarningFunctionActivationDescription;
@@ -170,7 +170,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_MessageOrWarningFunctionActivationViewModel);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.OldRangeCompatibility) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.OldRangeCompatibility) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommandOldRangeCompatibility;
                     description = LocalizationStrings.CommandOldRangeCompatibilityDescription;
@@ -178,7 +178,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_OldRangeCompatibilityViewModel);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.PartiallyActiveZones1) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.PartiallyActiveZones1) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ActivesAreasInPartialRun1;
                     description = LocalizationStrings.ActivesAreasInPartialRun1Description;
@@ -190,7 +190,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_PartialActiveArea1);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.PartiallyActiveZones2) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.PartiallyActiveZones2) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ActivesAreasInPartialRun2;
                     description = LocalizationStrings.ActivesAreasInPartialRun2Description;
@@ -202,7 +202,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_PartialActiveArea2);
                 }
 
-                if (m_Command.GetParameterVisibility(x => x.FrostProtectionFunction) != ParameterVisibility.Invisible)
+                if (m_Command.GetParameterVisibility(x => x.FrostProtectionFunction) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CommandFrostProtectionFunction;
                     description = LocalizationStrings.CommandFrostProtectionFunctionDescription;
@@ -244,7 +244,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                 string title, description;
                 // The visibility check is made on the x900 object, because these members are not
                 // on the base keypad type.
-                if (command.GetParameterVisibility(x => x.BacklightOnIrDetection) != ParameterVisibility.Invisible)
+                if (command.GetParameterVisibility(x => x.BacklightOnIrDetection) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BacklightOnIrDetection;
                     description = LocalizationStrings.BacklightOnIrDetectionDescription;
@@ -252,7 +252,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     Parameters.Add(m_BacklightOnIrDetectionViewModel);
                 }
 
-                if (command.GetParameterVisibility(x => x.NormalModeVocaleLanguageActivation) != ParameterVisibility.Invisible)
+                if (command.GetParameterVisibility(x => x.NormalModeVocaleLanguageActivation) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.NormalModeVocaleLanguageActivation;
                     description = LocalizationStrings.NormalModeVocaleLanguageActivationDescription;

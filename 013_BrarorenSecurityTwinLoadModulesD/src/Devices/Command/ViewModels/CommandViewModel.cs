@@ -18,7 +18,6 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
     using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
     using Braroren.Security.TwinLoad.Core.ViewModels.Common;
-    using Braroren.Security.TwinLoad.Infrastructure.BusinessObject;
     using Braroren.Security.TwinLoad.Infrastructure.Delegates;
     using Braroren.Security.TwinLoad.Infrastructure.Enums;
     using Braroren.Security.TwinLoad.Infrastructure.EventArgs;
@@ -264,7 +263,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
             m_ConfigurationService = configurationService;
 
-            Loading = LoadingDevice.LoadDevice;
+            Loading = LoadingDevice.None;
             // Created once and only cleared afterwards, so bindings keep the same collection
             // instance.
             HandBadgeSummaryContexts = new ObservableCollection<HandBadgeSummaryViewModel>();
@@ -374,19 +373,19 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                     // not loaded 000 gives ReloadingNotCompleted.
                     if (m_CurrentCommand.Loaded && isNotCommand000)
                     {
-                        Loading = LoadingDevice.LoadInformationSend;
+                        Loading = LoadingDevice.Loaded;
                     }
                     else if (m_CurrentCommand.Loaded && isNotCommand000 == false)
                     {
-                        Loading = LoadingDevice.ReloadingCompleted;
+                        Loading = LoadingDevice.DeviceOldLoaded;
                     }
                     else if (m_CurrentCommand.Loaded == false && isNotCommand000)
                     {
-                        Loading = LoadingDevice.ErrorLoading;
+                        Loading = LoadingDevice.NotLoaded;
                     }
                     else if (m_CurrentCommand.Loaded == false && isNotCommand000 == false)
                     {
-                        Loading = LoadingDevice.ReloadingNotCompleted;
+                        Loading = LoadingDevice.DeviceOldNotLoaded;
                     }
 
                     DeviceName = m_CurrentCommand.Name;
@@ -409,14 +408,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                         // The function keys tab is shown if at least one of the eight key
                         // configurations is not NotVisible. Evaluation stops at the first visible
                         // key.
-                        CommandFunctionKeysIsVisible = GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey1, command601) ||
-                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey2, command601) ||
-                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey3, command601) ||
-                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey4, command601) ||
-                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey5, command601) ||
-                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey6, command601) ||
-                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey7, command601) ||
-                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.FunctionKey8, command601);
+                        CommandFunctionKeysIsVisible = GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key1, command601) ||
+                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key2, command601) ||
+                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key3, command601) ||
+                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key4, command601) ||
+                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key5, command601) ||
+                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key6, command601) ||
+                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key7, command601) ||
+                                                       GetIsFunctionKeyConfigurationVisible(NumberFunctionKeyExtended.Key8, command601);
 
                         // A printing pass does not publish the hand badge loaded event, so
                         // building a printout does not notify other listeners.
@@ -475,7 +474,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                 {
                     // The device exists but is not a keypad, or no alarm system is current, so the
                     // screen asks for a reload.
-                    Loading = LoadingDevice.ErrorNeedReload;
+                    Loading = LoadingDevice.Error;
                 }
             }
 
@@ -486,7 +485,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                 // Loading is replaced by NotLoaded only if it still holds the constructor's
                 // LoadDevice value. A more specific state set above, such as ErrorLoading, is
                 // kept.
-                if (Loading == LoadingDevice.LoadDevice)
+                if (Loading == LoadingDevice.None)
                 {
                     Loading = LoadingDevice.NotLoaded;
                 }
@@ -509,28 +508,28 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
                 switch (functionKey)
                 {
-                    case NumberFunctionKeyExtended.FunctionKey1:
+                    case NumberFunctionKeyExtended.Key1:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration1) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.FunctionKey2:
+                    case NumberFunctionKeyExtended.Key2:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration2) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.FunctionKey3:
+                    case NumberFunctionKeyExtended.Key3:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration3) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.FunctionKey4:
+                    case NumberFunctionKeyExtended.Key4:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration4) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.FunctionKey5:
+                    case NumberFunctionKeyExtended.Key5:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration5) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.FunctionKey6:
+                    case NumberFunctionKeyExtended.Key6:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration6) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.FunctionKey7:
+                    case NumberFunctionKeyExtended.Key7:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration7) == ParameterVisibility.NotVisible;
                         break;
-                    case NumberFunctionKeyExtended.FunctionKey8:
+                    case NumberFunctionKeyExtended.Key8:
                         isNotVisible = command.GetParameterVisibility(x => x.FunctionKeyConfiguration8) == ParameterVisibility.NotVisible;
                         break;
                 }

@@ -76,10 +76,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                         CommandMainGeneralView,
                         delegate
                         {
-                            // Settings parts yield null unless Loading is Read or Complete, so an
+                            // Settings parts yield null unless Loading is Loaded or DeviceOldLoaded, so an
                             // unread or partly loaded device prints nothing for them.
                             var vm = (DataContext as CommandViewModel);
-                            return (vm == null || (vm.Loading != LoadingDevice.Read && vm.Loading != LoadingDevice.Complete))
+                            return (vm == null || (vm.Loading != LoadingDevice.Loaded && vm.Loading != LoadingDevice.DeviceOldLoaded))
                                 ? null
                                 : (vm.CommandMainGeneral);
                         }
@@ -89,7 +89,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                         delegate
                         {
                             var vm = (DataContext as CommandViewModel);
-                            return (vm == null || (vm.Loading != LoadingDevice.Read && vm.Loading != LoadingDevice.Complete))
+                            return (vm == null || (vm.Loading != LoadingDevice.Loaded && vm.Loading != LoadingDevice.DeviceOldLoaded))
                                 ? null
                                 : (vm.CommandCodes);
                         }
@@ -99,7 +99,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                         delegate
                         {
                             var vm = (DataContext as CommandViewModel);
-                            return (vm == null || (vm.Loading != LoadingDevice.Read && vm.Loading != LoadingDevice.Complete))
+                            return (vm == null || (vm.Loading != LoadingDevice.Loaded && vm.Loading != LoadingDevice.DeviceOldLoaded))
                                 ? null
                                 : (vm.CommandFunctionKeys);
                         }

@@ -193,7 +193,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         {
             switch(result)
             {
-                case Infrastructure.Services.DialogService.CustomDialogResult.OK:
+                case Infrastructure.Services.DialogService.CustomDialogResult.Ok:
 
                     // The old value is kept before overwriting so the callback receives both
                     // codes.

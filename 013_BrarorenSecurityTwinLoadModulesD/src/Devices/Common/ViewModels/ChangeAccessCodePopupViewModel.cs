@@ -413,7 +413,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             // closes the dialog with OK.
             if (m_IsCodeModified == true)
             {
-                DialogService.CloseDialogByModuleViewModelId(UniqueId, Infrastructure.Services.DialogService.CustomDialogResult.OK);
+                DialogService.CloseDialogByModuleViewModelId(UniqueId, Infrastructure.Services.DialogService.CustomDialogResult.Ok);
             }
             else
             {

@@ -1,6 +1,5 @@
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using System;
-using Braroren.Security.TwinLoad.Core.Interfaces;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using System.ComponentModel;
 

@@ -6,7 +6,6 @@ using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Microsoft.Practices.Prism.Events;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
 using System.Collections.ObjectModel;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Interfaces;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Enumeration;
 using System.Globalization;
 

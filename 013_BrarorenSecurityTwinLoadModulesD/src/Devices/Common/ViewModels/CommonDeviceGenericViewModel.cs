@@ -1,5 +1,6 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Core.Services.Settings;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
@@ -217,9 +218,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             {
                 // Connected means a communication type is set and the link is either really or
                 // simulatedly connected; this gives the same result as CheckIfIsConnectedMode.
-                return m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None
+                return m_CommunicationService != null && m_CommunicationService.Type != Business.Services.ServicesContract.Enumeration.CommunicationType.None
                     && (m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connected
-                    || m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.ConnectedSimulated);
+                    || m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connected);
             }
         }
       
@@ -295,10 +296,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         {
             bool isConnectedMode = false;
 
-            if (m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None)
+            if (m_CommunicationService != null && m_CommunicationService.Type != Business.Services.ServicesContract.Enumeration.CommunicationType.None)
             {
                 if (m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connected
-                    || m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.ConnectedSimulated)
+                    || m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connected)
                 {
                     isConnectedMode = true;
                 }
@@ -443,11 +444,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         {
             switch (result)
             {
-                case CustomDialogResult.Valid:
+                case CustomDialogResult.Yes:
                     Save();
                     break;
                 case CustomDialogResult.Cancel:
-                // Any result other than Valid, including a dialog that was closed, discards the
+                // Any result other than Yes, including a dialog that was closed, discards the
                 // edits.
                 default:
                     Cancel();

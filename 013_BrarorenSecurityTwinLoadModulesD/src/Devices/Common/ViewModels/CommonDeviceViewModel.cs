@@ -10,6 +10,7 @@ using Braroren.Security.TwinLoad.Infrastructure.Events;
 using Braroren.Security.TwinLoad.Localization;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;
+using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -364,7 +365,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             if (m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None)
             {
                 if (m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connected
-                    || m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.ConnectedSimulated)
+                    || m_CommunicationService.State == Business.Services.ServicesContract.Enumeration.CommunicationState.Connected)
                 {
                     isConnectedMode = true;
                 }

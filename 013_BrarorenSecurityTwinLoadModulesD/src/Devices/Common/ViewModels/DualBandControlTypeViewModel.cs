@@ -61,20 +61,20 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             {
                 case 0:
                     {
-                        this.m_SelectedState = DualBandControlType.SingleBand;
+                        this.m_SelectedState = DualBandControlType.SingleBandControl;
                         break;
                     }
 
                 case 1:
                     {
-                        this.m_SelectedState = DualBandControlType.DualBand;
+                        this.m_SelectedState = DualBandControlType.DualBandControl;
                         break;
                     }
 
                 // An out of range index, including -1, maps to SingleBand.
                 default:
                     {
-                        this.m_SelectedState = DualBandControlType.SingleBand;
+                        this.m_SelectedState = DualBandControlType.SingleBandControl;
                         break;
                     }
             }
@@ -101,13 +101,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         {
             switch (this.m_SelectedState)
             {
-                case DualBandControlType.SingleBand:
+                case DualBandControlType.SingleBandControl:
                     {
                         this.SelectedIndex = 0;
                         break;
                     }
 
-                case DualBandControlType.DualBand:
+                case DualBandControlType.DualBandControl:
                     {
                         this.SelectedIndex = 1;
                         break;

@@ -76,13 +76,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
 
                 case 1:
                 {
-                    this.m_SelectedState = AlarmSystemFunctionStateExtended.TriggeringAlways;
+                    this.m_SelectedState = AlarmSystemFunctionStateExtended.ActiveAlways;
                     break;
                 }
 
                 case 2:
                 {
-                    this.m_SelectedState = AlarmSystemFunctionStateExtended.TriggeringIfArmed;
+                    this.m_SelectedState = AlarmSystemFunctionStateExtended.ActiveArmed;
                     break;
                 }
 
@@ -125,13 +125,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
                     break;
                 }
 
-                case AlarmSystemFunctionStateExtended.TriggeringAlways:
+                case AlarmSystemFunctionStateExtended.ActiveAlways:
                 {
                     this.SelectedIndex = 1;
                     break;
                 }
 
-                case AlarmSystemFunctionStateExtended.TriggeringIfArmed:
+                case AlarmSystemFunctionStateExtended.ActiveArmed:
                 {
                     this.SelectedIndex = 2;
                     break;

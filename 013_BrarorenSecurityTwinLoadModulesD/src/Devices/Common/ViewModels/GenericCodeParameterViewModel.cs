@@ -8,7 +8,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Codes;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
@@ -372,7 +371,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             // Choices are the raw enum names. ActivationState is then used as an index into this
             // list.
             Enum.GetNames(typeof(AlarmSystemFunctionState)).ToList().ForEach(x => ActivationStateChoices.Add(x));
-            ActivationState = GenericCode.Activated ? ACTIF_ACTIVATION_STATE_ID : (int)AlarmSystemFunctionState.Disabled;
+            ActivationState = GenericCode.Activated ? ACTIF_ACTIVATION_STATE_ID : (int)AlarmSystemFunctionState.Inactive;
         }
 
         #endregion
@@ -485,7 +484,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             // every group and function key. Editing an existing code changes none of these.
             if (string.IsNullOrEmpty(lastValue) && !string.IsNullOrEmpty(newValue))
             {
-                ActivationState = (int)AlarmSystemFunctionState.Enabled;
+                ActivationState = (int)AlarmSystemFunctionState.Active;
                 m_AccessibleGroupsCollection.ToList().ForEach(x => x.IsChecked = true);
                 m_FirstFunctionKeysCollection.ToList().ForEach(x => x.IsChecked = true);
             }

@@ -1,4 +1,3 @@
-using Braroren.Security.TwinLoad.Helpers.Extensions;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Validators;
 
 

@@ -372,7 +372,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
                 {
                     if (index == 1)
                     {
-                        sb.Append(guide.ToUpperFirst());
+                        sb.Append(StringHelper.ToUpperFirst(guide));
                     }
                     else
                     {

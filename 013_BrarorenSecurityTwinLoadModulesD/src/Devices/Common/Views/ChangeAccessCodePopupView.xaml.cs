@@ -1,4 +1,6 @@
 using Braroren.Security.TwinLoad.Core.Views;
+using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
+using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
 
@@ -72,6 +74,36 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         {
             // Marking the event handled drops the typed text, so non-digits never reach the boxes.
             e.Handled = !IsTextAllowed(e.Text);
+        }
+
+        /// <summary>
+        /// PasswordBox.Password cannot be bound: each box hands its text to the view model.
+        /// </summary>
+        private void OnLastValueChanged(object sender, RoutedEventArgs e)
+        {
+            ChangeAccessCodePopupViewModel viewModel = DataContext as ChangeAccessCodePopupViewModel;
+            if (viewModel != null)
+            {
+                viewModel.LastValue = ((PasswordBox)sender).Password;
+            }
+        }
+
+        private void OnNewPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ChangeAccessCodePopupViewModel viewModel = DataContext as ChangeAccessCodePopupViewModel;
+            if (viewModel != null)
+            {
+                viewModel.NewPassword = ((PasswordBox)sender).Password;
+            }
+        }
+
+        private void OnNewPasswordConfirmationChanged(object sender, RoutedEventArgs e)
+        {
+            ChangeAccessCodePopupViewModel viewModel = DataContext as ChangeAccessCodePopupViewModel;
+            if (viewModel != null)
+            {
+                viewModel.NewPasswordConfirmation = ((PasswordBox)sender).Password;
+            }
         }
 
         /// <summary>

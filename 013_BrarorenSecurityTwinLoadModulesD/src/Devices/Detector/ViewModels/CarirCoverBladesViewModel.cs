@@ -379,7 +379,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         private void OnClose()
         {
             // set dialog result and close
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.ClosedOnUserRequest);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Close);
         }
 
         #endregion // Private/Protected methods

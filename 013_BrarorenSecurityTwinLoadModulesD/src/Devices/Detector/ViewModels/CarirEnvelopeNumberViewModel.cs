@@ -27,11 +27,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = CarirEnvelopeNumber.CarirEnvelopeIntrusion; break;
-                case 1: m_SelectedState = CarirEnvelopeNumber.CarirEnvelopePreAlarm; break;
-                case 2: m_SelectedState = CarirEnvelopeNumber.CarirEnvelopeDissuasion; break;
-                case 3: m_SelectedState = CarirEnvelopeNumber.CarirEnvelopeWarningAlarm; break;
-                default: m_SelectedState = CarirEnvelopeNumber.CarirEnvelopeIntrusion; break;
+                case 0: m_SelectedState = CarirEnvelopeNumber.Intrusion; break;
+                case 1: m_SelectedState = CarirEnvelopeNumber.Prealarm; break;
+                case 2: m_SelectedState = CarirEnvelopeNumber.Dissuasion; break;
+                case 3: m_SelectedState = CarirEnvelopeNumber.Warning; break;
+                default: m_SelectedState = CarirEnvelopeNumber.Intrusion; break;
             }
         }
 
@@ -57,10 +57,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case CarirEnvelopeNumber.CarirEnvelopeIntrusion: SelectedIndex = 0; break;
-                case CarirEnvelopeNumber.CarirEnvelopePreAlarm: SelectedIndex = 1; break;
-                case CarirEnvelopeNumber.CarirEnvelopeDissuasion: SelectedIndex = 2; break;
-                case CarirEnvelopeNumber.CarirEnvelopeWarningAlarm: SelectedIndex = 3; break;
+                case CarirEnvelopeNumber.Intrusion: SelectedIndex = 0; break;
+                case CarirEnvelopeNumber.Prealarm: SelectedIndex = 1; break;
+                case CarirEnvelopeNumber.Dissuasion: SelectedIndex = 2; break;
+                case CarirEnvelopeNumber.Warning: SelectedIndex = 3; break;
                 default: SelectedIndex = 0; break;
             }
         }

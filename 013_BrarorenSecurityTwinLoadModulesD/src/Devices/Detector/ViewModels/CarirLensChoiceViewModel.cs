@@ -7,7 +7,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Views.Detector;
 using Microsoft.Practices.Prism.Commands;
 using Braroren.Security.TwinLoad.Localization;
 
@@ -230,27 +229,27 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                 case 0:
                     {
-                        m_SelectedState = CarirLensChoice.LongRange;
+                        m_SelectedState = CarirLensChoice.FifteenMeters;
                         break;
                     }
                 case 1:
                     {
-                        m_SelectedState = CarirLensChoice.MediumRange;
+                        m_SelectedState = CarirLensChoice.EightMeters;
                         break;
                     }
                 case 2:
                     {
-                        m_SelectedState = CarirLensChoice.MediumLongRange;
+                        m_SelectedState = CarirLensChoice.TwelveMeters;
                         break;
                     }
                 case 3:
                     {
-                        m_SelectedState = CarirLensChoice.ShortRange;
+                        m_SelectedState = CarirLensChoice.FourMeters;
                         break;
                     }
                 default:
                     {
-                        m_SelectedState = CarirLensChoice.LongRange;
+                        m_SelectedState = CarirLensChoice.FifteenMeters;
                         break;
                     }
             }
@@ -281,24 +280,24 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             // Inverse of SetSelectedEnum; the two switches must stay in step.
             switch (m_SelectedState)
             {
-                case CarirLensChoice.LongRange:
+                case CarirLensChoice.FifteenMeters:
                     {
                         // When the index is already 0, for example on first construction, the
                         // setter does nothing and no ValueChanged is raised.
                         SelectedIndex = 0;
                         break;
                     }
-                case CarirLensChoice.MediumRange:
+                case CarirLensChoice.EightMeters:
                     {
                         SelectedIndex = 1;
                         break;
                     }
-                case CarirLensChoice.MediumLongRange:
+                case CarirLensChoice.TwelveMeters:
                     {
                         SelectedIndex = 2;
                         break;
                     }
-                case CarirLensChoice.ShortRange:
+                case CarirLensChoice.FourMeters:
                     {
                         SelectedIndex = 3;
                         break;

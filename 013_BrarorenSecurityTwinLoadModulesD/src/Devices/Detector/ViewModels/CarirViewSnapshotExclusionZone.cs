@@ -201,16 +201,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                 switch (ExclusionZone)
                 {
-                    case DetectorExclusionZone.EP1:
+                    case DetectorExclusionZone.ExclusionZone1:
                         return m_ColorExclusionZone1;
 
-                    case DetectorExclusionZone.EP2:
+                    case DetectorExclusionZone.ExclusionZone2:
                         return m_ColorExclusionZone2;
 
-                    case DetectorExclusionZone.EP3:
+                    case DetectorExclusionZone.ExclusionZone3:
                         return m_ColorExclusionZone3;
 
-                    case DetectorExclusionZone.EP4:
+                    case DetectorExclusionZone.ExclusionZone4:
                         return m_ColorExclusionZone4;
 
                     default:
@@ -225,16 +225,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                 switch (ExclusionZone)
                 {
-                    case DetectorExclusionZone.EP1:
+                    case DetectorExclusionZone.ExclusionZone1:
                         return m_ColorFillExclusionZone1;
 
-                    case DetectorExclusionZone.EP2:
+                    case DetectorExclusionZone.ExclusionZone2:
                         return m_ColorFillExclusionZone2;
 
-                    case DetectorExclusionZone.EP3:
+                    case DetectorExclusionZone.ExclusionZone3:
                         return m_ColorFillExclusionZone3;
 
-                    case DetectorExclusionZone.EP4:
+                    case DetectorExclusionZone.ExclusionZone4:
                         return m_ColorFillExclusionZone4;
 
                     default:

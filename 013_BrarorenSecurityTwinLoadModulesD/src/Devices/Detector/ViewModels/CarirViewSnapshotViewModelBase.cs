@@ -6,7 +6,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Exception;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
-using Braroren.Security.TwinLoad.Helpers.Diagnostics;
 using Braroren.Security.TwinLoad.Helpers.Threading;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Microsoft.Practices.Prism.Commands;
@@ -405,7 +404,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         /// </summary>
         protected void OnFinishedWithExceptions()
         {
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.FinishedWithExceptions);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Exception);
             IsLoading = false;
             IsBusy = false;
         }
@@ -441,7 +440,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 // device and the snapshot.
                 m_AddressInovaSelected = navigationContext.Parameters["addressinova"];
 
-                DeviceBo currentDevice = m_ConfigurationService.GetDevice(m_AddressInovaSelected, TypeDevice.Carir);
+                DeviceBo currentDevice = m_ConfigurationService.GetDevice(m_AddressInovaSelected, TypeDevice.Detector);
                 // Null when the device found is not a DetectorDevice704Bo.
                 m_CurrentCarirDevice = currentDevice as DetectorDevice704Bo;
 

@@ -147,10 +147,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             // available.
             if (m_CurrentCarirDevice != null && m_ConfiguratedExclusionZones != null && m_CurrentExclusionZones != null)
             {
-                DetectorExclusionZoneBo ep1 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.EP1);
-                DetectorExclusionZoneBo ep2 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.EP2);
-                DetectorExclusionZoneBo ep3 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.EP3);
-                DetectorExclusionZoneBo ep4 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.EP4);
+                DetectorExclusionZoneBo ep1 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.ExclusionZone1);
+                DetectorExclusionZoneBo ep2 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.ExclusionZone2);
+                DetectorExclusionZoneBo ep3 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.ExclusionZone3);
+                DetectorExclusionZoneBo ep4 = m_CurrentExclusionZones.GetExclusionZone(DetectorExclusionZone.ExclusionZone4);
                 // A stored zone equal to the device's empty zone value means the slot is unused,
                 // so no rectangle is created for it.
                 DetectorExclusionZoneBo emptyExclusionZone = m_CurrentCarirDevice.GetEmptyExclusionZone();
@@ -159,28 +159,28 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 {
                     Point initialPoint = ConvertToCanvasCoordinateSystem(ep1.Point1Absciss, ep1.Point1Ordinate);
                     Point endingPoint  = ConvertToCanvasCoordinateSystem(ep1.Point2Absciss, ep1.Point2Ordinate);
-                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.EP1, initialPoint, endingPoint, WidthImage, HeightImage));
+                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.ExclusionZone1, initialPoint, endingPoint, WidthImage, HeightImage));
                 }
 
                 if (ep2 != null && !ep2.Equals(emptyExclusionZone))
                 {
                     Point initialPoint = ConvertToCanvasCoordinateSystem(ep2.Point1Absciss, ep2.Point1Ordinate);
                     Point endingPoint  = ConvertToCanvasCoordinateSystem(ep2.Point2Absciss, ep2.Point2Ordinate);
-                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.EP2, initialPoint, endingPoint, WidthImage, HeightImage));
+                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.ExclusionZone2, initialPoint, endingPoint, WidthImage, HeightImage));
                 }
 
                 if (ep3 != null && !ep3.Equals(emptyExclusionZone))
                 {
                     Point initialPoint = ConvertToCanvasCoordinateSystem(ep3.Point1Absciss, ep3.Point1Ordinate);
                     Point endingPoint  = ConvertToCanvasCoordinateSystem(ep3.Point2Absciss, ep3.Point2Ordinate);
-                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.EP3, initialPoint, endingPoint, WidthImage, HeightImage));
+                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.ExclusionZone3, initialPoint, endingPoint, WidthImage, HeightImage));
                 }
 
                 if (ep4 != null && !ep4.Equals(emptyExclusionZone))
                 {
                     Point initialPoint = ConvertToCanvasCoordinateSystem(ep4.Point1Absciss, ep4.Point1Ordinate);
                     Point endingPoint  = ConvertToCanvasCoordinateSystem(ep4.Point2Absciss, ep4.Point2Ordinate);
-                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.EP4, initialPoint, endingPoint, WidthImage, HeightImage));
+                    m_ConfiguratedExclusionZones.Add(new CarirViewSnapshotExclusionZone(DetectorExclusionZone.ExclusionZone4, initialPoint, endingPoint, WidthImage, HeightImage));
                 }
 
                 // This refreshes HasExclusionZones and the add command's enabled state after the
@@ -284,22 +284,22 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 
             switch (exclusionZone)
             {
-                case DetectorExclusionZone.EP1:
+                case DetectorExclusionZone.ExclusionZone1:
                     x = (WidthImage / 2) - WIDTH_NEW_EXCLUSION_ZONE;
                     y = (HeightImage / 2) - HEIGHT_NEW_EXCLUSION_ZONE;
                     break;
 
-                case DetectorExclusionZone.EP2:
+                case DetectorExclusionZone.ExclusionZone2:
                     x = (WidthImage / 2);
                     y = (HeightImage / 2) - HEIGHT_NEW_EXCLUSION_ZONE;
                     break;
 
-                case DetectorExclusionZone.EP3:
+                case DetectorExclusionZone.ExclusionZone3:
                     x = (WidthImage / 2) - WIDTH_NEW_EXCLUSION_ZONE;
                     y = (HeightImage / 2);
                     break;
 
-                case DetectorExclusionZone.EP4:
+                case DetectorExclusionZone.ExclusionZone4:
                     x = (WidthImage / 2);
                     y = (HeightImage / 2);
                     break;

@@ -26,9 +26,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = DetectorCourtesyLightsFunction.DetectorNever; break;
-                case 1: m_SelectedState = DetectorCourtesyLightsFunction.DetectorHandBadgeDetection; break;
-                default: m_SelectedState = DetectorCourtesyLightsFunction.DetectorNever; break;
+                case 0: m_SelectedState = DetectorCourtesyLightsFunction.Never; break;
+                case 1: m_SelectedState = DetectorCourtesyLightsFunction.HandBadgeDetection; break;
+                default: m_SelectedState = DetectorCourtesyLightsFunction.Never; break;
             }
         }
 
@@ -48,8 +48,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorCourtesyLightsFunction.DetectorNever: SelectedIndex = 0; break;
-                case DetectorCourtesyLightsFunction.DetectorHandBadgeDetection: SelectedIndex = 1; break;
+                case DetectorCourtesyLightsFunction.Never: SelectedIndex = 0; break;
+                case DetectorCourtesyLightsFunction.HandBadgeDetection: SelectedIndex = 1; break;
                 default:
                     SelectedIndex = 0; break;
             }

@@ -29,13 +29,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = DetectorCourtesyLightsLength.DetectorTwoSeconds; break;
-                case 1: m_SelectedState = DetectorCourtesyLightsLength.DetectorFourSeconds; break;
-                case 2: m_SelectedState = DetectorCourtesyLightsLength.DetectorSixSeconds; break;
-                case 3: m_SelectedState = DetectorCourtesyLightsLength.DetectorEightSeconds; break;
-                case 4: m_SelectedState = DetectorCourtesyLightsLength.DetectorTenSeconds; break;
-                case 5: m_SelectedState = DetectorCourtesyLightsLength.DetectorTwelveSeconds; break;
-                default: m_SelectedState = DetectorCourtesyLightsLength.DetectorTwoSeconds; break;
+                case 0: m_SelectedState = DetectorCourtesyLightsLength.TwoSeconds; break;
+                case 1: m_SelectedState = DetectorCourtesyLightsLength.FourSeconds; break;
+                case 2: m_SelectedState = DetectorCourtesyLightsLength.SixSeconds; break;
+                case 3: m_SelectedState = DetectorCourtesyLightsLength.EightSeconds; break;
+                case 4: m_SelectedState = DetectorCourtesyLightsLength.TenSeconds; break;
+                case 5: m_SelectedState = DetectorCourtesyLightsLength.TwelveSeconds; break;
+                default: m_SelectedState = DetectorCourtesyLightsLength.TwoSeconds; break;
             }
         }
 
@@ -62,12 +62,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorCourtesyLightsLength.DetectorTwoSeconds: SelectedIndex = 0; break;
-                case DetectorCourtesyLightsLength.DetectorFourSeconds: SelectedIndex = 1; break;
-                case DetectorCourtesyLightsLength.DetectorSixSeconds: SelectedIndex = 2; break;
-                case DetectorCourtesyLightsLength.DetectorEightSeconds: SelectedIndex = 3; break;
-                case DetectorCourtesyLightsLength.DetectorTenSeconds: SelectedIndex = 4; break;
-                case DetectorCourtesyLightsLength.DetectorTwelveSeconds: SelectedIndex = 5; break;
+                case DetectorCourtesyLightsLength.TwoSeconds: SelectedIndex = 0; break;
+                case DetectorCourtesyLightsLength.FourSeconds: SelectedIndex = 1; break;
+                case DetectorCourtesyLightsLength.SixSeconds: SelectedIndex = 2; break;
+                case DetectorCourtesyLightsLength.EightSeconds: SelectedIndex = 3; break;
+                case DetectorCourtesyLightsLength.TenSeconds: SelectedIndex = 4; break;
+                case DetectorCourtesyLightsLength.TwelveSeconds: SelectedIndex = 5; break;
                 default:
                     SelectedIndex = 0; break;
             }

@@ -53,7 +53,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         /// </summary>
         public bool IsInactive
         {
-            get { return (m_SelectedState == CarirFunctionState.NotCounting); }
+            get { return (m_SelectedState == CarirFunctionState.Inactive); }
         }
 
         /// <summary>
@@ -80,14 +80,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             switch (SelectedIndex)
             {
                 case 0:
-                    m_SelectedState = CarirFunctionState.NotCounting;
+                    m_SelectedState = CarirFunctionState.Inactive;
                     break;
                 case 1:
-                    m_SelectedState = CarirFunctionState.Counting;
+                    m_SelectedState = CarirFunctionState.Active;
                     break;
                 // An index outside 0-1 falls back to NotCounting, the same state as position 0.
                 default:
-                    m_SelectedState = CarirFunctionState.NotCounting;
+                    m_SelectedState = CarirFunctionState.Inactive;
                     break;
             }
         }
@@ -111,10 +111,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case CarirFunctionState.NotCounting:
+                case CarirFunctionState.Inactive:
                     SelectedIndex = 0;
                     break;
-                case CarirFunctionState.Counting:
+                case CarirFunctionState.Active:
                     SelectedIndex = 1;
                     break;
                 // A state value that is not mapped shows as the first entry, NotCounting.

@@ -26,10 +26,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = DetectorDetectionSensitivity.DetectorMin; break;
-                case 1: m_SelectedState = DetectorDetectionSensitivity.DetectorMiddle; break;
-                case 2: m_SelectedState = DetectorDetectionSensitivity.DetectorMax; break;
-                default: m_SelectedState = DetectorDetectionSensitivity.DetectorMin; break;
+                case 0: m_SelectedState = DetectorDetectionSensitivity.Weak; break;
+                case 1: m_SelectedState = DetectorDetectionSensitivity.Medium; break;
+                case 2: m_SelectedState = DetectorDetectionSensitivity.Strong; break;
+                default: m_SelectedState = DetectorDetectionSensitivity.Weak; break;
             }
         }
 
@@ -53,9 +53,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorDetectionSensitivity.DetectorMin: SelectedIndex = 0; break;
-                case DetectorDetectionSensitivity.DetectorMiddle: SelectedIndex = 1; break;
-                case DetectorDetectionSensitivity.DetectorMax: SelectedIndex = 2; break;
+                case DetectorDetectionSensitivity.Weak: SelectedIndex = 0; break;
+                case DetectorDetectionSensitivity.Medium: SelectedIndex = 1; break;
+                case DetectorDetectionSensitivity.Strong: SelectedIndex = 2; break;
                 default:
                     SelectedIndex = 0; break;
             }

@@ -146,7 +146,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                 String title;
                 String description;
-                if (m_Detector.GetParameterVisibility(x => x.LensChoice) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.LensChoice) != ParameterVisibility.NotVisible)
                 {
                     bool isDetectorPresent = (m_Detector != null) ? m_Detector.Loaded : false;
                     bool isAlarmSystemPresent = (m_AlarmSystem != null) ? m_AlarmSystem.Loaded : false;
@@ -170,7 +170,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 }
                 // Each block appends in a fixed order, so the display order follows the order of
                 // these blocks, whichever ones are hidden.
-                if (m_Detector.GetParameterVisibility(x => x.EnvelopeNumber) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.EnvelopeNumber) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorEnvelopeNumber;
                     description = LocalizationStrings.DetectorEnvelopeNumberDescription;
@@ -185,7 +185,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     );
                     Parameters.Add(m_EnvelopeNumber);
                 }
-                if (m_Detector.GetParameterVisibility(x => x.HandBadgeRange) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.HandBadgeRange) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorHandBadgeRange;
                     description = LocalizationStrings.DetectorHandBadgeRangeDescription;
@@ -199,7 +199,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     );
                    Parameters.Add(m_HandBadgeRange);
                 }
-                if (m_Detector.GetParameterVisibility(x => x.InhibitionSuppression) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.InhibitionSuppression) != ParameterVisibility.NotVisible)
                 {     
                     title = LocalizationStrings.DetectorInhibitionSuppression;
                     description = LocalizationStrings.DetectorInhibitionSuppressionDescription;
@@ -213,7 +213,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     );
                     Parameters.Add(m_InhibitionSuppression);
                 }
-                if (m_Detector.GetParameterVisibility(x => x.DetectionMode) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.DetectionMode) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorDetectionMode;
                     description = LocalizationStrings.DetectorDetectionModeDescription;
@@ -227,7 +227,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     );
                   Parameters.Add(m_DetectionMode);
                 }
-                if (m_Detector.GetParameterVisibility(x => x.AntiMaskSystem) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.AntiMaskSystem) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorAntiMaskSystem;
                     description = LocalizationStrings.DetectorAntiMaskSystemDescription;
@@ -241,7 +241,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     );
                   Parameters.Add(m_AntiMaskSystem);
                 }
-                if (m_Detector.GetParameterVisibility(x => x.CourtesyLightsFunction) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.CourtesyLightsFunction) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorCourtesyLightsFunction;
                     description = LocalizationStrings.DetectorCourtesyLightsFunctionDescription;
@@ -260,7 +260,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     m_CourtesyLightsFunction.IsEnabled = m_Detector.GetServiceCodes().Any(x => (x.HandBadge && !string.IsNullOrEmpty(x.Code)));
                     Parameters.Add(m_CourtesyLightsFunction);
                 }
-                if (m_Detector.GetParameterVisibility(x => x.CourtesyLightsLength) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.CourtesyLightsLength) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorCourtesyLightsLength;
                     description = LocalizationStrings.DetectorCourtesyLightsLengthDescription;
@@ -280,7 +280,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 
                     Parameters.Add(m_CourtesyLightsLength);
                 }
-                if (m_Detector.GetParameterVisibility(x => x.DetectionSensitivity) != ParameterVisibility.Hidden)
+                if (m_Detector.GetParameterVisibility(x => x.DetectionSensitivity) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorDetectionSensitivity;
                     description = LocalizationStrings.DetectorDetectionSensitivityDescription;

@@ -191,7 +191,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 // The parameter exists only when the system marks the handbadge as visible for
                 // this detector. Otherwise m_Handbadge stays null, and Apply and the culture
                 // update skip it.
-                if (alarmSystem.GetConnectedDetectorAssociatedHandbadgeVisibility(m_Detector.DeviceIndex) == AlarmSystemFunctionState.Enable)
+                if (alarmSystem.GetConnectedDetectorAssociatedHandbadgeVisibility(m_Detector.DeviceIndex) == AlarmSystemFunctionState.Active)
                 {
                     m_Handbadge = InstantiateParameter(title, description, () =>
                                     {

@@ -26,9 +26,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = DetectorHandBadgeRange.DetectorShort; break;
-                case 1: m_SelectedState = DetectorHandBadgeRange.DetectorLong; break;
-                default: m_SelectedState = DetectorHandBadgeRange.DetectorShort; break;
+                case 0: m_SelectedState = DetectorHandBadgeRange.Short; break;
+                case 1: m_SelectedState = DetectorHandBadgeRange.Long; break;
+                default: m_SelectedState = DetectorHandBadgeRange.Short; break;
             }
         }
 
@@ -48,8 +48,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorHandBadgeRange.DetectorShort: SelectedIndex = 0; break;
-                case DetectorHandBadgeRange.DetectorLong: SelectedIndex = 1; break;
+                case DetectorHandBadgeRange.Short: SelectedIndex = 0; break;
+                case DetectorHandBadgeRange.Long: SelectedIndex = 1; break;
                 default:
                     SelectedIndex = 0; break;
             }

@@ -71,7 +71,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     m_SelectedState = DetectorIndicationTypeAlarmExtended.VocalMessage5;
                     break;
                 case 7:
-                    m_SelectedState = DetectorIndicationTypeAlarmExtended.Buzzer;
+                    m_SelectedState = DetectorIndicationTypeAlarmExtended.Alarm;
                     break;
                 // An index outside 0-7 falls back to Inactive.
                 default:
@@ -127,7 +127,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 case DetectorIndicationTypeAlarmExtended.VocalMessage5:
                     SelectedIndex = 6;
                     break;
-                case DetectorIndicationTypeAlarmExtended.Buzzer:
+                case DetectorIndicationTypeAlarmExtended.Alarm:
                     SelectedIndex = 7;
                     break;
                 // An enum value without a case shows as Inactive, and selecting it again would

@@ -26,16 +26,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                 // Row 0 is labelled inactive but stores DetectorNotUsed; the label and the value
                 // are matched only by position.
-                case 0: m_SelectedState = DetectorIndicationTypeAlarm.DetectorNotUsed; break;
-                case 1: m_SelectedState = DetectorIndicationTypeAlarm.DetectorBuzzer; break;
-                case 2: m_SelectedState = DetectorIndicationTypeAlarm.DetectorVocalMessageList1; break;
-                case 3: m_SelectedState = DetectorIndicationTypeAlarm.DetectorVocalMessageList2; break;
-                case 4: m_SelectedState = DetectorIndicationTypeAlarm.DetectorVocalMessageList3; break;
-                case 5: m_SelectedState = DetectorIndicationTypeAlarm.DetectorVocalMessageList4; break;
-                case 6: m_SelectedState = DetectorIndicationTypeAlarm.DetectorVocalMessageList5; break;
+                case 0: m_SelectedState = DetectorIndicationTypeAlarm.Inactive; break;
+                case 1: m_SelectedState = DetectorIndicationTypeAlarm.Audible; break;
+                case 2: m_SelectedState = DetectorIndicationTypeAlarm.VocalMessage1; break;
+                case 3: m_SelectedState = DetectorIndicationTypeAlarm.VocalMessage2; break;
+                case 4: m_SelectedState = DetectorIndicationTypeAlarm.VocalMessage3; break;
+                case 5: m_SelectedState = DetectorIndicationTypeAlarm.VocalMessage4; break;
+                case 6: m_SelectedState = DetectorIndicationTypeAlarm.VocalMessage5; break;
                 // Indexes outside 0 to 6 store DetectorNotUsed, so a lost selection turns the
                 // indication off rather than keeping the last value.
-                default: m_SelectedState = DetectorIndicationTypeAlarm.DetectorNotUsed; break;
+                default: m_SelectedState = DetectorIndicationTypeAlarm.Inactive; break;
             }
         }
 
@@ -64,13 +64,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorIndicationTypeAlarm.DetectorNotUsed: SelectedIndex = 0; break;
-                case DetectorIndicationTypeAlarm.DetectorBuzzer: SelectedIndex = 1; break;
-                case DetectorIndicationTypeAlarm.DetectorVocalMessageList1: SelectedIndex = 2; break;
-                case DetectorIndicationTypeAlarm.DetectorVocalMessageList2: SelectedIndex = 3; break;
-                case DetectorIndicationTypeAlarm.DetectorVocalMessageList3: SelectedIndex = 4; break;
-                case DetectorIndicationTypeAlarm.DetectorVocalMessageList4: SelectedIndex = 5; break;
-                case DetectorIndicationTypeAlarm.DetectorVocalMessageList5: SelectedIndex = 6; break;
+                case DetectorIndicationTypeAlarm.Inactive: SelectedIndex = 0; break;
+                case DetectorIndicationTypeAlarm.Audible: SelectedIndex = 1; break;
+                case DetectorIndicationTypeAlarm.VocalMessage1: SelectedIndex = 2; break;
+                case DetectorIndicationTypeAlarm.VocalMessage2: SelectedIndex = 3; break;
+                case DetectorIndicationTypeAlarm.VocalMessage3: SelectedIndex = 4; break;
+                case DetectorIndicationTypeAlarm.VocalMessage4: SelectedIndex = 5; break;
+                case DetectorIndicationTypeAlarm.VocalMessage5: SelectedIndex = 6; break;
                 default: SelectedIndex = 0; break;
             }
         }

@@ -12,7 +12,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using Braroren.Security.TwinLoad.Infrastructure.EventArgs;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
-using Braroren.Security.TwinLoad.Infrastructure.Interfaces;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
@@ -466,7 +465,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     CommercialReference = LocalizationStrings.ErrorProblemVersion;
                 }
                 // set inhibition
-                IsInhibited = m_AlarmSystem.GetConnectedDetectorInhibited(m_Detector.DeviceIndex) == AlarmSystemFunctionState.On;
+                IsInhibited = m_AlarmSystem.GetConnectedDetectorInhibited(m_Detector.DeviceIndex) == AlarmSystemFunctionState.Active;
 
                 // now set CommercialDesignation
                 this.SetCommercialDesignationLanguageValue();
@@ -681,7 +680,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             // Navigation uses the command address given at initialisation, even when no matching
             // command device was found.
             EventAggregator.GetEvent<DeviceNavigationRequestEvent>().
-                                Publish(Tuple.Create((int)TypeDevice.Command, m_AssociatedCommandAddressInova));
+                                Publish(Tuple.Create((int)Infrastructure.Enums.TreeViewNodeCategory.Command, m_AssociatedCommandAddressInova));
         }
         #endregion
 
@@ -755,7 +754,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 CarirGroupAffectation newDetectorGroupAffectation = ((DetectorDevice704Bo)m_Detector).GroupAffectation;
 
                 string oldDetectorName = string.Empty;
-                CarirGroupAffectation oldDetectorGroupAffectation = CarirGroupAffectation.Unknown;
+                CarirGroupAffectation oldDetectorGroupAffectation = CarirGroupAffectation.None;
                 // When no alarm system is present the old name stays empty and the old affectation
                 // stays Unknown, so any non-empty new name or known affectation is reported as a
                 // change.

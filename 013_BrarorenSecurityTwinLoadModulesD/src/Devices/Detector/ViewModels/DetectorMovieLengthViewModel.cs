@@ -33,12 +33,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = DetectorMovieLength.DetectorTwoSeconds; break;
-                case 1: m_SelectedState = DetectorMovieLength.DetectorFourSeconds; break;
-                case 2: m_SelectedState = DetectorMovieLength.DetectorSixSeconds; break;
-                case 3: m_SelectedState = DetectorMovieLength.DetectorEightSeconds; break;
-                case 4: m_SelectedState = DetectorMovieLength.DetectorTenSeconds; break;
-                default: m_SelectedState = DetectorMovieLength.DetectorTwoSeconds; break;
+                case 0: m_SelectedState = DetectorMovieLength.TwoSeconds; break;
+                case 1: m_SelectedState = DetectorMovieLength.FourSeconds; break;
+                case 2: m_SelectedState = DetectorMovieLength.SixSeconds; break;
+                case 3: m_SelectedState = DetectorMovieLength.EightSeconds; break;
+                case 4: m_SelectedState = DetectorMovieLength.TenSeconds; break;
+                default: m_SelectedState = DetectorMovieLength.TwoSeconds; break;
             }
         }
 
@@ -66,11 +66,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorMovieLength.DetectorTwoSeconds: SelectedIndex = 0; break;
-                case DetectorMovieLength.DetectorFourSeconds: SelectedIndex = 1; break;
-                case DetectorMovieLength.DetectorSixSeconds: SelectedIndex = 2; break;
-                case DetectorMovieLength.DetectorEightSeconds: SelectedIndex = 3; break;
-                case DetectorMovieLength.DetectorTenSeconds: SelectedIndex = 4; break;
+                case DetectorMovieLength.TwoSeconds: SelectedIndex = 0; break;
+                case DetectorMovieLength.FourSeconds: SelectedIndex = 1; break;
+                case DetectorMovieLength.SixSeconds: SelectedIndex = 2; break;
+                case DetectorMovieLength.EightSeconds: SelectedIndex = 3; break;
+                case DetectorMovieLength.TenSeconds: SelectedIndex = 4; break;
                 default:
                     SelectedIndex = 0; break;
             }

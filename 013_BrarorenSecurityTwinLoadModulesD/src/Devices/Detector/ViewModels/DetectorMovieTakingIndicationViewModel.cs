@@ -27,9 +27,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = DetectorMovieTakingIndication.DetectorInactive; break;
-                case 1: m_SelectedState = DetectorMovieTakingIndication.DetectorActive; break;
-                default: m_SelectedState = DetectorMovieTakingIndication.DetectorInactive; break;
+                case 0: m_SelectedState = DetectorMovieTakingIndication.Inactive; break;
+                case 1: m_SelectedState = DetectorMovieTakingIndication.Active; break;
+                default: m_SelectedState = DetectorMovieTakingIndication.Inactive; break;
             }
         }
 
@@ -49,8 +49,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorMovieTakingIndication.DetectorInactive: SelectedIndex = 0; break;
-                case DetectorMovieTakingIndication.DetectorActive: SelectedIndex = 1; break;
+                case DetectorMovieTakingIndication.Inactive: SelectedIndex = 0; break;
+                case DetectorMovieTakingIndication.Active: SelectedIndex = 1; break;
                 default:
                     SelectedIndex = 0; break;
             }

@@ -75,7 +75,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 // A parameter is created only when the detector does not report its visibility as
                 // None. Fields for parameters that were never created stay null, and Apply and the
                 // culture update both test for that.
-                if (m_Detector.GetParameterVisibility<DetectorIndicationTypeAlarm>(x => x.IndicationTypeAlarm) != ParameterVisibility.None)
+                if (m_Detector.GetParameterVisibility<DetectorIndicationTypeAlarm>(x => x.IndicationTypeAlarm) != ParameterVisibility.NotVisible)
                 {
                     // Types other than DetectorDevice0E04Bo get the standard alarm indication
                     // type. DetectorDevice0E04Bo gets the extended variant below, bound to
@@ -99,7 +99,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 }
                 // This is hidden for DetectorDevice0E04Bo even when the detector reports the
                 // parameter as visible.
-                if (m_Detector.GetParameterVisibility<DetectorSoundIndicationLevel>(x => x.SoundIndicationLevel) != ParameterVisibility.None &&
+                if (m_Detector.GetParameterVisibility<DetectorSoundIndicationLevel>(x => x.SoundIndicationLevel) != ParameterVisibility.NotVisible &&
                     !IsCarirWithoutVideo())
                 {
                     title = LocalizationStrings.DetectorSoundIndicationLevel;
@@ -107,14 +107,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     m_SoundIndicationLevel = InstantiateParameter(title, description, () => new DetectorSoundIndicationLevelViewModel(title, description, m_Detector.SoundIndicationLevel));
                     Parameters.Add(m_SoundIndicationLevel);
                 }
-                if (m_Detector.GetParameterVisibility<CarirFunctionState>(x => x.TestModeDetectionVisualIndication) != ParameterVisibility.None)
+                if (m_Detector.GetParameterVisibility<CarirFunctionState>(x => x.TestModeDetectionVisualIndication) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorTestModeDetectionVisualIndication;
                     description = LocalizationStrings.DetectorTestModeDetectionVisualIndicationDescription;
                     m_TestModeDetectionVisualIndication = InstantiateParameter(title, description, () => new CarirFunctionStateViewModel(title, description, m_Detector.TestModeDetectionVisualIndication));
                     Parameters.Add(m_TestModeDetectionVisualIndication);
                 }
-                if (m_Detector.GetParameterVisibility<CarirFunctionState>(x => x.WelcomingMessage) != ParameterVisibility.None)
+                if (m_Detector.GetParameterVisibility<CarirFunctionState>(x => x.WelcomingMessage) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorWelcomingMessage;
                     description = LocalizationStrings.DetectorWelcomingMessageDescription;
@@ -125,7 +125,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     m_WelcomingMessage.IsEnabled = m_Detector.GetServiceCodes().Any(x => x.HandBadge && !string.IsNullOrEmpty(x.Code));
                     Parameters.Add(m_WelcomingMessage);
                 }
-                if (m_Detector.GetParameterVisibility<DetectorVocalLanguage>(x => x.VocalLanguage) != ParameterVisibility.None)
+                if (m_Detector.GetParameterVisibility<DetectorVocalLanguage>(x => x.VocalLanguage) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VocaleLanguage;
                     description = LocalizationStrings.VocaleLanguageDescription;
@@ -133,7 +133,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     Parameters.Add(m_VocalLanguage);
                 }
                 // This is also hidden for DetectorDevice0E04Bo, whatever the reported visibility.
-                if (m_Detector.GetParameterVisibility<DetectorMovieTakingIndication>(x => x.MovieTakingIndication) != ParameterVisibility.None &&
+                if (m_Detector.GetParameterVisibility<DetectorMovieTakingIndication>(x => x.MovieTakingIndication) != ParameterVisibility.NotVisible &&
                     !IsCarirWithoutVideo())
                 {
                     title = LocalizationStrings.DetectorMovieTakingIndication;
@@ -141,7 +141,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     m_MovieTakingIndication = InstantiateParameter(title, description, () => new DetectorMovieTakingIndicationViewModel(title, description, m_Detector.MovieTakingIndication));
                     Parameters.Add(m_MovieTakingIndication);
                 }
-                if (m_Detector.GetParameterVisibility<CarirFunctionState>(x => x.LightIndicationOnAlarm) != ParameterVisibility.None)
+                if (m_Detector.GetParameterVisibility<CarirFunctionState>(x => x.LightIndicationOnAlarm) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectorLightIndicationOnAlarm;
                     description = LocalizationStrings.DetectorLightIndicationOnAlarmDescription;

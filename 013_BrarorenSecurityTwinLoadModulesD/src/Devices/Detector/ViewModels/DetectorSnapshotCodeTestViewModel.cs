@@ -1,7 +1,5 @@
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
-using Braroren.Security.TwinLoad.Business.Datas.BusinessObject;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.DetectorAndSiren;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
@@ -157,7 +155,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             // error message.
             if (CheckAccessCode())
             {
-                this.DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.OK);                
+                this.DialogService.CloseDialogByModuleViewModelId(this.UniqueId, CustomDialogResult.Ok);                
             }
         }
         /// <summary>

@@ -5,7 +5,6 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
-using Braroren.Security.TwinLoad.Core.ViewModels.Header;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
@@ -79,7 +78,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 				string description;
 				// A parameter whose visibility is None gets no editor, and its field stays null;
 				// later code tests each field for null.
-				if (m_Detector.GetParameterVisibility(x => x.TestingMovie) != ParameterVisibility.None)
+				if (m_Detector.GetParameterVisibility(x => x.TestingMovie) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.DetectorTestingMovie;
 					description = LocalizationStrings.DetectorTestingMovieDescription;
@@ -90,7 +89,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 					Parameters.Add(m_TestingMovie);
 				}
 
-				if (m_Detector.GetParameterVisibility(x => x.DistanceImageAuthorization) != ParameterVisibility.None)
+				if (m_Detector.GetParameterVisibility(x => x.DistanceImageAuthorization) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.DetectorDistanceImageAuthorization;
 					description = LocalizationStrings.DetectorDistanceImageAuthorizationDescription;
@@ -98,7 +97,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 					Parameters.Add(m_DistanceImageAuthorization);
 				}
 
-				if (m_Detector.GetParameterVisibility(x => x.MovieLength) != ParameterVisibility.None)
+				if (m_Detector.GetParameterVisibility(x => x.MovieLength) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.DetectorMovieLength;
 					description = LocalizationStrings.DetectorMovieLengthDescription;
@@ -106,7 +105,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 					Parameters.Add(m_MovieLength);
 				}
 
-				if (m_Detector.GetParameterVisibility(x => x.MovieConservationLength) != ParameterVisibility.None)
+				if (m_Detector.GetParameterVisibility(x => x.MovieConservationLength) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.DetectorMovieConservationLength;
 					description = LocalizationStrings.DetectorMovieConservationLengthDescription;
@@ -115,7 +114,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 					Parameters.Add(m_MovieConservationLength);
 				}
 
-				if (m_Detector.GetParameterVisibility(x => x.MaximalStreamingLength) != ParameterVisibility.None)
+				if (m_Detector.GetParameterVisibility(x => x.MaximalStreamingLength) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.DetectorMaximalStreamingLength;
 					description = LocalizationStrings.DetectorMaximalStreamingLengthDescription;
@@ -127,7 +126,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 
 				// Exclusion zones are shown when Zone1 is visible. They are kept out of
 				// Parameters, so every loop over Parameters is repeated for them separately.
-				if (m_Detector.GetParameterVisibility(x => x.GetExclusionZone(DetectorExclusionZone.Zone1)) != ParameterVisibility.None)
+				if (m_Detector.GetParameterVisibility(x => x.GetExclusionZone(DetectorExclusionZone.ExclusionZone1)) != ParameterVisibility.NotVisible)
 				{
 					title = string.Empty;
 					description = string.Empty;

@@ -121,7 +121,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             if (m_Detector != null && m_AlarmSystem != null && IsEnabled) {
                 // Only AlarmSystemFunctionState.Activated counts as inhibited; every other state
                 // maps to false.
-                Inhibited = m_AlarmSystem.GetConnectedDetectorInhibited(m_Detector.DeviceIndex) == AlarmSystemFunctionState.Activated;
+                Inhibited = m_AlarmSystem.GetConnectedDetectorInhibited(m_Detector.DeviceIndex) == AlarmSystemFunctionState.Active;
                 PowerSupply1Anomaly = m_AlarmSystem.GetConnectedDetectorPowerSupply1Anomaly(m_Detector.DeviceIndex);
                 SelfMonitoringAnomaly = m_AlarmSystem.GetConnectedDetectorSelfMonitoringAnomaly(m_Detector.DeviceIndex);
                 DefaultRadioAnomaly = m_AlarmSystem.GetConnectedDetectorDefaultRadioAnomaly(m_Detector.DeviceIndex);
@@ -132,7 +132,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 // Ejected is updated only for a detector reported as Ejectable; for any other
                 // state it is left unchanged rather than reset to false.
                 if (m_AlarmSystem.GetConnectedDetectorEjectable(m_Detector.DeviceIndex) == DetectorEjectableState.Ejectable)
-                    Ejected = m_AlarmSystem.GetConnectedDetectorEjected(m_Detector.DeviceIndex) == AlarmSystemFunctionState.Activated;
+                    Ejected = m_AlarmSystem.GetConnectedDetectorEjected(m_Detector.DeviceIndex) == AlarmSystemFunctionState.Active;
             }
         }
 

@@ -27,9 +27,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedState = DetectorTestingMovie.DetectorAlways; break;
-                case 1: m_SelectedState = DetectorTestingMovie.DetectorOnlyInstallationAndTestMode; break;
-                default: m_SelectedState = DetectorTestingMovie.DetectorAlways; break;
+                case 0: m_SelectedState = DetectorTestingMovie.Always; break;
+                case 1: m_SelectedState = DetectorTestingMovie.OnlyInstallationAndTestMode; break;
+                default: m_SelectedState = DetectorTestingMovie.Always; break;
             }
         }
 
@@ -52,8 +52,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedState)
             {
-                case DetectorTestingMovie.DetectorAlways: SelectedIndex = 0; break;
-                case DetectorTestingMovie.DetectorOnlyInstallationAndTestMode: SelectedIndex = 1; break;
+                case DetectorTestingMovie.Always: SelectedIndex = 0; break;
+                case DetectorTestingMovie.OnlyInstallationAndTestMode: SelectedIndex = 1; break;
                 default:
                     SelectedIndex = 0; break;
             }

@@ -437,7 +437,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                // operands are plain booleans.
                if (m_CurrentDetector.Loaded & isPirDetector)
                {
-                  Loading = LoadingDevice.DoneComplete;
+                  Loading = LoadingDevice.Loaded;
                }
                else if (m_CurrentDetector.Loaded & !isPirDetector)
                {
@@ -445,7 +445,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                }
                else if (!m_CurrentDetector.Loaded & isPirDetector)
                {
-                  Loading = LoadingDevice.AccessOutOfRange;
+                  Loading = LoadingDevice.NotLoaded;
                }
                else if (!m_CurrentDetector.Loaded & !isPirDetector)
                {
@@ -547,7 +547,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                // Reached when GetDevice returned something that is not an IDetectorDeviceBo, or
                // when there is no current alarm system.
-               Loading = LoadingDevice.NotFound;
+               Loading = LoadingDevice.Error;
             }
          }
 

@@ -28,13 +28,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (SelectedIndex)
             {
-                case 0: m_SelectedLanguage = DetectorVocalLanguage.DetectorDutch; break;
-                case 1: m_SelectedLanguage = DetectorVocalLanguage.DetectorEnglish; break;
-                case 2: m_SelectedLanguage = DetectorVocalLanguage.DetectorFrench; break;
-                case 3: m_SelectedLanguage = DetectorVocalLanguage.DetectorGerman; break;
-                case 4: m_SelectedLanguage = DetectorVocalLanguage.DetectorItalian; break;
-                case 5: m_SelectedLanguage = DetectorVocalLanguage.DetectorSpanish; break;
-                default: m_SelectedLanguage = DetectorVocalLanguage.DetectorEnglish; break;
+                case 0: m_SelectedLanguage = DetectorVocalLanguage.Dutch; break;
+                case 1: m_SelectedLanguage = DetectorVocalLanguage.English; break;
+                case 2: m_SelectedLanguage = DetectorVocalLanguage.French; break;
+                case 3: m_SelectedLanguage = DetectorVocalLanguage.German; break;
+                case 4: m_SelectedLanguage = DetectorVocalLanguage.Italian; break;
+                case 5: m_SelectedLanguage = DetectorVocalLanguage.Spanish; break;
+                default: m_SelectedLanguage = DetectorVocalLanguage.English; break;
             }
         }
 
@@ -62,12 +62,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             switch (m_SelectedLanguage)
             {
-                case DetectorVocalLanguage.DetectorDutch: SelectedIndex = 0; break;
-                case DetectorVocalLanguage.DetectorEnglish: SelectedIndex = 1; break;
-                case DetectorVocalLanguage.DetectorFrench: SelectedIndex = 2; break;
-                case DetectorVocalLanguage.DetectorGerman: SelectedIndex = 3; break;
-                case DetectorVocalLanguage.DetectorItalian: SelectedIndex = 4; break;
-                case DetectorVocalLanguage.DetectorSpanish: SelectedIndex = 5; break;
+                case DetectorVocalLanguage.Dutch: SelectedIndex = 0; break;
+                case DetectorVocalLanguage.English: SelectedIndex = 1; break;
+                case DetectorVocalLanguage.French: SelectedIndex = 2; break;
+                case DetectorVocalLanguage.German: SelectedIndex = 3; break;
+                case DetectorVocalLanguage.Italian: SelectedIndex = 4; break;
+                case DetectorVocalLanguage.Spanish: SelectedIndex = 5; break;
                 default: SelectedIndex = 1; break;
             }
         }

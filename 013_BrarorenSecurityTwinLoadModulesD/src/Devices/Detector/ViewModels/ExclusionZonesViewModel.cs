@@ -195,16 +195,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             // An unknown zone value returns null.
             switch (exclusionZone)
             {
-                case DetectorExclusionZone._1:
+                case DetectorExclusionZone.ExclusionZone1:
                     retCode = DetectorExclusionZone1Bo;
                     break;
-                case DetectorExclusionZone._2:
+                case DetectorExclusionZone.ExclusionZone2:
                     retCode = DetectorExclusionZone2Bo;
                     break;
-                case DetectorExclusionZone._3:
+                case DetectorExclusionZone.ExclusionZone3:
                     retCode = DetectorExclusionZone3Bo;
                     break;
-                case DetectorExclusionZone._4:
+                case DetectorExclusionZone.ExclusionZone4:
                     retCode = DetectorExclusionZone4Bo;
                     break;
             }
@@ -225,16 +225,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                 switch (exclusionZone)
                 {
-                    case DetectorExclusionZone._1:
+                    case DetectorExclusionZone.ExclusionZone1:
                         DetectorExclusionZone1Bo = exclusionZoneBo;
                         break;
-                    case DetectorExclusionZone._2:
+                    case DetectorExclusionZone.ExclusionZone2:
                         DetectorExclusionZone2Bo = exclusionZoneBo;
                         break;
-                    case DetectorExclusionZone._3:
+                    case DetectorExclusionZone.ExclusionZone3:
                         DetectorExclusionZone3Bo = exclusionZoneBo;
                         break;
-                    case DetectorExclusionZone._4:
+                    case DetectorExclusionZone.ExclusionZone4:
                         DetectorExclusionZone4Bo = exclusionZoneBo;
                         break;
                 }

@@ -48,6 +48,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             accessCodePasswordBox.Focus();
         }
 
+        private void OnAccessCodePasswordChanged(object sender, RoutedEventArgs e)
+        {
+            // PasswordBox.Password cannot be bound, so the typed code is handed to the view model here.
+            var viewModel = DataContext as DetectorSnapshotCodeTestViewModel;
+            if (viewModel != null)
+            {
+                viewModel.AccessCode = accessCodePasswordBox.Password;
+            }
+        }
+
         private void OnViewUnloaded(object sender, RoutedEventArgs e)
         {
             // Both handlers are detached at the first unload, so if the view is loaded again the

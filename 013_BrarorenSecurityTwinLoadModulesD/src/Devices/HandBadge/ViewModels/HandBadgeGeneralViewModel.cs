@@ -71,7 +71,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
                 description = Braroren.Security.TwinLoad.Localization.LocalizationStrings.HandbadgeActivationFunctionDesc;
                 this.m_ActivationFunction = this.InstantiateParameter(title, description,
                     () => new FunctionStateViewModel(title, description,
-                        this.m_HandBadge.Activated ? AlarmSystemFunctionState.Activate : AlarmSystemFunctionState.Deactivate));
+                        this.m_HandBadge.Activated ? AlarmSystemFunctionState.Active : AlarmSystemFunctionState.Inactive));
                 this.Parameters.Add(this.m_ActivationFunction);
 
                 // -------------------------------------------------------------------------------
@@ -203,35 +203,35 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
                 switch (functionKey)
                 {
                     case 0:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration1) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration1) == ParameterVisibility.ReadWrite;
                         break;
 
                     case 1:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration2) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration2) == ParameterVisibility.ReadWrite;
                         break;
 
                     case 2:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration3) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration3) == ParameterVisibility.ReadWrite;
                         break;
 
                     case 3:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration4) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration4) == ParameterVisibility.ReadWrite;
                         break;
 
                     case 4:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration5) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration5) == ParameterVisibility.ReadWrite;
                         break;
 
                     case 5:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration6) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration6) == ParameterVisibility.ReadWrite;
                         break;
 
                     case 6:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration7) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration7) == ParameterVisibility.ReadWrite;
                         break;
 
                     case 7:
-                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration8) == ParameterVisibility.ToShow;
+                        isVisibleCurrentParameter = command.GetParameterVisibility(x => x.FunctionKeyConfiguration8) == ParameterVisibility.ReadWrite;
                         break;
                 }
 
@@ -355,7 +355,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
             if (this.m_ActivationFunction != null && !this.m_ActivationFunction.IsOutOfBoundsError)
             {
                 this.m_HandBadge.Activated = ((FunctionStateViewModel)this.m_ActivationFunction).SelectedItem == 
-                    AlarmSystemFunctionState.Activate;
+                    AlarmSystemFunctionState.Active;
             }
 
             if (this.m_AccessibleGroups != null && !this.m_AccessibleGroups.IsOutOfBoundsError)

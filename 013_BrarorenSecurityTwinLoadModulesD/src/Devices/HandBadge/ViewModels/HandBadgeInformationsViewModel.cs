@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq.Expressions;
 using System.Windows.Input;
+using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Data;
@@ -42,7 +43,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
                 // command instance.
                 if (this.m_DeletionCommand == null)
                 {
-                    this.m_DeletionCommand = new DelegateCommand(new Action<object>(this.OnDeletionCommand));
+                    this.m_DeletionCommand = new DelegateCommand<object>(new Action<object>(this.OnDeletionCommand));
                 }
                 return this.m_DeletionCommand;
             }
@@ -91,7 +92,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
         }
 
 
-        private DelegateCommand m_DeletionCommand;
+        private DelegateCommand<object> m_DeletionCommand;
 
         /// <summary>
         /// Contains the name of the hand beadge.

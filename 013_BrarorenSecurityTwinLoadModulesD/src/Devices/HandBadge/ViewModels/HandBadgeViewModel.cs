@@ -10,7 +10,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.CrossCutting.Logging.Contract;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;

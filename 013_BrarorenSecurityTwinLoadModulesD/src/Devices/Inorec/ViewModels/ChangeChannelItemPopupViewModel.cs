@@ -273,23 +273,23 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
         {
             switch (m_CurrentMode)
             {
-                case InorecRelayConfigurationMode.OnOff:
+                case InorecRelayConfigurationMode.RelayOnOff:
                     SetOnOffCollection();
                     break;
-                case InorecRelayConfigurationMode.ToggleSwitch:
+                case InorecRelayConfigurationMode.RelayToggleSwitch:
                     SetToggleSwitchCollection();
                     break;
                 case InorecRelayConfigurationMode.Pulse3s:
                 case InorecRelayConfigurationMode.Pulse5s:
-                case InorecRelayConfigurationMode.Pulse10s:
+                case InorecRelayConfigurationMode.RelayMin10S:
                 case InorecRelayConfigurationMode.Pulse30s:
                 case InorecRelayConfigurationMode.Pulse1m:
-                case InorecRelayConfigurationMode.Pulse3m:
+                case InorecRelayConfigurationMode.RelayMin3Min:
                 case InorecRelayConfigurationMode.Pulse5m:
                     SetTimerAndPulseCollection();
                     break;
-                case InorecRelayConfigurationMode.Undefined:
-                case InorecRelayConfigurationMode.OPIVInactif:
+                case InorecRelayConfigurationMode.RelayNo:
+                case InorecRelayConfigurationMode.RelayInactive:
                 default:
                     throw new NotImplementedException();
             }
@@ -316,10 +316,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                 // in ToggleSwitch, in the Pulse modes on other devices and in Pulse3s/Pulse5s on
                 // an InorecDevice1502Bo, in that order. For example, command output 1 gives
                 // ArmedZone1OnOff, ArmedZone2OnOff, ArmedZone3OnOff or ArmedZone4OnOff.
-                case InorecRelayConfigurationCanal.Manual:
+                case InorecRelayConfigurationCanal.NoCanal:
                 case InorecRelayConfigurationCanal.ArmedOnOff:
-                case InorecRelayConfigurationCanal.ArmedPartialZone1OnOff:
-                case InorecRelayConfigurationCanal.ArmedPartialZone2OnOff:
+                case InorecRelayConfigurationCanal.ArmedPartial1OnOff:
+                case InorecRelayConfigurationCanal.ArmedPartial2OnOff:
                     SelectedChannelIndex = 0;
                     SelectedAssociatedCommandChannelIndex = 0;
                     break;
@@ -399,7 +399,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     SelectedChannelIndex = 11;
                     SelectedAssociatedCommandChannelIndex = 0;
                     break;
-                case InorecRelayConfigurationCanal.SelfMonitoringDetails:
+                case InorecRelayConfigurationCanal.SelfMonitoring:
                     SelectedChannelIndex = 12;
                     SelectedAssociatedCommandChannelIndex = 0;
                     break;
@@ -407,7 +407,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     SelectedChannelIndex = 13;
                     SelectedAssociatedCommandChannelIndex = 0;
                     break;
-                case InorecRelayConfigurationCanal.SelfProtectionDetails:
+                case InorecRelayConfigurationCanal.SelfProtection:
                     SelectedChannelIndex = 14;
                     SelectedAssociatedCommandChannelIndex = 0;
                     break;
@@ -523,23 +523,23 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
             // and OPIVInactif give None, but the constructor throws for those modes.
             switch (m_CurrentMode)
             {
-                case InorecRelayConfigurationMode.OnOff:
+                case InorecRelayConfigurationMode.RelayOnOff:
                     return GetOnOffSelectedItem();
-                case InorecRelayConfigurationMode.ToggleSwitch:
+                case InorecRelayConfigurationMode.RelayToggleSwitch:
                     return GetToggleSwitchSelectedItem();
                 case InorecRelayConfigurationMode.Pulse3s:
                 case InorecRelayConfigurationMode.Pulse5s:
                     return GetPulseSelectedItem();
-                case InorecRelayConfigurationMode.Pulse10s:
+                case InorecRelayConfigurationMode.RelayMin10S:
                 case InorecRelayConfigurationMode.Pulse30s:
                 case InorecRelayConfigurationMode.Pulse1m:
-                case InorecRelayConfigurationMode.Pulse3m:
+                case InorecRelayConfigurationMode.RelayMin3Min:
                 case InorecRelayConfigurationMode.Pulse5m:
                     return GetTimerSelectedItem();
-                case InorecRelayConfigurationMode.Undefined:
-                case InorecRelayConfigurationMode.OPIVInactif:
+                case InorecRelayConfigurationMode.RelayNo:
+                case InorecRelayConfigurationMode.RelayInactive:
                 default:
-                    return InorecRelayConfigurationCanal.None;   
+                    return InorecRelayConfigurationCanal.NoCanal;   
             }
         }
 
@@ -592,7 +592,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     case 11:
                         return InorecRelayConfigurationCanal.ProtectionToPersons;
                     case 12:
-                        return InorecRelayConfigurationCanal.SelfMonitoringDetails;
+                        return InorecRelayConfigurationCanal.SelfMonitoring;
                 default:
                         return InorecRelayConfigurationCanal.IntrusionGroup6;
             }
@@ -611,7 +611,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     switch (SelectedAssociatedCommandChannelIndex)
                     {
                         case 0:
-                            return InorecRelayConfigurationCanal.Manual;
+                            return InorecRelayConfigurationCanal.NoCanal;
                         case 1:
                             return InorecRelayConfigurationCanal.ArmedZone1OnOff;
                         case 2:
@@ -621,7 +621,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                         case 4:
                             return InorecRelayConfigurationCanal.IntrusionGroup3;
                         default:
-                            return InorecRelayConfigurationCanal.Manual;
+                            return InorecRelayConfigurationCanal.NoCanal;
                     }
                 case 1:
                     return InorecRelayConfigurationCanal.IntrusionGroup6;
@@ -646,7 +646,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                 case 11:
                     return InorecRelayConfigurationCanal.ProtectionToPersons;
                 case 12:
-                    return InorecRelayConfigurationCanal.SelfMonitoringDetails;
+                    return InorecRelayConfigurationCanal.SelfMonitoring;
                 default:
                     return InorecRelayConfigurationCanal.IntrusionGroup6;
             }
@@ -665,7 +665,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     switch (SelectedAssociatedCommandChannelIndex)
                     {
                         case 0:
-                            return InorecRelayConfigurationCanal.ArmedPartialZone1OnOff;
+                            return InorecRelayConfigurationCanal.ArmedPartial1OnOff;
                         case 1:
                             return InorecRelayConfigurationCanal.ArmedZone3OnOff;
                         case 2:
@@ -675,7 +675,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                         case 4:
                             return InorecRelayConfigurationCanal.IntrusionGroup5;
                         default:
-                            return InorecRelayConfigurationCanal.ArmedPartialZone1OnOff;
+                            return InorecRelayConfigurationCanal.ArmedPartial1OnOff;
                     }
                 case 1:
                     return InorecRelayConfigurationCanal.IntrusionGroup6;
@@ -700,11 +700,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                 case 11:
                     return InorecRelayConfigurationCanal.ProtectionToPersons;
                 case 12:
-                    return InorecRelayConfigurationCanal.SelfMonitoringDetails;
+                    return InorecRelayConfigurationCanal.SelfMonitoring;
                 case 13:
                     return InorecRelayConfigurationCanal.AnomalyPowerSupply;
                 case 14:
-                    return InorecRelayConfigurationCanal.SelfProtectionDetails;
+                    return InorecRelayConfigurationCanal.SelfProtection;
                 case 15:
                     return InorecRelayConfigurationCanal.Warning;
                 case 16:
@@ -777,9 +777,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                         case 0:
                                 if (!isInorec1502)
                                 {
-                                    return InorecRelayConfigurationCanal.ArmedPartialZone1OnOff;
+                                    return InorecRelayConfigurationCanal.ArmedPartial1OnOff;
                                 }
-                                return InorecRelayConfigurationCanal.ArmedPartialZone2OnOff;
+                                return InorecRelayConfigurationCanal.ArmedPartial2OnOff;
                         case 1:
                                 if (!isInorec1502)
                                 {
@@ -809,9 +809,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                         default:
                                 if (!isInorec1502)
                                 {
-                                    return InorecRelayConfigurationCanal.ArmedPartialZone1OnOff;
+                                    return InorecRelayConfigurationCanal.ArmedPartial1OnOff;
                                 }
-                                return InorecRelayConfigurationCanal.ArmedPartialZone2OnOff;
+                                return InorecRelayConfigurationCanal.ArmedPartial2OnOff;
                     }
                 case 1:
                     return InorecRelayConfigurationCanal.IntrusionGroup6;
@@ -836,11 +836,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                 case 11:
                     return InorecRelayConfigurationCanal.ProtectionToPersons;
                 case 12:
-                    return InorecRelayConfigurationCanal.SelfMonitoringDetails;
+                    return InorecRelayConfigurationCanal.SelfMonitoring;
                 case 13:
                     return InorecRelayConfigurationCanal.AnomalyPowerSupply;
                 case 14:
-                    return InorecRelayConfigurationCanal.SelfProtectionDetails;
+                    return InorecRelayConfigurationCanal.SelfProtection;
                 case 15:
                     return InorecRelayConfigurationCanal.Warning;
                 case 16:
@@ -999,14 +999,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
 
             switch (m_CurrentMode)
             {
-                case InorecRelayConfigurationMode.OnOff:
-                case InorecRelayConfigurationMode.ToggleSwitch:
+                case InorecRelayConfigurationMode.RelayOnOff:
+                case InorecRelayConfigurationMode.RelayToggleSwitch:
                 case InorecRelayConfigurationMode.Pulse3s:
                 case InorecRelayConfigurationMode.Pulse5s:
-                case InorecRelayConfigurationMode.Pulse10s:
+                case InorecRelayConfigurationMode.RelayMin10S:
                 case InorecRelayConfigurationMode.Pulse30s:
                 case InorecRelayConfigurationMode.Pulse1m:
-                case InorecRelayConfigurationMode.Pulse3m:
+                case InorecRelayConfigurationMode.RelayMin3Min:
                 case InorecRelayConfigurationMode.Pulse5m:
                     // The five command outputs, indices 0 to 4, line up with cases 0 to 4 of the
                     // index-0 branch in each Get...SelectedItem map. Adding an output here needs a
@@ -1025,8 +1025,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                         AssociatedCommandChannelVisible = false;
                     }
                     break;
-                case InorecRelayConfigurationMode.Undefined:
-                case InorecRelayConfigurationMode.OPIVInactif:
+                case InorecRelayConfigurationMode.RelayNo:
+                case InorecRelayConfigurationMode.RelayInactive:
                 default:
                     AssociatedCommandChannelVisible = false;
                     break;
@@ -1067,7 +1067,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
         {
             // Only closes the dialog with OK. The chosen value is not copied into any field here;
             // it is available through SelectedChannelItem.
-            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.OK);
+            DialogService.CloseDialogByModuleViewModelId(UniqueId, CustomDialogResult.Ok);
         }
 
         #endregion Command Methods

@@ -164,7 +164,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
             {
                 switch (this.m_CurrentMode)
                 {
-                    case InorecRelayConfigurationMode.M_1:
+                    case InorecRelayConfigurationMode.RelayInactive:
                         {
                             this.AvailableChannels.Clear();
                             this.AvailableChannels.Add(LocalizationStrings.Inactive);
@@ -176,7 +176,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                             IsEnabled = false;
                         }
                         break;
-                    case InorecRelayConfigurationMode.M_2:
+                    case InorecRelayConfigurationMode.RelayOnOff:
                         {
                             // Only a real mode change resets the channel. Refreshes from editing,
                             // culture changes or the dialog keep the current channel.
@@ -189,7 +189,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                             UpdateAvailableChannels();
                         }
                         break;
-                    case InorecRelayConfigurationMode.M_3:
+                    case InorecRelayConfigurationMode.RelayToggleSwitch:
                         {
                             if (isChangingMode)
                             {
@@ -199,8 +199,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                             UpdateAvailableChannels();
                         }
                         break;
-                    case InorecRelayConfigurationMode.M_4:
-                    case InorecRelayConfigurationMode.M_5:
+                    case InorecRelayConfigurationMode.Impulsional1S3:
+                    case InorecRelayConfigurationMode.Impulsional2S5:
                         {
                             if (isChangingMode)
                             {
@@ -212,11 +212,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                             UpdateAvailableChannels();
                         }
                         break;
-                    case InorecRelayConfigurationMode.M_6:
-                    case InorecRelayConfigurationMode.M_7:
-                    case InorecRelayConfigurationMode.M_8:
-                    case InorecRelayConfigurationMode.M_9:
-                    case InorecRelayConfigurationMode.M_10:
+                    case InorecRelayConfigurationMode.RelayMin10S:
+                    case InorecRelayConfigurationMode.RelayMin90S:
+                    case InorecRelayConfigurationMode.RelayMin3Min:
+                    case InorecRelayConfigurationMode.RelayMin15Min:
+                    case InorecRelayConfigurationMode.RelayMin30Min:
                         {
                             if (isChangingMode)
                             {
@@ -391,7 +391,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     this.AvailableChannels.Add(LocalizationStrings.SelfProtectionPhone);
                     this.AssociatedCommandChannelVisible = false;
                     break;
-                case InorecRelayConfigurationCanal.ActiveProtectionWarningCanal:
+                case InorecRelayConfigurationCanal.ActiveProtectionWarning:
                     this.AvailableChannels.Add(LocalizationStrings.ActiveProtectionWarningCanal);
                     this.AssociatedCommandChannelVisible = false;
                     break;
@@ -407,7 +407,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     this.AvailableChannels.Add(LocalizationStrings.ProtectionToPersons);
                     this.AssociatedCommandChannelVisible = false;
                     break;
-                case InorecRelayConfigurationCanal.SelfMonitoringDetails:
+                case InorecRelayConfigurationCanal.SelfMonitoring:
                     this.AvailableChannels.Add(LocalizationStrings.SelfMonitoringDetails);
                     this.AssociatedCommandChannelVisible = false;
                     break;
@@ -415,7 +415,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     this.AvailableChannels.Add(LocalizationStrings.AnomalyPowerSupply);
                     this.AssociatedCommandChannelVisible = false;
                     break;
-                case InorecRelayConfigurationCanal.SelfProtectionDetails:
+                case InorecRelayConfigurationCanal.SelfProtection:
                     this.AvailableChannels.Add(LocalizationStrings.SelfProtectionDetails);
                     this.AssociatedCommandChannelVisible = false;
                     break;
@@ -468,61 +468,61 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
 
             switch (this.m_CurrentMode)
             {
-                case InorecRelayConfigurationMode.M_4:
-                case InorecRelayConfigurationMode.M_5:
+                case InorecRelayConfigurationMode.Impulsional1S3:
+                case InorecRelayConfigurationMode.Impulsional2S5:
                     {
                         // On a 1502 device, M_4/M_5 and M_6–M_10 are two separate groups, so
                         // moving between them resets the channel. On other models, M_4 to M_10
                         // form one group, so the current channel is kept.
                         if (has5Channel)
                         {
-                            if ( (previousMode != InorecRelayConfigurationMode.M_4)
-                              && (previousMode != InorecRelayConfigurationMode.M_5) )
+                            if ( (previousMode != InorecRelayConfigurationMode.Impulsional1S3)
+                              && (previousMode != InorecRelayConfigurationMode.Impulsional2S5) )
                             {
                                 b_ChangeMode = true;
                             }
                         }
                         else
                         {
-                            if ( (previousMode != InorecRelayConfigurationMode.M_4)
-                              && (previousMode != InorecRelayConfigurationMode.M_5)
-                              && (previousMode != InorecRelayConfigurationMode.M_6)
-                              && (previousMode != InorecRelayConfigurationMode.M_9)
-                              && (previousMode != InorecRelayConfigurationMode.M_10)
-                              && (previousMode != InorecRelayConfigurationMode.M_8)
-                              && (previousMode != InorecRelayConfigurationMode.M_7) )
+                            if ( (previousMode != InorecRelayConfigurationMode.Impulsional1S3)
+                              && (previousMode != InorecRelayConfigurationMode.Impulsional2S5)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin10S)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin15Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin30Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin3Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin90S) )
                             {
                                 b_ChangeMode = true;
                             }
                         }
                     }
                     break;
-                case InorecRelayConfigurationMode.M_6:
-                case InorecRelayConfigurationMode.M_7:
-                case InorecRelayConfigurationMode.M_8:
-                case InorecRelayConfigurationMode.M_9:
-                case InorecRelayConfigurationMode.M_10:
+                case InorecRelayConfigurationMode.RelayMin10S:
+                case InorecRelayConfigurationMode.RelayMin90S:
+                case InorecRelayConfigurationMode.RelayMin3Min:
+                case InorecRelayConfigurationMode.RelayMin15Min:
+                case InorecRelayConfigurationMode.RelayMin30Min:
                     {
                         if (has5Channel)
                         {
-                            if ( (previousMode != InorecRelayConfigurationMode.M_6)
-                              && (previousMode != InorecRelayConfigurationMode.M_9)
-                              && (previousMode != InorecRelayConfigurationMode.M_10)
-                              && (previousMode != InorecRelayConfigurationMode.M_8)
-                              && (previousMode != InorecRelayConfigurationMode.M_7) )
+                            if ( (previousMode != InorecRelayConfigurationMode.RelayMin10S)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin15Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin30Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin3Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin90S) )
                             {
                                 b_ChangeMode = true;
                             }
                         }
                         else
                         {
-                            if ( (previousMode != InorecRelayConfigurationMode.M_4)
-                              && (previousMode != InorecRelayConfigurationMode.M_5)
-                              && (previousMode != InorecRelayConfigurationMode.M_6)
-                              && (previousMode != InorecRelayConfigurationMode.M_9)
-                              && (previousMode != InorecRelayConfigurationMode.M_10)
-                              && (previousMode != InorecRelayConfigurationMode.M_8)
-                              && (previousMode != InorecRelayConfigurationMode.M_7) )
+                            if ( (previousMode != InorecRelayConfigurationMode.Impulsional1S3)
+                              && (previousMode != InorecRelayConfigurationMode.Impulsional2S5)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin10S)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin15Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin30Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin3Min)
+                              && (previousMode != InorecRelayConfigurationMode.RelayMin90S) )
                             {
                                 b_ChangeMode = true;
                             }

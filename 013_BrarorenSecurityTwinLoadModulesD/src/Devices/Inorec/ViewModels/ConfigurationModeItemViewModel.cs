@@ -232,37 +232,37 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                 case 0:
                     return InorecRelayConfigurationMode.RelayInactive;
                 case 1:
-                    return InorecRelayConfigurationMode.RelayActive;
+                    return InorecRelayConfigurationMode.RelayOnOff;
                 case 2:
                     switch (timePrecisionIndex)
                     {
                         case 0:
-                            return InorecRelayConfigurationMode.OneMinOncePer3Secs;
+                            return InorecRelayConfigurationMode.Impulsional1S3;
                         case 1:
-                            return InorecRelayConfigurationMode.TwoMinsOncePer5Secs;
+                            return InorecRelayConfigurationMode.Impulsional2S5;
                             default:
-                            return InorecRelayConfigurationMode.OneMinOncePer3Secs;
+                            return InorecRelayConfigurationMode.Impulsional1S3;
                     }
                 case 3:
                     switch (timePrecisionIndex)
                     {
                         case 0:
-                            return InorecRelayConfigurationMode.TenSecs;
+                            return InorecRelayConfigurationMode.RelayMin10S;
                         case 1:
-                            return InorecRelayConfigurationMode.NinetySecs;
+                            return InorecRelayConfigurationMode.RelayMin90S;
                         case 2:
-                            return InorecRelayConfigurationMode.ThreeMins;
+                            return InorecRelayConfigurationMode.RelayMin3Min;
                         case 3:
-                            return InorecRelayConfigurationMode.FifteenMins;
+                            return InorecRelayConfigurationMode.RelayMin15Min;
                         case 4:
-                            return InorecRelayConfigurationMode.ThirtyMins;
+                            return InorecRelayConfigurationMode.RelayMin30Min;
                         default:
-                            return InorecRelayConfigurationMode.TenSecs;
+                            return InorecRelayConfigurationMode.RelayMin10S;
                     }
                 case 4:
                     return InorecRelayConfigurationMode.RelayToggleSwitch;
                 default:
-                    return InorecRelayConfigurationMode.RelayActive;
+                    return InorecRelayConfigurationMode.RelayOnOff;
             }
         }
 
@@ -281,35 +281,35 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     this.SelectedConfigurationModeIndex = 0;
                     this.SelectedAssociatedTempoModeIndex = 0;
                     break;
-                case InorecRelayConfigurationMode.RelayActive:
+                case InorecRelayConfigurationMode.RelayOnOff:
                     this.SelectedConfigurationModeIndex = 1;
                     this.SelectedAssociatedTempoModeIndex = 0;
                     break;
-                case InorecRelayConfigurationMode.OneMinOncePer3Secs:
+                case InorecRelayConfigurationMode.Impulsional1S3:
                     this.SelectedConfigurationModeIndex = 2;
                     this.SelectedAssociatedTempoModeIndex = 0;
                     break;
-                case InorecRelayConfigurationMode.TwoMinsOncePer5Secs:
+                case InorecRelayConfigurationMode.Impulsional2S5:
                     this.SelectedConfigurationModeIndex = 2;
                     this.SelectedAssociatedTempoModeIndex = 1;
                     break;
-                case InorecRelayConfigurationMode.TenSecs:
+                case InorecRelayConfigurationMode.RelayMin10S:
                     this.SelectedConfigurationModeIndex = 3;
                     this.SelectedAssociatedTempoModeIndex = 0;
                     break;
-                case InorecRelayConfigurationMode.NinetySecs:
+                case InorecRelayConfigurationMode.RelayMin90S:
                     this.SelectedConfigurationModeIndex = 3;
                     this.SelectedAssociatedTempoModeIndex = 1;
                     break;
-                case InorecRelayConfigurationMode.ThreeMins:
+                case InorecRelayConfigurationMode.RelayMin3Min:
                     this.SelectedConfigurationModeIndex = 3;
                     this.SelectedAssociatedTempoModeIndex = 2;
                     break;
-                case InorecRelayConfigurationMode.FifteenMins:
+                case InorecRelayConfigurationMode.RelayMin15Min:
                     this.SelectedConfigurationModeIndex = 3;
                     this.SelectedAssociatedTempoModeIndex = 3;
                     break;
-                case InorecRelayConfigurationMode.ThirtyMins:
+                case InorecRelayConfigurationMode.RelayMin30Min:
                     this.SelectedConfigurationModeIndex = 3;
                     this.SelectedAssociatedTempoModeIndex = 4;
                     break;

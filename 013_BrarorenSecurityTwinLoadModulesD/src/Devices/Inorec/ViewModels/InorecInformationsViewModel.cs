@@ -10,7 +10,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
-using Braroren.Security.TwinLoad.Infrastructure.Helpers;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
@@ -488,12 +487,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                 DeviceNumber = m_Inorec.DeviceNumber.ToString(CultureInfo.InvariantCulture);
 
                 //Sets the import/export button state
-                IsExportConfigurationEnabled = (((m_ConnectionService.Type != CommunicationType.None) && (m_ConnectionService.UserTypeConnected == CommunicationUserType.OEM || m_ConnectionService.UserTypeConnected == CommunicationUserType.EXP)) || (m_ConnectionService.Type == CommunicationType.None)) && !(m_Inorec is InorecDevice000Bo);
+                IsExportConfigurationEnabled = (((m_ConnectionService.Type != CommunicationType.None) && (m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator || m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator)) || (m_ConnectionService.Type == CommunicationType.None)) && !(m_Inorec is InorecDevice000Bo);
                 // Import is stricter than export: it needs an OEM or EXP user on a Serial or Tcp
                 // link and a loaded device, so it is never allowed offline. InorecDevice000Bo is
                 // excluded here too.
-                IsImportConfigurationEnabled = ((m_ConnectionService.UserTypeConnected == CommunicationUserType.OEM || m_ConnectionService.UserTypeConnected == CommunicationUserType.EXP)) &&
-                                               (m_ConnectionService.Type == CommunicationType.Serial || m_ConnectionService.Type == CommunicationType.Tcp) &&
+                IsImportConfigurationEnabled = ((m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator || m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator)) &&
+                                               (m_ConnectionService.Type == CommunicationType.Dongle || m_ConnectionService.Type == CommunicationType.WebService) &&
                                                m_Inorec.Loaded &&
                                                !(m_Inorec is InorecDevice000Bo);
             }
@@ -646,7 +645,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
         {
             // Only import and load resync the edited flag. All other installation actions leave it
             // unchanged.
-            if (installationAction == InstallationAction.Imported || installationAction == InstallationAction.Load)
+            if (installationAction == InstallationAction.ImportInstallation || installationAction == InstallationAction.Load)
             {
                 m_IsEdited = m_Inorec.IsEdited;
             }

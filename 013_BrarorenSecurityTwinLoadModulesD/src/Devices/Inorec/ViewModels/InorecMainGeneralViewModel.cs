@@ -132,45 +132,45 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     // Each visible relay adds one tab and one entry in each of the two relay
                     // dictionaries. The relays are added in order 1 to 8, so tabs appear in that
                     // order.
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay01, m_Inorec.RelayConfiguration1, LocalizationStrings.InorecTabGeneralRelayTab1);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay1, m_Inorec.RelayConfiguration1, LocalizationStrings.InorecTabGeneralRelayTab1);
 
                 }
 
                 // Canal 2
                 if (m_Inorec.GetParameterVisibility(x => x.RelayConfiguration2) != ParameterVisibility.NotVisible)
                 {
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay02, m_Inorec.RelayConfiguration2, LocalizationStrings.InorecTabGeneralRelayTab2);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay2, m_Inorec.RelayConfiguration2, LocalizationStrings.InorecTabGeneralRelayTab2);
                 }
 
                 // Canal 3
                 if (m_Inorec.GetParameterVisibility(x => x.RelayConfiguration3) != ParameterVisibility.NotVisible)
                 {
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay03, m_Inorec.RelayConfiguration3, LocalizationStrings.InorecTabGeneralRelayTab3);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay3, m_Inorec.RelayConfiguration3, LocalizationStrings.InorecTabGeneralRelayTab3);
                 }
                 // Canal 4 
                 if (m_Inorec.GetParameterVisibility(x => x.RelayConfiguration4) != ParameterVisibility.NotVisible)
                 {
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay04, m_Inorec.RelayConfiguration4, LocalizationStrings.InorecTabGeneralRelayTab4);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay4, m_Inorec.RelayConfiguration4, LocalizationStrings.InorecTabGeneralRelayTab4);
                 }
                 // Canal 5 
                 if (m_Inorec.GetParameterVisibility(x => x.RelayConfiguration5) != ParameterVisibility.NotVisible)
                 {
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay05, m_Inorec.RelayConfiguration5, LocalizationStrings.InorecTabGeneralRelayTab5);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay5, m_Inorec.RelayConfiguration5, LocalizationStrings.InorecTabGeneralRelayTab5);
                 }
                 // Canal 6
                 if (m_Inorec.GetParameterVisibility(x => x.RelayConfiguration6) != ParameterVisibility.NotVisible)
                 {
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay06, m_Inorec.RelayConfiguration6, LocalizationStrings.InorecTabGeneralRelayTab6);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay6, m_Inorec.RelayConfiguration6, LocalizationStrings.InorecTabGeneralRelayTab6);
                 }
                 // Canal 7 
                 if (m_Inorec.GetParameterVisibility(x => x.RelayConfiguration7) != ParameterVisibility.NotVisible)
                 {
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay07, m_Inorec.RelayConfiguration7, LocalizationStrings.InorecTabGeneralRelayTab7);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay7, m_Inorec.RelayConfiguration7, LocalizationStrings.InorecTabGeneralRelayTab7);
                 }
                 // Canal 8 
                 if (m_Inorec.GetParameterVisibility(x => x.RelayConfiguration8) != ParameterVisibility.NotVisible)
                 {
-                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay08, m_Inorec.RelayConfiguration8, LocalizationStrings.InorecTabGeneralRelayTab8);
+                    CreateRelayConfigurationViewModel(InorecRelayNumber.Relay8, m_Inorec.RelayConfiguration8, LocalizationStrings.InorecTabGeneralRelayTab8);
                 }
                 #endregion
                 // Editing is only possible when the device is connected and loaded. BeginEdit
@@ -254,28 +254,28 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
             switch (relayNumber)
             {
 
-                case InorecRelayNumber.Relay01:
+                case InorecRelayNumber.Relay1:
                     m_Inorec.RelayConfiguration1 = relayConf;
                     break;
-                case InorecRelayNumber.Relay02:
+                case InorecRelayNumber.Relay2:
                     m_Inorec.RelayConfiguration2 = relayConf;
                     break;
-                case InorecRelayNumber.Relay03:
+                case InorecRelayNumber.Relay3:
                     m_Inorec.RelayConfiguration3 = relayConf;
                     break;
-                case InorecRelayNumber.Relay04:
+                case InorecRelayNumber.Relay4:
                     m_Inorec.RelayConfiguration4 = relayConf;
                     break;
-                case InorecRelayNumber.Relay05:
+                case InorecRelayNumber.Relay5:
                     m_Inorec.RelayConfiguration5 = relayConf;
                     break;
-                case InorecRelayNumber.Relay06:
+                case InorecRelayNumber.Relay6:
                     m_Inorec.RelayConfiguration6 = relayConf;
                     break;
-                case InorecRelayNumber.Relay07:
+                case InorecRelayNumber.Relay7:
                     m_Inorec.RelayConfiguration7 = relayConf;
                     break;
-                case InorecRelayNumber.Relay08:
+                case InorecRelayNumber.Relay8:
                     m_Inorec.RelayConfiguration8 = relayConf;
                     break;
                 default:
@@ -375,21 +375,21 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
             InorecRelayNumber inorecRelay = (InorecRelayNumber)Enum.Parse(typeof(InorecRelayNumber), relayNumber.ToString(CultureInfo.InvariantCulture));
             switch (inorecRelay)
             {
-                case InorecRelayNumber.Relay01:
+                case InorecRelayNumber.Relay1:
                     return LocalizationStrings.InorecTabGeneralRelayTab1;
-                case InorecRelayNumber.Relay02:
+                case InorecRelayNumber.Relay2:
                     return LocalizationStrings.InorecTabGeneralRelayTab2;
-                case InorecRelayNumber.Relay03:
+                case InorecRelayNumber.Relay3:
                     return LocalizationStrings.InorecTabGeneralRelayTab3;
-                case InorecRelayNumber.Relay04:
+                case InorecRelayNumber.Relay4:
                     return LocalizationStrings.InorecTabGeneralRelayTab4;
-                case InorecRelayNumber.Relay05:
+                case InorecRelayNumber.Relay5:
                     return LocalizationStrings.InorecTabGeneralRelayTab5;
-                case InorecRelayNumber.Relay06:
+                case InorecRelayNumber.Relay6:
                     return LocalizationStrings.InorecTabGeneralRelayTab6;
-                case InorecRelayNumber.Relay07:
+                case InorecRelayNumber.Relay7:
                     return LocalizationStrings.InorecTabGeneralRelayTab7;
-                case InorecRelayNumber.Relay08:
+                case InorecRelayNumber.Relay8:
                     return LocalizationStrings.InorecTabGeneralRelayTab8;
                 default:
                     return string.Empty;

@@ -157,9 +157,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
 
             this.m_ConfigurationService = configurationService;
 
-            // Starts as Loading so Initialize can tell whether any branch set a more specific
+            // Starts as None so Initialize can tell whether any branch set a more specific
             // state.
-            this.Loading = LoadingDevice.Loading;
+            this.Loading = LoadingDevice.None;
         }
 
         #endregion
@@ -268,19 +268,19 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
 
                     if (this.m_CurrentInorec.Loaded && isNewInorec)
                     {
-                        this.Loading = LoadingDevice.TWOutOfDateInData;
+                        this.Loading = LoadingDevice.Loaded;
                     }
                     else if (this.m_CurrentInorec.Loaded && !isNewInorec)
                     {
-                        this.Loading = LoadingDevice.InorecOutOfDateInData;
+                        this.Loading = LoadingDevice.DeviceOldLoaded;
                     }
                     else if (!this.m_CurrentInorec.Loaded && isNewInorec)
                     {
-                        this.Loading = LoadingDevice.TWNotSynchro;
+                        this.Loading = LoadingDevice.NotLoaded;
                     }
                     else if (!this.m_CurrentInorec.Loaded && !isNewInorec)
                     {
-                        this.Loading = LoadingDevice.InorecNotSynchro;
+                        this.Loading = LoadingDevice.DeviceOldNotLoaded;
                     }
 
                     this.DeviceName = this.m_CurrentInorec.Name;
@@ -308,17 +308,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                 }
                 else
                 {
-                    this.Loading = LoadingDevice.NotConsulted;
+                    this.Loading = LoadingDevice.Error;
                 }
             }
 
-            // Covers both a missing device and one not loaded: a state still at Loading falls back
-            // to NotSynchro, and the not-updated message is refreshed.
+            // Covers both a missing device and one not loaded: a state still at None falls back
+            // to Error (no such device), and the not-updated message is refreshed.
             if (deviceBo == null || !deviceBo.Loaded)
             {
-                if (this.Loading == LoadingDevice.Loading)
+                if (this.Loading == LoadingDevice.None)
                 {
-                    this.Loading = LoadingDevice.NotSynchro;
+                    this.Loading = LoadingDevice.Error;
                 }
 
                 this.OnCultureInfoChangedEvent(CultureInfo.CurrentCulture);

@@ -47,7 +47,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
 						{this.InorecInformationsView, () => this.DataContext is InorecViewModel ? ((InorecViewModel)this.DataContext).InorecInformations : null},
 						{this.InorecStatusView, () => this.DataContext is InorecViewModel ? ((InorecViewModel)this.DataContext).InorecStatus : null},
 						{this.OldRangeDisclaimer, () => this.DataContext},
-						{this.InorecMainGeneralView, () => this.DataContext is InorecViewModel && (((InorecViewModel)this.DataContext).Loading == Infrastructure.Enums.LoadingDevice.WaitingForData ||((InorecViewModel)this.DataContext).Loading == Infrastructure.Enums.LoadingDevice.ProcessingForData) ? ((InorecViewModel)this.DataContext).InorecMainGeneral : null},
+						{this.InorecMainGeneralView, () => this.DataContext is InorecViewModel && (((InorecViewModel)this.DataContext).Loading == Infrastructure.Enums.LoadingDevice.Loaded ||((InorecViewModel)this.DataContext).Loading == Infrastructure.Enums.LoadingDevice.NotLoaded) ? ((InorecViewModel)this.DataContext).InorecMainGeneral : null},
 					};
 			}
 

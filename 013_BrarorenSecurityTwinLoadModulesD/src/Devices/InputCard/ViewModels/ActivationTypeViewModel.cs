@@ -166,7 +166,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
             switch (SelectedIndex)
             {
                 case 0:
-                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Inactive;
+                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Manual;
                     break;
                 case 1:
                     m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.IntrusionSimple;
@@ -178,10 +178,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.IntrusionConfirmedAPAlert;
                     break;
                 case 4:
-                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PrealarmWeak;
+                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PreAlarmWeak;
                     break;
                 case 5:
-                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PrealarmStrong;
+                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PreAlarmStrong;
                     break;
                 case 6:
                     m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Fire;
@@ -190,10 +190,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Household;
                     break;
                 case 8:
-                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.SystemOff;
+                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Off;
                     break;
                 case 9:
-                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.SystemOn;
+                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.On;
                     break;
                 case 10:
                     m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.LineSwitchingTel;
@@ -208,10 +208,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.MainTTLoss;
                     break;
                 case 14:
-                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Any;
+                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.All;
                     break;
                 default:
-                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Inactive;
+                    m_Selecteditem = TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Manual;
                     break;
             }
         }
@@ -252,7 +252,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
         {
             switch (m_Selecteditem)
             {
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Inactive:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Manual:
                     SelectedIndex = 0;
                     break;
                 case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.IntrusionSimple:
@@ -264,10 +264,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.IntrusionConfirmedAPAlert:
                     SelectedIndex = 3;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PrealarmWeak:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PreAlarmWeak:
                     SelectedIndex = 4;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PrealarmStrong:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.PreAlarmStrong:
                     SelectedIndex = 5;
                     break;
                 case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Fire:
@@ -276,10 +276,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Household:
                     SelectedIndex = 7;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.SystemOff:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Off:
                     SelectedIndex = 8;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.SystemOn:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.On:
                     SelectedIndex = 9;
                     break;
                 case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.LineSwitchingTel:
@@ -294,7 +294,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.MainTTLoss:
                     SelectedIndex = 13;
                     break;
-                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.Any:
+                case Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.InputCard.InputCardRelayConfigurationOffEvent.All:
                     SelectedIndex = 14;
                     break;
                 default:

@@ -276,7 +276,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
             // changes nothing but is still forwarded.
             switch (activationType)
             {
-                case InputCardRelayActivationType.Disable:
+                case InputCardRelayActivationType.Inactive:
                     InputCardRelayEventOn.IsEnabled  = false;
                     InputCardRelayEventOff.IsEnabled = false;
                     ActivationDuration.IsEnabled     = false;
@@ -286,7 +286,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
 
                 // Latching is the only mode where the off event can be edited, since the relay
                 // stays on until that event.
-                case InputCardRelayActivationType.Latching:
+                case InputCardRelayActivationType.Bistable:
                     InputCardRelayEventOn.IsEnabled  = true;
                     InputCardRelayEventOff.IsEnabled = true;
                     ActivationDuration.IsEnabled     = false;
@@ -294,7 +294,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     RelayConfigurationFourHeaders = true;
                     break;
 
-                case InputCardRelayActivationType.MonoStable:
+                case InputCardRelayActivationType.Impulsional:
                     InputCardRelayEventOn.IsEnabled  = true;
                     InputCardRelayEventOff.IsEnabled = false;
                     ActivationDuration.IsEnabled     = false;
@@ -302,7 +302,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     RelayConfigurationFourHeaders = false;
                     break;
 
-                case InputCardRelayActivationType.MonoStableTemp:
+                case InputCardRelayActivationType.Timer:
                     InputCardRelayEventOn.IsEnabled  = true;
                     InputCardRelayEventOff.IsEnabled = false;
                     ActivationDuration.IsEnabled     = true;

@@ -64,25 +64,25 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     m_Selecteditem = InputCardRelayConfigurationOnEvent.IntrusionConfirmed;
                     break;
                 case 3:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.IntrusionConfirmedAndAlert;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.IntrusionConfirmedAPAlert;
                     break;
                 case 4:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.PrealarmWeak;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.PreAlarmWeak;
                     break;
                 case 5:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.PrealarmStrong;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.PreAlarmStrong;
                     break;
                 case 6:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.FireAlarm;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.Fire;
                     break;
                 case 7:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.HouseHoldAlarm;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.Household;
                     break;
                 case 8:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.SystemOff;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.Off;
                     break;
                 case 9:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.SystemOn;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.On;
                     break;
                 case 10:
                     m_Selecteditem = InputCardRelayConfigurationOnEvent.LineSwitchingTel;
@@ -94,7 +94,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     m_Selecteditem = InputCardRelayConfigurationOnEvent.LineSwitchingIP;
                     break;
                 case 13:
-                    m_Selecteditem = InputCardRelayConfigurationOnEvent.MainTerminalLossOnExp;
+                    m_Selecteditem = InputCardRelayConfigurationOnEvent.MainTTLoss;
                     break;
                 case 14:
                     m_Selecteditem = InputCardRelayConfigurationOnEvent.All;
@@ -144,25 +144,25 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 case InputCardRelayConfigurationOnEvent.IntrusionConfirmed:
                     SelectedIndex = 2;
                     break;
-                case InputCardRelayConfigurationOnEvent.IntrusionConfirmedAndAlert:
+                case InputCardRelayConfigurationOnEvent.IntrusionConfirmedAPAlert:
                     SelectedIndex = 3;
                     break;
-                case InputCardRelayConfigurationOnEvent.PrealarmWeak:
+                case InputCardRelayConfigurationOnEvent.PreAlarmWeak:
                     SelectedIndex = 4;
                     break;
-                case InputCardRelayConfigurationOnEvent.PrealarmStrong:
+                case InputCardRelayConfigurationOnEvent.PreAlarmStrong:
                     SelectedIndex = 5;
                     break;
-                case InputCardRelayConfigurationOnEvent.FireAlarm:
+                case InputCardRelayConfigurationOnEvent.Fire:
                     SelectedIndex = 6;
                     break;
-                case InputCardRelayConfigurationOnEvent.HouseHoldAlarm:
+                case InputCardRelayConfigurationOnEvent.Household:
                     SelectedIndex = 7;
                     break;
-                case InputCardRelayConfigurationOnEvent.SystemOff:
+                case InputCardRelayConfigurationOnEvent.Off:
                     SelectedIndex = 8;
                     break;
-                case InputCardRelayConfigurationOnEvent.SystemOn:
+                case InputCardRelayConfigurationOnEvent.On:
                     SelectedIndex = 9;
                     break;
                 case InputCardRelayConfigurationOnEvent.LineSwitchingTel:
@@ -174,7 +174,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 case InputCardRelayConfigurationOnEvent.LineSwitchingIP:
                     SelectedIndex = 12;
                     break;
-                case InputCardRelayConfigurationOnEvent.MainTerminalLossOnExp:
+                case InputCardRelayConfigurationOnEvent.MainTTLoss:
                     SelectedIndex = 13;
                     break;
                 case InputCardRelayConfigurationOnEvent.All:

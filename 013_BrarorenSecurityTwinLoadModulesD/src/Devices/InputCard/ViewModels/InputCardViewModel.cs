@@ -215,7 +215,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
             this.m_ConfigurationService = configurationService;
             // Progressing is the starting state that Initialize later replaces with a loaded,
             // error or not-loaded state.
-            this.Loading = LoadingDevice.Progressing;
+            this.Loading = LoadingDevice.None;
         }
 
         #endregion
@@ -244,7 +244,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 // Initialize runs in the callback, so the device is read from the configuration
                 // service only after the loading service has finished with it.
                 this.m_LoadingService.LoadDevice(
-                    TypeDevice.MTR100,
+                    TypeDevice.InputCard,
                     this.m_AddressInovaSelected,
                     0,
                     -1,
@@ -264,7 +264,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
             // Cleanup sets the configuration service to null, so a load callback arriving after
             // cleanup finds no device and only reaches the NotLoaded branch below.
             DeviceBo currentDevice = this.m_ConfigurationService != null
-                ? this.m_ConfigurationService.GetDevice(this.m_AddressInovaSelected, TypeDevice.MTR100)
+                ? this.m_ConfigurationService.GetDevice(this.m_AddressInovaSelected, TypeDevice.InputCard)
                 : null;
 
             if (currentDevice != null)
@@ -280,11 +280,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     // present in the configuration.
                     if (this.m_CurrentInputCard.Loaded)
                     {
-                        this.Loading = LoadingDevice.DataLoaded;
+                        this.Loading = LoadingDevice.Loaded;
                     }
                     else
                     {
-                        this.Loading = LoadingDevice.DataFromInova0000;
+                        this.Loading = LoadingDevice.NotLoaded;
                     }
 
                     this.DeviceName = this.m_CurrentInputCard.Name;
@@ -313,7 +313,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 }
                 else
                 {
-                    this.Loading = LoadingDevice.ErrorWhileLoading;
+                    this.Loading = LoadingDevice.Error;
                 }
             }
 
@@ -325,7 +325,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 // Only a state still at Progressing, the value set in the constructor, becomes
                 // NotLoaded. DataFromInova0000 and ErrorWhileLoading set above are kept, so the
                 // banner shows alongside them.
-                if (this.Loading == LoadingDevice.Progressing)
+                if (this.Loading == LoadingDevice.None)
                 {
                     this.Loading = LoadingDevice.NotLoaded;
                 }
@@ -443,7 +443,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 if ((this.m_ConfigurationService != null
                         ? this.m_ConfigurationService.GetDevice(
                             this.m_AddressInovaSelected,
-                            TypeDevice.MTR100)
+                            TypeDevice.InputCard)
                         : null) == null
                     && this.m_ConfigurationService != null)
                 {
@@ -451,7 +451,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                         this.m_AddressInovaSelected,
                         0,
                         -1,
-                        TypeDevice.MTR100);
+                        TypeDevice.InputCard);
                 }
 
                 // Printing mode is passed on only to the informations and status view models.

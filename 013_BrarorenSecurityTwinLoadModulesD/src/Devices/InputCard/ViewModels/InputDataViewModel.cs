@@ -113,7 +113,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
 
                 // A parameter whose visibility is Undefined gets no view model. Its field stays
                 // null, and later code checks for that.
-                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.GetRelayAPAuthorisation()) != ParameterVisibility.Undefined)
+                if (m_AlarmSystem.GetParameterVisibility<AlarmSystemFunctionState>(x => x.GetRelayAPAuthorisation()) != ParameterVisibility.NotVisible)
                 {
                     sTitle = LocalizationStrings.APAuthorizationRelay;
                     sDescription = LocalizationStrings.APAuthorizationRelayDescription;
@@ -127,7 +127,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     Parameters.Add(m_RelayAPAuthorisationViewModel);
                 }
 
-                if (m_AlarmSystem.GetParameterVisibility<InputCardWiredEntryProgrammation>(x => x.GetWiredEntryProgrammation()) != ParameterVisibility.Undefined)
+                if (m_AlarmSystem.GetParameterVisibility<InputCardWiredEntryProgrammation>(x => x.GetWiredEntryProgrammation()) != ParameterVisibility.NotVisible)
                 {
                     sTitle = LocalizationStrings.WiredEntryProgrammation;
                     sDescription = LocalizationStrings.WiredEntryProgrammationDescription;

@@ -89,8 +89,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 string description = string.Empty;
 
                 // On bind l'affichage avec les paramètres en fonction du modèle
-                RelayConfiguration1IsVisible = (alarmSystem.GetParameterVisibility<InputCardRelayConfiguration>(x => x.GetRelayConfiguration1())) != System.Windows.Visibility.Visible;
-                RelayConfiguration2IsVisible = (alarmSystem.GetParameterVisibility<InputCardRelayConfiguration>(x => x.GetRelayConfiguration2())) != System.Windows.Visibility.Visible;
+                RelayConfiguration1IsVisible = (alarmSystem.GetParameterVisibility<InputCardRelayConfiguration>(x => x.GetRelayConfiguration1())) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.NotVisible;
+                RelayConfiguration2IsVisible = (alarmSystem.GetParameterVisibility<InputCardRelayConfiguration>(x => x.GetRelayConfiguration2())) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.NotVisible;
 
                 if(RelayConfiguration1IsVisible) {
                     // Besides building the parameter, the factory copies the relay's header layout

@@ -30,16 +30,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     m_Selecteditem = InputCardWiredEntryProgrammation.Inactive;
                     break;
                 case 1:
-                    m_Selecteditem = InputCardWiredEntryProgrammation.Exit;
+                    m_Selecteditem = InputCardWiredEntryProgrammation.Issue;
                     break;
                 case 2:
                     m_Selecteditem = InputCardWiredEntryProgrammation.Intrusion;
                     break;
                 case 3:
-                    m_Selecteditem = InputCardWiredEntryProgrammation.PrealarmWeak;
+                    m_Selecteditem = InputCardWiredEntryProgrammation.PreAlarmWeak;
                     break;
                 case 4:
-                    m_Selecteditem = InputCardWiredEntryProgrammation.PrealarmStrong;
+                    m_Selecteditem = InputCardWiredEntryProgrammation.PreAlarmStrong;
                     break;
                 case 5:
                     m_Selecteditem = InputCardWiredEntryProgrammation.Fire;
@@ -48,10 +48,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                     m_Selecteditem = InputCardWiredEntryProgrammation.Technical;
                     break;
                 case 7:
-                    m_Selecteditem = InputCardWiredEntryProgrammation.Alert;
+                    m_Selecteditem = InputCardWiredEntryProgrammation.Warning;
                     break;
                 case 8:
-                    m_Selecteditem = InputCardWiredEntryProgrammation.SilentAlert;
+                    m_Selecteditem = InputCardWiredEntryProgrammation.WarningSilent;
                     break;
                 case 9:
                     m_Selecteditem = InputCardWiredEntryProgrammation.Doorbell;
@@ -87,16 +87,16 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 case InputCardWiredEntryProgrammation.Inactive:
                     SelectedIndex = 0;
                     break;
-                case InputCardWiredEntryProgrammation.Exit:
+                case InputCardWiredEntryProgrammation.Issue:
                     SelectedIndex = 1;
                     break;
                 case InputCardWiredEntryProgrammation.Intrusion:
                     SelectedIndex = 2;
                     break;
-                case InputCardWiredEntryProgrammation.PrealarmWeak:
+                case InputCardWiredEntryProgrammation.PreAlarmWeak:
                     SelectedIndex = 3;
                     break;
-                case InputCardWiredEntryProgrammation.PrealarmStrong:
+                case InputCardWiredEntryProgrammation.PreAlarmStrong:
                     SelectedIndex = 4;
                     break;
                 case InputCardWiredEntryProgrammation.Fire:
@@ -105,10 +105,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.InputCard.
                 case InputCardWiredEntryProgrammation.Technical:
                     SelectedIndex = 6;
                     break;
-                case InputCardWiredEntryProgrammation.Alert:
+                case InputCardWiredEntryProgrammation.Warning:
                     SelectedIndex = 7;
                     break;
-                case InputCardWiredEntryProgrammation.SilentAlert:
+                case InputCardWiredEntryProgrammation.WarningSilent:
                     SelectedIndex = 8;
                     break;
                 case InputCardWiredEntryProgrammation.Doorbell:

@@ -255,17 +255,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
             // made in both places.
             switch(callProtocol)
             {
-                case PlugVariableCorrespondentCallProtocol.CONTACT_ID:
+                case PlugVariableCorrespondentCallProtocol.ContactID:
                     {
                         Id.SetContactIdValidator();
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.FSK_2000:
+                case PlugVariableCorrespondentCallProtocol.FSK200:
                     {
                         Id.SetNumericWithFixedLength(correspondentsIdFSK2000CodeLength);
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.VIEWCOM_IP:
+                case PlugVariableCorrespondentCallProtocol.ViewComIP:
                     {
                         Id.SetNumericWithFixedLength(correspondentsIdViewcomIPLength);
                         break;
@@ -300,7 +300,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         Id.SetNumeric(correspondentsIdDefaultMaxLength);
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.VdS_SECURE_IP:
+                case PlugVariableCorrespondentCallProtocol.VdsSecurIpAdsl:
                     {
                         Id.SetHexadecimal(correspondentsIdVdsSecureIpLength);
                         break;
@@ -310,7 +310,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         Id.SetHexadecimal(correspondentsIdVdsSecureIpLength);
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.NONE:
+                case PlugVariableCorrespondentCallProtocol.Inactive:
                     {
                         Id.ClearValidators();
                         Id.SetMaxLength(correspondentsIdDefaultMaxLength);
@@ -438,7 +438,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 CorrespondentProtocol = Protocol.SelectedItem;
                 switch (m_CorrespondentProtocol)
                 {
-                    case PlugVariableCorrespondentCallProtocol.NONE:
+                    case PlugVariableCorrespondentCallProtocol.Inactive:
                         {
                             ResetValues();
                             break;
@@ -464,7 +464,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             // Id is also cleared later by ResetNumber. This first clear is redundant but harmless.
             Id.Value = String.Empty;
-            Listen.SelectedItem = AlarmSystemFunctionState.None;
+            Listen.SelectedItem = AlarmSystemFunctionState.Unknown;
             ResetNumber();
         }
 
@@ -482,21 +482,21 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             switch (CorrespondentProtocol)
             {
-                case PlugVariableCorrespondentCallProtocol.CONTACT_ID:
+                case PlugVariableCorrespondentCallProtocol.ContactID:
                     {
                         Id.SetContactIdValidator();
                         Number.SetPhoneNumberWithoutStarValidator();
                         CanModifyParameter = true;
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.FSK_2000:
+                case PlugVariableCorrespondentCallProtocol.FSK200:
                     {
                         Id.SetNumericWithFixedLength(m_CorrespondentsIdFSK2000CodeLength);
                         Number.SetPhoneNumberWithoutStarValidator();
                         CanModifyParameter = true;
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.VIEWCOM_IP:
+                case PlugVariableCorrespondentCallProtocol.ViewComIP:
                     {
                         Id.SetNumericWithFixedLength(m_CorrespondentsIdViewcomIPLength);
                         Number.SetIpValidator();
@@ -538,7 +538,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         CanModifyParameter = true;
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.VdS_SECURE_IP:
+                case PlugVariableCorrespondentCallProtocol.VdsSecurIpAdsl:
                     {
                         Id.SetHexadecimal(m_CorrespondentsIdVdsSecureIpLength);
                         Number.SetIpValidator();
@@ -559,7 +559,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         CanModifyParameter = true;
                         break;
                     }
-                case PlugVariableCorrespondentCallProtocol.NONE:
+                case PlugVariableCorrespondentCallProtocol.Inactive:
                     {
                         Id.ClearValidators();
                         Id.SetMaxLength(m_CorrespondentsIdDefaultMaxLength);
@@ -637,7 +637,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             m_IsValid = true;
             Error = null;
-            if (CorrespondentProtocol != PlugVariableCorrespondentCallProtocol.NONE)
+            if (CorrespondentProtocol != PlugVariableCorrespondentCallProtocol.Inactive)
             {
                 if (Id != null)
                 {

@@ -100,12 +100,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 String displayString;
                 switch (item.Value)
                 {
-                    case PlugOperationMode.MASTER:
+                    case PlugOperationMode.Principal:
                         {
                             displayString = LocalizationStrings.Master;
                             break;
                         }
-                    case PlugOperationMode.BACKUP:
+                    case PlugOperationMode.Backup:
                         {
                             displayString = LocalizationStrings.Backup;
                             break;

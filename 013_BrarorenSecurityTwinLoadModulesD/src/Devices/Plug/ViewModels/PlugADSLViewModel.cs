@@ -92,7 +92,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                 #region DHCP Configuration
 
-                if (m_PlugDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.DHCPServiceState) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.DHCPServiceState) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.UsingDHCP;
                     description = LocalizationStrings.UsingDHCPDescription;
@@ -113,7 +113,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                 #region Address Configuration
 
-                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticIPAddress) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticIPAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.FixedIPAddress;
                     description = LocalizationStrings.FixedIPAddressDescription;
@@ -125,7 +125,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                     Parameters.Add(m_StaticIPAddressViewModel);
                 }
-                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticSubnetMask) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticSubnetMask) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AddressSubnetMask;
                     description = LocalizationStrings.AddressSubnetMaskDescription;
@@ -137,7 +137,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                     Parameters.Add(m_StaticSubnetMaskViewModel);
                 }
-                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticGatewayAddress) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticGatewayAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GatewayAddress;
                     description = LocalizationStrings.GatewayAddressDescription;
@@ -149,7 +149,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                     Parameters.Add(m_StaticGatewayAddressViewModel);
                 }
-                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.PrimaryDNSAddress) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.PrimaryDNSAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DNS1;
                     description = LocalizationStrings.DNS1Description;
@@ -161,7 +161,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                     Parameters.Add(m_PrimaryDNSAddressViewModel);
                 }
-                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.SecondaryDNSAddress) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.SecondaryDNSAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DNS2;
                     description = LocalizationStrings.DNS2Description;
@@ -200,7 +200,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             if (m_DHCPServiceStateViewModel != null)
             {
-                if (((FunctionStateViewModel)m_DHCPServiceStateViewModel).SelectedItem == AlarmSystemFunctionState.Enabled)
+                if (((FunctionStateViewModel)m_DHCPServiceStateViewModel).SelectedItem == AlarmSystemFunctionState.Active)
                 {
                     SetDhcpConfigurationState(false);
                 }
@@ -218,7 +218,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             // The new value is cast directly, so the DHCP parameter must report
             // AlarmSystemFunctionState values.
-            if ((AlarmSystemFunctionState)newvalue == AlarmSystemFunctionState.Enabled)
+            if ((AlarmSystemFunctionState)newvalue == AlarmSystemFunctionState.Active)
             {
                 SetDhcpConfigurationState(false);
             }

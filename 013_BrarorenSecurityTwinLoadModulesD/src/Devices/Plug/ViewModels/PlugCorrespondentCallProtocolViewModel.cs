@@ -52,7 +52,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         private void CreateItemsIndexWithAvailableItems()
         {
             var itemsIndex = 0;
-            itemsIndex = AddCorrespondentCallProtocolToDictionary(itemsIndex, PlugVariableCorrespondentCallProtocol.Off);
+            itemsIndex = AddCorrespondentCallProtocolToDictionary(itemsIndex, PlugVariableCorrespondentCallProtocol.Inactive);
             itemsIndex = AddCorrespondentCallProtocolToDictionary(itemsIndex, PlugVariableCorrespondentCallProtocol.Vocal);
             itemsIndex = AddCorrespondentCallProtocolToDictionary(itemsIndex, PlugVariableCorrespondentCallProtocol.VocalWithoutStar);
             itemsIndex = AddCorrespondentCallProtocolToDictionary(itemsIndex, PlugVariableCorrespondentCallProtocol.SMS);
@@ -105,7 +105,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // aligned.
                 switch (item.Value)
                 {
-                    case PlugVariableCorrespondentCallProtocol.Off:
+                    case PlugVariableCorrespondentCallProtocol.Inactive:
                         name = LocalizationStrings.Inactive;
                         break;
                     case PlugVariableCorrespondentCallProtocol.Vocal:

@@ -3,7 +3,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Validation;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using Braroren.Security.TwinLoad.Localization;
@@ -325,10 +324,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 IsGsmGprs = m_AlarmSystem.IsPlugGSMConnected;
                 // Only Hidden turns a cycle off; any other visibility keeps it shown, and this
                 // flag later decides whether that cycle's correspondents are built at all.
-                CorrespondentCallCycle1IsVisible = m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle1) != ParameterVisibility.Hidden;
-                CorrespondentCallCycle2IsVisible = m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle2) != ParameterVisibility.Hidden;
-                CorrespondentCallCycle3IsVisible = m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle3) != ParameterVisibility.Hidden;
-                CorrespondentSystemIsVisible = m_PlugDevice.GetParameterVisibility<PlugCorrespondentSystem>(x => x.CorrespondentSystem) != ParameterVisibility.Hidden;
+                CorrespondentCallCycle1IsVisible = m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle1) != ParameterVisibility.NotVisible;
+                CorrespondentCallCycle2IsVisible = m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle2) != ParameterVisibility.NotVisible;
+                CorrespondentCallCycle3IsVisible = m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle3) != ParameterVisibility.NotVisible;
+                CorrespondentSystemIsVisible = m_PlugDevice.GetParameterVisibility<PlugCorrespondentSystem>(x => x.CorrespondentSystem) != ParameterVisibility.NotVisible;
 
                 #region Cycles
 
@@ -399,7 +398,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // cancel, culture change and printing never touch it.
                 if (CorrespondentCallCycle1IsVisible)
                 {
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent1) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent1) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent1;
                         string description = LocalizationStrings.Correspondent1Description;
@@ -415,11 +414,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         // Dictionary.Add throws on a duplicate key, so each NumberCorrespondent
                         // key may be added only once per Initialize; calling Initialize twice on
                         // the same instance would throw here.
-                        this.m_Correspondents.Add(NumberCorrespondent.One, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent1, viewModel);
                         this.CallCycle1.Add(viewModel);
                     }
 
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent2) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent2) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent2;
                         string description = LocalizationStrings.Correspondent2Description;
@@ -429,11 +428,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                             return CreateCorrespondentViewModel(m_PlugDevice.Correspondent2, title, description);
                         });
 
-                        this.m_Correspondents.Add(NumberCorrespondent.Two, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent2, viewModel);
                         this.CallCycle1.Add(viewModel);
                     }
 
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent3) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent3) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent3;
                         string description = LocalizationStrings.Correspondent3Description;
@@ -443,7 +442,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                             return CreateCorrespondentViewModel(m_PlugDevice.Correspondent3, title, description);
                         });
 
-                        this.m_Correspondents.Add(NumberCorrespondent.Three, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent3, viewModel);
                         this.CallCycle1.Add(viewModel);
                     }
                 }
@@ -451,7 +450,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // Cycle 2 has only correspondents 4 and 5, while cycles 1 and 3 each have three.
                 if (CorrespondentCallCycle2IsVisible)
                 {
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent4) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent4) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent4;
                         string description = LocalizationStrings.Correspondent4Description;
@@ -461,11 +460,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                             return CreateCorrespondentViewModel(m_PlugDevice.Correspondent4, title, description);
                         });
 
-                        this.m_Correspondents.Add(NumberCorrespondent.Four, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent4, viewModel);
                         this.CallCycle2.Add(viewModel);
                     }
 
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent5) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent5) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent5;
                         string description = LocalizationStrings.Correspondent5Description;
@@ -475,14 +474,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                             return CreateCorrespondentViewModel(m_PlugDevice.Correspondent5, title, description);
                         });
 
-                        this.m_Correspondents.Add(NumberCorrespondent.Five, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent5, viewModel);
                         this.CallCycle2.Add(viewModel);
                     }
                 }
 
                 if (CorrespondentCallCycle3IsVisible)
                 {
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent6) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent6) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent6;
                         string description = LocalizationStrings.Correspondent6Description;
@@ -492,11 +491,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                             return CreateCorrespondentViewModel(m_PlugDevice.Correspondent6, title, description);
                         });
 
-                        this.m_Correspondents.Add(NumberCorrespondent.Six, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent6, viewModel);
                         this.CallCycle3.Add(viewModel);
                     }
 
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent7) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent7) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent7;
                         string description = LocalizationStrings.Correspondent7Description;
@@ -506,11 +505,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                             return CreateCorrespondentViewModel(m_PlugDevice.Correspondent7, title, description);
                         });
 
-                        this.m_Correspondents.Add(NumberCorrespondent.Seven, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent7, viewModel);
                         this.CallCycle3.Add(viewModel);
                     }
 
-                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent8) != ParameterVisibility.Hidden)
+                    if (m_PlugDevice.GetParameterVisibility<PlugCorrespondent>(x => x.Correspondent8) != ParameterVisibility.NotVisible)
                     {
                         string title = LocalizationStrings.Correspondent8;
                         string description = LocalizationStrings.Correspondent8Description;
@@ -520,7 +519,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                             return CreateCorrespondentViewModel(m_PlugDevice.Correspondent8, title, description);
                         });
 
-                        this.m_Correspondents.Add(NumberCorrespondent.Eight, viewModel);
+                        this.m_Correspondents.Add(NumberCorrespondent.Correspondent8, viewModel);
                         this.CallCycle3.Add(viewModel);
                     }
                 }
@@ -602,7 +601,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             // m_PlugDevice is read here before the null check on the next line, so the shown check
             // never protects this read; the only caller runs inside its own null guard.
-            bool inputWatchAlarmRouting = m_PlugDevice.AlarmRouting == AlarmSystemFunctionState.Activated;
+            bool inputWatchAlarmRouting = m_PlugDevice.AlarmRouting == AlarmSystemFunctionState.Active;
             
             bool isConnected = this.CheckIfIsConnectedMode() && m_PlugDevice != null &&
                                m_PlugDevice.Loaded;
@@ -654,42 +653,42 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
             // Only correspondents that were created have an entry, so TryGetValue skips hidden
             // ones without throwing.
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.One, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent1, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent1, LocalizationStrings.Correspondent1Description);
             }
 
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Two, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent2, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent2, LocalizationStrings.Correspondent2Description);
             }
 
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Three, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent3, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent3, LocalizationStrings.Correspondent3Description);
             }
 
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Four, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent4, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent4, LocalizationStrings.Correspondent4Description);
             }
 
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Five, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent5, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent5, LocalizationStrings.Correspondent5Description);
             }
 
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Six, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent6, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent6, LocalizationStrings.Correspondent6Description);
             }
 
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Seven, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent7, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent7, LocalizationStrings.Correspondent7Description);
             }
 
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Eight, out viewModel) == true)
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent8, out viewModel) == true)
             {
                 UpdateDefaultsLabels(viewModel, LocalizationStrings.Correspondent8, LocalizationStrings.Correspondent8Description);
             }
@@ -711,7 +710,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
             // All three cycles are written or none are, and the choice rests on cycle 1's
             // visibility alone; a hidden cycle 2 or 3 is still rebuilt from the rows' flags.
-            if (m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle1) != ParameterVisibility.Hidden)
+            if (m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle1) != ParameterVisibility.NotVisible)
             {
                 m_PlugDevice.CorrespondentCallCycle1 = CreateCorrespondentCallCycle1();
                 m_PlugDevice.CorrespondentCallCycle2 = CreateCorrespondentCallCycle2();
@@ -753,10 +752,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         /// <returns>Plug call cycle.</returns>
         private PlugCallCycle CreateCorrespondentCallCycle1()
         {
-            // Each cycle starts from 0, so any option not set below is cleared. Reserved0 is
+            // Each cycle starts from 0, so any option not set below is cleared. ProtectionToPersons is
             // copied back from the device so that it survives an apply unchanged.
             PlugCallCycle plugCallCycle = new PlugCallCycle(0);
-            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Reserved0, m_PlugDevice.CorrespondentCallCycle1.GetOptionValue(PlugCorrespondentCallCycleOption.Reserved0));
+            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons, m_PlugDevice.CorrespondentCallCycle1.GetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons));
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Fire, m_Fire.Cycle1);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Intrusion, m_Intrusion.Cycle1);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Household, m_Household.Cycle1);
@@ -773,7 +772,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         private PlugCallCycle CreateCorrespondentCallCycle2()
         {
             PlugCallCycle plugCallCycle = new PlugCallCycle(0);
-            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Reserved0, m_PlugDevice.CorrespondentCallCycle2.GetOptionValue(PlugCorrespondentCallCycleOption.Reserved0));
+            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons, m_PlugDevice.CorrespondentCallCycle2.GetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons));
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Fire, m_Fire.Cycle2);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Intrusion, m_Intrusion.Cycle2);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Household, m_Household.Cycle2);
@@ -790,7 +789,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         private PlugCallCycle CreateCorrespondentCallCycle3()
         {
             PlugCallCycle plugCallCycle = new PlugCallCycle(0);
-            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Reserved0, m_PlugDevice.CorrespondentCallCycle3.GetOptionValue(PlugCorrespondentCallCycleOption.Reserved0));
+            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons, m_PlugDevice.CorrespondentCallCycle3.GetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons));
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Fire, m_Fire.Cycle3);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Intrusion, m_Intrusion.Cycle3);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Household, m_Household.Cycle3);
@@ -925,15 +924,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         // not yet applied, so validation sees the user's pending choice.
                         var protocol = baseCorrespondentVm.CorrespondentProtocol;
 
-                        if (protocol == PlugVariableCorrespondentCallProtocol.VDS2465 ||
-                            protocol == PlugVariableCorrespondentCallProtocol.VDS2465IPRouting ||
-                            protocol == PlugVariableCorrespondentCallProtocol.VDS2465IPSecure)
+                        if (protocol == PlugVariableCorrespondentCallProtocol.Vds2465 ||
+                            protocol == PlugVariableCorrespondentCallProtocol.Vds2465IP ||
+                            protocol == PlugVariableCorrespondentCallProtocol.Vds2465IP)
                         {
                             vds2465 = true;
                         }
 
-                        if (protocol == PlugVariableCorrespondentCallProtocol.ViewcomIP ||
-                            protocol == PlugVariableCorrespondentCallProtocol.VDSSecureIP)
+                        if (protocol == PlugVariableCorrespondentCallProtocol.ViewComIP ||
+                            protocol == PlugVariableCorrespondentCallProtocol.VdsSecurIpAdsl)
                         {
                             secur = true;
                         }

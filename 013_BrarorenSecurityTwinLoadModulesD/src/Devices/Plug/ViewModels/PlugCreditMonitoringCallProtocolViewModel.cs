@@ -96,9 +96,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 switch (item.Value)
 	            {
                     case PlugCreditMonitoringCallProtocol.SMS: value = LocalizationStrings.SMS; break;
-                    case PlugCreditMonitoringCallProtocol.OperatorSpecific: value = LocalizationStrings.USSD; break;
-                    case PlugCreditMonitoringCallProtocol.Any: value = LocalizationStrings.USSD; break;
-                    case PlugCreditMonitoringCallProtocol.Both: value = LocalizationStrings.Vocale; break;
+                    case PlugCreditMonitoringCallProtocol.USSD: value = LocalizationStrings.USSD; break;
+                    case PlugCreditMonitoringCallProtocol.USSD_old: value = LocalizationStrings.USSD; break;
+                    case PlugCreditMonitoringCallProtocol.Vocal: value = LocalizationStrings.Vocale; break;
                     default: value = LocalizationStrings.Vocale; break;
 	            }
                 // Values is filled by walking the index, so a label's position is meant to equal

@@ -46,9 +46,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             switch (this.SelectedIndex)
             {
-                case 0: m_Selecteditem = PlugGSMAntennaType.InternalAntenna; break;
-                case 1: m_Selecteditem = PlugGSMAntennaType.ExternalAntenna; break;
-                default: m_Selecteditem = PlugGSMAntennaType.InternalAntenna; break;
+                case 0: m_Selecteditem = PlugGSMAntennaType.Internal; break;
+                case 1: m_Selecteditem = PlugGSMAntennaType.External; break;
+                default: m_Selecteditem = PlugGSMAntennaType.Internal; break;
             }
         }
 
@@ -67,8 +67,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             switch (m_Selecteditem)
             {
-                case PlugGSMAntennaType.InternalAntenna: SelectedIndex = 0; break;
-                case PlugGSMAntennaType.ExternalAntenna: SelectedIndex = 1; break;
+                case PlugGSMAntennaType.Internal: SelectedIndex = 0; break;
+                case PlugGSMAntennaType.External: SelectedIndex = 1; break;
                 // Any value other than the two known ones shows the internal antenna entry.
                 default: SelectedIndex = 0; break;
             }

@@ -274,7 +274,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 string description;
 
                 // General parameters
-                if (this.m_PlugDevice.GetParameterVisibility<PlugGSMAntennaType>(x => x.GSMAntennaType) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<PlugGSMAntennaType>(x => x.GSMAntennaType) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GSMAntennaType;
                     description = LocalizationStrings.GSMAntennaTypeDescription;
@@ -292,7 +292,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                 // The type argument matches the property type. Here the property is a byte, and
                 // the maximum comes from the device.
-                if (this.m_PlugDevice.GetParameterVisibility<byte>(x => x.RingbellsNumberBeforeGSMPickup) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<byte>(x => x.RingbellsNumberBeforeGSMPickup) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RingbellsNumberBeforeGSMPickup;
                     description = LocalizationStrings.RingbellsNumberBeforeGSMPickupDescription;
@@ -303,7 +303,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Add(this.m_RingbellsNumberBeforeGSMPickup);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GSMPINCode) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GSMPINCode) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GSMPINCode;
                     description = LocalizationStrings.GSMPINCodeDescription;
@@ -314,7 +314,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Add(this.m_GSMPINCode);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GSMPUKCode) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GSMPUKCode) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GSMPUKCode;
                     description = LocalizationStrings.GSMPUKCodeDescription;
@@ -326,7 +326,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 // GPRS parameters
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GPRSParameterAccessPointName) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GPRSParameterAccessPointName) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GPRSAPN;
                     description = LocalizationStrings.GPRSAPNDescription;
@@ -337,7 +337,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.GPRS.Add(this.m_GPRSAccessPointName);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GPRSParameterLogin) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GPRSParameterLogin) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GPRSLogin;
                     description = LocalizationStrings.GPRSLoginDescription;
@@ -348,7 +348,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.GPRS.Add(this.m_GPRSLogin);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GPRSParameterPassword) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.GPRSParameterPassword) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GPRSPassword;
                     description = LocalizationStrings.GPRSPasswordDescription;
@@ -360,7 +360,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 // MMS parameters
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterAccessPointName) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterAccessPointName) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSAPN;
                     description = LocalizationStrings.MMSAPNDescription;
@@ -371,7 +371,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.MMS.Add(this.m_MMSAccessPointName);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterLogin) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterLogin) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSLogin;
                     description = LocalizationStrings.MMSLoginDescription;
@@ -382,7 +382,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.MMS.Add(this.m_MMSLogin);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterPassword) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterPassword) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSPassword;
                     description = LocalizationStrings.MMSPasswordDescription;
@@ -393,7 +393,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.MMS.Add(this.m_MMSPassword);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterGateway) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterGateway) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSGateway;
                     description = LocalizationStrings.MMSGatewayDescription;
@@ -404,7 +404,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.MMS.Add(this.m_MMSGateway);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterUrl) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.MMSParameterUrl) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSUrl;
                     description = LocalizationStrings.MMSUrlDescription;
@@ -416,7 +416,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 // The port is a ushort on the device, but the editor works with an int.
-                if (this.m_PlugDevice.GetParameterVisibility<ushort>(x => x.MMSParameterPort) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<ushort>(x => x.MMSParameterPort) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSPort;
                     description = LocalizationStrings.MMSPortDescription;
@@ -428,7 +428,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 // Credit Monitoring parameters
-                if (this.m_PlugDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.CreditMonitoringState) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.CreditMonitoringState) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringState;
                     description = LocalizationStrings.CreditMonitoringStateDescription;
@@ -439,7 +439,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.CreditMonitoring.Add(this.m_CreditMonitoringState);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<PlugCreditMonitoringCallProtocol>(x => x.CreditMonitoringCallType) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<PlugCreditMonitoringCallProtocol>(x => x.CreditMonitoringCallType) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringCallType;
                     description = LocalizationStrings.CreditMonitoringCallTypeDescription;
@@ -450,7 +450,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.CreditMonitoring.Add(this.m_CreditMonitoringCallType);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.CreditMonitoringNumber) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.CreditMonitoringNumber) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringNumber;
                     description = LocalizationStrings.CreditMonitoringNumberDescription;
@@ -461,7 +461,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.CreditMonitoring.Add(this.m_CreditMonitoringNumber);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.CreditMonitoringText) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<string>(x => x.CreditMonitoringText) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringText;
                     description = LocalizationStrings.CreditMonitoringTextDescription;
@@ -472,7 +472,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.CreditMonitoring.Add(this.m_CreditMonitoringText);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.SIMValidityState) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.SIMValidityState) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SIMValidityState;
                     description = LocalizationStrings.SIMValidityStateDescription;
@@ -483,7 +483,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.CreditMonitoring.Add(this.m_SIMValidityState);
                 }
 
-                if (this.m_PlugDevice.GetParameterVisibility<PlugSimValidityDate>(x => x.SIMValidityDate) != ParameterVisibility.Hidden)
+                if (this.m_PlugDevice.GetParameterVisibility<PlugSimValidityDate>(x => x.SIMValidityDate) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SIMValidityDate;
                     description = LocalizationStrings.SIMValidityDateDescription;

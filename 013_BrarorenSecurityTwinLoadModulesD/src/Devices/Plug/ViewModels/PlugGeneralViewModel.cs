@@ -189,7 +189,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // reports its visibility as other than None. Media-specific entries also require
                 // that medium to be connected on the alarm system.
                 if (m_PlugDevice.GetParameterVisibility(pp => pp.TensionAnomaliesTransmission) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.TensionAnomaliesTransmission;
                     description = LocalizationStrings.TensionAnomaliesTransmissionDescription;
@@ -206,7 +206,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Add(this.m_TensionAnomaliesTransmission);
                 }
 
-                if (m_PlugDevice.GetParameterVisibility(pp => pp.IPMediaType) != ParameterVisibility.None &&
+                if (m_PlugDevice.GetParameterVisibility(pp => pp.IPMediaType) != ParameterVisibility.NotVisible &&
                     ((IPluggableDevice003Bo) m_PlugDevice).IsIPMediaTypesDisplayable(m_AlarmSystem.IsPlugGSMConnected,
                                                                                      m_AlarmSystem.IsPlugIPConnected))
                 {
@@ -222,7 +222,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Add(this.m_PrincipalIpMedia);
                 }
 
-                if (m_PlugDevice.GetParameterVisibility(pp => pp.VocalMediaType) != ParameterVisibility.None &&
+                if (m_PlugDevice.GetParameterVisibility(pp => pp.VocalMediaType) != ParameterVisibility.NotVisible &&
                     ((IPluggableDevice003Bo) m_PlugDevice).IsVocalMediaTypesDisplayable(m_AlarmSystem.IsPlugGSMConnected,
                                                                                         m_AlarmSystem.IsPlugRTCConnected))
                 {
@@ -238,7 +238,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Add(this.m_PrincipalVocalMedia);
                 }
 
-                if (m_PlugDevice.GetParameterVisibility(pp => pp.OnOffTransmission) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility(pp => pp.OnOffTransmission) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.StartStopTransmission;
                     description = LocalizationStrings.StartStopTransmissionDescription;
@@ -252,13 +252,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Add(this.m_StartStopTransmission);
                 }
 
-                if (m_PlugDevice.GetParameterVisibility(pp => pp.OperationMode) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility(pp => pp.OperationMode) != ParameterVisibility.NotVisible)
                 {
                     this.CreateOperationMode();
                 }
 
                 if (m_PlugDevice.GetParameterVisibility(pp => pp.MediaSupervisionGSM) !=
-                    ParameterVisibility.None &&
+                    ParameterVisibility.NotVisible &&
                     m_AlarmSystem.IsPlugGSMConnected)
                 {
                     title = LocalizationStrings.MediaSupervisionGSM;
@@ -274,7 +274,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (m_PlugDevice.GetParameterVisibility(pp => pp.MediaSupervisionADSL) !=
-                    ParameterVisibility.None &&
+                    ParameterVisibility.NotVisible &&
                     m_AlarmSystem.IsPlugIPConnected)
                 {
                     title = LocalizationStrings.MediaSupervisionADSL;
@@ -290,7 +290,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (m_PlugDevice.GetParameterVisibility(pp => pp.MediaSupervisionRTC) !=
-                    ParameterVisibility.None &&
+                    ParameterVisibility.NotVisible &&
                     m_AlarmSystem.IsPlugRTCConnected)
                 {
                     title = LocalizationStrings.MediaSupervisionRTC;
@@ -305,7 +305,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Add(this.m_MediaSupervisionRTC);
                 }
 
-                if (m_PlugDevice.GetParameterVisibility(pp => pp.CallCycle) != ParameterVisibility.None)
+                if (m_PlugDevice.GetParameterVisibility(pp => pp.CallCycle) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CyclicCall;
                     description = LocalizationStrings.CyclicCallDescription;
@@ -320,7 +320,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (m_PlugDevice.GetParameterVisibility(pp => pp.FirstCallCycleHour) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.HourFirstCyclicCall;
                     description = LocalizationStrings.HourFirstCyclicCallDescription;
@@ -356,7 +356,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (m_PlugDevice.GetParameterVisibility(pp => pp.CallCyclePeriode) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CyclicCallPeriodicity;
                     description = LocalizationStrings.CyclicCallPeriodicityDescription;
@@ -450,7 +450,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 string description;
 
                 if (plugDevice.GetParameterVisibility(pp => pp.SectorTransmissionDelay) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SectorTransmissionDelay;
                     description = LocalizationStrings.SectorTransmissionDelayDescription;
@@ -488,7 +488,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 string description;
 
                 if (plugDevice.GetParameterVisibility(pp => pp.TimezoneInformation) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.TimezoneInformation;
                     // The timezone has no description here, and OnCultureInfoChangedEvent
@@ -507,7 +507,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (plugDevice.GetParameterVisibility(pp => pp.Vds2465ConnexionPort) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465ConnexionPort;
                     description = LocalizationStrings.Vds2465ConnexionPortDescription;
@@ -529,7 +529,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (plugDevice.GetParameterVisibility(pp => pp.Vds2465EncryptionKeyNumber) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465EncryptionKeyNumber;
                     description = LocalizationStrings.Vds2465EncryptionKeyNumberDescription;
@@ -549,7 +549,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (plugDevice.GetParameterVisibility(pp => pp.Vds2465EncryptionKey) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465EncryptionKey;
                     description = LocalizationStrings.Vds2465EncryptionKeyDescription;
@@ -581,7 +581,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (plugDevice.GetParameterVisibility(pp => pp.Vds2465PermanentConnexion) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465PermanentConnexion;
                     description = LocalizationStrings.Vds2465PermanentConnexionDescription;
@@ -602,7 +602,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // InitializeExtendedx4003 uses the opposite test, so at most one of the two sets
                 // is built.
                 if (plugDevice.GetParameterVisibility(pp => pp.GetVds2465AlarmAddress(PlugVds2465AlarmAddress.Fire)) !=
-                    ParameterVisibility.None &&
+                    ParameterVisibility.NotVisible &&
                     plugDevice.GetDisplayVds2465AlarmAddressesInsteadOfSecurIp())
                 {
                     // One spinner per enum value, all sharing the same device-wide min and max.
@@ -634,7 +634,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (plugDevice.GetParameterVisibility(pp => pp.IntrusionTransmissionDelay) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IntrusionTransmissionDelay;
                     description = LocalizationStrings.IntrusionTransmissionDelayDescription;
@@ -669,7 +669,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // IP port, GPRS port, connexion port.
                 var indexOfVds2465ConnexionPort = this.Parameters.IndexOf(this.m_Vds2465ConnexionPort);
 
-                if (plugDevice.GetParameterVisibility(pp => pp.VDSIPPort) != ParameterVisibility.None)
+                if (plugDevice.GetParameterVisibility(pp => pp.VDSIPPort) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VDSIPPort;
                     description = LocalizationStrings.VDSIPPortDescription;
@@ -690,7 +690,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     this.Parameters.Insert(indexOfVds2465ConnexionPort, this.m_Vds2465IPPort);
                 }
 
-                if (plugDevice.GetParameterVisibility(pp => pp.VDSGPRSPort) != ParameterVisibility.None)
+                if (plugDevice.GetParameterVisibility(pp => pp.VDSGPRSPort) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VDSGPRSPort;
                     description = LocalizationStrings.VDSGPRSPortDescription;
@@ -715,7 +715,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // now rather than as InitializeExtendedx2003 left it.
                 var indexOfVds2465PermanentConnexion = this.Parameters.IndexOf(this.m_Vds2465PermanentConnexion);
 
-                if (plugDevice.GetParameterVisibility(pp => pp.VDSAddressAddition) != ParameterVisibility.None)
+                if (plugDevice.GetParameterVisibility(pp => pp.VDSAddressAddition) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VDSAddressAddition;
                     description = LocalizationStrings.VDSAddressAdditionDescription;
@@ -733,7 +733,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (plugDevice.GetParameterVisibility(pp => pp.BackupCyclicCallPeriod) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BackupCyclicCallPeriod;
                     description = LocalizationStrings.BackupCyclicCallPeriodDescription;
@@ -758,7 +758,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
                 if (plugDevice.GetParameterVisibility(pp => pp.BackupCyclicCallCondition) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BackupCyclicCallCondition;
                     description = LocalizationStrings.BackupCyclicCallConditionDescription;
@@ -790,7 +790,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 string description;
 
                 if (plugDevice.GetParameterVisibility(pp => pp.DeviceNameVdsTransmission) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DeviceNameVdsTransmission;
                     description = LocalizationStrings.DeviceNameVdsTransmissionDescription;
@@ -811,7 +811,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 var indexOfVds2465EncryptionKeyNumber = this.Parameters.IndexOf(this.m_Vds2465EncryptionKeyNumber);
 
                 if (plugDevice.GetParameterVisibility(pp => pp.VdsSecurIpInitializationKey) !=
-                    ParameterVisibility.None)
+                    ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VdsSecurIpInitializationKey;
                     description = LocalizationStrings.VdsSecurIpInitializationKeyDescription;
@@ -831,8 +831,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 }
 
 
-                if (plugDevice.GetParameterVisibility(pp => pp.GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffSystem)) !=
-                    ParameterVisibility.None && !plugDevice.GetDisplayVds2465AlarmAddressesInsteadOfSecurIp())
+                if (plugDevice.GetParameterVisibility(pp => pp.GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress.OnOffSystem)) !=
+                    ParameterVisibility.NotVisible && !plugDevice.GetDisplayVds2465AlarmAddressesInsteadOfSecurIp())
                 {
                     var min = plugDevice.VdsSecurIpAlarmAddressMin();
                     var max = plugDevice.VdsSecurIpAlarmAddressMax();
@@ -848,7 +848,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         title = this.GetVdsSecurIpAlarmAddressesLocalizedKey(alarmAddress);
                         description = string.Empty;
 
-                        var activated = AlarmSystemFunctionState.On;
+                        var activated = AlarmSystemFunctionState.Active;
                         byte actualValue;
                         var valueFromDevice = (byte)plugDevice.GetVdsSecurIpAlarmAddress(alarmAddress);
 
@@ -858,7 +858,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                         if (valueFromDevice == plugDevice.VdsSecurIpAlarmAddressDisabled())
                         {
                             actualValue = 0;
-                            activated = AlarmSystemFunctionState.Off;
+                            activated = AlarmSystemFunctionState.Inactive;
                         }
                         else
                         {
@@ -1187,7 +1187,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                                 // Reverses the mapping made at load time. Off is stored as the
                                 // device's disabled value, whatever number the spinner holds; On
                                 // stores the spinner value as is.
-                                var value = activated == AlarmSystemFunctionState.Off ? plugDevice.VdsSecurIpAlarmAddressDisabled() : actualValue;
+                                var value = activated == AlarmSystemFunctionState.Inactive ? plugDevice.VdsSecurIpAlarmAddressDisabled() : actualValue;
 
                                 plugDevice.SetVdsSecurIpAlarmAddress(alarmAddress, value);
                             }
@@ -1393,79 +1393,79 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         {
             switch (alarmAddress)
             {
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffSystem:
+                case PlugVdsSecurIpAlarmAddress.OnOffSystem:
                     // The number prefix follows the enum order and is rebuilt on every language
                     // change, because the Title is replaced as a whole.
                     return "1- " + LocalizationStrings.VdsSecurIpOnOffSystem;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmArmedPartial1:
+                case PlugVdsSecurIpAlarmAddress.ArmedPartial1:
                     return "2- " + LocalizationStrings.VdsSecurIpArmedPartial1;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmArmedPartial2:
+                case PlugVdsSecurIpAlarmAddress.ArmedPartial2:
                     return "3- " + LocalizationStrings.VdsSecurIpArmedPartial2;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup1:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup1:
                     return "4- " + LocalizationStrings.VdsSecurIpOnOffGroup1;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup2:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup2:
                     return "5- " + LocalizationStrings.VdsSecurIpOnOffGroup2;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup3:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup3:
                     return "6- " + LocalizationStrings.VdsSecurIpOnOffGroup3;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup4:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup4:
                     return "7- " + LocalizationStrings.VdsSecurIpOnOffGroup4;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup5:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup5:
                     return "8- " + LocalizationStrings.VdsSecurIpOnOffGroup5;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup6:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup6:
                     return "9- " + LocalizationStrings.VdsSecurIpOnOffGroup6;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup7:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup7:
                     return "10- " + LocalizationStrings.VdsSecurIpOnOffGroup7;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup8:
+                case PlugVdsSecurIpAlarmAddress.OnOffGroup8:
                     return "11- " + LocalizationStrings.VdsSecurIpOnOffGroup8;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmDissuasion:
+                case PlugVdsSecurIpAlarmAddress.Dissuasion:
                     return "12- " + LocalizationStrings.VdsSecurIpDissuasion;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmPrealarm:
+                case PlugVdsSecurIpAlarmAddress.Prealarm:
                     return "13- " + LocalizationStrings.VdsSecurIpPrealarm;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup1:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup1:
                     return "14- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup1;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup2:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup2:
                     return "15- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup2;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup3:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup3:
                     return "16- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup3;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup4:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup4:
                     return "17- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup4;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup5:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup5:
                     return "18- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup5;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup6:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup6:
                     return "19- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup6;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup7:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup7:
                     return "20- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup7;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup8:
+                case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup8:
                     return "21- " + LocalizationStrings.VdsSecurIpIntrusionSimpleOrConfirmedGroup8;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAlarms:
+                case PlugVdsSecurIpAlarmAddress.Alarm:
                     return "22- " + LocalizationStrings.VdsSecurIpAlarm;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAlarmsSilent:
+                case PlugVdsSecurIpAlarmAddress.AlarmSilent:
                     return "23- " + LocalizationStrings.VdsSecurIpAlarmSilent;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOffConstraint:
+                case PlugVdsSecurIpAlarmAddress.OffConstraint:
                     return "24- " + LocalizationStrings.VdsSecurIpOffConstraint;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmMedicalEmergency:
+                case PlugVdsSecurIpAlarmAddress.MedicalEmergency:
                     return "25- " + LocalizationStrings.VdsSecurIpMedicalEmergency;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmFireAlarms:
+                case PlugVdsSecurIpAlarmAddress.FireAlarm:
                     return "26- " + LocalizationStrings.VdsSecurIpFireAlarm;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmTechnicalAlarms:
+                case PlugVdsSecurIpAlarmAddress.TechnicalAlarm:
                     return "27- " + LocalizationStrings.VdsSecurIpTechnicalAlarm;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionRTC:
+                case PlugVdsSecurIpAlarmAddress.SelfProtectionRTC:
                     return "28- " + LocalizationStrings.VdsSecurIpSelfProtectionRTC;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionGSM:
+                case PlugVdsSecurIpAlarmAddress.SelfProtectionGSM:
                     return "29- " + LocalizationStrings.VdsSecurIpSelfProtectionGSM;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionADSL:
+                case PlugVdsSecurIpAlarmAddress.SelfProtectionADSL:
                     return "30- " + LocalizationStrings.VdsSecurIpSelfProtectionADSL;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionMechanical:
+                case PlugVdsSecurIpAlarmAddress.SelfProtectionMechanical:
                     return "31- " + LocalizationStrings.VdsSecurIpSelfProtectionMechanical;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionRadio:
+                case PlugVdsSecurIpAlarmAddress.SelfProtectionRadio:
                     return "32- " + LocalizationStrings.VdsSecurIpSelfProtectionRadio;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionAntimask:
+                case PlugVdsSecurIpAlarmAddress.SelfProtectionAntimask:
                     return "33- " + LocalizationStrings.VdsSecurIpSelfProtectionAntimask;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmPowerCut:
+                case PlugVdsSecurIpAlarmAddress.PowerCut:
                     return "34- " + LocalizationStrings.VdsSecurIpPowerCut;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAnomalyBattery:
+                case PlugVdsSecurIpAlarmAddress.AnomalyBattery:
                     return "35- " + LocalizationStrings.VdsSecurIpAnomalyBattery;
-                case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAnomalyRadio:
+                case PlugVdsSecurIpAlarmAddress.AnomalyRadio:
                     return "36- " + LocalizationStrings.VdsSecurIpAnomalyRadio;
                 default:
                     // An unknown value falls back to entry 1's label.
@@ -1492,66 +1492,66 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 // An enum value that matches no case keeps the previous iteration's flags.
                 switch (pVdsSecurIpAlarmAdress)
                 {
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffSystem:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmArmedPartial1:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmArmedPartial2:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmDissuasion:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmPrealarm:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAlarms:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAlarmsSilent:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOffConstraint:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmMedicalEmergency:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmFireAlarms:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmTechnicalAlarms:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionRTC:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionGSM:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionADSL:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionMechanical:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionRadio:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmSelfProtectionAntimask:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmPowerCut:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAnomalyBattery:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmAnomalyRadio:
+                    case PlugVdsSecurIpAlarmAddress.OnOffSystem:
+                    case PlugVdsSecurIpAlarmAddress.ArmedPartial1:
+                    case PlugVdsSecurIpAlarmAddress.ArmedPartial2:
+                    case PlugVdsSecurIpAlarmAddress.Dissuasion:
+                    case PlugVdsSecurIpAlarmAddress.Prealarm:
+                    case PlugVdsSecurIpAlarmAddress.Alarm:
+                    case PlugVdsSecurIpAlarmAddress.AlarmSilent:
+                    case PlugVdsSecurIpAlarmAddress.OffConstraint:
+                    case PlugVdsSecurIpAlarmAddress.MedicalEmergency:
+                    case PlugVdsSecurIpAlarmAddress.FireAlarm:
+                    case PlugVdsSecurIpAlarmAddress.TechnicalAlarm:
+                    case PlugVdsSecurIpAlarmAddress.SelfProtectionRTC:
+                    case PlugVdsSecurIpAlarmAddress.SelfProtectionGSM:
+                    case PlugVdsSecurIpAlarmAddress.SelfProtectionADSL:
+                    case PlugVdsSecurIpAlarmAddress.SelfProtectionMechanical:
+                    case PlugVdsSecurIpAlarmAddress.SelfProtectionRadio:
+                    case PlugVdsSecurIpAlarmAddress.SelfProtectionAntimask:
+                    case PlugVdsSecurIpAlarmAddress.PowerCut:
+                    case PlugVdsSecurIpAlarmAddress.AnomalyBattery:
+                    case PlugVdsSecurIpAlarmAddress.AnomalyRadio:
                         isSpecial = false;
                         specificValue = 0;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup1:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup1:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup1:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup1:
                         isSpecial = true;
                         specificValue = 1;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup2:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup2:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup2:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup2:
                         isSpecial = true;
                         specificValue = 2;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup3:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup3:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup3:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup3:
                         isSpecial = true;
                         specificValue = 3;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup4:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup4:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup4:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup4:
                         isSpecial = true;
                         specificValue = 4;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup5:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup5:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup5:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup5:
                         isSpecial = true;
                         specificValue = 5;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup6:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup6:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup6:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup6:
                         isSpecial = true;
                         specificValue = 6;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup7:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup7:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup7:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup7:
                         isSpecial = true;
                         specificValue = 7;
                         break;
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmOnOffGroup8:
-                    case PlugVdsSecurIpAlarmAddress.CodeSurveillanceAlarmIntrusionSimpleOrConfirmedGroup8:
+                    case PlugVdsSecurIpAlarmAddress.OnOffGroup8:
+                    case PlugVdsSecurIpAlarmAddress.IntrusionSimpleOrConfirmedGroup8:
                         isSpecial = true;
                         specificValue = 8;
                         break;
@@ -1582,15 +1582,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                 var availableOperationModes = new List<PlugOperationMode>();
 
-                availableOperationModes.Add(PlugOperationMode.Basic);
+                availableOperationModes.Add(PlugOperationMode.Principal);
 
                 // Extended is offered when another generic transmitter exists, or when the device
                 // is already in Extended. The second condition keeps the current value selectable,
                 // so loading never shows a mode that is missing from the list.
                 if (IsAnyOtherGenericTransmittorDevice(this.m_PlugDevice.AddressInova) ||
-                    ((IPluggableDevice003Bo) m_PlugDevice).OperationMode == PlugOperationMode.Extended)
+                    ((IPluggableDevice003Bo) m_PlugDevice).OperationMode == PlugOperationMode.Backup)
                 {
-                    availableOperationModes.Add(PlugOperationMode.Extended);
+                    availableOperationModes.Add(PlugOperationMode.Backup);
                 }
 
                 m_OperationMode = this.InstantiateParameter(title,

@@ -1,19 +1,15 @@
 using System;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
-using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Common;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Core.Services.System;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
-using Braroren.Security.TwinLoad.Infrastructure.Events.EventParameters;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSystem.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.EventHandler;
 using Microsoft.Practices.Prism.Events;
-using XmlModel = Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.Xml.Device.Plug;
 using System.Windows;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewModels
@@ -83,15 +79,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                 // && binds tighter than ||, so export is on offline (Type NONE) for any user type,
                 // and on a live connection only for USER or INSTALLER.
-                IsExportConfigurationEnabled = m_ConnectionService.Type != CommunicationType.NONE &&
-                                                (m_ConnectionService.UserTypeConnected == CommunicationUserType.USER || 
-                                                m_ConnectionService.UserTypeConnected == CommunicationUserType.INSTALLER) ||
-                                                m_ConnectionService.Type == CommunicationType.NONE;
+                IsExportConfigurationEnabled = m_ConnectionService.Type != CommunicationType.None &&
+                                                (m_ConnectionService.UserTypeConnected == CommunicationUserType.Client || 
+                                                m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer) ||
+                                                m_ConnectionService.Type == CommunicationType.None;
                 // Import needs a live USER or INSTALLER session over ETHERNET or USB and a plug
                 // whose Loaded flag is set; any other connection type, including NONE, keeps
                 // import off.
-                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == CommunicationUserType.USER || m_ConnectionService.UserTypeConnected == CommunicationUserType.INSTALLER)
-                                                    && (m_ConnectionService.Type == CommunicationType.ETHERNET || m_ConnectionService.Type == CommunicationType.USB)
+                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == CommunicationUserType.Client || m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer)
+                                                    && (m_ConnectionService.Type == CommunicationType.WebService || m_ConnectionService.Type == CommunicationType.Dongle)
                                                     && m_PlugDevice.Loaded;
             }
         }
@@ -120,7 +116,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
         protected override void OnInstallationActionEvent(InstallationAction installationAction)
         {
-            if (installationAction == InstallationAction.SAVE || installationAction == InstallationAction.SAVE_AS)
+            if (installationAction == InstallationAction.Save || installationAction == InstallationAction.SAVE_AS)
             {
                 // After SAVE or SAVE_AS the edited flag is taken back from the plug's own IsEdited
                 // rather than kept from earlier update events.

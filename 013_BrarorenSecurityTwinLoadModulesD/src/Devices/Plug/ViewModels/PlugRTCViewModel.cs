@@ -134,7 +134,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 string title;
                 string description;
 
-                if (m_PlugDevice.GetParameterVisibility<string>((PlugDevice003Bo x) => x.RTCDiallingCodeForPABXExit) != ParameterVisibility.Hidden)
+                if (m_PlugDevice.GetParameterVisibility<string>((PlugDevice003Bo x) => x.RTCDiallingCodeForPABXExit) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RTCDiallingCodeForPABXExit;
                     description = LocalizationStrings.RTCDiallingCodeForPABXExitDescription;
@@ -152,7 +152,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     Parameters.Add(m_OutputPabx);
                 }
 
-                if (m_PlugDevice.GetParameterVisibility<byte>((PlugDevice003Bo x) => x.RingbellsNumberBeforeRTCPickup) != ParameterVisibility.Hidden)
+                if (m_PlugDevice.GetParameterVisibility<byte>((PlugDevice003Bo x) => x.RingbellsNumberBeforeRTCPickup) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RingbellsNumberBeforeRTCPickup;
                     description = LocalizationStrings.RingbellsNumberBeforeRTCPickupDescription;
@@ -164,7 +164,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     Parameters.Add(m_RingbellsNumberBeforeRTCPickup);
                 }
 
-                if (m_PlugDevice.GetParameterVisibility<byte>((PlugDevice003Bo x) => x.RingbellsNumberDoubleCall) != ParameterVisibility.Hidden)
+                if (m_PlugDevice.GetParameterVisibility<byte>((PlugDevice003Bo x) => x.RingbellsNumberDoubleCall) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RingbellsNumberDoubleCall;
                     description = LocalizationStrings.RingbellsNumberDoubleCallDescription;
@@ -178,7 +178,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 
                 // A single visibility check with a default PlugFSKCode decides whether all FSK
                 // codes are shown, so the codes are shown or hidden as one group.
-                if (m_PlugDevice.GetParameterVisibility<byte>((PlugDevice003Bo x) => x.GetFSKCode(new PlugFSKCode())) != ParameterVisibility.Hidden)
+                if (m_PlugDevice.GetParameterVisibility<byte>((PlugDevice003Bo x) => x.GetFSKCode(new PlugFSKCode())) != ParameterVisibility.NotVisible)
                 {
                     LoadsCommands();
                 }

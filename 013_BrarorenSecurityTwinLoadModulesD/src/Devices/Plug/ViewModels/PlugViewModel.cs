@@ -373,9 +373,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
             }
 
             m_ConfigurationService = configurationService;
-            // Start state; Initialize and OnNavigatedTo move it on, and it stays InProgress if no
+            // Start state; Initialize and OnNavigatedTo move it on, and it stays None if no
             // navigation context arrives.
-            Loading = LoadingDevice.InProgress;
+            Loading = LoadingDevice.None;
         }
 
         #endregion
@@ -388,7 +388,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         /// <param name="navigationContext">Le navigation context.</param>
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
-            // A null context leaves the view in the InProgress state set by the constructor;
+            // A null context leaves the view in the None state set by the constructor;
             // nothing is loaded.
             if (navigationContext != null)
             {
@@ -423,7 +423,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
             // Runs as the LoadDevice completion callback (Loaded false) and directly from
             // SetAsPrintableViewModel (Loaded true). A null result from GetDevice skips all sub
             // view models and leaves Loading as set before, so the fallback block below is what
-            // ends the InProgress state.
+            // ends the None state.
             if (plugDeviceBo != null)
             {
                 m_CurrentPlug = plugDeviceBo as IPlugDeviceBo;
@@ -432,14 +432,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 if (m_CurrentPlug != null && m_CurrentAlarmSystem != null)
                 {
                     // Loaded tells whether the device data came back from the load; an unloaded
-                    // plug is shown as still searching for its address rather than as failed.
+                    // plug is shown as not loaded rather than as failed.
                     if (m_CurrentPlug.Loaded)
                     {
-                        Loading = LoadingDevice.GetInformations;
+                        Loading = LoadingDevice.Loaded;
                     }
                     else
                     {
-                        Loading = LoadingDevice.SearchAddress;
+                        Loading = LoadingDevice.NotLoaded;
                     }
 
                     // In connected mode only, the configuration service gets this plug's device
@@ -513,15 +513,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                 else
                 {
                     // Either the device is not an IPlugDeviceBo or there is no current alarm
-                    // system; no sub view model is created and the view stays empty with Fail.
-                    Loading = LoadingDevice.Fail;
+                    // system; no sub view model is created and the view stays empty with Error.
+                    Loading = LoadingDevice.Error;
                 }
             }
 
             // Si pas de données sur le device ou qu'il n'a pas encore été chargé
             if ((plugDeviceBo == null) || (plugDeviceBo.Loaded == false))
             {
-                if (Loading == LoadingDevice.InProgress)
+                if (Loading == LoadingDevice.None)
                 {
                     Loading = LoadingDevice.NotLoaded;
                 }

@@ -60,7 +60,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                 string description;
                 // Each option is only created when the device does not report it as not displayed,
                 // so any of the three fields may stay null.
-                if (m_Relay.GetParameterVisibility((RelayDevice403Bo x) => x.ModeChangeSignaling) != ParameterVisibility.NotDisplayed)
+                if (m_Relay.GetParameterVisibility((RelayDevice403Bo x) => x.ModeChangeSignaling) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.ModeChangeSignaling;
                     description = LocalizationStrings.ModeChangeSignalingDescription;
@@ -70,7 +70,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                     Parameters.Add(m_ModeChangeSignaling);
                 }
 
-                if (m_Relay.GetParameterVisibility((RelayDevice403Bo x) => x.RadioAntiTamperSystem) != ParameterVisibility.NotDisplayed)
+                if (m_Relay.GetParameterVisibility((RelayDevice403Bo x) => x.RadioAntiTamperSystem) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DetectionOfRadioGlare;
                     description = LocalizationStrings.DetectionOfRadioGlareRelayDescription;
@@ -78,7 +78,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                     Parameters.Add(m_RadioAntiTamperSystem);
                 }
 
-                if (m_Relay.GetParameterVisibility((RelayDevice403Bo x) => x.InhibitionSelfProtectionMagnetoresistive) != ParameterVisibility.NotDisplayed)
+                if (m_Relay.GetParameterVisibility((RelayDevice403Bo x) => x.InhibitionSelfProtectionMagnetoresistive) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.InhibitionSelfProtectionMagnetoresistive;
                     description = LocalizationStrings.InhibitionSelfProtectionMagnetoresistiveDescription;

@@ -422,13 +422,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                 // Export needs no particular user when there is no connection; with a connection
                 // only a technician or an installer may export. A relay of type RelayDevice000Bo
                 // can never export, whatever the connection.
-                this.IsExportConfigurationEnabled = ((m_ConnectionService.Type != CommunicationType.None) && ((m_ConnectionService.UserTypeConnected == CommunicationUserType.Technician) || (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer)) || (m_ConnectionService.Type == CommunicationType.None)) && !(m_Relay is Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Relay.RelayDevice000Bo);
+                this.IsExportConfigurationEnabled = ((m_ConnectionService.Type != CommunicationType.None) && ((m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer) || (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer)) || (m_ConnectionService.Type == CommunicationType.None)) && !(m_Relay is Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Relay.RelayDevice000Bo);
 
                 // Import is stricter than export: it needs a technician or installer on a USB or
                 // Radio link and a loaded relay, so it is never enabled offline. A
                 // RelayDevice000Bo is excluded here too.
-                this.IsImportConfigurationEnabled = ((m_ConnectionService.UserTypeConnected == CommunicationUserType.Technician) || (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer))
-                    && ((m_ConnectionService.Type == CommunicationType.USB) || (m_ConnectionService.Type == CommunicationType.Radio))
+                this.IsImportConfigurationEnabled = ((m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer) || (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer))
+                    && ((m_ConnectionService.Type == CommunicationType.Dongle) || (m_ConnectionService.Type == CommunicationType.Dongle))
                     && m_Relay.Loaded && !(m_Relay is Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Relay.RelayDevice000Bo);
             }
         }
@@ -542,7 +542,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
         /// <param name="installationAction">the installation action done</param>
         private void OnInstallationActionEvent(Infrastructure.Enums.InstallationAction installationAction)
         {
-            if (installationAction == Infrastructure.Enums.InstallationAction.Discard || installationAction == Infrastructure.Enums.InstallationAction.Save)
+            if (installationAction == Infrastructure.Enums.InstallationAction.CancelEdit || installationAction == Infrastructure.Enums.InstallationAction.Save)
             {
                 // After a save or discard, the edited flag follows the relay's own state; other
                 // installation actions leave it unchanged.

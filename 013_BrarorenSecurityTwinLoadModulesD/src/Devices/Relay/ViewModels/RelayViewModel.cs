@@ -109,7 +109,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
         #region constructor
 
         /// <summary>
-        /// Both services are required; a null one is logged and rejected. Loading starts as Waiting
+        /// Both services are required; a null one is logged and rejected. Loading starts as None
         /// until Initialize decides the real state.
         /// </summary>
         public RelayViewModel(ILoadingService loadingService, IConfigurationService configurationService)
@@ -128,7 +128,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                 throw new ArgumentNullException("configurationService", "The parameter 'configurationService' is null");
             }
             m_ConfigurationService = configurationService;
-            Loading = LoadingDevice.Waiting;
+            Loading = LoadingDevice.None;
         }
 
         #endregion constructor
@@ -222,7 +222,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                     var isNewRelay = !(m_CurrentRelay is RelayDevice000Bo);
                     if (m_CurrentRelay.Loaded & isNewRelay)
                     {
-                        Loading = LoadingDevice.DeviceNewLoaded;
+                        Loading = LoadingDevice.Loaded;
                     }
                     else if (m_CurrentRelay.Loaded & !isNewRelay)
                     {
@@ -230,7 +230,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                     }
                     else if (!m_CurrentRelay.Loaded & isNewRelay)
                     {
-                        Loading = LoadingDevice.DeviceNewNotLoaded;
+                        Loading = LoadingDevice.NotLoaded;
                     }
                     else if (!m_CurrentRelay.Loaded & !isNewRelay)
                     {
@@ -265,15 +265,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                 }
             }
 
-            // Runs whether or not the relay was found. Loading becomes Inexisting only while it
-            // still reads Waiting, so a state already set above, such as DeviceOldNotLoaded or
+            // Runs whether or not the relay was found. Loading becomes Error only while it
+            // still reads None, so a state already set above, such as DeviceOldNotLoaded or
             // Error, is kept. The culture refresh then fills InformationNotUpdated with the last
             // login date, or with the not-loaded text when no relay is held.
             if (device == null || !device.Loaded)
             {
-                if (Loading == LoadingDevice.Waiting)
+                if (Loading == LoadingDevice.None)
                 {
-                    Loading = LoadingDevice.Inexisting;
+                    Loading = LoadingDevice.Error;
                 }
                 OnCultureInfoChangedEvent(CultureInfo.CurrentCulture);
             }

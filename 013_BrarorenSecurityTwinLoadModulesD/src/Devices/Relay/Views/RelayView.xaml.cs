@@ -62,11 +62,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
                   { RelayGeneralView, ()=>
                     {
                       // General parameters are only printed when the device is Loaded or
-                      // DifferentDataModel; in any other loading state, or with no RelayViewModel,
+                      // NotLoaded (a relay of the new range); in any other loading state, or with no RelayViewModel,
                       // this returns null.
                       return !(DataContext is RelayViewModel) || 
                           (((RelayViewModel)DataContext).Loading != LoadingDevice.Loaded && 
-                          ((RelayViewModel)DataContext).Loading != LoadingDevice.DifferentDataModel)
+                          ((RelayViewModel)DataContext).Loading != LoadingDevice.NotLoaded)
                         ? null 
                         : ((RelayViewModel)DataContext).RelayGeneral;
                     }

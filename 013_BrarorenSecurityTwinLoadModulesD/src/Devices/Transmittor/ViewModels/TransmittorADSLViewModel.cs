@@ -9,7 +9,6 @@ using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using Braroren.Security.TwinLoad.Localization;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.ViewModels;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Interfaces;
 
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmittor.ViewModels
 {
@@ -69,7 +68,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 string title = string.Empty;
                 string description = string.Empty;
 
-                if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.DHCPServiceState) != ParameterVisibility.Hide)
+                if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.DHCPServiceState) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.UsingDHCP;
                     description = LocalizationStrings.UsingDHCPDescription;
@@ -80,7 +79,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                     m_DHCPServiceStateViewModel.ValueChanged += OnDhcpActivationChanged;
                 }
 
-                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticIPAddress) != ParameterVisibility.Hide)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticIPAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.FixedIPAddress;
                     description = LocalizationStrings.FixedIPAddressDescription;
@@ -88,7 +87,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                     Parameters.Add(m_StaticIPAddressViewModel);
                 }
 
-                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticSubnetMask) != ParameterVisibility.Hide)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticSubnetMask) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.AddressSubnetMask;
                     description = LocalizationStrings.AddressSubnetMaskDescription;
@@ -96,7 +95,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                     Parameters.Add(m_StaticSubnetMaskViewModel);
                 }
 
-                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticGatewayAddress) != ParameterVisibility.Hide)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.StaticGatewayAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GatewayAddress;
                     description = LocalizationStrings.GatewayAddressDescription;
@@ -104,7 +103,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                     Parameters.Add(m_StaticGatewayAddressViewModel);
                 }
 
-                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.PrimaryDNSAddress) != ParameterVisibility.Hide)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.PrimaryDNSAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DNS1;
                     description = LocalizationStrings.DNS1Description;
@@ -112,7 +111,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                     Parameters.Add(m_PrimaryDNSAddressViewModel);
                 }
 
-                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.SecondaryDNSAddress) != ParameterVisibility.Hide)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugNetworkAddress>(x => x.SecondaryDNSAddress) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DNS2;
                     description = LocalizationStrings.DNS2Description;

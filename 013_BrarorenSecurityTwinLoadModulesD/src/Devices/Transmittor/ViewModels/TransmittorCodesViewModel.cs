@@ -520,11 +520,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                     // names of TransferAccessCodesSelectionViewModel, or Unity will not apply
                     // them.
                     m_TransferAccessCodesSelectionViewModel = Container.Resolve<TransferAccessCodesSelectionViewModel>(
-                        new ParameterOverride("type", TypeDevice.Transmitter),
+                        new ParameterOverride("type", TypeDevice.TT),
                         new ParameterOverride("addressInova",
                                               m_LaunchingTransferAccessCodesService.
                                                   GetCorrespondingAddressInovaDevice(m_Transmittor.DeviceIndex,
-                                                                                     TypeDevice.Transmitter)));
+                                                                                     TypeDevice.TT)));
 
                     DialogService.ShowModuleDialog(LocalizationStrings.TransferAccessCodesSelectionPopupTitle,
                                                    "TransferAccessCodesSelectionView",
@@ -607,8 +607,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 m_LaunchingTransferAccessCodesService.LaunchTransferAccessCodes(
                     m_LaunchingTransferAccessCodesService.GetCorrespondingAddressInovaDevice(
                         m_Transmittor.DeviceIndex,
-                        TypeDevice.Transmitter),
-                    TypeDevice.Transmitter,
+                        TypeDevice.TT),
+                    TypeDevice.TT,
                     destinations);
             }
         }

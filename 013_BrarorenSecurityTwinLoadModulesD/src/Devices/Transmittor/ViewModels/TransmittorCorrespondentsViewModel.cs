@@ -220,10 +220,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 
                 // Every state other than Hidden counts as visible, so a read-only parameter still
                 // gets its section shown.
-                CorrespondentCallCycle1IsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle1) != ParameterVisibility.Hidden;
-                CorrespondentCallCycle2IsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle2) != ParameterVisibility.Hidden;
-                CorrespondentCallCycle3IsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle3) != ParameterVisibility.Hidden;
-                CorrespondentSystemIsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentSystem) != ParameterVisibility.Hidden;
+                CorrespondentCallCycle1IsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle1) != ParameterVisibility.NotVisible;
+                CorrespondentCallCycle2IsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle2) != ParameterVisibility.NotVisible;
+                CorrespondentCallCycle3IsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle3) != ParameterVisibility.NotVisible;
+                CorrespondentSystemIsVisible = this.m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentSystem) != ParameterVisibility.NotVisible;
 
                 PlugCorrespondentCallCycleOption callCycleOptionType;
                 // Each alarm type row carries the device value for all three cycles. Apply reads
@@ -276,7 +276,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 // so m_Correspondents may hold anywhere from zero to eight entries.
                 if (CorrespondentCallCycle1IsVisible)
                 {
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent1) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent1) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent1;
                         description = LocalizationStrings.Correspondent1Description;
@@ -287,82 +287,82 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent1, title, description));
                         // Dictionary.Add throws on a duplicate key, so Initialize must run only
                         // once per instance.
-                        m_Correspondents.Add(NumberCorrespondent.First, correspondent1);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent1, correspondent1);
                         CallCycle1.Add(correspondent1);
                     }
 
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent2) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent2) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent2;
                         description = LocalizationStrings.Correspondent2Description;
                         BaseConfigurationParameterViewModel correspondent2 = InstantiateParameter(title, description,
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent2, title, description));
-                        m_Correspondents.Add(NumberCorrespondent.Second, correspondent2);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent2, correspondent2);
                         CallCycle1.Add(correspondent2);
                     }
 
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent3) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent3) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent3;
                         description = LocalizationStrings.Correspondent3Description;
                         BaseConfigurationParameterViewModel correspondent3 = InstantiateParameter(title, description,
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent3, title, description));
-                        m_Correspondents.Add(NumberCorrespondent.Third, correspondent3);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent3, correspondent3);
                         CallCycle1.Add(correspondent3);
                     }
                 }
 
                 if (CorrespondentCallCycle2IsVisible)
                 {
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent4) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent4) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent4;
                         description = LocalizationStrings.Correspondent4Description;
                         BaseConfigurationParameterViewModel correspondent4 = InstantiateParameter(title, description,
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent4, title, description));
-                        m_Correspondents.Add(NumberCorrespondent.Forth, correspondent4);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent4, correspondent4);
                         CallCycle2.Add(correspondent4);
                     }
 
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent5) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent5) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent5;
                         description = LocalizationStrings.Correspondent5Description;
                         BaseConfigurationParameterViewModel correspondent5 = InstantiateParameter(title, description,
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent5, title, description));
-                        m_Correspondents.Add(NumberCorrespondent.Five, correspondent5);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent5, correspondent5);
                         CallCycle2.Add(correspondent5);
                     }
                 }
 
                 if (CorrespondentCallCycle3IsVisible)
                 {
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent6) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent6) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent6;
                         description = LocalizationStrings.Correspondent6Description;
                         BaseConfigurationParameterViewModel correspondent6 = InstantiateParameter(title, description,
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent6, title, description));
-                        m_Correspondents.Add(NumberCorrespondent.Six, correspondent6);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent6, correspondent6);
                         CallCycle3.Add(correspondent6);
                     }
 
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent7) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent7) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent7;
                         description = LocalizationStrings.Correspondent7Description;
                         BaseConfigurationParameterViewModel correspondent7 = InstantiateParameter(title, description,
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent7, title, description));
-                        m_Correspondents.Add(NumberCorrespondent.Seven, correspondent7);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent7, correspondent7);
                         CallCycle3.Add(correspondent7);
                     }
-                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent8) != ParameterVisibility.Hidden)
+                    if (m_TransmittorDevice.GetParameterVisibility(x => x.Correspondent8) != ParameterVisibility.NotVisible)
                     {
                         title = LocalizationStrings.Correspondent8;
                         description = LocalizationStrings.Correspondent8Description;
                         BaseConfigurationParameterViewModel correspondent8 = InstantiateParameter(title, description,
                                                 () => CreateCorrespondentViewModel(m_TransmittorDevice.Correspondent8, title, description));
-                        m_Correspondents.Add(NumberCorrespondent.Eight, correspondent8);
+                        m_Correspondents.Add(NumberCorrespondent.Correspondent8, correspondent8);
                         CallCycle3.Add(correspondent8);
                     }
                 }
@@ -428,7 +428,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         private void SetConnectionMode()
         {
             // If the device is null, both flags are false and every editor is disabled.
-            bool isAlarmRouting = this.m_TransmittorDevice != null && this.m_TransmittorDevice.AlarmRouting == AlarmSystemFunctionState.On;
+            bool isAlarmRouting = this.m_TransmittorDevice != null && this.m_TransmittorDevice.AlarmRouting == AlarmSystemFunctionState.Active;
             bool isDeviceLoaded = this.m_TransmittorDevice != null && this.m_TransmittorDevice.Loaded;
             // The screen is enabled only in connected mode with a loaded device.
             bool newVisibility = CheckIfIsConnectedMode() && isDeviceLoaded;
@@ -459,35 +459,35 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 
             BaseConfigurationParameterViewModel correspondent;
             // Slots that were hidden at Initialize have no entry, so each lookup is guarded.
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.First, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent1, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent1, LocalizationStrings.Correspondent1Description);
             }
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Second, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent2, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent2, LocalizationStrings.Correspondent2Description);
             }
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Third, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent3, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent3, LocalizationStrings.Correspondent3Description);
             }
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Forth, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent4, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent4, LocalizationStrings.Correspondent4Description);
             }
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Five, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent5, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent5, LocalizationStrings.Correspondent5Description);
             }
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Six, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent6, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent6, LocalizationStrings.Correspondent6Description);
             }
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Seven, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent7, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent7, LocalizationStrings.Correspondent7Description);
             }
-            if (m_Correspondents.TryGetValue(NumberCorrespondent.Eight, out correspondent))
+            if (m_Correspondents.TryGetValue(NumberCorrespondent.Correspondent8, out correspondent))
             {
                 UpdateDefaultsLabels(correspondent, LocalizationStrings.Correspondent8, LocalizationStrings.Correspondent8Description);
             }
@@ -509,7 +509,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 
             // Cycles 2 and 3 are written only when cycle 1 is not hidden, so the visibility of
             // cycle 1 controls whether any call-cycle option reaches the device on apply.
-            if (m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle1) != ParameterVisibility.Hidden)
+            if (m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle1) != ParameterVisibility.NotVisible)
             {
                 m_TransmittorDevice.CorrespondentCallCycle1 = CreateCorrespondentCallCycle1();
                 m_TransmittorDevice.CorrespondentCallCycle2 = CreateCorrespondentCallCycle2();
@@ -550,9 +550,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
             // Each cycle starts from a fresh zero-valued PlugCallCycle, so any option not set
             // below is written as its default rather than kept from the device.
             PlugCallCycle plugCallCycle = new PlugCallCycle(0);
-            // The CallCycle1 option is not edited on this screen, so it is copied from the
+            // The ProtectionToPersons option is not edited on this screen, so it is copied from the
             // device's current cycle to keep it unchanged.
-            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.CallCycle1, m_TransmittorDevice.CorrespondentCallCycle1.GetOptionValue(PlugCorrespondentCallCycleOption.CallCycle1));
+            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons, m_TransmittorDevice.CorrespondentCallCycle1.GetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons));
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Fire, m_Fire.Cycle1);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Intrusion, m_Intrusion.Cycle1);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Household, m_Household.Cycle1);
@@ -565,9 +565,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         private PlugCallCycle CreateCorrespondentCallCycle2()
         {
             PlugCallCycle plugCallCycle = new PlugCallCycle(0);
-            // The CallCycle1 option is copied from the device's second cycle, so only the
+            // The ProtectionToPersons option is copied from the device's second cycle, so only the
             // alarm-type options are replaced.
-            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.CallCycle1, m_TransmittorDevice.CorrespondentCallCycle2.GetOptionValue(PlugCorrespondentCallCycleOption.CallCycle1));
+            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons, m_TransmittorDevice.CorrespondentCallCycle2.GetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons));
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Fire, this.m_Fire.Cycle2);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Intrusion, this.m_Intrusion.Cycle2);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Household, this.m_Household.Cycle2);
@@ -580,9 +580,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         private PlugCallCycle CreateCorrespondentCallCycle3()
         {
             PlugCallCycle plugCallCycle = new PlugCallCycle(0);
-            // The CallCycle1 option is copied from the device's third cycle, so only the
+            // The ProtectionToPersons option is copied from the device's third cycle, so only the
             // alarm-type options are replaced.
-            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.CallCycle1, m_TransmittorDevice.CorrespondentCallCycle3.GetOptionValue(PlugCorrespondentCallCycleOption.CallCycle1));
+            plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons, m_TransmittorDevice.CorrespondentCallCycle3.GetOptionValue(PlugCorrespondentCallCycleOption.ProtectionToPersons));
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Fire, this.m_Fire.Cycle3);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Intrusion, this.m_Intrusion.Cycle3);
             plugCallCycle.SetOptionValue(PlugCorrespondentCallCycleOption.Household, this.m_Household.Cycle3);

@@ -158,7 +158,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 // Only Key1's visibility is checked; if it is Nothing, none of the four keys are
                 // created and Key1 to Key4 stay null, which is why every later method null-checks
                 // each key.
-                if (m_TransmittorDevice.GetParameterVisibility(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.Key1)) != ParameterVisibility.Nothing)
+                if (m_TransmittorDevice.GetParameterVisibility(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.Key1)) != ParameterVisibility.NotVisible)
                 {
                     // Both labels are passed as empty strings; the factory lambda captures
                     // isConnectionMode, so each key is built with the mode computed above.
@@ -364,7 +364,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
             {
                 // The coded flag maps to Coded when true and Free otherwise; the checked groups
                 // are packed by the base class into a binary zone container.
-                returnValue = new Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem.AlarmSystemFunctionKeyConfiguration(functionKey.IsAccessTypeCoded ? AlarmSystemFunctionKeyAccessType.Coded : AlarmSystemFunctionKeyAccessType.Free, functionKey.SelectedItem, base.ConvertCheckItemsToBinaryZoneContainer(functionKey.Groups.Groups));
+                returnValue = new Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem.AlarmSystemFunctionKeyConfiguration(functionKey.IsAccessTypeCoded ? AlarmSystemFunctionKeyAccessType.Coded : AlarmSystemFunctionKeyAccessType.Direct, functionKey.SelectedItem, base.ConvertCheckItemsToBinaryZoneContainer(functionKey.Groups.Groups));
             }
 
             return returnValue;

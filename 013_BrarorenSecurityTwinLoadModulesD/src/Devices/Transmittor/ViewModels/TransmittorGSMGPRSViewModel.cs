@@ -298,7 +298,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 string description;
 
                 // Gsm antenna type
-                if (m_TransmittorDevice.GetParameterVisibility<PlugGSMAntennaType>(x => x.GSMAntennaType) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugGSMAntennaType>(x => x.GSMAntennaType) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GSMAntennaType;
                     description = LocalizationStrings.GSMAntennaTypeDescription;
@@ -309,7 +309,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Ring bell nber before gsm pickup answer
-                if (m_TransmittorDevice.GetParameterVisibility<byte>(x => x.RingbellsNumberBeforeGSMPickup) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<byte>(x => x.RingbellsNumberBeforeGSMPickup) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RingbellsNumberBeforeGSMPickup;
                     description = LocalizationStrings.RingbellsNumberBeforeGSMPickupDescription;
@@ -318,7 +318,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Gsm pin code
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GSMPINCode) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GSMPINCode) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GSMPINCode;
                     description = LocalizationStrings.GSMPINCodeDescription;
@@ -327,7 +327,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Gsm puk code
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GSMPUKCode) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GSMPUKCode) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GSMPUKCode;
                     description = LocalizationStrings.GSMPUKCodeDescription;
@@ -336,7 +336,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Gprs access point name
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GPRSParameterAccessPointName) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GPRSParameterAccessPointName) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GPRSAPN;
                     description = LocalizationStrings.GPRSAPNDescription;
@@ -345,7 +345,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Gprs login
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GPRSParameterLogin) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GPRSParameterLogin) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GPRSLogin;
                     description = LocalizationStrings.GPRSLoginDescription;
@@ -354,7 +354,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Gprs password
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GPRSParameterPassword) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.GPRSParameterPassword) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.GPRSPassword;
                     description = LocalizationStrings.GPRSPasswordDescription;
@@ -363,7 +363,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Mms access point name
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterAccessPointName) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterAccessPointName) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSAPN;
                     description = LocalizationStrings.MMSAPNDescription;
@@ -372,7 +372,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Mms login
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterLogin) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterLogin) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSLogin;
                     description = LocalizationStrings.MMSLoginDescription;
@@ -381,7 +381,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Mms password
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterPassword) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterPassword) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSPassword;
                     description = LocalizationStrings.MMSPasswordDescription;
@@ -390,7 +390,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Mms gateway
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterGateway) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterGateway) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSGateway;
                     description = LocalizationStrings.MMSGatewayDescription;
@@ -399,7 +399,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Mms url
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterUrl) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.MMSParameterUrl) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSUrl;
                     description = LocalizationStrings.MMSUrlDescription;
@@ -408,7 +408,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Mms port
-                if (m_TransmittorDevice.GetParameterVisibility<ushort>(x => x.MMSParameterPort) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<ushort>(x => x.MMSParameterPort) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.MMSPort;
                     description = LocalizationStrings.MMSPortDescription;
@@ -419,7 +419,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Credit monitoring state
-                if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.CreditMonitoringState) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.CreditMonitoringState) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringState;
                     description = LocalizationStrings.CreditMonitoringStateDescription;
@@ -428,7 +428,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Credit monitoring call type
-                if (m_TransmittorDevice.GetParameterVisibility<PlugCreditMonitoringCallProtocol>(x => x.CreditMonitoringCallType) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugCreditMonitoringCallProtocol>(x => x.CreditMonitoringCallType) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringCallType;
                     description = LocalizationStrings.CreditMonitoringCallTypeDescription;
@@ -437,7 +437,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Credit monitoring number
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.CreditMonitoringNumber) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.CreditMonitoringNumber) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringNumber;
                     description = LocalizationStrings.CreditMonitoringNumberDescription;
@@ -446,7 +446,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // Credit monitoring text
-                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.CreditMonitoringText) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<string>(x => x.CreditMonitoringText) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CreditMonitoringText;
                     description = LocalizationStrings.CreditMonitoringTextDescription;
@@ -455,7 +455,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // SIM validity state
-                if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.SIMValidityState) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.SIMValidityState) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SIMValidityState;
                     description = LocalizationStrings.SIMValidityStateDescription;
@@ -467,7 +467,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
 
                 // SIM validity date 
-                if (m_TransmittorDevice.GetParameterVisibility<PlugSimValidityDate>(x => x.SIMValidityDate) != ParameterVisibility.Hidden)
+                if (m_TransmittorDevice.GetParameterVisibility<PlugSimValidityDate>(x => x.SIMValidityDate) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SIMValidityDate;
                     description = LocalizationStrings.SIMValidityDateDescription;

@@ -6,7 +6,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
-using Braroren.Security.TwinLoad.Core.Helpers.Linq;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Delegates;
 using Braroren.Security.TwinLoad.Localization;
@@ -118,7 +117,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 			{
 				string title;
 				string description;
-				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemVocalLanguage>(x => x.VocalLanguage) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemVocalLanguage>(x => x.VocalLanguage) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.VocaleLanguage;
 					description = LocalizationStrings.VocaleLanguageDescription;
@@ -130,7 +129,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 				}
 
 
-				if (m_TransmittorDevice.GetParameterVisibility<byte>(x => x.SoundIndicationLevel) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<byte>(x => x.SoundIndicationLevel) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.SoundIndicationLevel;
 					description = LocalizationStrings.SoundIndicationLevelDescriptionOne;
@@ -141,7 +140,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 					Parameters.Add(m_SoundIndicationLevelViewModel);
 				}
 
-				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.RadioAnomalyHandling) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.RadioAnomalyHandling) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.TransmittorTabGeneralRadioAnomaliesIndication;
 					description = LocalizationStrings.TransmittorTabGeneralRadioAnomaliesIndicationDescription;
@@ -149,7 +148,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 					Parameters.Add(m_RadioAnomalyHandling);
 				}
 
-				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.InstallationModeAPTransmissionAutorisation) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.InstallationModeAPTransmissionAutorisation) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.AntiTamperAlarmsInInstallationMode;
 					description = LocalizationStrings.AntiTamperAlarmsInInstallationModeDescription;
@@ -157,7 +156,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 					Parameters.Add(m_AntiTamperAlarmsInInstallationMode);
 				}
 
-				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.LineSwitching) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.LineSwitching) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.LineSwitching;
 					description = LocalizationStrings.LineSwitchingDescription;
@@ -165,7 +164,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 					Parameters.Add(m_LineSwitching);
 				}
 
-				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BlueLEDSignalization) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.BlueLEDSignalization) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.BlueLEDSignalization;
 					description = LocalizationStrings.BlueLEDSignalizationDescription;
@@ -173,7 +172,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 					Parameters.Add(m_BlueLEDSignalization);
 				}
 
-				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.RadioAntiTamperSystem) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.RadioAntiTamperSystem) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.TransmittorTabGeneralRadioAntiTamperSystem;
 					description = LocalizationStrings.TransmittorTabGeneralRadioAntiTamperSystemDescription;
@@ -181,7 +180,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 					Parameters.Add(m_RadioAntiTamperSystemViewModel);
 				}
 
-				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.AntiMaskSystem) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<AlarmSystemFunctionState>(x => x.AntiMaskSystem) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.AntiTamperDetectionSystem;
 					description = LocalizationStrings.AntiTamperDetectionSystemDescription;
@@ -189,7 +188,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 					Parameters.Add(m_AntiTamperDetectionSystemViewModel);
 				}
 
-				if (m_TransmittorDevice.GetParameterVisibility<DualBandControlType>(x => x.DualBandControl) != ParameterVisibility.Hidden)
+				if (m_TransmittorDevice.GetParameterVisibility<DualBandControlType>(x => x.DualBandControl) != ParameterVisibility.NotVisible)
 				{
 					title = LocalizationStrings.DualBandControl;
 					description = LocalizationStrings.DualBandControlDescription;

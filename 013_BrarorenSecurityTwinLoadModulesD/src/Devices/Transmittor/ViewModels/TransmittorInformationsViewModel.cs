@@ -747,6 +747,32 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         }
 
         /// <summary>
+        /// Loads, once per configuration, the device carrying the video user parameters of the
+        /// installation, then updates the cameras' state from the transmission module. The load
+        /// runs only for an installer connected through the web service; offline the cameras are
+        /// updated at once, and any other connected session does nothing.
+        /// </summary>
+        /// <param name="isPrinting">True if the view model is used for printing</param>
+        private void LoadInstallationDeviceWithUserParametersVideo(bool isPrinting)
+        {
+            if (!m_ConfigurationService.IsInstallationDeviceWithUserParametersVideoLoaded)
+            {
+                if (CheckIfIsConnectedMode() &&
+                    m_CommunicationService.Type == CommunicationType.WebService &&
+                    m_CommunicationService.UserTypeConnected == CommunicationUserType.Installer)
+                {
+                    m_ConfigurationService.LoadInstallationDeviceWithUserParametersVideoAsync(
+                        m_InstallationId,
+                        () => m_CameraInformationsService.UpdateCamerasStatusWithTransmissionModule());
+                }
+                else if (!CheckIfIsConnectedMode())
+                {
+                    m_CameraInformationsService.UpdateCamerasStatusWithTransmissionModule();
+                }
+            }
+        }
+
+        /// <summary>
         /// Sets the transmittor properties
         /// </summary>
         /// <param name="isPrinting">True if the view model is used for printing</param>
@@ -831,15 +857,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 
                 // Export is allowed when offline, or when connected as Installer or FullRight; it
                 // is never allowed for TransmittorDevice000Bo.
-                IsExportConfigurationEnabled = ((m_ConnectionService.Type != CommunicationType.NoConnected
-                                                && (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || m_ConnectionService.UserTypeConnected == CommunicationUserType.FullRight)) || m_ConnectionService.Type == CommunicationType.NoConnected)
+                IsExportConfigurationEnabled = ((m_ConnectionService.Type != CommunicationType.None
+                                                && (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator)) || m_ConnectionService.Type == CommunicationType.None)
                                                 && !(m_Transmittor is TransmittorDevice000Bo);
 
                 // Import is stricter than export: it needs Installer or FullRight rights, an
                 // online or simulated connection, and a loaded device, and it is never allowed for
                 // TransmittorDevice000Bo.
-                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || m_ConnectionService.UserTypeConnected == CommunicationUserType.FullRight)
-                                                && (m_ConnectionService.Type == CommunicationType.SimulatedConnection || m_ConnectionService.Type == CommunicationType.OnLine)
+                IsImportConfigurationEnabled = (m_ConnectionService.UserTypeConnected == CommunicationUserType.Installer || m_ConnectionService.UserTypeConnected == CommunicationUserType.Administrator)
+                                                && (m_ConnectionService.Type == CommunicationType.None || m_ConnectionService.Type == CommunicationType.WebService)
                                                 && m_Transmittor.Loaded 
                                                 && !(m_Transmittor is TransmittorDevice000Bo);
             }

@@ -261,7 +261,7 @@ using System.Windows;
                 // Each parameter is created only when the device does not report it as
                 // NotApplicable. An item left uncreated stays null, and Apply and relabeling skip
                 // it.
-                if (this.m_Transmittor.GetParameterVisibility(x => x.TensionAnomaliesTransmission) != ParameterVisibility.NotApplicable)
+                if (this.m_Transmittor.GetParameterVisibility(x => x.TensionAnomaliesTransmission) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.TensionAnomaliesTransmission;
                     description = LocalizationStrings.TensionAnomaliesTransmissionDescription;
@@ -271,7 +271,7 @@ using System.Windows;
 
                 // IP media also depends on which plug links are connected. The device decides this
                 // from the GSM and IP connection flags.
-                if (this.m_Transmittor.GetParameterVisibility(x => x.IPMediaType) != ParameterVisibility.NotApplicable
+                if (this.m_Transmittor.GetParameterVisibility(x => x.IPMediaType) != ParameterVisibility.NotVisible
                     && this.m_Transmittor.IsIPMediaTypesDisplayable(this.m_Transmittor.IsPlugGSMConnected, this.m_Transmittor.IsPlugIPConnected))
                 {
                     title = LocalizationStrings.PrincipalIpMedia;
@@ -281,7 +281,7 @@ using System.Windows;
                 }
 
                 // Vocal media depends on the GSM and RTC connection flags in the same way.
-                if (this.m_Transmittor.GetParameterVisibility(x => x.VocalMediaType) != ParameterVisibility.NotApplicable
+                if (this.m_Transmittor.GetParameterVisibility(x => x.VocalMediaType) != ParameterVisibility.NotVisible
                     && this.m_Transmittor.IsVocalMediaTypesDisplayable(this.m_Transmittor.IsPlugGSMConnected, this.m_Transmittor.IsPlugRTCConnected))
                 {
                     title = LocalizationStrings.PrincipalVocalMedia;
@@ -290,7 +290,7 @@ using System.Windows;
                     this.Parameters.Add(m_PrincipalVocalMedia);
                 }
 
-                if (this.m_Transmittor.GetParameterVisibility(x => x.OnOffTransmission) != ParameterVisibility.NotApplicable)
+                if (this.m_Transmittor.GetParameterVisibility(x => x.OnOffTransmission) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.StartStopTransmission;
                     description = LocalizationStrings.StartStopTransmissionDescription;
@@ -298,7 +298,7 @@ using System.Windows;
                     this.Parameters.Add(m_StartStopTransmission);
                 }
                 
-                if (this.m_Transmittor.GetParameterVisibility(x => x.OperationMode) != ParameterVisibility.NotApplicable)
+                if (this.m_Transmittor.GetParameterVisibility(x => x.OperationMode) != ParameterVisibility.NotVisible)
                 {
                     // Operation mode is built in its own method because the modes it offers depend
                     // on the other learned transmitters.
@@ -307,7 +307,7 @@ using System.Windows;
 
                 // Media supervision for each medium appears only when that medium is connected on
                 // the plug.
-                if (this.m_Transmittor.GetParameterVisibility(x => x.MediaSupervisionGSM) != ParameterVisibility.NotApplicable
+                if (this.m_Transmittor.GetParameterVisibility(x => x.MediaSupervisionGSM) != ParameterVisibility.NotVisible
                     && this.m_Transmittor.IsPlugGSMConnected)
                 {
                     title = LocalizationStrings.MediaSupervisionGSM;
@@ -316,7 +316,7 @@ using System.Windows;
                     this.Parameters.Add(m_MediaSupervisionGSM);
                 }
 
-                if (this.m_Transmittor.GetParameterVisibility(x => x.MediaSupervisionADSL) != ParameterVisibility.NotApplicable
+                if (this.m_Transmittor.GetParameterVisibility(x => x.MediaSupervisionADSL) != ParameterVisibility.NotVisible
                     && this.m_Transmittor.IsPlugIPConnected)
                 {
                     title = LocalizationStrings.MediaSupervisionADSL;
@@ -325,7 +325,7 @@ using System.Windows;
                     this.Parameters.Add(m_MediaSupervisionADSL);
                 }
 
-                if (this.m_Transmittor.GetParameterVisibility(x => x.MediaSupervisionRTC) != ParameterVisibility.NotApplicable
+                if (this.m_Transmittor.GetParameterVisibility(x => x.MediaSupervisionRTC) != ParameterVisibility.NotVisible
                     && this.m_Transmittor.IsPlugRTCConnected)
                 {
                     title = LocalizationStrings.MediaSupervisionRTC;
@@ -336,7 +336,7 @@ using System.Windows;
 
                 // Cyclic call items go to Calls rather than Parameters, so they show in the calls
                 // group.
-                if (this.m_Transmittor.GetParameterVisibility(x => x.CallCycle) != ParameterVisibility.NotApplicable)
+                if (this.m_Transmittor.GetParameterVisibility(x => x.CallCycle) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CyclicCall;
                     description = LocalizationStrings.CyclicCallDescription;
@@ -344,7 +344,7 @@ using System.Windows;
                     this.Calls.Add(m_CyclicCall);
                 }
 
-                if (this.m_Transmittor.GetParameterVisibility(x => x.FirstCallCycleHour) != ParameterVisibility.NotApplicable)
+                if (this.m_Transmittor.GetParameterVisibility(x => x.FirstCallCycleHour) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.HourFirstCyclicCall;
                     description = LocalizationStrings.HourFirstCyclicCallDescription;
@@ -354,7 +354,7 @@ using System.Windows;
                     this.Calls.Add(m_HourFirstCyclicCall);
                 }
 
-                if (this.m_Transmittor.GetParameterVisibility(x => x.CallCyclePeriode) != ParameterVisibility.NotApplicable)
+                if (this.m_Transmittor.GetParameterVisibility(x => x.CallCyclePeriode) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.CyclicCallPeriodicity;
                     description = LocalizationStrings.CyclicCallPeriodicityDescription;
@@ -401,7 +401,7 @@ using System.Windows;
 
             if (transmittorDevice != null && IsTransmittorPlugMemoryAreaDescriptorInherited(TRANSMITTOR_PLUG_MEMORY_AREA_1003_DESCRIPTOR, transmittorDevice.PlugUserParametersDescriptor))
             {
-                if (transmittorDevice.GetParameterVisibility(x => x.SectorTransmissionDelay) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.SectorTransmissionDelay) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.SectorTransmissionDelay;
                     description = LocalizationStrings.SectorTransmissionDelayDescription;
@@ -425,7 +425,7 @@ using System.Windows;
 
             if (transmittorDevice != null && IsTransmittorPlugMemoryAreaDescriptorInherited(TRANSMITTOR_PLUG_MEMORY_AREA_2003_DESCRIPTOR, transmittorDevice.PlugUserParametersDescriptor))
             {
-                if (transmittorDevice.GetParameterVisibility(x => x.TimezoneInformation) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.TimezoneInformation) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.TimezoneInformation;
                     description = string.Empty;
@@ -433,7 +433,7 @@ using System.Windows;
                     this.Parameters.Add(m_TimezoneInformation);
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465ConnexionPort) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465ConnexionPort) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465ConnexionPort;
                     description = LocalizationStrings.Vds2465ConnexionPortDescription;
@@ -443,7 +443,7 @@ using System.Windows;
                     this.Parameters.Add(m_Vds2465ConnexionPort);
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465EncryptionKeyNumber) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465EncryptionKeyNumber) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465EncryptionKeyNumber;
                     description = LocalizationStrings.Vds2465EncryptionKeyNumberDescription;
@@ -452,7 +452,7 @@ using System.Windows;
                     this.Parameters.Add(m_Vds2465EncryptionKeyNumber);
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465EncryptionKey) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465EncryptionKey) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465EncryptionKey;
                     description = LocalizationStrings.Vds2465EncryptionKeyDescription;
@@ -466,7 +466,7 @@ using System.Windows;
                     this.Parameters.Add(m_Vds2465EncryptionKey);
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465PermanentConnexion) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.Vds2465PermanentConnexion) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.Vds2465PermanentConnexion;
                     description = LocalizationStrings.Vds2465PermanentConnexionDescription;
@@ -476,7 +476,7 @@ using System.Windows;
 
                 // This shows the VdS 2465 alarm addresses only when the device says to display
                 // them instead of the SecurIp ones. The 4003 section uses the opposite condition.
-                if (transmittorDevice.GetParameterVisibility(x => x.GetVds2465AlarmAddress(PlugVds2465AlarmAddress.Fire)) != ParameterVisibility.NotApplicable
+                if (transmittorDevice.GetParameterVisibility(x => x.GetVds2465AlarmAddress(PlugVds2465AlarmAddress.Fire)) != ParameterVisibility.NotVisible
                     && transmittorDevice.GetDisplayVds2465AlarmAddressesInsteadOfSecurIp())
                 {
                     // One parameter is created for each enum member, and each shares the same
@@ -497,7 +497,7 @@ using System.Windows;
                     }
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.IntrusionTransmissionDelay) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.IntrusionTransmissionDelay) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.IntrusionTransmissionDelay;
                     description = LocalizationStrings.IntrusionTransmissionDelayDescription;
@@ -526,7 +526,7 @@ using System.Windows;
                 // IndexOf returns -1 and Insert at -1 fails.
                 int vds2465connexionPortIndex = this.Parameters.IndexOf(m_Vds2465ConnexionPort);
 
-                if (transmittorDevice.GetParameterVisibility(x => x.VDSIPPort) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.VDSIPPort) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VDSIPPort;
                     description = LocalizationStrings.VDSIPPortDescription;
@@ -536,7 +536,7 @@ using System.Windows;
                     this.Parameters.Insert(vds2465connexionPortIndex, m_Vds2465IPPort);
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.VDSGPRSPort) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.VDSGPRSPort) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VDSGPRSPort;
                     description = LocalizationStrings.VDSGPRSPortDescription;
@@ -548,7 +548,7 @@ using System.Windows;
                 // addition is placed directly after permanent connection.
                 int vds2465permanentConnexion = this.Parameters.IndexOf(m_Vds2465PermanentConnexion);
 
-                if (transmittorDevice.GetParameterVisibility(x => x.VDSAddressAddition) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.VDSAddressAddition) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VDSAddressAddition;
                     description = LocalizationStrings.VDSAddressAdditionDescription;
@@ -556,7 +556,7 @@ using System.Windows;
                     this.Parameters.Insert(vds2465permanentConnexion + 1, m_VDSAddressAddition);
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.BackupCyclicCallPeriod) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.BackupCyclicCallPeriod) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BackupCyclicCallPeriod;
                     description = LocalizationStrings.BackupCyclicCallPeriodDescription;
@@ -565,7 +565,7 @@ using System.Windows;
                     this.Calls.Add(m_BackupCyclicCallPeriod);
                 }
 
-                if (transmittorDevice.GetParameterVisibility(x => x.BackupCyclicCallCondition) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.BackupCyclicCallCondition) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.BackupCyclicCallCondition;
                     description = LocalizationStrings.BackupCyclicCallConditionDescription;
@@ -588,7 +588,7 @@ using System.Windows;
 
             if (transmittorDevice != null && IsTransmittorPlugMemoryAreaDescriptorInherited(TRANSMITTOR_PLUG_MEMORY_AREA_4003_DESCRIPTOR, transmittorDevice.PlugUserParametersDescriptor))
             {
-                if (transmittorDevice.GetParameterVisibility(x => x.DeviceNameVdsTransmission) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.DeviceNameVdsTransmission) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.DeviceNameVdsTransmission;
                     description = LocalizationStrings.DeviceNameVdsTransmissionDescription;
@@ -601,7 +601,7 @@ using System.Windows;
                 // created that field, because IndexOf returns -1 otherwise.
                 int vds2465EncryptionKeyNumberIndex = this.Parameters.IndexOf(m_Vds2465EncryptionKeyNumber);
 
-                if (transmittorDevice.GetParameterVisibility(x => x.VdsSecurIpInitializationKey) != ParameterVisibility.NotApplicable)
+                if (transmittorDevice.GetParameterVisibility(x => x.VdsSecurIpInitializationKey) != ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.VdsSecurIpInitializationKey;
                     description = LocalizationStrings.VdsSecurIpInitializationKeyDescription;
@@ -613,7 +613,7 @@ using System.Windows;
                 // The Fire address is used only as a probe for whether the address block applies.
                 // The device flag picks either VdS 2465 or SecurIp addresses, so the two
                 // alarm-address lists are never both filled.
-                if (transmittorDevice.GetParameterVisibility(x => x.GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress.OnOffSystem)) != ParameterVisibility.NotApplicable
+                if (transmittorDevice.GetParameterVisibility(x => x.GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress.OnOffSystem)) != ParameterVisibility.NotVisible
                     && !transmittorDevice.GetDisplayVds2465AlarmAddressesInsteadOfSecurIp())
                 {
                     byte minAlarm = transmittorDevice.VdsSecurIpAlarmAddressMin();
@@ -634,12 +634,12 @@ using System.Windows;
                         if (currentAlarmAddress == transmittorDevice.VdsSecurIpAlarmAddressDisabled())
                         {
                             actualValue = 0;
-                            activated = AlarmSystemFunctionState.NotActivated;
+                            activated = AlarmSystemFunctionState.Inactive;
                         }
                         else
                         {
                             actualValue = currentAlarmAddress;
-                            activated = AlarmSystemFunctionState.Activated;
+                            activated = AlarmSystemFunctionState.Active;
                         }
                         // The lambda captures the per-iteration locals, so each address keeps its
                         // own state and value.
@@ -1299,7 +1299,7 @@ using System.Windows;
                                 int address = (int)((VdsSecurIpAlarmAddressViewModel)value).NumericValue.Value;
                                 // A deactivated address is stored as the device's disabled value,
                                 // whatever number is left in the box.
-                                int newAddress = isActivated == AlarmSystemFunctionState.NotActivated ? transmittorDevice.VdsSecurIpAlarmAddressDisabled() : address;
+                                int newAddress = isActivated == AlarmSystemFunctionState.Inactive ? transmittorDevice.VdsSecurIpAlarmAddressDisabled() : address;
                                 transmittorDevice.SetVdsSecurIpAlarmAddress(parameter, newAddress);
                             }
                         }

@@ -105,7 +105,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                
                 #region RTCDiallingCodeForPABXExit
 
-                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.RTCDiallingCodeForPABXExit) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.Invisible)
+                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.RTCDiallingCodeForPABXExit) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RTCDiallingCodeForPABXExit;
                     description = LocalizationStrings.RTCDiallingCodeForPABXExitDescription;
@@ -127,7 +127,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 
                 #region RingbellsNumberBeforeRTCPickup
 
-                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.RingbellsNumberBeforeRTCPickup) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.Invisible)
+                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.RingbellsNumberBeforeRTCPickup) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RingbellsNumberBeforeRTCPickup;
                     description = LocalizationStrings.RingbellsNumberBeforeRTCPickupDescription;
@@ -141,7 +141,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 
                 #region RingbellsNumberDoubleCall
 
-                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.RingbellsNumberDoubleCall) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.Invisible)
+                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.RingbellsNumberDoubleCall) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.NotVisible)
                 {
                     title = LocalizationStrings.RingbellsNumberDoubleCall;
                     description = LocalizationStrings.RingbellsNumberDoubleCallDescription;
@@ -157,7 +157,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 #region FSK cobe commands
                 // The visibility of the AlarmInMemory code alone decides whether the whole FSK
                 // code set is shown.
-                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.GetFSKCode(PlugFSKCode.AlarmInMemory)) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.Invisible)
+                if (m_TransmittorDevice.GetParameterVisibility((TransmittorDevice207Bo x) => x.GetFSKCode(PlugFSKCode.AlarmInMemory)) != Business.Services.ServicesContract.Enumeration.ParameterVisibility.NotVisible)
                 {
                     LoadsCommands();
                 }

@@ -366,7 +366,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 
             // Starting state until Initialize decides otherwise. Initialize relies on this default
             // to tell whether any state was set.
-            Loading = LoadingDevice.DeviceNotInstalled;
+            Loading = LoadingDevice.None;
         }
 
         #endregion
@@ -402,7 +402,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 {
                     // Initialize is passed as the callback, so the tabs are built only once the
                     // loading service has finished with the device.
-                    m_LoadingService.LoadDevice(TypeDevice.Transmittor, m_AddressInovaSelected, m_DeviceRefCodeSelected, m_DeviceIndexSelected, Initialize);
+                    m_LoadingService.LoadDevice(TypeDevice.TT, m_AddressInovaSelected, m_DeviceRefCodeSelected, m_DeviceIndexSelected, Initialize);
                 }
             }
         }
@@ -415,7 +415,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         {
             // Reacts only to requests aimed at this transmitter type and index. Requests for other
             // devices are left to their own screens.
-            if (args.DeviceType == TypeDevice.Transmittor && m_CurrentTransmittor.DeviceIndex == args.DeviceIndex)
+            if (args.DeviceType == TypeDevice.TT && m_CurrentTransmittor.DeviceIndex == args.DeviceIndex)
             {
                 // With unsaved edits, the request is republished only through ManageModifications,
                 // so pending changes are handled first. Without edits, it is republished at once.
@@ -439,7 +439,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         /// </summary>
         private void OnDeviceInhibitionStateChanged(TypeDevice deviceType, Int32 deviceIndex)
         {
-            if (m_CurrentTransmittor != null && m_CurrentTransmittor.DeviceIndex == deviceIndex && deviceType == TypeDevice.Transmittor)
+            if (m_CurrentTransmittor != null && m_CurrentTransmittor.DeviceIndex == deviceIndex && deviceType == TypeDevice.TT)
             {
                 // The event may be raised off the UI thread. Bound properties and tab collections
                 // must be changed on the UI thread.
@@ -469,7 +469,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         /// </summary>
         protected virtual void Initialize(Boolean isPrinting)
         {
-            DeviceBo currentDevice = m_ConfigurationService != null ? m_ConfigurationService.GetDevice(m_AddressInovaSelected, TypeDevice.Transmittor) : null;
+            DeviceBo currentDevice = m_ConfigurationService != null ? m_ConfigurationService.GetDevice(m_AddressInovaSelected, TypeDevice.TT) : null;
 
             if (currentDevice != null)
             {
@@ -485,20 +485,20 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
 
                     if (m_CurrentTransmittor.Loaded && isSupportedMemoryMap)
                     {
-                        Loading = LoadingDevice.MemoryMapLoaded;
+                        Loading = LoadingDevice.Loaded;
                     }
                     else if ((m_CurrentTransmittor.Loaded) && (!isSupportedMemoryMap))
                     {
-                        Loading = LoadingDevice.MemoryMapNotSupported;
+                        Loading = LoadingDevice.DeviceOldLoaded;
                     }
                     else
                         if ((!m_CurrentTransmittor.Loaded) && (isSupportedMemoryMap))
                     {
-                        Loading = LoadingDevice.MemoryMapNotInitialized;
+                        Loading = LoadingDevice.NotLoaded;
                     }
                     else if ((!m_CurrentTransmittor.Loaded) && (!isSupportedMemoryMap))
                     {
-                        Loading = LoadingDevice.DeviceNotSupported;
+                        Loading = LoadingDevice.DeviceOldNotLoaded;
                     }
 
                     DeviceName = m_CurrentTransmittor.Name;
@@ -544,7 +544,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                         // Unknown is passed only to ask how visible the function-key configuration
                         // is as a whole. When it is hidden, the tab is never created and
                         // FunctionKeysIsVisible turns the related UI off.
-                        if (m_CurrentTransmittor.GetParameterVisibility(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.Unknown)) != ParameterVisibility.Hide)
+                        if (m_CurrentTransmittor.GetParameterVisibility(x => x.GetFunctionKeyConfiguration(NumberFunctionKey.Unknown)) != ParameterVisibility.NotVisible)
                         {
                             TransmittorFunctionKeysDataContext = Container.Resolve<TransmittorFunctionKeysViewModel>();
                             TransmittorFunctionKeysDataContext.Initialize(m_CurrentAlarmSystem, m_CurrentTransmittor);
@@ -602,18 +602,18 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 }
                 else
                 {
-                    Loading = LoadingDevice.BoError;
+                    Loading = LoadingDevice.Error;
                 }
             }
 
-            // Loading still holds DeviceNotInstalled only if no branch above set a state. Any
-            // state set above, including BoError, is kept, and only the untouched default becomes
-            // DeviceNotLoaded.
+            // Loading still holds None only if no branch above set a state. Any
+            // state set above, including Error, is kept, and only the untouched default becomes
+            // Error (no such transmittor).
             if (currentDevice == null || !currentDevice.Loaded)
             {
-                if (Loading == LoadingDevice.DeviceNotInstalled)
+                if (Loading == LoadingDevice.None)
                 {
-                    Loading = LoadingDevice.DeviceNotLoaded;
+                    Loading = LoadingDevice.Error;
                 }
 
                 // Refreshes the "information not updated" text without waiting for a culture
@@ -762,7 +762,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 // Reads the configuration service before the null check on the next line.
                 m_CurrentAlarmSystem = m_ConfigurationService.CurrentAlarmSystem as IAlarmSystemDeviceBo;
 
-                DeviceBo currentDevice = m_ConfigurationService != null ? m_ConfigurationService.GetDevice(m_AddressInovaSelected, TypeDevice.Transmittor) : null;
+                DeviceBo currentDevice = m_ConfigurationService != null ? m_ConfigurationService.GetDevice(m_AddressInovaSelected, TypeDevice.TT) : null;
 
                 // If the device is not yet known to the configuration service, it is consulted
                 // first so Initialize(true) can find it.
@@ -770,7 +770,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                 {
                     if (m_ConfigurationService != null)
                     {
-                        m_ConfigurationService.ConsultDevice(m_AddressInovaSelected, m_DeviceRefCodeSelected, m_DeviceIndexSelected, TypeDevice.Transmittor);
+                        m_ConfigurationService.ConsultDevice(m_AddressInovaSelected, m_DeviceRefCodeSelected, m_DeviceIndexSelected, TypeDevice.TT);
                     }
                 }
 

@@ -391,7 +391,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.
 						
 						// Any civility other than Man, including unset values, is printed as
 						// Madam.
-						ClientCivility = client.Civility == ContactCivility.Man ? ClientResources.CivilityMister : ClientResources.CivilityMadam;
+						ClientCivility = client.Civility == ContactCivility.Mr ? ClientResources.CivilityMister : ClientResources.CivilityMadam;
 						// Last name comes first; a missing part leaves a stray space, for example
 						// " John".
 						ClientName = String.Format("{0} {1}", client.LastName, client.FirstName);

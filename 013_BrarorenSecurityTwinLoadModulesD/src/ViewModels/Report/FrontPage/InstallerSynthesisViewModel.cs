@@ -321,7 +321,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.
 					isInstallerFilled = true;
 
 					// Any civility other than Man, including unset values, is printed as Madam.
-					InstallerCivility = installerBo.Civility == ContactCivility.Man ? ClientResources.CivilityMister : ClientResources.CivilityMadam;
+					InstallerCivility = installerBo.Civility == ContactCivility.Mr ? ClientResources.CivilityMister : ClientResources.CivilityMadam;
 					// Last name comes first; a missing part leaves a stray space in the printed
 					// name.
 					InstallerName = String.Format("{0} {1}", installerBo.LastName, installerBo.FirstName);

@@ -280,8 +280,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.
                     // The summary counts as connected only over a real link: an emulator never
                     // counts, and neither does a link that is offline or whose connection failed;
                     // every other state counts as connected.
-                    IsConnectedMode = m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.Emulator
-                    && (m_CommunicationService.State != CommunicationState.Offline && m_CommunicationService.State != CommunicationState.ConnectionFailed);
+                    IsConnectedMode = m_CommunicationService != null && m_CommunicationService.Type != CommunicationType.None
+                    && m_CommunicationService.State != CommunicationState.Disconnected;
                 }
             }
         }

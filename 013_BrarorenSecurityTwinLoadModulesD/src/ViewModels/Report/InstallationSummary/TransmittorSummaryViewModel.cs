@@ -1,6 +1,5 @@
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
-using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmittor.Models;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmittor.ViewModels;
 using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Contract;
 using Microsoft.Practices.Unity;

@@ -27,15 +27,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
     /// <summary>
     /// DetectorNotificationView
     /// </summary>
-    public class DetectorNotificationView : System.Windows.Controls.UserControl, Braroren.Security.TwinLoad.Core.Views.IPrintableView, System.Windows.Markup.IComponentConnector {
+    public partial class DetectorNotificationView : System.Windows.Controls.UserControl, Braroren.Security.TwinLoad.Core.Views.IPrintableView {
         
         private System.Collections.Generic.Dictionary<System.Windows.UIElement, System.Func<object>> m_Dictionary;
 
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal Braroren.Security.TwinLoad.Controls.ItemsControls.ItemsControlWithTwoHeaders DetectorNotificationParameters;
-        
-        private bool _contentLoaded;
-        
         public DetectorNotificationView() {
             this.InitializeComponent();
         }
@@ -61,41 +56,6 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 }
             }
             return null;
-        }
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/DeviceViewFinder;component/devices/detector/views/detectornotificationview.xaml", System.UriKind.Relative);
-
-#line 1 "..\..\..\Devices\Detector\Views\DetectorNotificationView.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-
-#line default
-#line hidden
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.DetectorNotificationParameters = ((Braroren.Security.TwinLoad.Controls.ItemsControls.ItemsControlWithTwoHeaders)(target));
-            return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

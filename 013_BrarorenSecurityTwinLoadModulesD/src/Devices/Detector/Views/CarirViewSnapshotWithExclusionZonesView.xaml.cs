@@ -1,0 +1,18 @@
+using Braroren.Security.TwinLoad.Core.Views;
+
+namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.Views
+{
+    /// <summary>
+    /// Interaction logic for CarirViewSnapshotWithExclusionZonesView.xaml
+    /// </summary>
+    public partial class CarirViewSnapshotWithExclusionZonesView : ModuleViewBase
+    {
+        /// <summary>
+        /// Only builds the XAML content: the dialog that shows this view gives it its view model.
+        /// </summary>
+        public CarirViewSnapshotWithExclusionZonesView()
+        {
+            InitializeComponent();
+        }
+    }
+}

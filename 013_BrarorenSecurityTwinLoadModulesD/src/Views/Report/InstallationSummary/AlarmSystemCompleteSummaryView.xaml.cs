@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using Braroren.Security.TwinLoad.Core.Views;
+using Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.InstallationSummary;
+
+namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Views.Report.InstallationSummary
+{
+    /// <summary>
+    /// Interaction logic for AlarmSystemCompleteSummaryView.xaml: summary of the alarm system with its plug, input card and hand badges.
+    /// </summary>
+    public partial class AlarmSystemCompleteSummaryView : UserControl, IPrintableView
+    {
+        #region Fields
+        /// <summary>
+        /// Maps each printable part to a function evaluated at print time.
+        /// </summary>
+        private Dictionary<UIElement, Func<object>> m_Dictionary;
+        #endregion
+
+        #region Constructors
+        public AlarmSystemCompleteSummaryView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Sets the view model as DataContext (the report resolves the view by name).
+        /// </summary>
+        public AlarmSystemCompleteSummaryView(AlarmSystemCompleteSummaryViewModel viewModel)
+            : this()
+        {
+            DataContext = viewModel;
+        }
+        #endregion
+
+        #region IPrintableView Members
+
+        public List<UIElement> GetPrintableElements()
+        {
+            if (m_Dictionary == null)
+            {
+                m_Dictionary = new Dictionary<UIElement, Func<object>>
+                                  {
+                                     { AlarmSystemSummary, () => (DataContext as AlarmSystemCompleteSummaryViewModel) == null ? null : ((AlarmSystemCompleteSummaryViewModel)DataContext).AlarmSystemSummaryContext },
+                                     { PlugSummary, () => DataContext },
+                                     { InputCardSummary, () => DataContext },
+                                     { HandBadges, () => DataContext }
+                                  };
+            }
+
+            return new List<UIElement>(m_Dictionary.Keys);
+        }
+
+        public object GetDataContext(UIElement element)
+        {
+            if (m_Dictionary != null && m_Dictionary.ContainsKey(element))
+            {
+                Func<object> func = m_Dictionary[element];
+                if (func != null)
+                {
+                    return func();
+                }
+            }
+
+            return null;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Views
+{
+    public partial class MessagePopUpView
+    {
+        public MessagePopUpView()
+        {
+            this.InitializeComponent();
+        }
+    }
+}
