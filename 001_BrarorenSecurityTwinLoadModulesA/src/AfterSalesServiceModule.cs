@@ -118,7 +118,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService
             #region styles local
 
             // Add local resources
-            Application.Current.Resources.MergedDictionaries.Add( new ResourceDictionary() { Source = new Uri(string.Format("pack://application:,,,/{0};component/{1}", this.GetType().Assembly, STYLES_PATH)) });
+            Application.Current.Resources.MergedDictionaries.Add( new ResourceDictionary() { Source = new Uri(string.Format("pack://application:,,,/{0};component/{1}", this.GetType().Assembly.GetName().Name, STYLES_PATH)) });
 
             #endregion
 

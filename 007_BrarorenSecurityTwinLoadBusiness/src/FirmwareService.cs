@@ -106,11 +106,17 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
         private TypeMemoryArea GetTypeMemoryArea(TypeDevice typeDevice, TypeFirmware typeFirmware)
         {
-            // Only KERNEL depends on the device type. IPLINE has its own kernel area, and every
-            // other device uses the module kernel area. PRODUCT and PRODUCT_KERNEL ignore the
-            // device type.
+            // Principal and KERNEL depend on the device type: a plug (the transmission module) has
+            // its own principal area, IPLINE its own kernel area, every other device the module kernel
+            // area. Radio, Video, PRODUCT and PRODUCT_KERNEL ignore the device type.
             switch (typeFirmware)
             {
+                case TypeFirmware.Principal:
+                    return typeDevice == TypeDevice.Plug ? TypeMemoryArea.FirmwarePincipalPlug : TypeMemoryArea.FirmwarePrincipal;
+                case TypeFirmware.Radio:
+                    return TypeMemoryArea.FirmwareRadio;
+                case TypeFirmware.Video:
+                    return TypeMemoryArea.FirmwareVideo;
                 case TypeFirmware.KERNEL:
                     if (typeDevice == TypeDevice.IPLINE)
                     {

@@ -671,8 +671,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     commandTypeToString = TRANSMITTOR_DEVICE_TYPE;
                     break;
 
-                // IRModuleNoRec and ReceiverRelay deliberately share the same relay type code.
-                case TypeDevice.IRModuleNoRec:
+                // Inorec and Relay deliberately share the same relay type code.
+                case TypeDevice.Inorec:
                 case TypeDevice.Relay:
                     commandTypeToString = RELAY_INOREC_DEVICE_TYPE;
                     break;               

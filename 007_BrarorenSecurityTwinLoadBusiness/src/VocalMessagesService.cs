@@ -102,9 +102,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 throw new ArgumentNullException("addressInova", "The parameter 'addressInova' is null");
             }
 
-            // Only alarm devices are accepted. Any other TypeDevice throws before anything is
+            // Only transmittors are accepted. Any other TypeDevice throws before anything is
             // sent.
-            if (typeDevice != TypeDevice.Alarm)
+            if (typeDevice != TypeDevice.TT)
             {
                 string message = this.GetType().Name + " - Method TransferVocalMessages - The parameter 'typeDevice' is not valid.";
                 m_Logger.Error(message);

@@ -1207,11 +1207,8 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
             // earlier node is found.
             foreach (HierarchicalNavigationLink unit in parent)
             {
-                // Two ids match when they are equal after their first character, so the leading
-                // character never takes part in the comparison and an id that differs only there
-                // still matches. Both ids must hold at least one character, because an empty
-                // string makes Substring(1, -1) throw.
-                if (unit.DeviceId != null && inovaId != null && unit.DeviceId.Substring(1, unit.DeviceId.Length - 1) == inovaId.Substring(1, inovaId.Length - 1) && unit.Category == category)
+                // Two ids match when they are equal as a whole.
+                if (unit.DeviceId != null && inovaId != null && unit.DeviceId == inovaId && unit.Category == category)
                 {
                     return unit;
                 }

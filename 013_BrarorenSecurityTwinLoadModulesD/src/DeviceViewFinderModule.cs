@@ -171,7 +171,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder
 					new ResourceDictionary
 					{
 						Source =
-							new Uri(string.Format("pack://application:,,,/{0};component/{1}", this.GetType().Assembly, StylePath))
+							new Uri(string.Format("pack://application:,,,/{0};component/{1}", this.GetType().Assembly.GetName().Name, StylePath))
 					});
 
 			// 将本模组的所有视图类型"注册(放入)"容器，以备日后使用

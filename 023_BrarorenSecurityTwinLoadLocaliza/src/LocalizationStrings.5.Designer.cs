@@ -1,6 +1,18 @@
 namespace Braroren.Security.TwinLoad.Localization {
     public partial class LocalizationStrings {
         
+        public static string About {
+            get {
+                return ResourceManager.GetString("About", resourceCulture);
+            }
+        }
+        
+        public static string Back {
+            get {
+                return ResourceManager.GetString("Back", resourceCulture);
+            }
+        }
+        
         public static string Bistable {
             get {
                 return ResourceManager.GetString("Bistable", resourceCulture);
@@ -400,6 +412,12 @@ namespace Braroren.Security.TwinLoad.Localization {
         public static string ChimeFunctionDescription {
             get {
                 return ResourceManager.GetString("ChimeFunctionDescription", resourceCulture);
+            }
+        }
+        
+        public static string Clients {
+            get {
+                return ResourceManager.GetString("Clients", resourceCulture);
             }
         }
         

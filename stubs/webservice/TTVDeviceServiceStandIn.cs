@@ -21,6 +21,13 @@ namespace TTVDeviceService.StandIn
     {
         public const string DEFAULT_PREFIX = "http://127.0.0.1:8731/";
 
+        /// <summary>The universal address FF FF FF as the communicator sends it: the alarm system of the session.</summary>
+        private const int UNIVERSAL_ADDRESS = 255255255;
+
+        /// <summary>All (65535) and AllPlug (65533): every zone of the device, one after the other.</summary>
+        private const int ZONE_ALL = 65535;
+        private const int ZONE_ALL_PLUG = 65533;
+
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Service = "http://tempuri.org/";
         private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
@@ -82,8 +89,10 @@ namespace TTVDeviceService.StandIn
 
             // The address number of a device is its 3-byte Inova address, three decimal digits a
             // byte: 12 AB 34 gives 18171052.
+            const int address = 18171052;
             var system = new XElement("AlarmSystem",
                 new XAttribute("SerialNumber", "TTV12AB34"),
+                new XAttribute("Address", address.ToString(CultureInfo.InvariantCulture)),
                 new XAttribute("InstallerPinCode", "1234"),
                 new XAttribute("MasterPinCode", "0000"),
                 new XAttribute("MonitoringPinCode", "5678"),
@@ -93,14 +102,25 @@ namespace TTVDeviceService.StandIn
                 new XAttribute("Anomaly", "000000"),
                 new XAttribute("LastCommand", ""),
                 new XAttribute("CommandCount", "0"));
-            const int address = 18171052;
             system.Add(DefaultZone(4, address, 128, 0x0103, 0x10, 4, 0x30, 4));  // UserParameters
             system.Add(DefaultZone(5, address, 64, 0x0107));                      // AfterSalesService
             system.Add(DefaultZone(16, address, 1020, 0x0106));                   // EventLog
-            system.Add(DefaultZone(17, address, 512, 0x0105));                    // AccessCodes
+            byte[] accessCodes = DefaultArea(17, 512, 0x0105);                    // AccessCodes: master, installer, monitoring, video
+            Encoding.ASCII.GetBytes("000000123411567822444444").CopyTo(accessCodes, 16);
+            system.Add(Zone(17, address, accessCodes));
             system.Add(DefaultZone(26, address, 640, 0x0101));                    // Status
-            system.Add(DefaultZone(33, address, 6000, 0x0100, 984, 0x12, 985, 0xAB, 986, 0x34)); // Learning
+            byte[] learning = DefaultArea(33, 6000, 0x0100, 984, 0x12, 985, 0xAB, 986, 0x34);   // Learning: alarm system InovaId
+            Fill(learning, 987, 1391, 0xFF);                                      // no device learned
+            system.Add(Zone(33, address, learning));
             system.Add(DefaultZone(35, address, 64, 0x0102, 0x10, 1, 0x11, 3, 0x12, 5));         // FactoryOptions
+            system.Add(DefaultZone(32, address, 64, 0x0001, 0x10, 0x12, 0x11, 0xAB, 0x12, 0x34)); // Production: InovaId
+            system.Add(DefaultZone(42, address, 512, 0x0104));                    // AutomaticOnOff
+            system.Add(DefaultZone(18, address, 64, 0x0109));                     // parameters protections
+            system.Add(DefaultZone(34, address, 1020, 0x0108));                   // EventLogDebug
+            system.Add(DefaultZone(48, address, 420, 0x0000));                    // Stack
+            byte[] handBadge = DefaultArea(49, 9018, 0x0000);                     // HandBadge: index, 1000 slots of 9 bytes
+            Fill(handBadge, 18, handBadge.Length, 0xFF);                          // every slot empty
+            system.Add(Zone(49, address, handBadge));
             return new XDocument(new XComment(" TTVDeviceService stand-in store (see stubs/webservice/README.md) "),
                                  new XElement("TTVStore", system));
         }
@@ -110,6 +130,11 @@ namespace TTVDeviceService.StandIn
         /// the content, with the given (offset, value) pairs set.
         /// </summary>
         private static XElement DefaultZone(int type, int address, int size, int descriptor, params int[] values)
+        {
+            return Zone(type, address, DefaultArea(type, size, descriptor, values));
+        }
+
+        private static byte[] DefaultArea(int type, int size, int descriptor, params int[] values)
         {
             var area = new byte[size];
             area[0x01] = (byte)type;
@@ -125,7 +150,15 @@ namespace TTVDeviceService.StandIn
             {
                 area[values[i]] = (byte)values[i + 1];
             }
-            return Zone(type, address, area);
+            return area;
+        }
+
+        private static void Fill(byte[] area, int from, int to, byte value)
+        {
+            for (int i = from; i < to; i++)
+            {
+                area[i] = value;
+            }
         }
 
         private static XElement Zone(int type, int address, byte[] data)
@@ -393,7 +426,7 @@ namespace TTVDeviceService.StandIn
                 SessionId = Parameter(call, "sessionId"),
                 SerialNumber = (string)system.Attribute("SerialNumber"),
                 ZoneType = IntParameter(call, "zoneType"),
-                Address = IntParameter(call, "address"),
+                Address = SystemAddress(system, IntParameter(call, "address")),
                 IsWrite = isWrite,
                 PollsLeft = m_PendingPolls
             };
@@ -449,12 +482,22 @@ namespace TTVDeviceService.StandIn
                 return Result("GetPendingRequest", new XElement(Service + "Status", "Success"), new XElement(Service + "Data", new XAttribute(Xsi + "nil", true)));
             }
 
-            XElement zone = FindZone(system, operation.ZoneType, operation.Address);
-            if (zone == null)
+            XElement[] zones = operation.ZoneType == ZONE_ALL || operation.ZoneType == ZONE_ALL_PLUG
+                ? system.Elements("Zone").Where(z => (int)z.Attribute("Address") == operation.Address).ToArray()
+                : new[] { FindZone(system, operation.ZoneType, operation.Address) }.Where(z => z != null).ToArray();
+            if (zones.Length == 0)
             {
                 return Result("GetPendingRequest", new XElement(Service + "Status", "Failed"), new XElement(Service + "Data", new XAttribute(Xsi + "nil", true)));
             }
-            return Result("GetPendingRequest", new XElement(Service + "Status", "Success"), new XElement(Service + "Data", Convert.ToBase64String(ZoneData(zone))));
+            return Result("GetPendingRequest", new XElement(Service + "Status", "Success"), new XElement(Service + "Data", Convert.ToBase64String(zones.SelectMany(ZoneData).ToArray())));
+        }
+
+        /// <summary>
+        /// The address a block operation works at: the universal address is the alarm system's own.
+        /// </summary>
+        private static int SystemAddress(XElement system, int address)
+        {
+            return address == UNIVERSAL_ADDRESS ? (int?)system.Attribute("Address") ?? address : address;
         }
 
         /// <summary>

@@ -44,10 +44,16 @@ namespace Braroren.Security.TwinLoad.Tests
         }
     }
 
+    /// <summary>The classes that open web-service sessions share one program, built before the first session.</summary>
+    [CollectionDefinition(ProgramOrder.WEB_SERVICE_LAST)]
+    public class WebServiceCollection : ICollectionFixture<CommunicationFixture>
+    {
+    }
+
     /// <summary>[H] The alarm system reached through the dongle and through the remote web service, by the
     /// communication and dongle services (027) the program's container resolves.</summary>
     [Collection(ProgramOrder.WEB_SERVICE_LAST)]
-    public class CommunicationTests : IClassFixture<CommunicationFixture>, IDisposable
+    public class CommunicationTests : IDisposable
     {
         private static readonly byte[] SYSTEM = { 0x12, 0xAB, 0x34 };
         private readonly CommunicationFixture m_Program;

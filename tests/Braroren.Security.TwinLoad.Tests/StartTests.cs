@@ -6,15 +6,29 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows;
+using System.Windows.Input;
+using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
+using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract.BusinessObject.ImportExportDatabase;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Core.Services.Data;
 using Braroren.Security.TwinLoad.Core.Services.Exception;
+using Braroren.Security.TwinLoad.Core.ViewModels.Common;
+using Braroren.Security.TwinLoad.Core.ViewModels.Data;
+using Braroren.Security.TwinLoad.Core.ViewModels.Dialog;
 using Braroren.Security.TwinLoad.Helpers.Encryption;
+using Braroren.Security.TwinLoad.Infrastructure.EventArgs;
+using Braroren.Security.TwinLoad.Infrastructure.Events;
+using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsService;
 using Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels;
+using Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels.Ribbon;
+using Braroren.Security.TwinLoad.Presentation.TwinLoad.Views;
+using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using Xunit;
 
@@ -45,6 +59,52 @@ namespace Braroren.Security.TwinLoad.Tests
         public StartTests(ProgramFixture program)
         {
             m_Program = program;
+            // What the shell's bindings do once the window is loaded: every command of the ribbons read.
+            MainRibbonViewModel main = program.Shell.RibbonManager;
+            foreach (object ribbon in new object[] { main, main.InstallationsMenuViewModel, main.ClientsMenuViewModel })
+            {
+                foreach (PropertyInfo command in ribbon.GetType().GetProperties().Where(p => typeof(ICommand).IsAssignableFrom(p.PropertyType)))
+                    command.GetValue(ribbon);
+            }
+        }
+
+        /// <summary>The popups the dialog service shows (the shell's PopUpRegion).</summary>
+        private IEnumerable<FrameworkElement> Popups
+        {
+            get { return m_Program.Resolve<IRegionManager>().Regions["PopUpRegion"].Views.Cast<FrameworkElement>(); }
+        }
+
+        /// <summary>The dialog of the last popup shown. Setting its DialogResult closes it with that answer and calls
+        /// back, as the hosted view model's own close (by its id) does once the popup's view is loaded.</summary>
+        private DialogBoxViewModel LastPopup
+        {
+            get { return (DialogBoxViewModel)Popups.Last().DataContext; }
+        }
+
+        /// <summary>Waits for the work queued to the UI dispatcher.</summary>
+        private static void Flush()
+        {
+            var done = new ManualResetEventSlim();
+            Application.Current.Dispatcher.BeginInvoke(new Action(done.Set));
+            Assert.True(done.Wait(10000));
+        }
+
+        /// <summary>The database brought up to date as the program does at start (the fixture's copy).</summary>
+        private IDictionary<string, string> UpdateDatabase(IDatabaseUpdateService update)
+        {
+            IDictionary<string, string> settings = update.GetDatabaseConfigurationSettings();
+            settings["DataSource"] = Path.Combine(m_Program.DataDirectory, "Database.sdf");
+            update.UpdateDatabaseVersion(settings);
+            return settings;
+        }
+
+        /// <summary>What a launching popup's view does once loaded: the work started, then its end awaited.</summary>
+        private static void Launch(ALaunchingViewModel launching)
+        {
+            launching.InitLaunchingCommand.Execute();
+            launching.LaunchingCommand.Execute();
+            Assert.True(SpinWait.SpinUntil(() => !launching.IsBusy, 20000));
+            Flush();
         }
 
         /// <summary>The services (interfaces named *Service, and Prism's) an assembly asks for: Resolve / TryResolve /
@@ -116,12 +176,8 @@ namespace Braroren.Security.TwinLoad.Tests
         public void StartOnANewDatabaseRecordsItsVersionOnceAndAMissingDatabaseIsReported()
         {
             var update = m_Program.Resolve<IDatabaseUpdateService>();
-            IDictionary<string, string> settings = update.GetDatabaseConfigurationSettings();
-            // The program's database lies beside it; here it is the fixture's copy.
-            settings["DataSource"] = Path.Combine(m_Program.DataDirectory, "Database.sdf");
-
-            update.UpdateDatabaseVersion(settings);
-            update.UpdateDatabaseVersion(settings);
+            UpdateDatabase(update);
+            IDictionary<string, string> settings = UpdateDatabase(update);
 
             ParameterSoftBo parameters = Assert.Single(m_Program.Resolve<IParameterSoftService>().FindAll());
             Assert.Equal("1.0.0.0", parameters.BaseVersion);
@@ -169,6 +225,7 @@ namespace Braroren.Security.TwinLoad.Tests
 
             Assert.False(right.Error);
             Assert.True(wrong.Error);
+            installers.Remove(installers.FindAll().First());
         }
 
         [Fact]
@@ -205,6 +262,89 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.True(SpinWait.SpinUntil(() => statusBar.HasDongleDetected == false, 10000));
             File.WriteAllText(state, File.ReadAllText(state).Replace("dongle.present=0", "dongle.present=1"));
             Assert.True(SpinWait.SpinUntil(() => statusBar.HasDongleDetected == true, 10000));
+        }
+
+        [Fact]
+        public void AboutShowsTheVersionBackReturnsToTheLastScreenAndCloseAsksTheOpenEditor()
+        {
+            ShellViewModel shell = m_Program.Shell;
+            MainRibbonViewModel ribbon = shell.RibbonManager;
+            ribbon.AboutCommand.Execute();     // the box is closed at once under the stand-in
+            Assert.Equal(typeof(ShellViewModel).Assembly.GetName().Version.ToString(), ((AboutViewModel)m_Program.Resolve<AboutView>().DataContext).Version);
+
+            IRegion main = m_Program.Resolve<IRegionManager>().Regions["MainRegion"];
+            ribbon.ShowClientsCommand.Execute(null);
+            ribbon.ShowMyProfileCommand.Execute(null);
+            object profile = ((FrameworkElement)main.ActiveViews.Single()).DataContext;
+            profile.GetType().GetProperty("FirstName").SetValue(profile, "Paul");
+            Assert.True(shell.OnClosing());                 // refused: the profile editor asks to save first
+            ((MessageBoxViewModel)LastPopup).NoCommand.Execute(null);
+            Assert.False(shell.OnClosing());
+
+            shell.NavigateBackCommand.Execute();
+            Assert.True(SpinWait.SpinUntil(() => main.ActiveViews.Single().GetType().Name == "ClientsView", 5000));
+        }
+
+        [Fact]
+        public void DatabaseExportedFromTheInstallationsRibbonIsImportedBack()
+        {
+            UpdateDatabase(m_Program.Resolve<IDatabaseUpdateService>());
+            var installations = m_Program.Resolve<IInstallationService>();
+            var installation = new InstallationBo("Export", "XXXXXXXX77EE77", "1234", true);
+            installations.Add(installation);
+            InstallationsRibbonViewModel ribbon = m_Program.Shell.RibbonManager.InstallationsMenuViewModel;
+            m_Program.Resolve<IEventAggregator>().GetEvent<InstallationsUpdatedEvent>().Publish(null);
+
+            Assert.True(ribbon.ExportDatabaseCommand.CanExecute());
+            ribbon.ExportDatabaseCommand.Execute();
+            var selection = (ImportExportDatabaseSelectionViewModel)LastPopup.Content;
+            selection.OnNavigatedTo(new NavigationContext(null, new Uri("ImportExportDatabaseSelectionView", UriKind.Relative)));
+            selection.InstallationsFound.Single(i => i.InstallationClientBo.Installation.Id == installation.Id).IsChecked = true;
+            selection.ValidationCommand.Execute();
+            LastPopup.DialogResult = CustomDialogResult.Ok;
+            Assert.Empty(Popups);                           // the save dialog answered no: nothing is written
+
+            // The save dialog's answer, then what follows it.
+            string file = Path.Combine(m_Program.DataDirectory, "export.db");
+            Launch(m_Program.Container.Resolve<ExportDatabaseLaunchingViewModel>(new ParameterOverride("fileName", file),
+                new ParameterOverride("installationsToExport", selection.InstallationsToImportExport.Select(i => i.InstallationClientBo.Installation).ToList()),
+                new ParameterOverride("exportAssociatedClients", true), new ParameterOverride("exportInstallerProfile", false)));
+
+            ribbon.ImportDatabaseCommand.Execute();
+            Assert.Empty(Popups);                           // the open dialog answered no
+            installations.Remove(installation);
+            // The open dialog's answer, then what follows it.
+            ImportInstallationsFileInformationBo read = m_Program.Resolve<IImportExportDatabaseService>().ReadInstallationsFromFile(file);
+            m_Program.Resolve<ILaunchingImportExportDatabaseService>().ImportDatabase(file, null,
+                new List<ImportInstallationInformationBo> { new ImportInstallationInformationBo(Assert.Single(read.Installations), true, null) });
+            Launch((ALaunchingViewModel)LastPopup.Content);
+            LastPopup.DialogResult = CustomDialogResult.Ok;
+
+            Assert.Empty(Popups);
+            Assert.Equal("XXXXXXXX77EE77", installations.FindAll().Single(i => i.Id == installation.Id).LocalSerialNumber);
+        }
+
+        [Fact]
+        public void BusyWorkShowsOneLoadingPopupAndAnUnexpectedDisconnectionDisconnects()
+        {
+            var busy = m_Program.Resolve<IEventAggregator>().GetEvent<IsBusyChangedEvent>();
+            busy.Publish(new IsBusyChangedEventArgs(true, "Consultation", "first"));
+            busy.Publish(new IsBusyChangedEventArgs(true, "Consultation", "second"));
+            Flush();
+            Assert.Equal("second", ((DefaultLoadingViewModel)((DialogBoxViewModel)Assert.Single(Popups).DataContext).Content).ContentMessage);
+            busy.Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
+            Flush();
+            Assert.Empty(Popups);
+
+            var connection = m_Program.Resolve<IConnectionService>();
+            StatusBarViewModel statusBar = m_Program.Shell.StatusBarManager;
+            Assert.True(connection.ConnectToNewInstallation(new InstallationBo("Home", "XXXXXXXX12AB34", "1234", true), CommunicationType.Dongle).IsOpen);
+            Assert.True(statusBar.IsDongleConnection);
+            Assert.True(m_Program.Shell.RibbonManager.InstallationsMenuViewModel.DisconnectCommand.CanExecute(null));
+            m_Program.Resolve<IEventAggregator>().GetEvent<UnexceptedDisconnectionEvent>().Publish(null);
+            Assert.Equal(CommunicationState.Disconnected, connection.State);
+            Assert.False(statusBar.IsDongleConnection);
+            Assert.False(m_Program.Shell.RibbonManager.InstallationsMenuViewModel.DisconnectCommand.CanExecute(null));
         }
     }
 }

@@ -110,15 +110,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
         {
             try
             {
-                // Starts true so that a device type outside the switch skips the service call and
-                // still reports success.
                 bool result = true;
                 try
                 {
-                    // Device types not listed fall through without calling the service, and the
-                    // job ends as finished with no error.
+                    // Every device type is loaded (or consulted) by the configuration service.
                     switch (m_TypeDeviceSelected)
                     {
+                        default:
                         case TypeDevice.DET2Out:
                         case TypeDevice.DET3Out:
                         case TypeDevice.DET3HO:

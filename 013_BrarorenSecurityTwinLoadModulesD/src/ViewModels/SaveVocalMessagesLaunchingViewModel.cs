@@ -61,9 +61,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
         public SaveVocalMessagesLaunchingViewModel(TypeDevice typeDevice) 
             : base(Container.Resolve<IConfigurationService>(), Container.Resolve<ISystemCommandService>())
         {
-            // Only the DET3In type is accepted here; any other device type fails at construction,
-            // before a worker thread is started.
-            if (typeDevice != TypeDevice.DET3In)
+            // Only the alarm system's vocal messages are saved; any other device type fails at
+            // construction, before a worker thread is started.
+            if (typeDevice != TypeDevice.AlarmSystem)
             {
                 string message = this.GetType().Name + " - Constructor SaveVocalMessagesLaunchingViewModel - The parameter 'typeDevice' is not valid.";
                 Logger.Log(message, Category.Exception, Priority.Medium);

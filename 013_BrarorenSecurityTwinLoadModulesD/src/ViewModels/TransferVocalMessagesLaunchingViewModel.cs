@@ -16,7 +16,7 @@ using Microsoft.Practices.Unity;
 namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 {
     /// <summary>
-    /// Sends the recorded voice messages to one IP alarm device on a worker thread and reports
+    /// Sends the recorded voice messages to one transmittor on a worker thread and reports
     /// success, failure or a known communication error to the user.
     /// </summary>
     public class TransferVocalMessagesLaunchingViewModel : ALaunchingViewModel
@@ -55,9 +55,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                 throw new ArgumentNullException("addressInova", "The parameter 'addressInova' is null");
             }
 
-            // Only IP devices are accepted; any other TypeDevice is logged and rejected before the
+            // Only transmittors are accepted; any other TypeDevice is logged and rejected before the
             // service is resolved.
-            if(typeDevice != TypeDevice.Plug)
+            if(typeDevice != TypeDevice.TT)
             {
                 String logInfo = String.Format("{0} - Constructor - The parameter 'typeDevice' is not valid.", GetType().Name);
                 Logger.Log(logInfo, Microsoft.Practices.Prism.Logging.Category.Exception, Microsoft.Practices.Prism.Logging.Priority.High);

@@ -46,6 +46,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
         private Thread m_ConnectionSimulationThread;
         private Thread m_LoadingSimulationThread;
         private CommunicationSession m_connectionSimulationResult;
+        private ExistingLocalSerialNumberException m_ExistingLocalSerialNumberException;
         private string m_PartialLocalSerialNumber;
         private bool m_IsLocalAdding;
 
@@ -695,6 +696,7 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
         {
             // Reset result for safety
             m_connectionSimulationResult = null;
+            m_ExistingLocalSerialNumberException = null;
 
             Logger.Log("Connects to the installation", Category.Info, Priority.Low);
 
@@ -716,12 +718,14 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                         m_connectionSimulationResult = m_ConnectionService.ConnectToNewInstallation(m_InstallationSaved, CommunicationType.WebService);
                     }
                 }
-                catch (ConnectionServiceException)
+                catch (ConnectionServiceException connectionServiceException)
                 {
                     Logger.Log("A Connection Service Exception occurs in the method ConnectToInstallation", Category.Exception, Priority.Low);
                     // A service failure becomes a closed session with code ErrorConnection, so the loading
-                    // step reports it like any other refused connection.
+                    // step reports it like any other refused connection; a serial number already used is
+                    // kept for the loading step, which reports it by name.
                     m_connectionSimulationResult = new CommunicationSession(false, CommunicationType.None, CommunicationSessionCode.ErrorConnection);
+                    m_ExistingLocalSerialNumberException = connectionServiceException.InnerException as ExistingLocalSerialNumberException;
                 }
             }
 
@@ -745,6 +749,11 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
         /// </summary>
         private CommunicationSession LoadConfigurationWithConnection()
         {
+            if (m_ExistingLocalSerialNumberException != null)
+            {
+                throw m_ExistingLocalSerialNumberException;
+            }
+
             // If the connection succeeds, Lauch the configuration loading
             if (m_connectionSimulationResult != null && m_connectionSimulationResult.IsOpen)
             {

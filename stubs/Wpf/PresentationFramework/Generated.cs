@@ -162,11 +162,6 @@ namespace System.Windows
             get { return (global::System.String)GetValue(NameProperty); }
             set { SetValue(NameProperty, value); }
         }
-        private global::System.Windows.DependencyObject __p_Parent;
-        public global::System.Windows.DependencyObject Parent
-        {
-            get { return __p_Parent; }
-        }
         public global::System.Object Tag
         {
             get { return (global::System.Object)GetValue(TagProperty); }
@@ -266,10 +261,6 @@ namespace System.Windows
 
     public static partial class LogicalTreeHelper
     {
-        public static global::System.Windows.DependencyObject GetParent(global::System.Windows.DependencyObject current)
-        {
-            return default;
-        }
     }
 
     public sealed partial class PropertyPath

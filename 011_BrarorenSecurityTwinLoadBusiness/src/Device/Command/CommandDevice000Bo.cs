@@ -14,7 +14,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// </summary>
     [TypeDevice(TypeDevice.Command)]
     [Descriptor(0x0000)]
-    public sealed class CommandDevice000Bo : CommandDeviceBo
+    public sealed class CommandDevice000Bo : CommandDeviceBo, ICommandDeviceBo
     {
         #region "Constructor - Finalize"
 

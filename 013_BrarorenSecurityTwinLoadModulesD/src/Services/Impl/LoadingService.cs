@@ -244,10 +244,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             m_Callback = callback;
 
             // The loading dialog is needed when the device is unknown, or when it is not yet
-            // loaded while the link is CONNECTED or ABORT. In every other state the callback runs
-            // at once.
+            // loaded while the link is connected. In every other state the callback runs at once.
             DeviceBo device = m_ConfigurationService != null ? m_ConfigurationService.GetDevice(m_AddressInova, m_Type) : null;
-            if (device == null || (!device.Loaded && (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Disconnected)))
+            if (device == null || (!device.Loaded && m_CommunicationService.State == CommunicationState.Connected))
             {
                 // The override names must match DeviceLoadingViewModel's constructor parameters.
                 // The loading flag chooses between a full load and a consult.

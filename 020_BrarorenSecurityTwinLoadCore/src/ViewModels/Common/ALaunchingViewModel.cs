@@ -160,8 +160,8 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
         #region Public Methods
 
         /// <summary>
-        /// Returns true only when the panel is already in ABC mode or the installation command
-        /// succeeds; any other mode, including A, returns false without sending a command.
+        /// Returns true only when the panel is already in Installation mode or the installation command
+        /// succeeds from Test; any other mode returns false without sending a command.
         /// </summary>
         protected bool HasAlarmSystemSystemModeCorrect()
         {
@@ -175,10 +175,10 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
                 if (central != null)
                 {
                     // Not A
-                    if (central.SystemMode == AlarmSystemSystemMode.ABC || central.SystemMode == AlarmSystemSystemMode.B)
+                    if (central.SystemMode == AlarmSystemSystemMode.Installation || central.SystemMode == AlarmSystemSystemMode.Test)
                     {
                         // not A then B is impossible.
-                        if (central.SystemMode == AlarmSystemSystemMode.ABC)
+                        if (central.SystemMode == AlarmSystemSystemMode.Installation)
                         {
                             hasAlarmSystemSystemModeCorrect = true;
                         }
@@ -205,7 +205,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
                                                 hasAlarmSystemSystemModeCorrect = true;
 
                                                 // Update the configuration service
-                                                ((IAlarmSystemDeviceBo)m_ConfigurationService.CurrentAlarmSystem).SystemMode = AlarmSystemSystemMode.ABC;
+                                                ((IAlarmSystemDeviceBo)m_ConfigurationService.CurrentAlarmSystem).SystemMode = AlarmSystemSystemMode.Installation;
 
                                                 // Update the current alarm system in database
                                                 m_ConfigurationService.SaveDeviceInDatabase(m_ConfigurationService.CurrentAlarmSystem);

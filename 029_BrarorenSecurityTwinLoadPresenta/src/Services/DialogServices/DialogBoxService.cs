@@ -243,7 +243,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.DialogServic
                                                                                                // BrarorenViewModelBase can be matched by id.
                                                                                                if (p.ModuleContainer.Content != null)
                                                                                                {
-                                                                                                   var moduleInstance = p.ModuleContainer.Content as ModuleViewBase;
+                                                                                                   var moduleInstance = p.ModuleContainer.Content as UserControl;
                                                                                                    if (moduleInstance != null)
                                                                                                    {
                                                                                                        var viewModel = moduleInstance.DataContext as BrarorenViewModelBase;
@@ -272,7 +272,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.DialogServic
 
                 if (p.ModuleContainer.Content != null)
                 {
-                    var moduleInstance = p.ModuleContainer.Content as ModuleViewBase;
+                    var moduleInstance = p.ModuleContainer.Content as UserControl;
                     if (moduleInstance != null)
                     {
                         var viewModel = moduleInstance.DataContext as BrarorenViewModelBase;

@@ -279,12 +279,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
         /// <summary>
         /// Rebuilds the labels in the new language. A parameter hidden at Initialize is null here,
-        /// and casting a null reference does not throw.
+        /// and one out of bounds is an OutOfBoundsErrorViewModel: neither gets the text box labels.
         /// </summary>
         protected override void OnCultureInfoChangedEvent(CultureInfo cultureInfo)
         {
-            UpdateTextBoxLabels((TextBoxIntegerValidatorViewModel)m_BellSoundingDelayViewModel, LocalizationStrings.BellSoundingDelay, LocalizationStrings.BellSoundingDelayDescription, LocalizationStrings.Second);
-            UpdateTextBoxLabels((TextBoxIntegerValidatorViewModel)m_BellSoundingIntrusionDurationViewModel, LocalizationStrings.BellSoundingIntrusionDuration, LocalizationStrings.BellSoundingIntrusionDurationDescription, LocalizationStrings.Second);
+            UpdateTextBoxLabels(m_BellSoundingDelayViewModel as TextBoxIntegerValidatorViewModel, LocalizationStrings.BellSoundingDelay, LocalizationStrings.BellSoundingDelayDescription, LocalizationStrings.Second);
+            UpdateTextBoxLabels(m_BellSoundingIntrusionDurationViewModel as TextBoxIntegerValidatorViewModel, LocalizationStrings.BellSoundingIntrusionDuration, LocalizationStrings.BellSoundingIntrusionDurationDescription, LocalizationStrings.Second);
             UpdateDefaultsLabels(m_SirenActivationZonesManagerViewModel, LocalizationStrings.SirenActivationZone, LocalizationStrings.SirenActivationZone);
             UpdateDefaultsLabels(m_BellSoundingIntrusionTriggeredViewModel, LocalizationStrings.BellSoundingIntrusionTriggered, LocalizationStrings.BellSoundingIntrusionTriggered);
             UpdateDefaultsLabels(m_BellSoundingPZInhibitionViewModel, LocalizationStrings.BellSoundingPZInhibition, LocalizationStrings.BellSoundingPZInhibition);

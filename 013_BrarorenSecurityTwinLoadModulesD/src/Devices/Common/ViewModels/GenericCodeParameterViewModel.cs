@@ -738,7 +738,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
 
         private void OnIdentificationNumberChangedFinished(CustomDialogResult result)
         {
-            if (result == CustomDialogResult.Yes)
+            if (result == CustomDialogResult.Ok)
             {
                 // The popup field is read in the callback, so it must stay set until the dialog
                 // closes.

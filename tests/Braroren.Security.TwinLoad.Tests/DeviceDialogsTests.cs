@@ -1,0 +1,433 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Globalization;
+using System.Xml.Linq;
+using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
+using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract.Enumeration;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
+using Braroren.Security.TwinLoad.Core.Services.Localization;
+using Braroren.Security.TwinLoad.Infrastructure.Enums;
+using Braroren.Security.TwinLoad.Infrastructure.Events;
+using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
+using Braroren.Security.TwinLoad.Localization;
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+using StandIns.Camera;
+using Xunit;
+
+namespace Braroren.Security.TwinLoad.Tests
+{
+    /// <summary>The program's container with the user at its dialogs (TestDialogs), the dongle stand-in (its own
+    /// state file) and the camera stand-in (HTTP on port 80, where the camera screens look).</summary>
+    public class DeviceDialogsFixture : ProgramFixture
+    {
+        public DeviceDialogsFixture()
+        {
+            Camera = new CameraStandIn { HttpPort = 80 };
+            Camera.Start();
+        }
+
+        public CameraStandIn Camera { get; private set; }
+        public string DongleState { get { return Path.Combine(DataDirectory, "TwinDongle.state"); } }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Camera.Dispose();
+        }
+    }
+
+    /// <summary>[R] The dialogs and launching jobs of the device-configuration module (013), through its launching
+    /// services, or (where a file dialog comes first) their view models resolved from the program's container as those
+    /// services resolve them and shown in their launching view, down to the stand-ins.</summary>
+    public class DeviceDialogsTests : IClassFixture<DeviceDialogsFixture>, IDisposable
+    {
+        private const string NS = "Braroren.Security.TwinLoad.Modules.DeviceViewFinder.";
+        /// <summary>Why the jobs that check the panel's mode first can't run yet (faults outside the module).</summary>
+        private const string SYSTEM_MODE = "020 ALaunchingViewModel.HasAlarmSystemSystemModeCorrect compares the panel's mode with AlarmSystemSystemMode.ABC / B, members added to the enum (32, 33) that no panel reports: always false.";
+        private readonly DeviceDialogsFixture m_Program;
+        private readonly IConnectionService m_Connection;
+        private readonly IConfigurationService m_Configuration;
+        private readonly TestDialogs m_Dialogs;
+
+        public DeviceDialogsTests(DeviceDialogsFixture program)
+        {
+            m_Program = program;
+            m_Connection = program.Resolve<IConnectionService>();
+            m_Configuration = program.Resolve<IConfigurationService>();
+            m_Dialogs = TestDialogs.Use(program.Container);
+        }
+
+        public void Dispose()
+        {
+            m_Connection.Disconnect();
+            var installations = m_Program.Resolve<IInstallationService>();
+            foreach (InstallationBo installation in installations.FindAll()) installations.Remove(installation);
+            File.Delete(m_Program.DongleState);     // the stand-in makes its defaults again at the next call
+        }
+
+        /// <summary>A type of the module, which the program loads from its Modules folder.</summary>
+        private static Type Module(string name)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies().Single(a => a.GetName().Name == "Braroren.Security.TwinLoad.Modules.DeviceViewFinder").GetType(NS + name, true);
+        }
+
+        /// <summary>Resolves a launching view model as its launching service does (after the file dialog) and shows
+        /// it in its launching view; returns the result its dialog is closed with.</summary>
+        private CustomDialogResult Launch(string view, string viewModel, params ResolverOverride[] parameters)
+        {
+            object launching = m_Program.Container.Resolve(Module("ViewModels." + viewModel), parameters);
+            CustomDialogResult result = CustomDialogResult.None;
+            m_Dialogs.ShowModuleDialog(view, view, r => result = r, launching, false);
+            TestDialogs.Wait(() => result != CustomDialogResult.None);
+            return result;
+        }
+
+        /// <summary>A new installation connected through the dongle, its configuration loaded from the alarm system.</summary>
+        private IAlarmSystemDeviceBo ConnectAndLoad()
+        {
+            Assert.True(m_Connection.ConnectToNewInstallation(new InstallationBo("Home", "XXXXXXXX12AB34", "1234", true), CommunicationType.Dongle).IsOpen);
+            m_Configuration.LoadConfiguration();
+            return (IAlarmSystemDeviceBo)m_Configuration.CurrentAlarmSystem;
+        }
+
+        /// <summary>Gives the panel its production area (coded reference 1001, the catalog's TL-CU100).</summary>
+        private void Production()
+        {
+            SetZone("12AB34", TypeMemoryArea.Production, 0x0001, 512, z => { z[16] = 0x12; z[17] = 0xAB; z[18] = 0x34; z[23] = 1001 >> 8; z[24] = 1001 & 0xFF; });
+        }
+
+        /// <summary>A memory zone the dongle stand-in holds.</summary>
+        private byte[] Zone(string address, int id)
+        {
+            string hex = File.ReadAllLines(m_Program.DongleState).Single(l => l.StartsWith("zone." + address + "." + id + "=")).Split('=')[1];
+            return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
+        }
+
+        /// <summary>Writes a memory zone into the dongle stand-in's state file (header: type, size, descriptor).</summary>
+        private void SetZone(string address, TypeMemoryArea type, int descriptor, int size, Action<byte[]> content)
+        {
+            m_Program.Resolve<IDongleService>().HasDongleConnected();      // the stand-in writes its defaults first
+            byte[] zone = Raw.Area(type, descriptor, size);
+            content(zone);
+            string key = "zone." + address + "." + (int)type + "=";
+            var lines = File.ReadAllLines(m_Program.DongleState).Where(l => !l.StartsWith(key)).ToList();
+            lines.Add(key + BitConverter.ToString(zone).Replace("-", string.Empty));
+            File.WriteAllLines(m_Program.DongleState, lines);
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        [Fact]
+        public void AccessCodeChangeNeedsTheLastCodeAndANewNumericCodeOfTheLengthNotInUseThenIsSaved()
+        {
+            IAlarmSystemDeviceBo alarmSystem = ConnectAndLoad();
+            string installer = alarmSystem.GetAccessCode(AccessCodeTypes.Installer), monitoring = alarmSystem.GetAccessCode(AccessCodeTypes.MonitoringOperator);
+            dynamic codes = m_Program.Container.Resolve(Module("Devices.AlarmSystem.ViewModels.AlarmSystemCodesViewModel"));
+            codes.Initialize(alarmSystem);
+            dynamic editor = ((dynamic)((IDictionary)Field(codes, "m_ConnectionCodes"))[AccessCodeTypes.Installer]).CodeEditor;
+
+            editor.ChangeCodeHandler();
+            dynamic popup = m_Dialogs.Dialog("ChangeAccessCodePopupViewModel");
+            foreach (string[] wrong in new[] { new[] { "9999", "4321", "4321" }, new[] { installer, "43a1", "43a1" }, new[] { installer, "43210", "43210" },
+                new[] { installer, monitoring, monitoring }, new[] { installer, "4321", "4322" } })
+            {
+                popup.LastValue = wrong[0]; popup.NewPassword = wrong[1]; popup.NewPasswordConfirmation = wrong[2];
+                Assert.False(popup.ValidateCommand.CanExecute(), string.Join(" ", wrong));
+            }
+            popup.LastValue = installer; popup.NewPassword = "4321"; popup.NewPasswordConfirmation = "4321";
+            popup.ValidateCommand.Execute();        // the button turns to OK
+            popup.ValidateCommand.Execute();
+
+            Assert.Equal("4321", (string)editor.CurrentValue);
+            m_Program.Resolve<IEventAggregator>().GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
+            m_Configuration.SaveConfiguration();
+            Assert.Contains("4321", Encoding.ASCII.GetString(Zone("12AB34", 17)));
+            codes.Cleanup();
+        }
+
+        [Fact]
+        public void AccessCodesAreTransferredToTheDevicesChosen()
+        {
+            IAlarmSystemDeviceBo alarmSystem = ConnectAndLoad();
+            dynamic transfer = m_Program.Container.Resolve(Module("Services.Contract.ILaunchingTransferAccessCodesService"));
+
+            transfer.LaunchTransferAccessCodes("12AB34", TypeDevice.AlarmSystem, new List<Tuple<string, TypeDevice>> { Tuple.Create("12AB34", TypeDevice.AlarmSystem) });
+
+            TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.TransferAccessCodesWithSuccess)));
+            Assert.Equal(CustomDialogResult.Ok, m_Dialogs.Closed.Last());
+        }
+
+        /// <summary>A panel with service codes (3103): its first code a hand badge, the next two service codes numbered 3 and 5
+        /// (restriction info bits: activated, service code, hand badge; then the identification number).</summary>
+        private IDeviceWithServiceCodes ConnectToAPanelWithServiceCodes()
+        {
+            m_Program.Resolve<IDongleService>().HasDongleConnected();
+            byte[] parameters = Zone("12AB34", 4);
+            SetZone("12AB34", TypeMemoryArea.UserParameters, 0x3103, 512, z => Array.Copy(parameters, 16, z, 16, parameters.Length - 16));
+            SetZone("12AB34", TypeMemoryArea.AccessCodes, 0x1105, 640, z =>
+            {
+                for (int i = 0; i < 32; i++) z[124 + 11 * i + 9] = z[124 + 11 * i + 10] = (byte)AlarmSystemFunctionKey.OffComplete;
+                new byte[] { 0x12, 0x34, 0x56, 0x43, 0x21, 0xFF, 0x87, 0x65, 0xFF }.CopyTo(z, 28);
+                z[127] = 0x09; z[138] = 0x05; z[139] = 3; z[149] = 0x05; z[150] = 5;
+            });
+            return Assert.IsAssignableFrom<IDeviceWithServiceCodes>(ConnectAndLoad());
+        }
+
+        [Fact]
+        public void ServiceCodeNumberIsChangedToAFreeOneThenSaved()
+        {
+            var panel = ConnectToAPanelWithServiceCodes();
+            dynamic codes = m_Program.Container.Resolve(Module("Devices.AlarmSystem.ViewModels.AlarmSystemCodesViewModel"));
+            codes.Initialize((IAlarmSystemDeviceBo)panel);
+            dynamic third = ((IEnumerable)codes.ServicesCodes).Cast<dynamic>().Single(c => c.IdentificationNumber == 3);
+
+            // (a public command of an internal class: out of reach of dynamic)
+            ((DelegateCommand)third.GetType().GetProperty("ChangeIdentificationNumberCommand").GetValue(third)).Execute();
+            dynamic popup = m_Dialogs.Dialog("ChangeServiceCodeIdentificationNumberViewModel");
+            IList<string> free = popup.Values;
+            Assert.Contains("3", free);
+            Assert.DoesNotContain("5", free);
+            Assert.False(popup.ValidateCommand.CanExecute());       // still its own number
+            popup.SelectedIndex = free.IndexOf("7");
+            popup.ValidateCommand.Execute();
+
+            Assert.Equal(7, (int)third.IdentificationNumber);
+            m_Program.Resolve<IEventAggregator>().GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
+            m_Configuration.SaveConfiguration();
+            Assert.Equal(7, Zone("12AB34", 17)[139]);
+            codes.Cleanup();
+        }
+
+        [Fact]
+        public void HandBadgeIsDeletedOnlyOnceTheConfigurationIsSaved()
+        {
+            var panel = ConnectToAPanelWithServiceCodes();
+            AlarmSystemServiceCode badge = panel.GetServiceCodes()[0];
+            Assert.True(badge.HandBadge);
+            dynamic deleting = m_Program.Container.Resolve(Module("Services.Contract.ILaunchingDeleteHandBadgeService"));
+
+            deleting.DeleteHandBadge(panel, badge, true);
+            Assert.Contains(LocalizationStrings.DeleteHandbadgePopupIsEdited, m_Dialogs.Shown.Single());
+            deleting.DeleteHandBadge(panel, badge, false);
+
+            TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.DeleteHandbadgePopupSuccess)));
+            Assert.False(((IDeviceWithServiceCodes)m_Configuration.CurrentAlarmSystem).GetServiceCodes()[0].HandBadge);
+            Assert.Equal(0, Zone("12AB34", 17)[127] & 0x08);
+        }
+
+        [Fact]
+        public void TypicalConfigurationIsWrittenThenReadBackAndAnInvalidFileIsRefused()
+        {
+            var alarmSystem = (AlarmSystemDevice103Bo)ConnectAndLoad();
+            string file = Path.Combine(m_Program.DataDirectory, "typical.xml"), invalid = Path.Combine(m_Program.DataDirectory, "invalid.xml");
+            Func<string, ParameterOverride[]> parameters = f => new[] { new ParameterOverride("addressInova", "12AB34"), new ParameterOverride("type", TypeDevice.AlarmSystem),
+                new ParameterOverride("fileName", f), new ParameterOverride("useSecondaryInformations", false) };
+            alarmSystem.StartingBlocking = AlarmSystemStartingBlocking.IfAnomaly;
+
+            Assert.Equal(CustomDialogResult.Ok, Launch("ImportExportTypicalConfigurationLaunchingView", "ExportTypicalConfigurationLaunchingViewModel", parameters(file)));
+            alarmSystem.StartingBlocking = AlarmSystemStartingBlocking.Inactive;
+            Assert.Equal(CustomDialogResult.Ok, Launch("ImportExportTypicalConfigurationLaunchingView", "ImportTypicalConfigurationLaunchingViewModel", parameters(file)));
+            Assert.Equal(AlarmSystemStartingBlocking.IfAnomaly, ((AlarmSystemDevice103Bo)m_Configuration.CurrentAlarmSystem).StartingBlocking);
+
+            File.WriteAllText(invalid, "<Device />");
+            Launch("ImportExportTypicalConfigurationLaunchingView", "ImportTypicalConfigurationLaunchingViewModel", parameters(invalid));
+            TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.TypicalConfigurationNotValid)));
+        }
+
+        [Fact]
+        public void VocalMessagesAreSavedFromThePanel()
+        {
+            SetZone("12AB34", TypeMemoryArea.VocalMessages, 0, 256, z => z[100] = 0x5A);
+            SetZone("12AB34", TypeMemoryArea.VocalMessagesAssociation, 0, 64, z => z[20] = 0x3C);
+            ConnectAndLoad();
+            dynamic saving = m_Program.Container.Resolve(Module("Services.Contract.ILaunchingImportExportConfigurationService"));
+
+            saving.LaunchSaveVocalMessagesManual(TypeDevice.AlarmSystem);
+
+            TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.SaveVocalMessagesWithSuccess)));
+            var saved = m_Program.Resolve<IDeviceService>().FindByInstallationId(m_Configuration.InstallationConfiguration.Id).Single().MemoryBlocks;
+            Assert.Equal(0x5A, saved[TypeMemoryArea.VocalMessages].Content[100]);
+            Assert.Equal(0x3C, saved[TypeMemoryArea.VocalMessagesAssociation].Content[20]);
+        }
+
+        [Fact]
+        public void VocalMessagesAreTransferredToTheTransmittor()
+        {
+            ConnectAndLoad();
+
+            // The transmittor 0A-0B-0C hears its vocal messages at F-A0B0C.
+            Assert.Equal(CustomDialogResult.Ok, Launch("TransferVocalMessagesLaunchingView", "TransferVocalMessagesLaunchingViewModel",
+                new ParameterOverride("addressInova", "0A-0B-0C"), new ParameterOverride("typeDevice", TypeDevice.TT)));
+            Assert.Equal((byte)TypeMemoryArea.VocalMessages, Zone("FA0B0C", (int)TypeMemoryArea.VocalMessages)[1]);
+            Assert.Equal((byte)TypeMemoryArea.VocalMessagesAssociation, Zone("FA0B0C", (int)TypeMemoryArea.VocalMessagesAssociation)[1]);
+        }
+
+        [Fact]
+        public void ConfigurationIsRestoredFromTheSavedOneAndOneOfAnotherDeviceVersionIsRefused()
+        {
+            var alarmSystem = (AlarmSystemDevice103Bo)ConnectAndLoad();
+            Func<DeviceBo> stored = () => m_Program.Resolve<IDeviceService>().FindByInstallationId(m_Configuration.InstallationConfiguration.Id).Single();
+            DeviceBo saved = stored();
+            alarmSystem.StartingBlocking = AlarmSystemStartingBlocking.IfAnomaly;
+
+            Assert.Equal(CustomDialogResult.Ok, Launch("ConfigurationRestorationLaunchingView", "ConfigurationRestorationLaunchingViewModel",
+                new ParameterOverride("currentDevice", alarmSystem), new ParameterOverride("savedDevice", saved)));
+            Assert.Equal(AlarmSystemStartingBlocking.Inactive, ((AlarmSystemDevice103Bo)m_Configuration.CurrentAlarmSystem).StartingBlocking);
+            Assert.Equal(saved.MemoryBlocks[TypeMemoryArea.UserParameters].Content.Skip(16), Zone("12AB34", 4).Skip(16));
+
+            DeviceBo other = stored();
+            byte[] otherVersion = other.MemoryBlocks[TypeMemoryArea.UserParameters].Content;
+            otherVersion[0x0B] = 0x31;      // descriptor 0x3103
+            other.MemoryBlocks[TypeMemoryArea.UserParameters] = new MemoryAreaBo(otherVersion);
+            Assert.Equal(CustomDialogResult.Exception, Launch("ConfigurationRestorationLaunchingView", "ConfigurationRestorationLaunchingViewModel",
+                new ParameterOverride("currentDevice", m_Configuration.CurrentAlarmSystem), new ParameterOverride("savedDevice", other)));
+            TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.ConfigurationNotValid)));
+        }
+
+        [Fact]
+        public void MainFirmwareIsWrittenToTheFirmwareAreaOfTheDevice()
+        {
+            ConnectAndLoad();
+            byte[] firmware = Enumerable.Range(0, 300).Select(i => (byte)i).ToArray();
+
+            Assert.Equal(CustomDialogResult.Ok, Launch("FirmwareLaunchingView", "FirmwareLaunchingViewModel", new ParameterOverride("addressInova", "12AB34"),
+                new ParameterOverride("typeDevice", TypeDevice.AlarmSystem), new ParameterOverride("typeFirmware", TypeFirmware.Principal), new ParameterOverride("data", firmware)));
+            Assert.Equal(firmware, Zone("12AB34", (int)TypeMemoryArea.FirmwarePrincipal));
+        }
+
+        [Fact]
+        public void ReportHeaderAndSummaryShowTheInstallationAndXpsPagesBecomePdfPages()
+        {
+            Production();
+            IAlarmSystemDeviceBo alarmSystem = ConnectAndLoad();
+            var localization = m_Program.Resolve<ILocalizationService>();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
+            dynamic header = m_Program.Container.Resolve(Module("ViewModels.Report.ReportHeaderViewModel"));
+            dynamic summary = m_Program.Container.Resolve(Module("ViewModels.Report.InstallationSummary.AlarmSystemCompleteSummaryViewModel"));
+            try
+            {
+                localization.ChangeCulture(localization.AvailableCultures.Single(c => c.Name == "en-US"));     // as the ribbon's language choice
+                header.SetAsPrintableViewModel(new Dictionary<string, string> { { "reportprintdate", "13/12/2026" }, { "reportheadertype", "FrontPageHeader" } });
+                summary.SetAsPrintableViewModel(new Dictionary<string, string>());
+
+                Assert.Equal(LocalizationStrings.FrontPageHeader, (string)header.Title);
+                Assert.Equal("13/12/2026", (string)header.ReportPrintDate);
+                Assert.Equal(m_Configuration.GetSerialNumberDisplayed(((DeviceBo)alarmSystem).SerialNumber), (string)summary.AlarmSystemSummaryContext.SerialNumber);
+                Assert.Equal("TL-CU100", (string)summary.AlarmSystemSummaryContext.CommercialReference);
+                Assert.True((bool)summary.AlarmSystemSummaryContext.IsConnectedMode);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+            }
+
+            // The report's own XPS can't be drawn without WPF: a two-page XPS as WPF writes one.
+            string xps = Path.Combine(m_Program.DataDirectory, "report.xps"), pdf = Path.Combine(m_Program.DataDirectory, "report.pdf");
+            const string XPS = "xmlns=\"http://schemas.microsoft.com/xps/2005/06\"";
+            string parts = Path.Combine(m_Program.DataDirectory, "report");
+            Action<string, string> part = (name, xml) => { Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(parts, name))); File.WriteAllText(Path.Combine(parts, name), xml); };
+            part("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"R0\" Type=\"http://schemas.microsoft.com/xps/2005/06/fixedrepresentation\" Target=\"/FixedDocSeq.fdseq\"/></Relationships>");
+            part("FixedDocSeq.fdseq", "<FixedDocumentSequence " + XPS + "><DocumentReference Source=\"Documents/1/FixedDoc.fdoc\"/></FixedDocumentSequence>");
+            part("Documents/1/FixedDoc.fdoc", "<FixedDocument " + XPS + "><PageContent Source=\"Pages/1.fpage\"/><PageContent Source=\"Pages/2.fpage\"/></FixedDocument>");
+            foreach (int page in new[] { 1, 2 })
+                part("Documents/1/Pages/" + page + ".fpage", "<FixedPage Width=\"816\" Height=\"1056\" " + XPS + "><Path Data=\"M 40,40 L 776,40 L 776,80 Z\" Fill=\"#FF000000\"/>"
+                    + "<Glyphs OriginX=\"40\" OriginY=\"120\" FontRenderingEmSize=\"16\" FontUri=\"/Fonts/Arial.ttf\" Fill=\"#FF000000\" UnicodeString=\"Page " + page + "\"/></FixedPage>");
+            ZipFile.CreateFromDirectory(parts, xps);
+
+            PdfSharp.Xps.XpsConverter.Convert(xps, pdf, 0);
+
+            string written = Encoding.ASCII.GetString(File.ReadAllBytes(pdf));
+            Assert.StartsWith("%PDF-1.4", written);
+            Assert.Contains("/Count 2", written);
+            Assert.Equal(2, written.Split(new[] { "/MediaBox [0 0 612 792]" }, StringSplitOptions.None).Length - 1);
+            Assert.Throws<ArgumentOutOfRangeException>(() => PdfSharp.Xps.XpsConverter.Convert(xps, pdf, 1));
+        }
+
+        [Fact]
+        public void OnlineWarrantyFileIsExported()
+        {
+            Production();
+            IAlarmSystemDeviceBo alarmSystem = ConnectAndLoad();
+            string file = Path.Combine(m_Program.DataDirectory, "warranty.xml");
+
+            Assert.Equal(CustomDialogResult.Ok, Launch("ExportOnlineWarrantyLaunchingView", "ExportOnlineWarrantyLaunchingViewModel", new ParameterOverride("fileName", file)));
+            Assert.Equal("TL-CU100", ((DeviceBo)alarmSystem).RefCom);
+            Assert.Equal("TL-CU100", (string)XDocument.Load(file).Root.Descendants("Device").Single().Attribute("RefCom"));
+        }
+
+        [Fact]
+        public void CameraIsReadByOnvifRemovedFromTheInstallationAndAssociatedWithTwoDetectorsAtMost()
+        {
+            ConnectAndLoad();
+            dynamic cameras = m_Program.Container.Resolve(Module("Services.Contract.ICameraCommunicationService"));
+            Func<string, dynamic> camera = uuid => Activator.CreateInstance(Module("Devices.Camera.Models.CameraModel"), "", "Sony", "SNC-STANDIN", uuid,
+                new PlugNetworkAddress("127.0.0.1"), 80, "/oneshotimage.jpg", true, m_Configuration.InstallationConfiguration.Id);
+            dynamic first = camera("uuid:1");
+            first.Login = "admin"; first.Password = "admin";
+
+            Assert.Equal("00:0a:0b:0c:0d:0e", (string)cameras.GetCameraHardwareAddressByOnvif(first));
+            first.Password = "wrong";
+            Assert.Equal("", (string)cameras.GetCameraHardwareAddressByOnvif(first));
+            // The stand-in serves no still image.
+            Assert.Null(cameras.GetImageFromCamera("127.0.0.1", "/oneshotimage.jpg", "admin", "admin"));
+
+            m_Configuration.SaveCameraInDatabase(new CameraBo(Guid.NewGuid(), m_Configuration.InstallationConfiguration.Id, "Door", "admin", "admin", "Sony", "SNC-STANDIN", "uuid:1",
+                "127.0.0.1", 80, "/oneshotimage.jpg", 0, "", 0, "", 0, null, ""));
+            m_Configuration.LoadCamera("uuid:1");
+            Assert.Single(m_Configuration.GetCameras());
+            cameras.PruneCamerasFromDatabase((dynamic)Activator.CreateInstance(typeof(List<>).MakeGenericType(Module("Devices.Camera.Models.CameraModel"))));
+            Assert.Empty(m_Configuration.GetCameras());
+
+            var all = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(Module("Devices.Camera.Models.CameraModel")));
+            foreach (string uuid in new[] { "uuid:1", "uuid:2", "uuid:3" }) all.Add(camera(uuid));
+            dynamic association = Activator.CreateInstance(Module("Devices.Camera.ViewModels.DetectorCamerasAssociationViewModel"),
+                Activator.CreateInstance(Module("Devices.Camera.Models.DetectorModel"), "0A0B0C", 3, "Hall", all[0], null, all), all);
+            association.OnNavigatedTo(null);
+            Assert.True((bool)association.IsCamerasAssociationValid);
+            foreach (dynamic each in all) each.IsChecked = true;
+            Assert.False((bool)association.IsCamerasAssociationValid);
+            ((dynamic)all[2]).IsChecked = false;
+            Assert.True((bool)association.IsCamerasAssociationValid);
+        }
+
+        [Fact]
+        public void DetectorSnapshotIsDownloadedAndShownWithTheLensBundlesOfItsLens()
+        {
+            byte[] video = Enumerable.Range(0, 200).Select(i => (byte)(i * 7)).ToArray();
+            SetZone("0A0B0C", TypeMemoryArea.CarirSnapshot, 0, 16 + video.Length, z => video.CopyTo(z, 16));
+            ConnectAndLoad();
+            m_Configuration.IsCarirOutdoorVideoCodeSet = true;      // the panel's video code was given once
+            dynamic snapshot = m_Program.Container.Resolve(Module("Services.Contract.ILaunchingViewSnapshotService"));
+
+            snapshot.TestSystemModeAndDownloadWithLensesBundles("0A0B0C", CarirLensChoice.TwelveMeters);
+
+            dynamic shown = m_Dialogs.Dialog("CarirViewSnapshotWithLensBundlesViewModel");
+            shown.OnNavigatedTo(new NavigationContext(null, new Uri("CarirViewSnapshotWithLensBundlesView?addressinova=0A0B0C", UriKind.Relative)));
+            Assert.Equal(2, (int)shown.ConfiguratedLensBundles.Count);
+            TestDialogs.Wait(() => shown.VideoFilePath != null);
+            Assert.Equal(video, File.ReadAllBytes((string)shown.VideoFilePath));
+        }
+    }
+}
