@@ -1,7 +1,9 @@
 // Stands in for an ONVIF IP camera and a UPnP internet gateway device (IGD) on 127.0.0.1: the
-// WS-Discovery probe responder, the ONVIF device service and the SSDP responder with the gateway's
-// description document, for the discovery and camera jobs of the program.
+// WS-Discovery probe responder, the ONVIF device service, the camera's CGI (settings, still images)
+// and the SSDP responder with the gateway's description document, for the discovery and camera jobs
+// of the program.
 using System;
+using System.Collections.Concurrent;
 using System.Configuration;
 using System.Net;
 using System.Threading;
@@ -19,6 +21,7 @@ namespace StandIns.Camera
         private WsDiscoveryResponder m_WsDiscoveryResponder;
         private IgdGateway m_Gateway;
         private OnvifDeviceService m_DeviceService;
+        private CameraCgi m_Cgi;
 
         public CameraStandIn()
         {
@@ -40,6 +43,9 @@ namespace StandIns.Camera
             HardwareId = "STANDIN-CAM-0001";
             HardwareAddress = "00:0A:0B:0C:0D:0E";
             EndpointUuid = "urn:uuid:5e0d7f40-7c2b-4a8e-9f31-0a0b0c0d0e0f";
+            Settings = new ConcurrentDictionary<string, string>();
+            Settings["ImageSize1"] = "1280,720";
+            Settings["ImageSize2"] = "640,480";
         }
 
         public int WsDiscoveryPort { get; set; }
@@ -57,6 +63,12 @@ namespace StandIns.Camera
         public string EndpointUuid { get; set; }
 
         /// <summary>
+        /// The camera's settings, as camera.cgi sets them (ImageSize1 / ImageSize2: "width,height"
+        /// of the still images of channels 1 / 2).
+        /// </summary>
+        public ConcurrentDictionary<string, string> Settings { get; private set; }
+
+        /// <summary>
         /// The address of the camera's device service.
         /// </summary>
         public string DeviceServiceUrl
@@ -65,12 +77,13 @@ namespace StandIns.Camera
         }
 
         /// <summary>
-        /// Starts listening (UDP for WS-Discovery and SSDP, HTTP for the device service and the
-        /// gateway's documents).
+        /// Starts listening (UDP for WS-Discovery and SSDP, HTTP for the device service, the CGI and
+        /// the gateway's documents).
         /// </summary>
         public void Start()
         {
             m_DeviceService = new OnvifDeviceService(this);
+            m_Cgi = new CameraCgi(this);
             m_Gateway = new IgdGateway(SsdpPort, HttpPort);
 
             m_HttpListener = new HttpListener();
@@ -131,7 +144,7 @@ namespace StandIns.Camera
                 {
                     m_DeviceService.Handle(context);
                 }
-                else if (!m_Gateway.Handle(context))
+                else if (!m_Cgi.Handle(context) && !m_Gateway.Handle(context))
                 {
                     context.Response.StatusCode = 404;
                 }

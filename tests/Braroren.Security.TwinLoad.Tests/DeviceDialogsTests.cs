@@ -390,8 +390,6 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal("00:0a:0b:0c:0d:0e", (string)cameras.GetCameraHardwareAddressByOnvif(first));
             first.Password = "wrong";
             Assert.Equal("", (string)cameras.GetCameraHardwareAddressByOnvif(first));
-            // The stand-in serves no still image.
-            Assert.Null(cameras.GetImageFromCamera("127.0.0.1", "/oneshotimage.jpg", "admin", "admin"));
 
             m_Configuration.SaveCameraInDatabase(new CameraBo(Guid.NewGuid(), m_Configuration.InstallationConfiguration.Id, "Door", "admin", "admin", "Sony", "SNC-STANDIN", "uuid:1",
                 "127.0.0.1", 80, "/oneshotimage.jpg", 0, "", 0, "", 0, null, ""));
@@ -410,6 +408,36 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.False((bool)association.IsCamerasAssociationValid);
             ((dynamic)all[2]).IsChecked = false;
             Assert.True((bool)association.IsCamerasAssociationValid);
+        }
+
+        [Fact]
+        public void CameraIsConfiguredForUseWithItsCredentialsThenPreviewedByItsSecondChannelStillImage()
+        {
+            ConnectAndLoad();
+            dynamic cameras = m_Program.Container.Resolve(Module("Services.Contract.ICameraCommunicationService"));
+            // As the researching screen makes it from the catalog's SNC-STANDIN (sixth generation Sony: stills at /oneshotimage2).
+            dynamic camera = Activator.CreateInstance(Module("Devices.Camera.Models.CameraModel"), "Door", "Sony", "SNC-STANDIN", "uuid:1",
+                new PlugNetworkAddress("127.0.0.1"), 80, "/oneshotimage2", false, m_Configuration.InstallationConfiguration.Id);
+            var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(camera.GetType()));
+            list.Add(camera);
+            camera.Login = "admin"; camera.Password = "wrong";
+
+            cameras.ConfigureCamerasForUse((dynamic)list);
+            Assert.Equal("Unauthorized", camera.ConfigurationState.ToString());
+            Assert.Equal("640,480", m_Program.Camera.Settings["ImageSize2"]);
+            camera.Password = "admin";
+            cameras.ConfigureCamerasForUse((dynamic)list);
+            Assert.Equal("H264 320,240 5 15", string.Join(" ", new[] { "ImageCodec2", "ImageSize2", "Quality2", "FrameRate2" }.Select(k => m_Program.Camera.Settings[k])));
+            // Configured once the still image comes back at the asked size (320 x 240).
+            Assert.True((bool)camera.IsConfigurated);
+
+            // The preview, navigated to as the cameras screen does.
+            dynamic preview = m_Program.Container.Resolve(Module("Devices.Camera.ViewModels.CameraPreviewViewModel"));
+            preview.OnNavigatedTo(new NavigationContext(null, new Uri("CameraPreviewView?cameraipaddress=127.0.0.1&camerastillimageurl=/oneshotimage2&cameralogin=admin&camerapassword=admin", UriKind.Relative)));
+            TestDialogs.Wait(() => preview.StreamImageSource != null);
+            preview.Cleanup();
+            using (var image = System.Drawing.Image.FromStream((Stream)preview.StreamImageSource.StreamSource))
+                Assert.Equal(new System.Drawing.Size(320, 240), image.Size);
         }
 
         [Fact]

@@ -750,9 +750,6 @@ namespace System.Windows.Media.Imaging
         public void BeginInit()
         {
         }
-        public void EndInit()
-        {
-        }
     }
 
     public abstract partial class BitmapSource : global::System.Windows.Media.ImageSource

@@ -1662,9 +1662,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
             this.UpdateDefaultsLabels(this.m_MediaSupervisionGSM, LocalizationStrings.MediaSupervisionGSM, LocalizationStrings.MediaSupervisionGSMDescription);
             this.UpdateDefaultsLabels(this.m_MediaSupervisionADSL, LocalizationStrings.MediaSupervisionADSL, LocalizationStrings.MediaSupervisionADSLDescription);
             this.UpdateDefaultsLabels(this.m_MediaSupervisionRTC, LocalizationStrings.MediaSupervisionRTC, LocalizationStrings.MediaSupervisionRTCDescription);
-            // A cast of null gives null, so this line is fine when the sector delay was never
-            // created.
-            this.UpdateNumericUpDownLabels((NumericUpDownViewModel) this.m_SectorTransmissionDelay, LocalizationStrings.SectorTransmissionDelay, LocalizationStrings.SectorTransmissionDelayDescription, LocalizationStrings.Minutes);
+            // Null when the sector delay was never created, an OutOfBoundsErrorViewModel when out of
+            // bounds: neither gets the numeric labels.
+            this.UpdateNumericUpDownLabels(this.m_SectorTransmissionDelay as NumericUpDownViewModel, LocalizationStrings.SectorTransmissionDelay, LocalizationStrings.SectorTransmissionDelayDescription, LocalizationStrings.Minutes);
             this.UpdateDefaultsLabels(this.m_TimezoneInformation, LocalizationStrings.TimezoneInformation, string.Empty);
             this.UpdateDefaultsLabels(this.m_Vds2465ConnexionPort, LocalizationStrings.Vds2465ConnexionPort, LocalizationStrings.Vds2465ConnexionPortDescription);
             this.UpdateDefaultsLabels(this.m_Vds2465EncryptionKeyNumber, LocalizationStrings.Vds2465EncryptionKeyNumber, LocalizationStrings.Vds2465EncryptionKeyNumberDescription);
@@ -1676,7 +1676,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
             this.UpdateDefaultsLabels(this.m_PeriodicityCyclicCall, LocalizationStrings.CyclicCallPeriodicity, LocalizationStrings.CyclicCallPeriodicityDescription);
             // Period editors also have inner labels, which the default title and description
             // update does not cover.
-            if (this.m_PeriodicityCyclicCall != null)
+            if (this.m_PeriodicityCyclicCall is PeriodicityCyclicCallViewModel)
             {
                 ((PeriodicityCyclicCallViewModel) this.m_PeriodicityCyclicCall).PeriodicityLabel = LocalizationStrings.Period;
                 ((PeriodicityCyclicCallViewModel) this.m_PeriodicityCyclicCall).PeriodicityValueLabel = LocalizationStrings.Periodicity;

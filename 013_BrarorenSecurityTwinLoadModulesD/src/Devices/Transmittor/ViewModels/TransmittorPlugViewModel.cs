@@ -1006,9 +1006,9 @@ using System.Windows;
             UpdateDefaultsLabels(m_MediaSupervisionGSM, LocalizationStrings.MediaSupervisionGSM, LocalizationStrings.MediaSupervisionGSMDescription);
             UpdateDefaultsLabels(m_MediaSupervisionADSL, LocalizationStrings.MediaSupervisionADSL, LocalizationStrings.MediaSupervisionADSLDescription);
             UpdateDefaultsLabels(m_MediaSupervisionRTC, LocalizationStrings.MediaSupervisionRTC, LocalizationStrings.MediaSupervisionRTCDescription);
-            // This cast needs the field to be a NumericUpDownViewModel or null, which is what the
-            // 1003 section creates. The extra argument refreshes the unit label.
-            UpdateNumericUpDownLabels((NumericUpDownViewModel)m_SectorTransmissionDelay, LocalizationStrings.SectorTransmissionDelay, LocalizationStrings.SectorTransmissionDelayDescription, LocalizationStrings.Minutes);
+            // Null or an OutOfBoundsErrorViewModel (value out of bounds) gets no label. The extra
+            // argument refreshes the unit label.
+            UpdateNumericUpDownLabels(m_SectorTransmissionDelay as NumericUpDownViewModel, LocalizationStrings.SectorTransmissionDelay, LocalizationStrings.SectorTransmissionDelayDescription, LocalizationStrings.Minutes);
             UpdateDefaultsLabels(m_TimezoneInformation, LocalizationStrings.TimezoneInformation, string.Empty);
             UpdateDefaultsLabels(m_Vds2465ConnexionPort, LocalizationStrings.Vds2465ConnexionPort, LocalizationStrings.Vds2465ConnexionPortDescription);
             UpdateDefaultsLabels(m_Vds2465EncryptionKeyNumber, LocalizationStrings.Vds2465EncryptionKeyNumber, LocalizationStrings.Vds2465EncryptionKeyNumberDescription);
@@ -1020,7 +1020,7 @@ using System.Windows;
             UpdateDefaultsLabels(m_PeriodicityCyclicCall, LocalizationStrings.CyclicCallPeriodicity, LocalizationStrings.CyclicCallPeriodicityDescription);
             // Periodicity controls carry two inner labels that the default relabeling does not
             // reach.
-            if (m_PeriodicityCyclicCall != null)
+            if (m_PeriodicityCyclicCall is PeriodicityCyclicCallViewModel)
             {
                 ((PeriodicityCyclicCallViewModel)m_PeriodicityCyclicCall).PeriodicityLabel = LocalizationStrings.Period;
                 ((PeriodicityCyclicCallViewModel)m_PeriodicityCyclicCall).PeriodicityValueLabel = LocalizationStrings.Periodicity;
