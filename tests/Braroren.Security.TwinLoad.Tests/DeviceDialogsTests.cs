@@ -60,8 +60,6 @@ namespace Braroren.Security.TwinLoad.Tests
     public class DeviceDialogsTests : IClassFixture<DeviceDialogsFixture>, IDisposable
     {
         private const string NS = "Braroren.Security.TwinLoad.Modules.DeviceViewFinder.";
-        /// <summary>Why the jobs that check the panel's mode first can't run yet (faults outside the module).</summary>
-        private const string SYSTEM_MODE = "020 ALaunchingViewModel.HasAlarmSystemSystemModeCorrect compares the panel's mode with AlarmSystemSystemMode.ABC / B, members added to the enum (32, 33) that no panel reports: always false.";
         private readonly DeviceDialogsFixture m_Program;
         private readonly IConnectionService m_Connection;
         private readonly IConfigurationService m_Configuration;

@@ -21,9 +21,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         /// UPnP
         /// </summary>
         UPnP = 1,
-        AllDevices = 2,
-        FetchZeroPointFourDiscoveryDevice = 3,
-        FetchOneDiscoveryDevice = 4
     }
 
     #endregion Enumeration

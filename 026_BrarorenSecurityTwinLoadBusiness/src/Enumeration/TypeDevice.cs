@@ -206,12 +206,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
         [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
         [ReverseAddressInova(false)]
-        IRModuleNoRec = 26,
-        [IsEmettorOnly(false)]
-        [UseAddressInovaAlarmSystem(false)]
-        [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
-        [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
-        [ReverseAddressInova(false)]
         RECEIVER = 27,
         [IsEmettorOnly(false)]
         [UseAddressInovaAlarmSystem(false)]
@@ -225,42 +219,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
         [ReverseAddressInova(false)]
         Tester = 29,
-        [IsEmettorOnly(false)]
-        [UseAddressInovaAlarmSystem(false)]
-        [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
-        [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
-        [ReverseAddressInova(false)]
-        TypeDevice700 = 30,
-        [IsEmettorOnly(false)]
-        [UseAddressInovaAlarmSystem(false)]
-        [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
-        [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
-        [ReverseAddressInova(false)]
-        TypeDevice800 = 31,
-        [IsEmettorOnly(false)]
-        [UseAddressInovaAlarmSystem(false)]
-        [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
-        [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
-        [ReverseAddressInova(false)]
-        TypeDevice900 = 32,
-        [IsEmettorOnly(false)]
-        [UseAddressInovaAlarmSystem(false)]
-        [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
-        [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
-        [ReverseAddressInova(false)]
-        TypeFtss300 = 33,
-        [IsEmettorOnly(false)]
-        [UseAddressInovaAlarmSystem(false)]
-        [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
-        [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
-        [ReverseAddressInova(false)]
-        TypeFtss700 = 34,
-        [IsEmettorOnly(false)]
-        [UseAddressInovaAlarmSystem(false)]
-        [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]
-        [TypeMemoryAreaForAll(TypeMemoryArea.Unknown)]
-        [ReverseAddressInova(false)]
-        TypeFtss800 = 35,
         [IsEmettorOnly(false)]
         [UseAddressInovaAlarmSystem(false)]
         [TypeMemoryAreaForDescriptor(TypeMemoryArea.Unknown)]

@@ -38,8 +38,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumerat
         DestructionArming = 29,
         AvisoneActivated = 30,
         AvisoneAndTotalActivated = 31,
-        ABC = 32,
-        B = 33,
         Connected = 34,
         ConnectedWebService = 35,
         DirectDongle = 36,
