@@ -390,8 +390,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                                         importTypicalConfigurationLaunchingViewModel = null;
                                     }
 
-                                    // Only an error close or a close still in progress offers a
-                                    // retry. Any other result ends the import.
+                                    // Only an error close offers a retry. Any other result ends
+                                    // the import.
                                     if (result == CustomDialogResult.Error)
                                     {
                                         m_DialogService.ShowYesNo(LocalizationStrings.ImportingTypicalConfiguration
