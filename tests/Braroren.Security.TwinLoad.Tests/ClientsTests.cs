@@ -162,13 +162,13 @@ namespace Braroren.Security.TwinLoad.Tests
         {
             InstallationBo home = Installation("Home", "XXXXXXXX12AB34");
             dynamic client = Navigate("ClientFromInstallationView?installationid=" + home.Id);
-            Assert.True(client.IsNewClient);
+            Assert.Null(client.SelectedClient);
             client.LastName = "Durand";
             Ribbon(UserAction.Apply);
 
             Assert.Equal("Durand", m_Program.Resolve<IInstallationClientService>().FindByInstallationId(home.Id).Client.LastName);
             client = Navigate("ClientFromInstallationView?installationid=" + home.Id);
-            Assert.False(client.IsNewClient);
+            Assert.NotNull(client.SelectedClient);
             Assert.Equal("Durand", client.LastName);
         }
 

@@ -9,17 +9,12 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Views
     /// </summary>
     public partial class AfterSalesServiceMenuView : UserControl
     {
-        public AfterSalesServiceMenuView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the XAML first, then binds the view model.
         /// </summary>
         public AfterSalesServiceMenuView(AfterSalesServiceMenuViewModel viewModel)
-            : this()
         {
+            InitializeComponent();
             this.DataContext = viewModel;
         }
     }

@@ -105,16 +105,7 @@ namespace Braroren.Security.TwinLoad.Modules.Clients.ViewModels
                 {
                     m_SelectedClient = value;
                     RaisePropertyChanged(() => SelectedClient);
-                    RaisePropertyChanged(() => IsNewClient);
                 }
-            }
-        }
-
-        public bool IsNewClient
-        {
-            get
-            {
-                return m_SelectedClient == null;
             }
         }
 

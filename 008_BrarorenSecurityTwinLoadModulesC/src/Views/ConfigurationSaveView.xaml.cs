@@ -5,14 +5,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.Views
 {
     public partial class ConfigurationSaveView : ModuleViewBase
     {
-        public ConfigurationSaveView()
+        public ConfigurationSaveView(ConfigurationSaveViewModel viewModel)
         {
             InitializeComponent();
-        }
-
-        public ConfigurationSaveView(ConfigurationSaveViewModel viewModel)
-            : this()
-        {
             DataContext = viewModel;
         }
     }

@@ -5,14 +5,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.Views
 {
     public partial class InstallationConfigurationMenuView : UserControl
     {
-        public InstallationConfigurationMenuView()
+        public InstallationConfigurationMenuView(InstallationConfigurationMenuViewModel viewModel)
         {
             InitializeComponent();
-        }
-
-        public InstallationConfigurationMenuView(InstallationConfigurationMenuViewModel viewModel)
-            : this()
-        {
             DataContext = viewModel;
         }
     }

@@ -5,14 +5,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.Views
 {
     public partial class SaveConfirmationPopupView : ModuleViewBase
     {
-        public SaveConfirmationPopupView()
+        public SaveConfirmationPopupView(SaveConfirmationPopupViewModel viewModel)
         {
             InitializeComponent();
-        }
-
-        public SaveConfirmationPopupView(SaveConfirmationPopupViewModel viewModel)
-            : this()
-        {
             DataContext = viewModel;
         }
     }

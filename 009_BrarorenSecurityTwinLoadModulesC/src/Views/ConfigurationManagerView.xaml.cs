@@ -6,14 +6,9 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.Views
 {
     public partial class ConfigurationManagerView : UserControl
     {
-        public ConfigurationManagerView()
+        public ConfigurationManagerView(ConfigurationManagerViewModel viewModel, IRegionManager regionManager)
         {
             InitializeComponent();
-        }
-
-        public ConfigurationManagerView(ConfigurationManagerViewModel viewModel, IRegionManager regionManager)
-            : this()
-        {
             // The menu and main configuration regions are made now, before the view is shown: the
             // view model navigates them as soon as it is navigated to.
             RegionManager.SetRegionManager(this, regionManager);

@@ -11,16 +11,11 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Views
     /// </summary>
     public partial class AddCommandChannelLabelView : ModuleViewBase
     {
-        public AddCommandChannelLabelView()
+        public AddCommandChannelLabelView(AddCommandChannelLabelViewModel viewModel)
         {
             InitializeComponent();
             Loaded += OnViewLoaded;
             Unloaded += OnViewUnloaded;
-        }
-
-        public AddCommandChannelLabelView(AddCommandChannelLabelViewModel viewModel)
-            : this()
-        {
             DataContext = viewModel;
         }
 

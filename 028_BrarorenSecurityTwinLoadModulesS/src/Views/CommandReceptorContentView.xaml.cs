@@ -9,14 +9,9 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Views
     /// </summary>
     public partial class CommandReceptorContentView : UserControl
     {
-        public CommandReceptorContentView()
+        public CommandReceptorContentView(CommandReceptorContentViewModel viewModel)
         {
             InitializeComponent();
-        }
-
-        public CommandReceptorContentView(CommandReceptorContentViewModel viewModel)
-            : this()
-        {
             this.DataContext = viewModel;
         }
     }

@@ -9,14 +9,9 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Views
     /// </summary>
     public partial class CommandRelayContentView : UserControl
     {
-        public CommandRelayContentView()
+        public CommandRelayContentView(CommandRelayContentViewModel viewModel)
         {
             InitializeComponent();
-        }
-
-        public CommandRelayContentView(CommandRelayContentViewModel viewModel)
-            : this()
-        {
             this.DataContext = viewModel;
         }
     }

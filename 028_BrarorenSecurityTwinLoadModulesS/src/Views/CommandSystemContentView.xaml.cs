@@ -9,14 +9,9 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Views
     /// </summary>
     public partial class CommandSystemContentView : UserControl
     {
-        public CommandSystemContentView()
+        public CommandSystemContentView(CommandSystemContentViewModel viewModel)
         {
             InitializeComponent();
-        }
-
-        public CommandSystemContentView(CommandSystemContentViewModel viewModel)
-            : this()
-        {
             this.DataContext = viewModel;
         }
     }

@@ -9,14 +9,9 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Views
     /// </summary>
     public partial class SystemCommandMenuView : UserControl
     {
-        public SystemCommandMenuView()
+        public SystemCommandMenuView(SystemCommandMenuViewModel viewModel)
         {
             InitializeComponent();
-        }
-
-        public SystemCommandMenuView(SystemCommandMenuViewModel viewModel)
-            : this()
-        {
             this.DataContext = viewModel;
         }
     }

@@ -9,17 +9,12 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Alarm
     /// </summary>
     public partial class AlarmView : UserControl
     {
-        public AlarmView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the XAML first, then binds the view model.
         /// </summary>
         public AlarmView(AlarmViewModel viewModel)
-            : this()
         {
+            InitializeComponent();
             this.DataContext = viewModel;
         }
     }

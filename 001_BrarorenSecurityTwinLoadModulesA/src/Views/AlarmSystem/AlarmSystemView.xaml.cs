@@ -9,17 +9,12 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.AlarmSystem
     /// </summary>
     public partial class AlarmSystemView : UserControl
     {
-        public AlarmSystemView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the XAML first, then binds the view model.
         /// </summary>
         public AlarmSystemView(AlarmSystemViewModel viewModel)
-            : this()
         {
+            InitializeComponent();
             this.DataContext = viewModel;
         }
     }

@@ -9,17 +9,12 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Command
     /// </summary>
     public partial class CommandView : UserControl
     {
-        public CommandView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the XAML first, then binds the view model.
         /// </summary>
         public CommandView(CommandViewModel viewModel)
-            : this()
         {
+            InitializeComponent();
             this.DataContext = viewModel;
         }
     }

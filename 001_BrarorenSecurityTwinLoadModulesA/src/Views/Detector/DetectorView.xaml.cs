@@ -9,17 +9,12 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.Views.Detector
     /// </summary>
     public partial class DetectorView : UserControl
     {
-        public DetectorView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the XAML first, then binds the view model.
         /// </summary>
         public DetectorView(DetectorViewModel viewModel)
-            : this()
         {
+            InitializeComponent();
             this.DataContext = viewModel;
         }
     }
