@@ -63,10 +63,7 @@ namespace Microsoft.Practices.Prism.UnityExtensions
             Logger.Log("Bootstrapper sequence completed", Category.Debug, Priority.Low);
         }
 
-        protected virtual ILoggerFacade CreateLogger()
-        {
-            return new TextLogger();
-        }
+        protected abstract ILoggerFacade CreateLogger();
 
         protected virtual IModuleCatalog CreateModuleCatalog()
         {
