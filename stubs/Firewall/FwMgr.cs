@@ -2,7 +2,6 @@
 // policy, current profile, its on/off switch and its globally opened ports.
 using System.Collections;
 using System.IO;
-using System.Linq;
 using System.Runtime.InteropServices;
 using NetFwTypeLib;
 
@@ -36,10 +35,15 @@ namespace HNetCfg
     /// </summary>
     public class FwProfile : INetFwProfile
     {
+        /// <summary>
+        /// Whether the firewall of the current profile is on, one switch per process. Off by default.
+        /// </summary>
+        private static volatile bool s_FirewallEnabled;
+
         public bool FirewallEnabled
         {
-            get { lock (FirewallState.SyncRoot) { return FirewallState.FirewallEnabled; } }
-            set { lock (FirewallState.SyncRoot) { FirewallState.FirewallEnabled = value; } }
+            get { return s_FirewallEnabled; }
+            set { s_FirewallEnabled = value; }
         }
 
         public INetFwOpenPorts GloballyOpenPorts
@@ -49,42 +53,19 @@ namespace HNetCfg
     }
 
     /// <summary>
-    /// The globally opened ports. Like the system's collection, Item fails with "file not found" when
-    /// no port matches; NET_FW_IP_PROTOCOL_ANY matches either protocol.
+    /// The globally opened ports: none. Like the system's collection, Item fails with "file not
+    /// found" when no port matches.
     /// </summary>
     public class FwOpenPorts : INetFwOpenPorts
     {
         public INetFwOpenPort Item(int portNumber, NET_FW_IP_PROTOCOL_ ipProtocol)
         {
-            lock (FirewallState.SyncRoot)
-            {
-                FwOpenPort port = FirewallState.OpenPorts
-                    .Where(entry => entry.Key.Item1 == portNumber && (ipProtocol == NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_ANY || entry.Key.Item2 == (int)ipProtocol))
-                    .Select(entry => entry.Value)
-                    .FirstOrDefault();
-                if (port == null)
-                {
-                    throw new FileNotFoundException("No opened port " + portNumber + " for protocol " + ipProtocol + ".");
-                }
-
-                return port;
-            }
+            throw new FileNotFoundException("No opened port " + portNumber + " for protocol " + ipProtocol + ".");
         }
 
         public IEnumerator GetEnumerator()
         {
-            lock (FirewallState.SyncRoot)
-            {
-                return FirewallState.OpenPorts.Values.ToList().GetEnumerator();
-            }
+            return new object[0].GetEnumerator();
         }
-    }
-
-    /// <summary>
-    /// A globally opened port.
-    /// </summary>
-    public class FwOpenPort : INetFwOpenPort
-    {
-        public bool Enabled { get; set; }
     }
 }

@@ -2,7 +2,6 @@
 // firewall rules, looked up by name.
 using System.Collections;
 using System.IO;
-using System.Linq;
 using System.Runtime.InteropServices;
 using NetFwTypeLib;
 
@@ -21,38 +20,19 @@ namespace HNetCfg
     }
 
     /// <summary>
-    /// The firewall rules. Like the system's collection, Item fails with "file not found" when no
-    /// rule has that name.
+    /// The firewall rules: none. Like the system's collection, Item fails with "file not found" when
+    /// no rule has that name.
     /// </summary>
     public class FwRules : INetFwRules
     {
         public INetFwRule Item(string Name)
         {
-            lock (FirewallState.SyncRoot)
-            {
-                FwRule rule;
-                if (Name == null || !FirewallState.Rules.TryGetValue(Name, out rule))
-                {
-                    throw new FileNotFoundException("No firewall rule named '" + Name + "'.");
-                }
-
-                return rule;
-            }
+            throw new FileNotFoundException("No firewall rule named '" + Name + "'.");
         }
 
         public IEnumerator GetEnumerator()
         {
-            lock (FirewallState.SyncRoot)
-            {
-                return FirewallState.Rules.Values.ToList().GetEnumerator();
-            }
+            return new object[0].GetEnumerator();
         }
-    }
-
-    /// <summary>
-    /// A firewall rule.
-    /// </summary>
-    public class FwRule : INetFwRule
-    {
     }
 }

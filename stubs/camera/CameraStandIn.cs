@@ -12,7 +12,7 @@ namespace StandIns.Camera
 {
     /// <summary>
     /// One camera and one gateway on 127.0.0.1. Ports and credentials come from the appSettings of
-    /// the process (see the keys below); the identity can be changed before Start.
+    /// the process (see the keys below); the HTTP port can be changed before Start.
     /// </summary>
     public class CameraStandIn : IDisposable
     {
@@ -48,19 +48,19 @@ namespace StandIns.Camera
             Settings["ImageSize2"] = "640,480";
         }
 
-        public int WsDiscoveryPort { get; set; }
-        public int SsdpPort { get; set; }
+        public int WsDiscoveryPort { get; private set; }
+        public int SsdpPort { get; private set; }
         public int HttpPort { get; set; }
-        public string Login { get; set; }
-        public string Password { get; set; }
-        public string[] Scopes { get; set; }
-        public string Manufacturer { get; set; }
-        public string Model { get; set; }
-        public string FirmwareVersion { get; set; }
-        public string SerialNumber { get; set; }
-        public string HardwareId { get; set; }
-        public string HardwareAddress { get; set; }
-        public string EndpointUuid { get; set; }
+        public string Login { get; private set; }
+        public string Password { get; private set; }
+        public string[] Scopes { get; private set; }
+        public string Manufacturer { get; private set; }
+        public string Model { get; private set; }
+        public string FirmwareVersion { get; private set; }
+        public string SerialNumber { get; private set; }
+        public string HardwareId { get; private set; }
+        public string HardwareAddress { get; private set; }
+        public string EndpointUuid { get; private set; }
 
         /// <summary>
         /// The camera's settings, as camera.cgi sets them (ImageSize1 / ImageSize2: "width,height"
@@ -93,6 +93,7 @@ namespace StandIns.Camera
             m_HttpThread.Start();
 
             m_WsDiscoveryResponder = new WsDiscoveryResponder(this);
+            m_WsDiscoveryResponder.Start();
             m_Gateway.Start();
         }
 

@@ -4,14 +4,12 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Xml.Linq;
 
 namespace StandIns.Camera
 {
-    internal class IgdGateway
+    internal class IgdGateway : UdpResponder
     {
         public const string DESCRIPTION_PATH = "/igd/description.xml";
 
@@ -25,33 +23,17 @@ namespace StandIns.Camera
 
         private static readonly XNamespace Device = "urn:schemas-upnp-org:device-1-0";
 
-        private readonly int m_SsdpPort;
         private readonly int m_HttpPort;
-        private UdpClient m_Udp;
-        private Thread m_Thread;
 
         public IgdGateway(int ssdpPort, int httpPort)
+            : base(ssdpPort, "Gateway stand-in SSDP")
         {
-            m_SsdpPort = ssdpPort;
             m_HttpPort = httpPort;
         }
 
         private string BaseUrl
         {
             get { return "http://127.0.0.1:" + m_HttpPort; }
-        }
-
-        public void Start()
-        {
-            m_Udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, m_SsdpPort));
-            m_Thread = new Thread(Listen) { IsBackground = true, Name = "Gateway stand-in SSDP" };
-            m_Thread.Start();
-        }
-
-        public void Stop()
-        {
-            if (m_Udp != null) m_Udp.Close();
-            if (m_Thread != null) m_Thread.Join(2000);
         }
 
         /// <summary>
@@ -82,47 +64,23 @@ namespace StandIns.Camera
             return true;
         }
 
-        private void Listen()
+        /// <summary>
+        /// The SSDP answer to an M-SEARCH for one of the gateway's targets; null for anything else.
+        /// </summary>
+        protected override byte[] Answer(byte[] datagram)
         {
-            while (true)
+            string request = Encoding.ASCII.GetString(datagram);
+            string searchTarget = request.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries)
+                .Where(l => l.StartsWith("ST:", StringComparison.OrdinalIgnoreCase))
+                .Select(l => l.Substring(3).Trim()).FirstOrDefault();
+            if (!request.StartsWith("M-SEARCH", StringComparison.OrdinalIgnoreCase) || !Targets().Contains(searchTarget))
             {
-                IPEndPoint sender = null;
-                byte[] datagram;
-                try
-                {
-                    datagram = m_Udp.Receive(ref sender);
-                }
-                catch (SocketException e)
-                {
-                    if (e.SocketErrorCode == SocketError.ConnectionReset) continue;
-                    return;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-
-                string request = Encoding.ASCII.GetString(datagram);
-                string searchTarget = request.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries)
-                    .Where(l => l.StartsWith("ST:", StringComparison.OrdinalIgnoreCase))
-                    .Select(l => l.Substring(3).Trim()).FirstOrDefault();
-                if (!request.StartsWith("M-SEARCH", StringComparison.OrdinalIgnoreCase) || !Targets().Contains(searchTarget))
-                {
-                    continue;
-                }
-
-                string usn = searchTarget.StartsWith("uuid:") ? searchTarget : ROOT_UDN + "::" + searchTarget;
-                byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nCACHE-CONTROL: max-age=1800\r\nEXT:\r\nLOCATION: " + BaseUrl + DESCRIPTION_PATH
-                    + "\r\nSERVER: StandIn/1.0 UPnP/1.0 Gateway/1.0\r\nST: " + searchTarget + "\r\nUSN: " + usn + "\r\n\r\n");
-                try
-                {
-                    m_Udp.Send(answer, answer.Length, sender);
-                }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine("Gateway stand-in SSDP: " + e.Message);
-                }
+                return null;
             }
+
+            string usn = searchTarget.StartsWith("uuid:") ? searchTarget : ROOT_UDN + "::" + searchTarget;
+            return Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nCACHE-CONTROL: max-age=1800\r\nEXT:\r\nLOCATION: " + BaseUrl + DESCRIPTION_PATH
+                + "\r\nSERVER: StandIn/1.0 UPnP/1.0 Gateway/1.0\r\nST: " + searchTarget + "\r\nUSN: " + usn + "\r\n\r\n");
         }
 
         /// <summary>

@@ -3,8 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -12,7 +10,7 @@ using System.Xml.Linq;
 
 namespace StandIns.Camera
 {
-    internal class WsDiscoveryResponder
+    internal class WsDiscoveryResponder : UdpResponder
     {
         private static readonly XNamespace Soap = "http://www.w3.org/2003/05/soap-envelope";
         private static readonly XNamespace Addressing = "http://schemas.xmlsoap.org/ws/2004/08/addressing";
@@ -26,63 +24,18 @@ namespace StandIns.Camera
         private static readonly XName[] Types = { NetworkWsdl + "NetworkVideoTransmitter", DeviceWsdl + "Device" };
 
         private readonly CameraStandIn m_Camera;
-        private readonly UdpClient m_Udp;
-        private readonly Thread m_Thread;
         private int m_MessageNumber;
 
         public WsDiscoveryResponder(CameraStandIn camera)
+            : base(camera.WsDiscoveryPort, "Camera stand-in WS-Discovery")
         {
             m_Camera = camera;
-            m_Udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, camera.WsDiscoveryPort));
-            m_Thread = new Thread(Listen) { IsBackground = true, Name = "Camera stand-in WS-Discovery" };
-            m_Thread.Start();
-        }
-
-        public void Stop()
-        {
-            m_Udp.Close();
-            m_Thread.Join(2000);
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                IPEndPoint sender = null;
-                byte[] datagram;
-                try
-                {
-                    datagram = m_Udp.Receive(ref sender);
-                }
-                catch (SocketException e)
-                {
-                    if (e.SocketErrorCode == SocketError.ConnectionReset) continue;
-                    return;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-
-                try
-                {
-                    byte[] answer = Answer(datagram);
-                    if (answer != null)
-                    {
-                        m_Udp.Send(answer, answer.Length, sender);
-                    }
-                }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine("Camera stand-in WS-Discovery: " + e.Message);
-                }
-            }
         }
 
         /// <summary>
         /// The ProbeMatches for a matching Probe; null for any other message.
         /// </summary>
-        private byte[] Answer(byte[] datagram)
+        protected override byte[] Answer(byte[] datagram)
         {
             XDocument request = XDocument.Load(new MemoryStream(datagram));
             XElement probe = request.Descendants(Discovery + "Probe").FirstOrDefault();

@@ -50,11 +50,6 @@ namespace TTVDeviceService.StandIn
             m_PendingPolls = pendingPolls;
         }
 
-        public string StorePath
-        {
-            get { return m_StorePath; }
-        }
-
         public void Start()
         {
             lock (m_Sync)
@@ -424,7 +419,6 @@ namespace TTVDeviceService.StandIn
             var operation = new Operation
             {
                 SessionId = Parameter(call, "sessionId"),
-                SerialNumber = (string)system.Attribute("SerialNumber"),
                 ZoneType = IntParameter(call, "zoneType"),
                 Address = SystemAddress(system, IntParameter(call, "address")),
                 IsWrite = isWrite,
@@ -559,7 +553,6 @@ namespace TTVDeviceService.StandIn
         private class Operation
         {
             public string SessionId;
-            public string SerialNumber;
             public int ZoneType;
             public int Address;
             public bool IsWrite;

@@ -45,19 +45,19 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Onvif.CustomCredenti
         public string Password { get; private set; }
 
         /// <summary>
-        /// Gets/sets how the password is sent; a digest by default.
+        /// Gets how the password is sent: a digest.
         /// </summary>
-        public OnvifPasswordOption PasswordOption { get; set; }
+        public OnvifPasswordOption PasswordOption { get; private set; }
 
         /// <summary>
-        /// Gets/sets the encoding of the digest; Base64 by default.
+        /// Gets the encoding of the digest: Base64.
         /// </summary>
-        public OnvifPasswordEncoding EncodingType { get; set; }
+        public OnvifPasswordEncoding EncodingType { get; private set; }
 
         /// <summary>
-        /// Gets/sets a value telling whether HTTPS is used; HTTP by default.
+        /// Gets a value telling whether HTTPS is used; HTTP by default.
         /// </summary>
-        public bool IsSecureConnection { get; set; }
+        public bool IsSecureConnection { get; private set; }
 
         /// <summary>
         /// Instanciates the credentials of an Onvif device.

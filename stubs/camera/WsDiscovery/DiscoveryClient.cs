@@ -96,7 +96,7 @@ namespace System.ServiceModel.Discovery
     /// <summary>
     /// Searches endpoints with WS-Discovery (ad hoc mode, over UDP).
     /// </summary>
-    public sealed class DiscoveryClient : IDisposable
+    public sealed class DiscoveryClient
     {
         private readonly UdpDiscoveryEndpoint m_Endpoint;
 
@@ -146,11 +146,6 @@ namespace System.ServiceModel.Discovery
 
         public void Close()
         {
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         private byte[] CreateProbe(string messageId, FindCriteria criteria)
