@@ -361,7 +361,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             bool isConnected = CheckIfIsConnectedMode();
             if (isConnected)
             {
-                // Edition mode additionally requires a Camera communication type and an Installer
+                // Edition mode additionally requires a Dongle communication type and an Installer
                 // user.
                 isConnected &= m_CommunicationService.Type == CommunicationType.Dongle;
                 isConnected &= m_CommunicationService.UserTypeConnected == CommunicationUserType.Installer;

@@ -411,7 +411,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 		{
 			if (m_Logger.IsInfoEnabled) m_Logger.Info(this.GetType().Name + " - LoadConfiguration called.");
 
-			// Reads only from the database: no device is contacted, and Annunciator rows are not
+			// Reads only from the database: no device is contacted, and Alarm rows are not
 			// deleted.
 			LoadConfiguration(currentInstallation, false);
 		}
@@ -974,7 +974,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 						foreach (var inputCardDevice in CurrentAlarmSystem.InputCardDevices)
 						{
 							// Input card sub devices are stored and cached under
-							// TypeDevice.Annunciator.
+							// TypeDevice.Alarm.
 							LoadDevice(inputCardDevice.InovaId, inputCardDevice.RefCode, inputCardDevice.DeviceIndex, TypeDevice.Alarm, loadWithCommunication);
 						}
 					}
@@ -1288,9 +1288,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 		private void LoadUnversionedDeviceByCommunication(ref string addressInovaToLoad, int refCode, int deviceIndex, TypeDevice type)
 		{
 			DeviceBo deviceBo = null;
-			// Outside the Connected and Remote states nothing is read and the address is left
+			// Outside the Connected state nothing is read and the address is left
 			// unchanged, so the caller falls back to whatever the database already holds.
-			if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
+			if (m_CommunicationService.State == CommunicationState.Connected)
 			{
 				// For example, an AlarmSystem with refCode 0 counts as having memory areas. A
 				// Detector with refCode 0 does not, so nothing is read, the cut dictionary is
@@ -1942,9 +1942,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
 			IsBusy = true;
 			IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreasSaved = null;
-			// Devices are written only while connected or remote. Otherwise memoryAreasSaved stays
+			// Devices are written only while connected. Otherwise memoryAreasSaved stays
 			// null, nothing reaches the database, and the device keeps its edited flags.
-			if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
+			if (m_CommunicationService.State == CommunicationState.Connected)
 			{
 				memoryAreasSaved = SaveDeviceByCommunication(addressInovaSelected, device);
 			}

@@ -261,7 +261,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 if (loadWithCommunication)
                 {
                     //Loads the eventLog from device.
-                    if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
+                    if (m_CommunicationService.State == CommunicationState.Connected)
                     {
                         try
                         {

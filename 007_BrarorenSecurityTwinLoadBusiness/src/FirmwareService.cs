@@ -91,7 +91,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 throw new ArgumentException("The parameter 'data' is empty", "data");
             }
             // Unknown is rejected here. Any other value that GetTypeMemoryArea does not list
-            // maps to Undefined and is still sent.
+            // maps to TypeMemoryArea.Unknown and is still sent.
             if (typeFirmware == TypeFirmware.Unknown)
             {
                 String message = this.GetType().Name + " - Constructor - The parameter 'typeFirmware' is not valid.";

@@ -246,9 +246,9 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
             // Read before the state check, so this cast runs even when the panel is not reachable.
             string addressInova = ((DeviceBo)this.m_ConfigurationService.CurrentAlarmSystem).AddressInova;
-            // Areas are read only when the link is Connected or Rs485. Otherwise nothing is read
+            // Areas are read only when the link is Connected. Otherwise nothing is read
             // and false is returned, with no exception.
-            if (m_CommunicationService.State == CommunicationState.Connected || m_CommunicationService.State == CommunicationState.Connected)
+            if (m_CommunicationService.State == CommunicationState.Connected)
             {
                 byte[] vocalMessagesArea;
                 byte[] vocalMessagesAssociationArea;
