@@ -129,7 +129,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             Tuple<TypeDevice, String> tuple = new Tuple<TypeDevice, String>(typeDevice, addressInova);
 
             // This returns the cached list instance itself, not a copy. It returns null for an
-            // empty address, for NONE, or when nothing has been loaded for this key since the last
+            // empty address, for Unknown, or when nothing has been loaded for this key since the last
             // Cleanup.
             if (!String.IsNullOrEmpty(addressInova)
                 && (typeDevice !=  TypeDevice.Unknown)
@@ -346,7 +346,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
             IList<MemoryAreaBo> memoryAreas = null;
             // The device type must be a key of m_MemoryAreasToLoad. For any other type, such as
-            // NONE, kvp is the default pair, its Value is null, and the Where call below throws
+            // Unknown, kvp is the default pair, its Value is null, and the Where call below throws
             // ArgumentNullException outside any catch.
             var kvp = m_MemoryAreasToLoad.FirstOrDefault(x => x.Key == type);
             // IsNecessary may drop areas, so the list can be shorter than the table entry.

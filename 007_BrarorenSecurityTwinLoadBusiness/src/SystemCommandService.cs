@@ -857,7 +857,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                     {
                          return AlarmSystemSystemMode.ArmedDelayedExit;
                     }
-                // The single-argument conversion never yields PartiallyStopped directly. This case
+                // The single-argument conversion never yields StoppedPartialZone directly. This case
                 // is reached only when the fallback returns the current system's stored mode.
                 case AlarmSystemSystemMode.StoppedPartialZone:
                     // if active zone != all zone on digital modem return AlarmSystemMode.PartiallyStopped else AlarmSystemMode.Stopped
