@@ -411,7 +411,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 		{
 			if (m_Logger.IsInfoEnabled) m_Logger.Info(this.GetType().Name + " - LoadConfiguration called.");
 
-			// Reads only from the database: no device is contacted, and Alarm rows are not
+			// Reads only from the database: no device is contacted, and input card rows are not
 			// deleted.
 			LoadConfiguration(currentInstallation, false);
 		}
@@ -959,7 +959,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 				//Reinit the announcers device fictives in the database
 				if (loadWithCommunication && m_DeviceService != null)
 				{
-					foreach (DeviceBo deviceDatabase in m_DeviceService.FindByInstallationIdAndTypeDevice(this.InstallationConfiguration.Id, TypeDevice.Alarm))
+					foreach (DeviceBo deviceDatabase in m_DeviceService.FindByInstallationIdAndTypeDevice(this.InstallationConfiguration.Id, TypeDevice.InputCard))
 					{
 						m_DeviceService.Remove(deviceDatabase);
 					}
@@ -974,8 +974,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 						foreach (var inputCardDevice in CurrentAlarmSystem.InputCardDevices)
 						{
 							// Input card sub devices are stored and cached under
-							// TypeDevice.Alarm.
-							LoadDevice(inputCardDevice.InovaId, inputCardDevice.RefCode, inputCardDevice.DeviceIndex, TypeDevice.Alarm, loadWithCommunication);
+							// TypeDevice.InputCard.
+							LoadDevice(inputCardDevice.InovaId, inputCardDevice.RefCode, inputCardDevice.DeviceIndex, TypeDevice.InputCard, loadWithCommunication);
 						}
 					}
 				}
