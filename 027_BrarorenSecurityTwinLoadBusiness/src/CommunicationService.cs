@@ -271,7 +271,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
 
             this.CheckResult(action, "Read");
 
-            return new ReadActionCommunicationBo(action.Id, (ActionCommunicationStatus)(int)action.Status, memoryAreaType, action.AddressReference, action.Data, ConvertResult(action.Result));
+            return ConvertReadAction(action);
         }
 
         /// <summary>
@@ -324,7 +324,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
 
             this.CheckResult(action, "Write");
 
-            return new WriteActionCommunicationBo(action.Id, (ActionCommunicationStatus)(int)action.Status, memoryAreaType, action.AddressReference, action.Data, ConvertResult(action.Result));
+            return ConvertWriteAction(action);
         }
 
         /// <summary>
@@ -603,13 +603,11 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
 
             if (action is ReadAction)
             {
-                ReadAction readAction = (ReadAction)action;
-                businessObject = new ReadActionCommunicationBo(readAction.Id, (ActionCommunicationStatus)(int)readAction.Status, (TypeMemoryArea)readAction.ZoneType, readAction.AddressReference, readAction.Data, ConvertResult(readAction.Result));
+                businessObject = ConvertReadAction((ReadAction)action);
             }
             else if (action is WriteAction)
             {
-                WriteAction writeAction = (WriteAction)action;
-                businessObject = new WriteActionCommunicationBo(writeAction.Id, (ActionCommunicationStatus)(int)writeAction.Status, (TypeMemoryArea)writeAction.ZoneType, writeAction.AddressReference, writeAction.Data, ConvertResult(writeAction.Result));
+                businessObject = ConvertWriteAction((WriteAction)action);
             }
             else if (action is SendCommandAction)
             {
@@ -617,6 +615,22 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             }
 
             return businessObject;
+        }
+
+        /// <summary>
+        /// Converts a read action to its business object; the zone id is the value of the memory area type.
+        /// </summary>
+        private static ReadActionCommunicationBo ConvertReadAction(ReadAction action)
+        {
+            return new ReadActionCommunicationBo(action.Id, (ActionCommunicationStatus)(int)action.Status, (TypeMemoryArea)action.ZoneType, action.AddressReference, action.Data, ConvertResult(action.Result));
+        }
+
+        /// <summary>
+        /// Converts a write action to its business object; the zone id is the value of the memory area type.
+        /// </summary>
+        private static WriteActionCommunicationBo ConvertWriteAction(WriteAction action)
+        {
+            return new WriteActionCommunicationBo(action.Id, (ActionCommunicationStatus)(int)action.Status, (TypeMemoryArea)action.ZoneType, action.AddressReference, action.Data, ConvertResult(action.Result));
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ namespace Braroren.Security.TwinLoad.Data.DAO.Exception
     [global::System.Serializable]
     public class ClientDAOException : global::System.Exception
     {
-        public ClientDAOException(string message) : base(message) { }
         public ClientDAOException(string message, global::System.Exception innerException) : base(message, innerException) { }
     }
 }

@@ -6,7 +6,6 @@ namespace Braroren.Security.TwinLoad.Data.DAO.Exception
     [global::System.Serializable]
     public class DatabaseContextException : global::System.Exception
     {
-        public DatabaseContextException(string message) : base(message) { }
         public DatabaseContextException(string message, global::System.Exception innerException) : base(message, innerException) { }
     }
 }

@@ -22,11 +22,6 @@ namespace System.Data.SqlServerCe
         {
         }
 
-        public SqlCeCommand(string commandText)
-        {
-            CommandText = commandText;
-        }
-
         public SqlCeCommand(string commandText, SqlCeConnection connection)
         {
             CommandText = commandText;
@@ -68,22 +63,10 @@ namespace System.Data.SqlServerCe
             }
         }
 
-        public new SqlCeConnection Connection
-        {
-            get { return m_Connection; }
-            set { m_Connection = value; }
-        }
-
         protected override DbConnection DbConnection
         {
             get { return m_Connection; }
             set { m_Connection = (SqlCeConnection)value; }
-        }
-
-        public new SqlCeTransaction Transaction
-        {
-            get { return m_Transaction; }
-            set { m_Transaction = value; }
         }
 
         protected override DbTransaction DbTransaction
@@ -158,16 +141,6 @@ namespace System.Data.SqlServerCe
                     throw new SqlCeException(exception.Message, exception);
                 }
             }
-        }
-
-        public new SqlCeDataReader ExecuteReader()
-        {
-            return (SqlCeDataReader)ExecuteDbDataReader(CommandBehavior.Default);
-        }
-
-        public new SqlCeDataReader ExecuteReader(CommandBehavior behavior)
-        {
-            return (SqlCeDataReader)ExecuteDbDataReader(behavior);
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)

@@ -168,11 +168,6 @@ namespace System.Data.SqlServerCe
             return (SqlCeTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
         }
 
-        public new SqlCeTransaction BeginTransaction(IsolationLevel isolationLevel)
-        {
-            return (SqlCeTransaction)BeginDbTransaction(isolationLevel);
-        }
-
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
             if (m_State != ConnectionState.Open)

@@ -5,12 +5,8 @@ using System;
 
 namespace System.Data.SqlServerCe
 {
-    public sealed class SqlCeEngine : IDisposable
+    public sealed class SqlCeEngine
     {
-        public SqlCeEngine()
-        {
-        }
-
         public SqlCeEngine(string connectionString)
         {
             LocalConnectionString = connectionString;
@@ -54,10 +50,6 @@ namespace System.Data.SqlServerCe
             {
                 throw new SqlCeException("The database file is in no format this engine can upgrade. [ Data Source = " + path + " ]", exception);
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

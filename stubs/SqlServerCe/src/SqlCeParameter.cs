@@ -19,28 +19,16 @@ namespace System.Data.SqlServerCe
         {
         }
 
-        public SqlCeParameter(string parameterName, object value)
-        {
-            ParameterName = parameterName;
-            Value = value;
-        }
-
         public SqlCeParameter(string parameterName, SqlDbType dbType)
         {
             ParameterName = parameterName;
-            SqlDbType = dbType;
+            m_DbType = StoreValues.DbTypeOf(dbType);
         }
 
         public override DbType DbType
         {
             get { return m_DbType ?? StoreValues.DbTypeOf(m_Value); }
             set { m_DbType = value; }
-        }
-
-        public SqlDbType SqlDbType
-        {
-            get { return StoreValues.SqlDbTypeOf(DbType); }
-            set { m_DbType = StoreValues.DbTypeOf(value); }
         }
 
         public override void ResetDbType()

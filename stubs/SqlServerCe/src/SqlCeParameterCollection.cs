@@ -20,16 +20,9 @@ namespace System.Data.SqlServerCe
             get { return m_Items; }
         }
 
-        public new SqlCeParameter this[int index]
-        {
-            get { return m_Items[index]; }
-            set { m_Items[index] = value; }
-        }
-
         public new SqlCeParameter this[string parameterName]
         {
             get { return (SqlCeParameter)GetParameter(parameterName); }
-            set { SetParameter(parameterName, value); }
         }
 
         public SqlCeParameter Add(SqlCeParameter value)

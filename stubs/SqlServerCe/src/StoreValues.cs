@@ -175,33 +175,6 @@ namespace System.Data.SqlServerCe
             return DbType.Object;
         }
 
-        /// <summary>The CLR type a DbType is read back as.</summary>
-        internal static Type ClrTypeOf(DbType dbType)
-        {
-            switch (dbType)
-            {
-                case DbType.Boolean: return typeof(bool);
-                case DbType.Byte: return typeof(byte);
-                case DbType.Int16: return typeof(short);
-                case DbType.Int32: return typeof(int);
-                case DbType.Int64: return typeof(long);
-                case DbType.Single: return typeof(float);
-                case DbType.Double: return typeof(double);
-                case DbType.Decimal:
-                case DbType.Currency: return typeof(decimal);
-                case DbType.Date:
-                case DbType.DateTime:
-                case DbType.DateTime2: return typeof(DateTime);
-                case DbType.Guid: return typeof(Guid);
-                case DbType.Binary: return typeof(byte[]);
-                case DbType.String:
-                case DbType.StringFixedLength:
-                case DbType.AnsiString:
-                case DbType.AnsiStringFixedLength: return typeof(string);
-            }
-            return null;
-        }
-
         /// <summary>Maps the SQL CE type names of SqlDbType onto DbType.</summary>
         internal static DbType DbTypeOf(SqlDbType sqlDbType)
         {
@@ -227,31 +200,6 @@ namespace System.Data.SqlServerCe
                 case SqlDbType.NChar:
                 case SqlDbType.Char: return DbType.StringFixedLength;
                 default: return DbType.String;
-            }
-        }
-
-        /// <summary>Maps DbType onto the SQL CE type names of SqlDbType.</summary>
-        internal static SqlDbType SqlDbTypeOf(DbType dbType)
-        {
-            switch (dbType)
-            {
-                case DbType.Int64: return SqlDbType.BigInt;
-                case DbType.Binary: return SqlDbType.VarBinary;
-                case DbType.Boolean: return SqlDbType.Bit;
-                case DbType.Date:
-                case DbType.DateTime:
-                case DbType.DateTime2: return SqlDbType.DateTime;
-                case DbType.Decimal: return SqlDbType.Decimal;
-                case DbType.Currency: return SqlDbType.Money;
-                case DbType.Double: return SqlDbType.Float;
-                case DbType.Single: return SqlDbType.Real;
-                case DbType.Int32: return SqlDbType.Int;
-                case DbType.Int16: return SqlDbType.SmallInt;
-                case DbType.Byte: return SqlDbType.TinyInt;
-                case DbType.Guid: return SqlDbType.UniqueIdentifier;
-                case DbType.StringFixedLength:
-                case DbType.AnsiStringFixedLength: return SqlDbType.NChar;
-                default: return SqlDbType.NVarChar;
             }
         }
     }

@@ -11,7 +11,7 @@ namespace System.Data.SqlServerCe
     internal sealed class SqlCeProviderManifest : DbXmlEnabledProviderManifest
     {
         /// <summary>LIKE escape character of the SQL the provider writes.</summary>
-        internal const char LikeEscapeChar = '~';
+        private const char LikeEscapeChar = '~';
 
         private const int NvarcharMaxLength = 4000;
         private const int VarbinaryMaxLength = 8000;
@@ -46,11 +46,6 @@ namespace System.Data.SqlServerCe
         }
 
         public override string EscapeLikeArgument(string argument)
-        {
-            return EscapeLike(argument);
-        }
-
-        internal static string EscapeLike(string argument)
         {
             var escape = LikeEscapeChar.ToString();
             return argument.Replace(escape, escape + escape).Replace("%", escape + "%").Replace("_", escape + "_");
