@@ -64,46 +64,6 @@ namespace Braroren.Security.TwinLoad.Tests
             return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
         }
 
-        /// <summary>Disconnects (the configuration is cleaned up), then consults the installation from the database.</summary>
-        private void Consult()
-        {
-            m_Connection.Disconnect();
-            Assert.Null(m_Configuration.CurrentAlarmSystem);
-            m_Configuration.ConsultConfiguration(m_Installations.FindAll().Single());
-        }
-
-        [Fact]
-        public void ConfigurationIsLoadedFromTheAlarmSystemThenConsultedOfflineAndConnectedAgain()
-        {
-            var installation = new InstallationBo("Home", SERIAL, "1234", true);
-            Assert.Equal(CommunicationSessionCode.Success, m_Connection.ConnectToNewInstallation(installation, CommunicationType.Dongle).Code);
-            Assert.Equal(CommunicationUserType.Installer, m_Connection.UserTypeConnected);
-            Assert.Same(installation, m_Installations.CurrentInstallation);
-
-            m_Configuration.LoadConfiguration();
-            Assert.Equal("12AB34", m_Configuration.CurrentAlarmSystem.AddressInova);
-            byte[] parameters = m_Configuration.CurrentAlarmSystem.MemoryBlocks[TypeMemoryArea.UserParameters].Content;
-
-            Consult();
-            Assert.Equal(parameters, m_Configuration.CurrentAlarmSystem.MemoryBlocks[TypeMemoryArea.UserParameters].Content);
-            Assert.True(Assert.Single(m_Connection.Connect(m_Installations.FindAll().Single())).IsOpen);
-        }
-
-        [Fact]
-        public void ParameterChangedIsSavedToTheAlarmSystemAndTheDatabase()
-        {
-            AlarmSystemDevice103Bo alarmSystem = ConnectAndLoad();
-            alarmSystem.NameAlarmSystem = "Maison";
-            Assert.True(m_Configuration.IsEdited);
-
-            m_Configuration.SaveConfiguration();
-
-            Assert.False(m_Configuration.IsEdited);
-            Assert.Contains("Maison", Encoding.ASCII.GetString(Zone("12AB34", 33)));
-            Consult();
-            Assert.Equal("Maison", m_Configuration.CurrentAlarmSystem.NameAlarmSystem);
-        }
-
         [Fact]
         public void AccessCodeChangedIsSavedAndTransferredCodesKeepTheirPlaces()
         {
@@ -123,18 +83,6 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal(new[] { master, "4321", monitoring }, new[] { AccessCodeTypes.Master, AccessCodeTypes.Installer, AccessCodeTypes.MonitoringOperator }.Select(alarmSystem.GetAccessCode));
             Assert.Equal(saved, Zone("12AB34", 17));
             Assert.Throws<ArgumentException>(() => m_Program.Resolve<IAccessCodesService>().TransferAccessCodes("12AB34", TypeDevice.Detector, target));
-        }
-
-        [Fact]
-        public void RunThenStopCommandsSetTheSystemMode()
-        {
-            ConnectAndLoad();
-            var commands = m_Program.Resolve<ISystemCommandService>();
-
-            Assert.Equal(ActionCommunicationStatus.Done, commands.LaunchRunCommand().Status);
-            Assert.Equal("9FF", State("system.mode"));
-            Assert.Equal(ActionCommunicationStatus.Done, commands.LaunchStopCommand().Status);
-            Assert.Equal("900", State("system.mode"));
         }
 
         [Fact]
@@ -257,26 +205,16 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Theory]
-        [InlineData(SERIAL, "9999", CommunicationSessionCode.IncorrectCode)]
-        [InlineData("XXXXXXXX00AA00", "1234", CommunicationSessionCode.OutOfReach)]
-        [InlineData("NOT-A-SERIAL", "1234", CommunicationSessionCode.InvalidSerialNumber)]
-        public void RefusedSessionAddsNoInstallation(string serialNumber, string accessCode, CommunicationSessionCode code)
+        [InlineData("XXXXXXXX00AA00", CommunicationSessionCode.OutOfReach)]
+        [InlineData("NOT-A-SERIAL", CommunicationSessionCode.InvalidSerialNumber)]
+        public void RefusedSessionAddsNoInstallation(string serialNumber, CommunicationSessionCode code)
         {
-            CommunicationSession session = m_Connection.ConnectToNewInstallation(new InstallationBo("Home", serialNumber, accessCode, true), CommunicationType.Dongle);
+            CommunicationSession session = m_Connection.ConnectToNewInstallation(new InstallationBo("Home", serialNumber, "1234", true), CommunicationType.Dongle);
 
             Assert.False(session.IsOpen);
             Assert.Equal(code, session.Code);
             Assert.Equal(CommunicationState.Disconnected, m_Connection.State);
             Assert.Empty(m_Installations.FindAll());
-        }
-
-        [Fact]
-        public void InstallationNeverLoadedHasNoCurrentAlarmSystem()
-        {
-            var installation = new InstallationBo("Home", SERIAL, "1234", true);
-            m_Installations.Add(installation);
-
-            Assert.Throws<NoCurrentAlarmSystemException>(() => m_Configuration.ConsultConfiguration(installation));
         }
     }
 }

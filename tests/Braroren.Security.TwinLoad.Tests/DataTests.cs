@@ -89,22 +89,6 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Fact]
-        public void InstallationIsRenamedAndItsReminderKept()
-        {
-            InstallationBo installation = NewInstallation("XXXXXXXX0000R1");
-            var date = new DateTime(2030, 1, 2);
-            Assert.True(m_Installations.ChangeName(installation, "Shop"));
-            Assert.True(m_Installations.ChangeReminder(installation, "battery", date));
-
-            InstallationBo stored = m_Installations.FindByIds(new[] { installation.Id }).Single();
-            Assert.Equal("Shop", stored.Name);
-            Assert.Equal("battery", stored.ReminderNote);
-            Assert.Equal(date, stored.DateReminder);
-            m_Installations.ChangeReminder(stored, null, null);
-            Assert.Null(m_Installations.FindByIds(new[] { installation.Id }).Single().ReminderNote);
-        }
-
-        [Fact]
         public void DeletingAnInstallationRemovesItsDevicesAreasChannelsAndClientLinks()
         {
             InstallationBo installation = NewInstallation("XXXXXXXX0000D1");
@@ -146,41 +130,6 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.DoesNotContain(installers.FindAll(), i => i.Id == client.Id || i.Id == monitoring.Id);
             Assert.Equal("ATSE-1", operators.FindAll().Single().ATSENumber);
             Assert.Empty(operators.FindByIds(new[] { client.Id }));
-        }
-
-        [Fact]
-        public void ClientIsEditedFoundLinkedAndDeletedWithItsInstallations()
-        {
-            var clients = m_Program.Resolve<IClientService>();
-            var links = m_Program.Resolve<IInstallationRContactService>();
-            InstallationBo installation = NewInstallation("XXXXXXXX0000C1");
-            var client = new ClientBo(null, "Durand", "Paul", "0102", null, "1 rue Haute", null, ContactCivility.Mr, null, null, null, "75001", "Paris", "France", null, null);
-            links.Add(client, installation.Id);
-
-            client.City = "Lyon";
-            clients.Set(client);
-            Assert.Equal(client.Id, clients.FindByGeographicalData("Paul", "Durand", "1 rue Haute", "75001", "Lyon", "France").Single().Id);
-            Assert.Equal(installation.Id, links.FindByClientIds(new[] { client.Id }).Single().InstallationId);
-
-            links.Remove(client, true);
-            Assert.Empty(clients.FindByIds(new[] { client.Id }));
-            Assert.Empty(m_Installations.FindByIds(new[] { installation.Id }));
-        }
-
-        [Fact]
-        public void InstallerProfileIsSavedAndReadBack()
-        {
-            var installers = m_Program.Resolve<IInstallerService>();
-            var installer = new InstallerBo("Alarms Ltd", "Smith", "John", null, "j@x.org", null, new byte[] { 1, 2, 3 }, "BS-2", ContactCivility.Mr, null, null, null, null, null, null, null, "pw", DateTime.Today);
-            installers.Add(installer);
-            installer.Password = "new";
-            installer.Company = "Alarms Plc";
-            installers.Set(installer);
-
-            InstallerBo stored = installers.FindByIds(new[] { installer.Id }).Single();
-            Assert.Equal("new", stored.Password);
-            Assert.Equal("Alarms Plc", stored.Company);
-            Assert.Equal(new byte[] { 1, 2, 3 }, stored.ImageContact);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Input;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Core.Services.EventLog;
@@ -87,6 +88,12 @@ namespace Braroren.Security.TwinLoad.Tests
 
             AssertEvents(page.Items);
             Assert.Equal(new[] { CustomDialogResult.Ok, CustomDialogResult.Ok }, Closed);
+
+            // A log of version 000 holds no events; an area of another kind cannot be decoded.
+            var decoding = m_Program.Resolve<IEventLogInformationService>();
+            MemoryAreaBo empty = m_Program.Resolve<IMemoryAreaFactoryService>().GetVersionedMemoryArea(TypeDevice.AlarmSystem, new MemoryAreaBo(Raw.Area(TypeMemoryArea.EventLog, 0x0000, 16)), TypeMemoryArea.EventLog, true);
+            Assert.Equal(ValidityEventLog.Empty, decoding.ConvertToEventLogSynthesisViewModel(empty, TypeDevice.AlarmSystem, ADDRESS).Validity);
+            Assert.Equal(ValidityEventLog.Unprocessable, decoding.ConvertToEventLogSynthesisViewModel(new MemoryAreaBo(Raw.Area(TypeMemoryArea.UserParameters, 0x0103, 128)), TypeDevice.AlarmSystem, ADDRESS).Validity);
         }
 
         [Fact]
@@ -110,6 +117,7 @@ namespace Braroren.Security.TwinLoad.Tests
             ISheet sheet;
             using (FileStream stream = File.OpenRead(file)) sheet = new HSSFWorkbook(stream).GetSheet("Log");
             Assert.Equal("Home", sheet.GetRow(0).GetCell(2).StringCellValue);
+            Assert.Equal(new[] { EventLogResources.HeaderIndex, EventLogResources.HeaderDateTime, EventLogResources.HeaderEvent }, Enumerable.Range(0, 3).Select(c => sheet.GetRow(12).GetCell(c).StringCellValue));
             IList<EventLogSynthesisItem> items = reloaded.Items;
             Assert.Equal(new[] { 1.0, 2.0, 3.0 }, Enumerable.Range(13, 3).Select(r => sheet.GetRow(r).GetCell(0).NumericCellValue));
             Assert.Equal(items[0].Date, sheet.GetRow(13).GetCell(1).DateCellValue);
