@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
@@ -53,7 +54,8 @@ namespace Braroren.Security.TwinLoad.Tests
             // Parameter locks of the factory options all open: every parameter shown.
             Patch(35, 0x2E, "FFFFFFFFFFFFFF");
             // Learned: detector AA0001 and command AA0001 (one device, associated), siren CC0001, transmittor DD0001,
-            // relay F10001 and Inorec F20001 (slots, counts, types), none with a reference of the catalog; input card AB0001.
+            // relay F10001 and Inorec F20001 (slots, counts, types), none with a reference of the catalog (the screens'
+            // rows give some theirs, and their zones); input card AB0001.
             Patch(33, 1044, "AA0001"); Patch(33, 1873, "01");
             Patch(33, 987, "AA0001"); Patch(33, 1871, "01");
             Patch(33, 1287, "CC0001"); Patch(33, 1874, "01");
@@ -80,10 +82,10 @@ namespace Braroren.Security.TwinLoad.Tests
             return Path.Combine(m_Program.DataDirectory, "TwinDongle.state");
         }
 
-        /// <summary>Bytes of a memory zone of the stand-in's alarm system replaced (offset in the whole area).</summary>
-        private void Patch(int zone, int offset, string hex)
+        /// <summary>Bytes of a memory zone of the stand-in's alarm system (or of a device) replaced (offset in the whole area).</summary>
+        private void Patch(int zone, int offset, string hex, string address = "12AB34")
         {
-            string key = "zone.12AB34." + zone + "=";
+            string key = "zone." + address + "." + zone + "=";
             m_Program.Resolve<IDongleService>().HasDongleConnected();
             string[] lines = File.ReadAllLines(State());
             int i = Array.FindIndex(lines, l => l.StartsWith(key));
@@ -127,17 +129,35 @@ namespace Braroren.Security.TwinLoad.Tests
             return ((IEnumerable<dynamic>)screen.GeneralAlarmSystem.MainGeneralParameters.Parameters).Single(p => p.Title == title);
         }
 
+        /// <summary>A row's device learned in a newer version: the catalog reference of its URI in its slot of the
+        /// alarm system's learning area (offset of the slot's reference), and its own zones, "id:descriptor" followed by
+        /// "/offset=bytes" where some are not zero (hex; "bytes*n" repeats them n times).</summary>
         [Theory]
         [InlineData("AlarmSystemView?addressinova=12AB34", LoadingDevice.Loaded, "GeneralAlarmSystem AlarmSystemCodes NotificationAlarmSystem SirenAlarmSystem FunctionKeys AutomaticOnOff")]
         [InlineData("DetectorView?addressinova=AA0001&devicerefcode=0&deviceindex=0", LoadingDevice.DoneOpeningOnly, "DetectorGeneral")]
-        [InlineData("CommandView?addressinova=AA0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "")]
+        [InlineData("CommandView?addressinova=AA0001&devicerefcode=1007&deviceindex=0", LoadingDevice.Loaded, "CommandMainGeneral CommandCodes CommandFunctionKeys", 1391,
+            "17:603/7C=FFFFFF00FFFFFFFFFFC3C2*20 4:601/10=04 33:600 35:602/11=FF 16:0 5:604 1:0 32:1")]
         [InlineData("AlarmView?addressinova=CC0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "AlarmGeneral AlarmNotification")]
+        // The transmittor stays the old one: a 207 is read through All and AllPlug, which the dongle stand-in both
+        // answers with every zone of the device, so each of its areas would come twice.
         [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
-        [InlineData("RelayView?addressinova=F10001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "")]
-        [InlineData("InorecView?addressinova=F20001&devicerefcode=0&deviceindex=1", LoadingDevice.DeviceOldLoaded, "")]
-        public void EachDeviceScreenLoadsItsDeviceFromTheAlarmSystemAndShowsItsTabs(string uri, LoadingDevice loading, string tabs)
+        [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 1:0")]
+        [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502 33:500 35:501 32:1")]
+        public void EachDeviceScreenLoadsItsDeviceFromTheAlarmSystemAndShowsItsTabs(string uri, LoadingDevice loading, string tabs, int slot = 0, string zones = null)
         {
+            if (zones != null)
+            {
+                Match device = Regex.Match(uri, "addressinova=(\\w+)&devicerefcode=(\\d+)");
+                string address = device.Groups[1].Value;
+                int reference = int.Parse(device.Groups[2].Value);
+                Patch(33, slot, ((reference & 0xFF) << 8 | reference >> 8).ToString("X4"));
+                foreach (string[] zone in zones.Split(' ').Select(z => z.Split(':', '/', '=')))
+                {
+                    File.AppendAllLines(State(), new[] { "zone." + address + "." + zone[0] + "=" + BitConverter.ToString(Raw.Area((TypeMemoryArea)int.Parse(zone[0]), Convert.ToInt32(zone[1], 16), 1024)).Replace("-", "") });
+                    if (zone.Length > 2) Patch(int.Parse(zone[0]), Convert.ToInt32(zone[2], 16), Regex.Replace(zone[3], "(\\w+)\\*(\\w+)", m => string.Concat(Enumerable.Repeat(m.Groups[1].Value, Convert.ToInt32(m.Groups[2].Value, 16)))), address);
+                }
+            }
             dynamic screen = Navigate(uri + ID + ConnectAndLoad().Id);
 
             Assert.Equal(loading, (LoadingDevice)screen.Loading);
