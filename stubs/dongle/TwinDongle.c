@@ -487,6 +487,13 @@ static ReponseProgressStatus Impl_LaunchProgressStatus(uint8_t idDongle, Reponse
     return g_progress;
 }
 
+/* The plug's memory space (TypeMemoryArea): its user parameters, production, factory settings and options,
+ * after-sales, video parameters and main firmware. */
+static int IsPlugZone(uint16_t id)
+{
+    return id == 29 || id == 30 || id == 39 || id == 40 || id == 41 || id == 43 || id == 44;
+}
+
 static int Impl_ReadBlocData(uint8_t idDongle, uint8_t **dataPtrOut, uint32_t *dataSizeOut, uint16_t idZone,
                  const uint8_t *addressDest, uint32_t timeOutSessionSec)
 {
@@ -494,15 +501,17 @@ static int Impl_ReadBlocData(uint8_t idDongle, uint8_t **dataPtrOut, uint32_t *d
     if (!SessionReady(idDongle)) return 0;
     if (!HasAddress(&g_state, addressDest)) { g_lastError = ErrorAddressAlarmSystemUnknow; return 0; }
     if (idZone == 0xFFFF || idZone == 0xFFFD) {
-        /* All (65535) / AllPlug (65533): every zone of the device, one after the other. */
+        /* All (65535) / AllPlug (65533): every zone of the device outside / inside the plug's memory space, one
+         * after the other. */
+#define TAKEN(z) (memcmp((z).address, addressDest, 3) == 0 && IsPlugZone((z).id) == (idZone == 0xFFFD))
         uint32_t total = 0;
         for (int i = 0; i < g_state.nzones; i++)
-            if (memcmp(g_state.zones[i].address, addressDest, 3) == 0) total += g_state.zones[i].length;
+            if (TAKEN(g_state.zones[i])) total += g_state.zones[i].length;
         free(g_readBuffer);
         g_readBuffer = malloc(total > 0 ? total : 1);
         uint32_t at = 0;
         for (int i = 0; i < g_state.nzones; i++)
-            if (memcmp(g_state.zones[i].address, addressDest, 3) == 0) {
+            if (TAKEN(g_state.zones[i])) {
                 memcpy(g_readBuffer + at, g_state.zones[i].data, g_state.zones[i].length);
                 at += g_state.zones[i].length;
             }

@@ -24,9 +24,12 @@ namespace TTVDeviceService.StandIn
         /// <summary>The universal address FF FF FF as the communicator sends it: the alarm system of the session.</summary>
         private const int UNIVERSAL_ADDRESS = 255255255;
 
-        /// <summary>All (65535) and AllPlug (65533): every zone of the device, one after the other.</summary>
+        /// <summary>All (65535) and AllPlug (65533): every zone of the device outside / inside the plug's memory space
+        /// (its user parameters, production, factory settings and options, after-sales, video parameters, main firmware),
+        /// one after the other.</summary>
         private const int ZONE_ALL = 65535;
         private const int ZONE_ALL_PLUG = 65533;
+        private static readonly int[] PLUG_ZONES = { 29, 30, 39, 40, 41, 43, 44 };
 
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Service = "http://tempuri.org/";
@@ -477,7 +480,8 @@ namespace TTVDeviceService.StandIn
             }
 
             XElement[] zones = operation.ZoneType == ZONE_ALL || operation.ZoneType == ZONE_ALL_PLUG
-                ? system.Elements("Zone").Where(z => (int)z.Attribute("Address") == operation.Address).ToArray()
+                ? system.Elements("Zone").Where(z => (int)z.Attribute("Address") == operation.Address
+                    && PLUG_ZONES.Contains((int)z.Attribute("Type")) == (operation.ZoneType == ZONE_ALL_PLUG)).ToArray()
                 : new[] { FindZone(system, operation.ZoneType, operation.Address) }.Where(z => z != null).ToArray();
             if (zones.Length == 0)
             {

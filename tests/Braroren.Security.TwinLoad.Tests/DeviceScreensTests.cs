@@ -138,9 +138,8 @@ namespace Braroren.Security.TwinLoad.Tests
         [InlineData("CommandView?addressinova=AA0001&devicerefcode=1007&deviceindex=0", LoadingDevice.Loaded, "CommandMainGeneral CommandCodes CommandFunctionKeys", 1391,
             "17:603/7C=FFFFFF00FFFFFFFFFFC3C2*20 4:601/10=04 33:600 35:602/11=FF 16:0 5:604 1:0 32:1")]
         [InlineData("AlarmView?addressinova=CC0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "AlarmGeneral AlarmNotification")]
-        // The transmittor stays the old one: a 207 is read through All and AllPlug, which the dongle stand-in both
-        // answers with every zone of the device, so each of its areas would come twice.
-        [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "")]
+        [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=1002&deviceindex=0", LoadingDevice.Loaded, "TransmittorGeneral TransmittorCodes TransmittorPlug TransmittorCorrespondents", 1455,
+            "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2 35:202 32:1 30:1")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
         [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 1:0")]
         [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502 33:500 35:501 32:1")]
