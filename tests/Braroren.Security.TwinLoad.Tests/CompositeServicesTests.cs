@@ -105,27 +105,6 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Fact]
-        public void AccessCodeChangedIsSavedAndTransferredCodesKeepTheirPlaces()
-        {
-            var alarmSystem = (IAlarmSystemDeviceBo)ConnectAndLoad();
-            string master = alarmSystem.GetAccessCode(AccessCodeTypes.Master), monitoring = alarmSystem.GetAccessCode(AccessCodeTypes.MonitoringOperator);
-            alarmSystem.SetAccessCode(AccessCodeTypes.Installer, "4321");
-
-            m_Configuration.SaveConfiguration();
-
-            byte[] saved = Zone("12AB34", 17);
-            Assert.Contains("4321", Encoding.ASCII.GetString(saved));
-            Assert.Equal(alarmSystem.MemoryBlocks[TypeMemoryArea.AccessCodes].Content, saved);
-
-            // The stand-in holds one device: the panel's codes transferred onto itself must come back unchanged.
-            var target = new List<Tuple<string, TypeDevice>> { Tuple.Create("12AB34", TypeDevice.AlarmSystem) };
-            Assert.True(m_Program.Resolve<IAccessCodesService>().TransferAccessCodes("12AB34", TypeDevice.AlarmSystem, target));
-            Assert.Equal(new[] { master, "4321", monitoring }, new[] { AccessCodeTypes.Master, AccessCodeTypes.Installer, AccessCodeTypes.MonitoringOperator }.Select(alarmSystem.GetAccessCode));
-            Assert.Equal(saved, Zone("12AB34", 17));
-            Assert.Throws<ArgumentException>(() => m_Program.Resolve<IAccessCodesService>().TransferAccessCodes("12AB34", TypeDevice.Detector, target));
-        }
-
-        [Fact]
         public void RunThenStopCommandsSetTheSystemMode()
         {
             ConnectAndLoad();
@@ -135,47 +114,6 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal("9FF", State("system.mode"));
             Assert.Equal(ActionCommunicationStatus.Done, commands.LaunchStopCommand().Status);
             Assert.Equal("900", State("system.mode"));
-        }
-
-        [Fact]
-        public void TypicalConfigurationGoesToAnotherInstallationAndAnInvalidFileIsRefused()
-        {
-            var typical = m_Program.Resolve<IImportExportConfigurationService>();
-            string file = Path.Combine(m_Program.DataDirectory, "typical.xml"), invalid = Path.Combine(m_Program.DataDirectory, "invalid.xml");
-            AlarmSystemDevice103Bo first = ConnectAndLoad();
-            first.StartingBlocking = AlarmSystemStartingBlocking.IfAnomaly;
-            m_Configuration.SaveConfiguration();
-            byte[] parameters = first.MemoryBlocks[TypeMemoryArea.UserParameters].Content;
-            typical.CreateTypicalConfiguration("12AB34", TypeDevice.AlarmSystem, file, false);
-            m_Connection.Disconnect();
-
-            // A second alarm system, 56CD78: the stand-in's defaults moved to that address.
-            File.Delete(m_Program.DongleState);
-            m_Program.Dongle.HasDongleConnected();
-            File.WriteAllText(m_Program.DongleState, File.ReadAllText(m_Program.DongleState).Replace("12AB34", "56CD78"));
-            Assert.Equal(AlarmSystemStartingBlocking.Inactive, ConnectAndLoad("XXXXXXXX56CD78").StartingBlocking);
-
-            typical.ImportTypicalConfiguration("56CD78", TypeDevice.AlarmSystem, file, false);
-
-            var second = (AlarmSystemDevice103Bo)m_Configuration.CurrentAlarmSystem;
-            Assert.Equal(AlarmSystemStartingBlocking.IfAnomaly, second.StartingBlocking);
-            Assert.Equal("56CD78", second.AddressInova);
-            Assert.Equal(parameters.Skip(16), Zone("56CD78", 4).Skip(16));
-            File.WriteAllText(invalid, "<Device />");
-            Assert.Throws<TypicalConfigurationNotValidException>(() => typical.ImportTypicalConfiguration("56CD78", TypeDevice.AlarmSystem, invalid, false));
-        }
-
-        [Fact]
-        public void OnlineWarrantyFileListsTheDevicesLoaded()
-        {
-            AlarmSystemDevice103Bo alarmSystem = ConnectAndLoad();
-            string file = Path.Combine(m_Program.DataDirectory, "warranty.xml");
-
-            m_Program.Resolve<IOnlineWarrantyService>().ExportOnlineWarrantyFile(file);
-
-            var device = System.Xml.Linq.XDocument.Load(file).Root.Descendants("Device").Single();
-            Assert.Equal(m_Configuration.GetSerialNumberDisplayed(alarmSystem.SerialNumber), (string)device.Attribute("SerialNumber"));
-            Assert.Equal(alarmSystem.RefCom, (string)device.Attribute("RefCom"));
         }
 
         [Fact]

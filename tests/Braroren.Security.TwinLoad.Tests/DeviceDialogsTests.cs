@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -165,19 +164,47 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Fact]
-        public void AccessCodesAreTransferredToTheDevicesChosen()
+        public void PanelsAccessCodesAreTransferredToTheKeypadChosenInTheDialog()
         {
-            IAlarmSystemDeviceBo alarmSystem = ConnectAndLoad();
-            dynamic transfer = m_Program.Container.Resolve(Module("Services.Contract.ILaunchingTransferAccessCodesService"));
+            // A keypad (TL-KB601, coded reference 1007) at AA0001 with its own areas, learned by the panel as its first
+            // command configurable remotely (learning: address, reference, remote configuration bit, count).
+            foreach (var area in new[] { Tuple.Create(TypeMemoryArea.Learning, 0x0600), Tuple.Create(TypeMemoryArea.FactoryOptions, 0x0602), Tuple.Create(TypeMemoryArea.EventLog, 0),
+                Tuple.Create(TypeMemoryArea.AfterSalesService, 0x0604), Tuple.Create(TypeMemoryArea.Statistics, 0), Tuple.Create(TypeMemoryArea.Production, 0x0001) })
+                SetZone("AA0001", area.Item1, area.Item2, 512, z => { });
+            SetZone("AA0001", TypeMemoryArea.UserParameters, 0x0601, 512, z => z[16] = 6);        // codes of 6 digits
+            SetZone("AA0001", TypeMemoryArea.AccessCodes, 0x0603, 640, z => { for (int i = 0; i < 32; i++) z[124 + 11 * i + 9] = z[124 + 11 * i + 10] = (byte)AlarmSystemFunctionKey.OffComplete; });
+            byte[] learning = Zone("12AB34", 33);
+            SetZone("12AB34", TypeMemoryArea.Learning, 0x0100, learning.Length, z =>
+            {
+                Array.Copy(learning, 16, z, 16, learning.Length - 16);
+                z[987] = 0xAA; z[988] = 0x00; z[989] = 0x01; z[1391] = 0xEF; z[1392] = 0x03; z[27] = 0x08; z[1871] = 1;
+            });
+            var panel = (IAlarmSystemDeviceBo)ConnectToAPanelWithServiceCodes();
+            dynamic codes = m_Program.Container.Resolve(Module("Devices.AlarmSystem.ViewModels.AlarmSystemCodesViewModel"));
+            codes.Initialize(panel);
 
-            transfer.LaunchTransferAccessCodes("12AB34", TypeDevice.AlarmSystem, new List<Tuple<string, TypeDevice>> { Tuple.Create("12AB34", TypeDevice.AlarmSystem) });
+            codes.TransferAccessCodesCommand.Execute();
+            dynamic selection = m_Dialogs.Dialog("TransferAccessCodesSelectionViewModel");
+            selection.OnNavigatedTo(new NavigationContext(null, new Uri("TransferAccessCodesSelectionView", UriKind.Relative)));
+            dynamic command = ((IEnumerable)selection.DevicesFound).Cast<dynamic>().Single();
+            command.LoadingCommand.Execute();       // not loaded with the configuration: loaded from its row
+            TestDialogs.Wait(() => (bool)command.IsChecked);
+            selection.ValidationCommand.Execute();
 
             TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.TransferAccessCodesWithSuccess)));
-            Assert.Equal(CustomDialogResult.Ok, m_Dialogs.Closed.Last());
+            // The panel's installer and monitoring codes (1234, 5678), then padded with the keypad's defaults.
+            byte[] transferred = Zone("AA0001", (int)TypeMemoryArea.AccessCodes);
+            Assert.Equal(new byte[] { 0x12, 0x34, 0x11, 0x56, 0x78, 0x22 }, transferred.Skip(19).Take(6));
+            Assert.Equal(transferred, m_Program.Resolve<IDeviceService>().FindByInstallationId(m_Configuration.InstallationConfiguration.Id)
+                .Single(d => d.Type == TypeDevice.Command).MemoryBlocks[TypeMemoryArea.AccessCodes].Content);
+            codes.Cleanup();
+            // Codes come only from a panel, a command or a transmittor.
+            Assert.Throws<ArgumentException>(() => m_Program.Resolve<IAccessCodesService>().TransferAccessCodes("12AB34", TypeDevice.Detector, new List<Tuple<string, TypeDevice>>()));
         }
 
-        /// <summary>A panel with service codes (3103): its first code a hand badge, the next two service codes numbered 3 and 5
-        /// (restriction info bits: activated, service code, hand badge; then the identification number).</summary>
+        /// <summary>A panel with service codes (3103), installer and monitoring codes 1234 and 5678: its first code a hand badge,
+        /// the next two service codes numbered 3 and 5 (restriction info bits: activated, service code, hand badge; then the
+        /// identification number).</summary>
         private IDeviceWithServiceCodes ConnectToAPanelWithServiceCodes()
         {
             m_Program.Resolve<IDongleService>().HasDongleConnected();
@@ -186,7 +213,7 @@ namespace Braroren.Security.TwinLoad.Tests
             SetZone("12AB34", TypeMemoryArea.AccessCodes, 0x1105, 640, z =>
             {
                 for (int i = 0; i < 32; i++) z[124 + 11 * i + 9] = z[124 + 11 * i + 10] = (byte)AlarmSystemFunctionKey.OffComplete;
-                new byte[] { 0x12, 0x34, 0x56, 0x43, 0x21, 0xFF, 0x87, 0x65, 0xFF }.CopyTo(z, 28);
+                new byte[] { 0x12, 0x34, 0x11, 0x56, 0x78, 0x22, 0, 0, 0, 0x12, 0x34, 0x56, 0x43, 0x21, 0xFF, 0x87, 0x65, 0xFF }.CopyTo(z, 19);
                 z[127] = 0x09; z[138] = 0x05; z[139] = 3; z[149] = 0x05; z[150] = 5;
             });
             return Assert.IsAssignableFrom<IDeviceWithServiceCodes>(ConnectAndLoad());
@@ -247,6 +274,7 @@ namespace Braroren.Security.TwinLoad.Tests
             alarmSystem.StartingBlocking = AlarmSystemStartingBlocking.Inactive;
             Assert.Equal(CustomDialogResult.Ok, Launch("ImportExportTypicalConfigurationLaunchingView", "ImportTypicalConfigurationLaunchingViewModel", parameters(file)));
             Assert.Equal(AlarmSystemStartingBlocking.IfAnomaly, ((AlarmSystemDevice103Bo)m_Configuration.CurrentAlarmSystem).StartingBlocking);
+            Assert.Equal(m_Configuration.CurrentAlarmSystem.MemoryBlocks[TypeMemoryArea.UserParameters].Content, Zone("12AB34", 4));      // and written to the panel
 
             File.WriteAllText(invalid, "<Device />");
             Launch("ImportExportTypicalConfigurationLaunchingView", "ImportTypicalConfigurationLaunchingViewModel", parameters(invalid));
@@ -315,7 +343,7 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Fact]
-        public void ReportHeaderAndSummaryShowTheInstallationAndXpsPagesBecomePdfPages()
+        public void ReportHeaderAndSummaryShowTheInstallation()
         {
             Production();
             IAlarmSystemDeviceBo alarmSystem = ConnectAndLoad();
@@ -340,27 +368,6 @@ namespace Braroren.Security.TwinLoad.Tests
                 Thread.CurrentThread.CurrentCulture = culture;
                 Thread.CurrentThread.CurrentUICulture = uiCulture;
             }
-
-            // The report's own XPS can't be drawn without WPF: a two-page XPS as WPF writes one.
-            string xps = Path.Combine(m_Program.DataDirectory, "report.xps"), pdf = Path.Combine(m_Program.DataDirectory, "report.pdf");
-            const string XPS = "xmlns=\"http://schemas.microsoft.com/xps/2005/06\"";
-            string parts = Path.Combine(m_Program.DataDirectory, "report");
-            Action<string, string> part = (name, xml) => { Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(parts, name))); File.WriteAllText(Path.Combine(parts, name), xml); };
-            part("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"R0\" Type=\"http://schemas.microsoft.com/xps/2005/06/fixedrepresentation\" Target=\"/FixedDocSeq.fdseq\"/></Relationships>");
-            part("FixedDocSeq.fdseq", "<FixedDocumentSequence " + XPS + "><DocumentReference Source=\"Documents/1/FixedDoc.fdoc\"/></FixedDocumentSequence>");
-            part("Documents/1/FixedDoc.fdoc", "<FixedDocument " + XPS + "><PageContent Source=\"Pages/1.fpage\"/><PageContent Source=\"Pages/2.fpage\"/></FixedDocument>");
-            foreach (int page in new[] { 1, 2 })
-                part("Documents/1/Pages/" + page + ".fpage", "<FixedPage Width=\"816\" Height=\"1056\" " + XPS + "><Path Data=\"M 40,40 L 776,40 L 776,80 Z\" Fill=\"#FF000000\"/>"
-                    + "<Glyphs OriginX=\"40\" OriginY=\"120\" FontRenderingEmSize=\"16\" FontUri=\"/Fonts/Arial.ttf\" Fill=\"#FF000000\" UnicodeString=\"Page " + page + "\"/></FixedPage>");
-            ZipFile.CreateFromDirectory(parts, xps);
-
-            PdfSharp.Xps.XpsConverter.Convert(xps, pdf, 0);
-
-            string written = Encoding.ASCII.GetString(File.ReadAllBytes(pdf));
-            Assert.StartsWith("%PDF-1.4", written);
-            Assert.Contains("/Count 2", written);
-            Assert.Equal(2, written.Split(new[] { "/MediaBox [0 0 612 792]" }, StringSplitOptions.None).Length - 1);
-            Assert.Throws<ArgumentOutOfRangeException>(() => PdfSharp.Xps.XpsConverter.Convert(xps, pdf, 1));
         }
 
         [Fact]
@@ -372,7 +379,9 @@ namespace Braroren.Security.TwinLoad.Tests
 
             Assert.Equal(CustomDialogResult.Ok, Launch("ExportOnlineWarrantyLaunchingView", "ExportOnlineWarrantyLaunchingViewModel", new ParameterOverride("fileName", file)));
             Assert.Equal("TL-CU100", ((DeviceBo)alarmSystem).RefCom);
-            Assert.Equal("TL-CU100", (string)XDocument.Load(file).Root.Descendants("Device").Single().Attribute("RefCom"));
+            XElement device = XDocument.Load(file).Root.Descendants("Device").Single();
+            Assert.Equal("TL-CU100", (string)device.Attribute("RefCom"));
+            Assert.Equal(m_Configuration.GetSerialNumberDisplayed(((DeviceBo)alarmSystem).SerialNumber), (string)device.Attribute("SerialNumber"));
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.Threading;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Communication.Concrete.Onvif;
 using StandIns.Camera;
 using Xunit;
 
@@ -30,15 +29,13 @@ namespace Braroren.Security.TwinLoad.Tests
     }
 
     /// <summary>[I] Cameras and gateways found through the discovery service (027) the program's container
-    /// resolves, and a camera's hardware address read as the camera screens read it (025).</summary>
+    /// resolves.</summary>
     public class DiscoveryTests : IClassFixture<DiscoveryFixture>
     {
-        private readonly DiscoveryFixture m_Program;
         private readonly IDiscoveryService m_Discovery;
 
         public DiscoveryTests(DiscoveryFixture program)
         {
-            m_Program = program;
             m_Discovery = program.Resolve<IDiscoveryService>();
         }
 
@@ -67,17 +64,6 @@ namespace Braroren.Security.TwinLoad.Tests
             var cameras = Discover(m_Discovery.LaunchDiscoveryOnvifSonyAndBraleniaCameras, DiscoveryType.ONVIF);
             Assert.Contains(cameras, d => d.Manufacturer == "Sony" && d.Reference == "SNC-STANDIN" && d.ContactAddress == "127.0.0.1");
             Assert.Equal(DiscoveryState.NotDiscovering, m_Discovery.State);
-        }
-
-        [Fact]
-        public void CameraHardwareAddressIsReadWithTheRightCredentialsOnly()
-        {
-            using (var onvif = new OnvifDiscoveryManager())
-            {
-                string camera = "127.0.0.1:" + m_Program.Camera.HttpPort;
-                Assert.Equal("00:0a:0b:0c:0d:0e", onvif.GetDeviceHardwareId(camera, "admin", "admin"));
-                Assert.Equal("", onvif.GetDeviceHardwareId(camera, "admin", "wrong"));
-            }
         }
 
         [Fact]

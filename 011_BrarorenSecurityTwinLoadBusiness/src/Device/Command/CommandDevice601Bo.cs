@@ -605,7 +605,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             if (AccessCodes != null && UserParameters != null)
             {
-                bool bAccessCodeUserIsDefault = GetAccessCodeIsDefault(AccessCodeTypes.User);
+                bool bAccessCodeUserIsDefault = GetAccessCodeIsDefault(AccessCodeTypes.Master);
                 bool bAccessCodeInstallerIsDefault = GetAccessCodeIsDefault(AccessCodeTypes.Installer);
                 // A service code counts as default only when its Code is exactly empty. If
                 // GetServiceCodes returns null here, All throws ArgumentNullException.
@@ -758,11 +758,11 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 }
 
                 // Update access codes are default flag in the concerned memory area.
-                if (type == AccessCodeTypes.Installer || type == AccessCodeTypes.User)
+                if (type == AccessCodeTypes.Installer || type == AccessCodeTypes.Master)
                 {
                     // Both codes are re-read after the write, so the flag reflects the state that
                     // was just stored and not the state before the call.
-                    bool bAccessCodeUserIsDefault = GetAccessCodeIsDefault(AccessCodeTypes.User);
+                    bool bAccessCodeUserIsDefault = GetAccessCodeIsDefault(AccessCodeTypes.Master);
                     bool bAccessCodeInstallerIsDefault = GetAccessCodeIsDefault(AccessCodeTypes.Installer);
                     Learning.IsAccessCodesDefault = bAccessCodeUserIsDefault && bAccessCodeInstallerIsDefault;
                 }

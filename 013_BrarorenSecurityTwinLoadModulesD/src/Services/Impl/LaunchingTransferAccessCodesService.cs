@@ -199,6 +199,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     result = BitConverter.ToString(alarmControlPanel.GetConnectedTransmittorInovaId(deviceIndex)).Replace("-", string.Empty);
                     break;
                 }
+                case TypeDevice.Command:
                 case TypeDevice.ControlCieBrarorenTechnology:
                     result = BitConverter.ToString(alarmControlPanel.GetConnectedCommandInovaId(deviceIndex)).Replace("-", string.Empty);
                     break;
