@@ -226,36 +226,6 @@ namespace Braroren.Security.TwinLoad.Tests
             }
         }
 
-        [Fact]
-        public void DongleFirmwareIsCheckedAndUpgradedWithTheHighestFileBesideTheProgram()
-        {
-            var firmware = m_Program.Resolve<IDongleFirmwareService>();
-            Assert.True(firmware.IsDongleAtTheMinimalVersion());     // 1.0.15
-            File.WriteAllText(m_Program.DongleState, File.ReadAllText(m_Program.DongleState).Replace("dongle.firmware=010015", "dongle.firmware=010014"));
-            Assert.False(firmware.IsDongleAtTheMinimalVersion());
-
-            // The firmware files are taken from Application.StartupPath (under the test host, its own folder).
-            string folder = (string)Type.GetType("System.Windows.Forms.Application, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089").GetProperty("StartupPath").GetValue(null);
-            string name = Path.Combine(folder, "TwinDongle" + Guid.NewGuid().ToString("N"));
-            string[] files = { name + "V010016.Dongle", name + "V010102.Dongle" };
-            Assert.Throws<DongleFirmwareServiceException>(() => firmware.UpgradeDongleFirmwareVersion());
-            try
-            {
-                Array.ForEach(files, f => File.WriteAllBytes(f, new byte[300]));
-                Assert.True(firmware.UpgradeDongleFirmwareVersion());
-            }
-            finally
-            {
-                Array.ForEach(files, File.Delete);
-            }
-            Assert.Equal(new Version(1, 1, 2), m_Program.Dongle.GetDongleVersion());
-            Assert.True(firmware.IsDongleAtTheMinimalVersion());
-
-            File.WriteAllText(m_Program.DongleState, File.ReadAllText(m_Program.DongleState).Replace("dongle.present=1", "dongle.present=0"));
-            Assert.False(firmware.RefreshDongleConnected());
-            Assert.False(firmware.IsDongleAtTheMinimalVersion());
-        }
-
         [Theory]
         [InlineData(SERIAL, "9999", CommunicationSessionCode.IncorrectCode)]
         [InlineData("XXXXXXXX00AA00", "1234", CommunicationSessionCode.OutOfReach)]

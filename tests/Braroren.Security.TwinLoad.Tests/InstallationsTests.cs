@@ -6,6 +6,7 @@ using System.Windows;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Installation;
 using Braroren.Security.TwinLoad.Localization;
 using Microsoft.Practices.Prism.Modularity;
@@ -24,6 +25,7 @@ namespace Braroren.Security.TwinLoad.Tests
         private readonly IInstallationService m_Installations;
         private readonly TestDialogs m_Dialogs;
         private readonly string m_DongleState;
+        private readonly dynamic m_Ribbon;
 
         public InstallationsTests(ProgramFixture program)
         {
@@ -31,6 +33,9 @@ namespace Braroren.Security.TwinLoad.Tests
             m_Installations = program.Resolve<IInstallationService>();
             m_Dialogs = TestDialogs.Use(program.Container);
             m_DongleState = Path.Combine(program.DataDirectory, "TwinDongle.state");
+            // The shell's installations ribbon, its commands read as the window's bindings read them.
+            m_Ribbon = program.Shell.RibbonManager.InstallationsMenuViewModel;
+            foreach (var command in ((object)m_Ribbon).GetType().GetProperties().Where(p => p.Name.EndsWith("Command"))) command.GetValue(m_Ribbon);
         }
 
         public void Dispose()
@@ -62,7 +67,7 @@ namespace Braroren.Security.TwinLoad.Tests
 
         private static void WaitForUi()
         {
-            Application.Current.Dispatcher.Invoke(new Action(() => { }));
+            Application.Current.Dispatcher.BeginInvoke(new Action(() => { })).Task.Wait();     // after the work queued before, even from the dispatcher's thread
         }
 
         private void WaitClosed(object dialog)
@@ -84,7 +89,8 @@ namespace Braroren.Security.TwinLoad.Tests
         private dynamic Heard()
         {
             m_Program.Resolve<IAlarmSystemDiscoveredService>().SearchAlarmSystemsDiscovered();
-            m_Dialogs.ShowModuleDialog("", "AlarmSystemsDiscoveredView", null);
+            WaitForUi();     // the lists opened before read the search's result again on the UI thread
+            m_Ribbon.ShowDetectedInstallationCommand.Execute();
             return m_Dialogs.Dialog("AlarmSystemsDiscoveredViewModel");
         }
 
@@ -144,15 +150,17 @@ namespace Braroren.Security.TwinLoad.Tests
         [Fact]
         public void AddRefusedByTheAlarmSystemOrOfAnInstallationAlreadyThereIsReportedAndNotKept()
         {
-            string navigation = "InstallationAddView?localserialnumber=" + SERIAL + "&partiallocalserialnumber=12AB34&islocal=True";
-            m_Dialogs.ShowModuleDialog("", navigation, null);
+            dynamic heard = Heard();
+            ((IEnumerable<object>)heard.AlarmSystemsDiscovered).Cast<dynamic>().Single().NavigateToAlarmSystemCommand.Execute(heard);
             Validate(m_Dialogs.Dialog("InstallationAddViewModel"), "9999");
             TestDialogs.Wait(() => m_Dialogs.Shown.Any());
             Assert.Contains(LocalizationStrings.IncorrectCode, m_Dialogs.Shown.Single());
             Assert.Empty(m_Installations.FindAll());
 
-            m_Installations.Add(new InstallationBo("Home", SERIAL, "1234", true));
-            m_Dialogs.ShowModuleDialog("", navigation, null);
+            heard = Heard();
+            dynamic system = ((IEnumerable<object>)heard.AlarmSystemsDiscovered).Cast<dynamic>().Single();
+            m_Installations.Add(new InstallationBo("Home", SERIAL, "1234", true));     // added while the list heard is shown
+            system.NavigateToAlarmSystemCommand.Execute(heard);
             Validate(m_Dialogs.Dialog("InstallationAddViewModel"), "1234");
             TestDialogs.Wait(() => m_Dialogs.Shown.Length == 2);
             Assert.Equal(LocalizationStrings.AddInstallation + ": " + string.Format(LocalizationStrings.ExistingLocalSerialNumber, "Home", m_Program.Resolve<IConfigurationService>().GetSerialNumberDisplayed(SERIAL)), m_Dialogs.Shown[1]);
@@ -182,8 +190,11 @@ namespace Braroren.Security.TwinLoad.Tests
         public void InstallationIsRefreshed()
         {
             var installation = new InstallationBo("Home", SERIAL, "1234", true);
-            m_Installations.Add(installation);
-            m_Dialogs.ShowModuleDialog("", "InstallationRefreshView?installationid=" + installation.Id, null);
+            Assert.True(m_Program.Resolve<IConnectionService>().ConnectToNewInstallation(installation, CommunicationType.Dongle).IsOpen);
+            m_Program.Resolve<IConfigurationService>().LoadConfiguration();
+            // Its workspace, as the connection opens it; the refresh leaves it, which disconnects.
+            m_Program.Resolve<IRegionManager>().RequestNavigate("MainRegion", new Uri("ConfigurationManagerView?installationid=" + installation.Id, UriKind.Relative));
+            m_Ribbon.RefreshInstallationCommand.Execute();
             dynamic refresh = m_Dialogs.Dialog("InstallationRefreshViewModel");
             Assert.True(refresh.IsBusy);
             refresh.LoadingCommand.Execute();

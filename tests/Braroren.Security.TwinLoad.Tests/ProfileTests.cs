@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
+using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Helpers.Encryption;
@@ -11,6 +12,7 @@ using Braroren.Security.TwinLoad.Infrastructure.Enums;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
+using Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -130,33 +132,42 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Empty(m_Installers.FindAll());
         }
 
-        /// <summary>The upgrade dialog as the status bar opens it (its launching view starts the upgrade once shown).</summary>
-        private CustomDialogResult UpgradeDongleFirmware()
+        /// <summary>The user's OK to the status bar's n-th old firmware warning (the test dialogs answer no information box).</summary>
+        private CustomDialogResult UpgradeDongleFirmware(StatusBarViewModel statusBar, int warnings)
         {
-            CustomDialogResult? result = null;
-            m_Dialogs.ShowModuleDialog(LocalizationStrings.DongleFirmwareVersionUpgrading, "DongleFirmwareUpgradingView", r => result = r);
-            TestDialogs.Wait(() => result != null);
-            return result.Value;
+            TestDialogs.Wait(() => m_Dialogs.Shown.Count(s => s.StartsWith(LocalizationStrings.DongleFirmwareVersionDeprecatedTitle + ": ")) == warnings);
+            int closed = m_Dialogs.Closed.Length;
+            typeof(StatusBarViewModel).GetMethod("DongleFirmwareSoftwareVersionDeprecatedWarningCallback", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(statusBar, new object[] { CustomDialogResult.Ok });
+            TestDialogs.Wait(() => m_Dialogs.Closed.Length > closed);
+            return m_Dialogs.Closed.Last();
         }
 
         [Fact]
         public void DongleFirmwareIsUpgradedWithTheHighestFileAndNotWithoutFileOrDongle()
         {
             var dongle = m_Program.Resolve<IDongleService>();
-            Assert.True(dongle.RefreshDongleConnected());
+            StatusBarViewModel statusBar = m_Program.Shell.StatusBarManager;
+            Assert.True(m_Program.Resolve<IDongleFirmwareService>().IsDongleAtTheMinimalVersion());     // 1.0.15
             File.WriteAllText(State, File.ReadAllText(State).Replace("dongle.firmware=010015", "dongle.firmware=010014"));
+            // Unplugged or plugged, as the dongle service's detection tells the status bar.
+            Action<int> plug = present => { File.WriteAllText(State, File.ReadAllText(State).Replace("dongle.present=" + (1 - present), "dongle.present=" + present)); dongle.RefreshDongleConnected(); };
+            plug(0);
+            plug(1);
+            plug(0);     // unplugged before the user's OK
+            Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware(statusBar, 1));
+            Assert.False(m_Program.Resolve<IDongleFirmwareService>().IsDongleAtTheMinimalVersion());
+            plug(1);
+            Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware(statusBar, 2));     // no firmware file: the service throws
             // The firmware files are taken from Application.StartupPath (under the test host, its own folder).
             string folder = (string)Type.GetType("System.Windows.Forms.Application, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089").GetProperty("StartupPath").GetValue(null);
             string[] files = new[] { "V010016.Dongle", "V010102.Dongle" }.Select(f => Path.Combine(folder, "TwinDongle" + Guid.NewGuid().ToString("N") + f)).ToArray();
-            Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware());     // no firmware file: the service throws
             try
             {
                 Array.ForEach(files, f => File.WriteAllBytes(f, new byte[300]));
-                Assert.Equal(CustomDialogResult.Ok, UpgradeDongleFirmware());
+                plug(0);
+                plug(1);
+                Assert.Equal(CustomDialogResult.Ok, UpgradeDongleFirmware(statusBar, 3));
                 Assert.Equal(new Version(1, 1, 2), dongle.GetDongleVersion());
-
-                File.WriteAllText(State, File.ReadAllText(State).Replace("dongle.present=1", "dongle.present=0"));
-                Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware());
             }
             finally
             {

@@ -218,23 +218,29 @@ namespace Braroren.Security.TwinLoad.Tests
         [Fact]
         public void SaveConfirmationAnsweredWithDontAskIsKeptInTheSettings()
         {
-            // As a device screen left with changes asks (013 CommonDeviceGenericViewModel).
-            m_Dialogs.ShowModuleDialog("Device edited", "SaveConfirmationPopupView?devicename=Alarm%20system", null);
+            // As a device screen left with changes asks (013 CommonDeviceGenericViewModel), unless told not to (the settings file is shared).
+            var settings = m_Program.Resolve<ISettingsService>();
+            settings.SetValue("UseSavedConfigurationOnExit", false);
+            Open(true);
+            dynamic screen = ViewModelIn("MainConfigurationRegion");
+            OnUi(() => { screen.AlarmSystemInformations.AlarmSystemName = "Maison"; Node(TreeViewNodeCategory.Installation).IsSelected = true; });
             dynamic confirmation = m_Dialogs.Dialog("SaveConfirmationPopupViewModel");
             try
             {
                 confirmation.IsChoiceSaved = true;
-                confirmation.YesCommand.Execute();
+                OnUi(() => { confirmation.YesCommand.Execute(); });
 
-                Assert.Equal("Alarm system", (string)confirmation.DeviceName);
-                Assert.Empty(m_Dialogs.Opened);
+                Assert.Equal((string)screen.DeviceName, (string)confirmation.DeviceName);
+                // Closed; Yes saves the change (the save dialog opens and closes), then the installation's screen is shown.
+                Assert.True(SpinWait.SpinUntil(() => m_Published.Contains(InstallationAction.StatusSaved) && m_Dialogs.Opened.Length == 0
+                    && OnUi(() => m_Regions.Regions["MainConfigurationRegion"].ActiveViews.FirstOrDefault()?.GetType().Name) == "InstallationSynthesisView", 20000));
+                Application.Current.Dispatcher.BeginInvoke(new Action(() => { })).Task.Wait();     // and loaded (on the UI thread)
                 var nextRead = new SettingsService();
                 Assert.True(nextRead.GetValue("UseSavedConfigurationOnExit", false));
                 Assert.True(nextRead.GetValue("IsSaveConfigurationOnExit", false));
             }
             finally
             {
-                var settings = m_Program.Resolve<ISettingsService>();
                 settings.SetValue("UseSavedConfigurationOnExit", false);
                 settings.Save();
             }
