@@ -538,6 +538,9 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     haveChildInstallations = false;
                 }
 
+                // Cleared before the end is posted: the dialog closed while still busy would cancel and disconnect.
+                IsBusy = false;
+
                 if (!haveChildInstallations)
                 {
                     // There is no dispatcher during shutdown or outside an application. In that
@@ -555,10 +558,6 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                         Application.Current.Dispatcher.BeginInvoke(new Action(() => LoadingFinished()));
                     }
                 }
-
-                // This is set on the worker thread right after posting. The posted handler may run
-                // later.
-                IsBusy = false;
             }
             catch (Exception ex)
             {

@@ -606,6 +606,9 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                     this.m_DeviceService.Remove(this.m_ConfigurationService.CurrentAlarmSystem);
                 }
 
+                // Cleared before the end is posted: the dialog closed while still busy would cancel and disconnect.
+                this.IsBusy = false;
+
                 if (!isGood)
                 {
                     // Opens file and displays error dialog
@@ -631,10 +634,6 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
                         });
                     }
                 }
-
-                // IsBusy is cleared here from the worker thread, possibly before the dispatched
-                // LoadingFinished or LoadingFinishedWithErrors runs.
-                this.IsBusy = false;
             }
             catch (Exception ex)
             {

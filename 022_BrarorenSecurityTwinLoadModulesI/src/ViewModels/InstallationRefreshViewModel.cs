@@ -374,6 +374,9 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 					m_DeviceService.Remove(m_ConfigurationService.CurrentAlarmSystem);
 				}
 
+				// Cleared before the end is posted: the dialog closed while still busy would cancel and disconnect.
+				this.IsBusy = false;
+
 				if (!isSuccessful)
 				{
 					// Without a WPF application or dispatcher, no completion handler runs and only
@@ -398,10 +401,6 @@ namespace Braroren.Security.TwinLoad.Modules.Installations.ViewModels
 						}));
 					}
 				}
-
-				// This is set from the worker thread, while the queued completion handlers run
-				// later on the dispatcher.
-				this.IsBusy = false;
 			}
 			catch (Exception ex)
 			{
