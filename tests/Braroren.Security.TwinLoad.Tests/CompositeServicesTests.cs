@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract.BusinessObject.ImportExportDatabase;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract.Exception;
@@ -10,7 +8,6 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
-using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
@@ -44,24 +41,11 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         /// <summary>A new installation connected through the dongle, its configuration loaded from the alarm system.</summary>
-        private AlarmSystemDevice103Bo ConnectAndLoad(string serialNumber = SERIAL)
+        private AlarmSystemDevice103Bo ConnectAndLoad()
         {
-            Assert.True(m_Connection.ConnectToNewInstallation(new InstallationBo("Home", serialNumber, "1234", true), CommunicationType.Dongle).IsOpen);
+            Assert.True(m_Connection.ConnectToNewInstallation(new InstallationBo("Home", SERIAL, "1234", true), CommunicationType.Dongle).IsOpen);
             m_Configuration.LoadConfiguration();
             return Assert.IsType<AlarmSystemDevice103Bo>(m_Configuration.CurrentAlarmSystem);
-        }
-
-        /// <summary>A value of the dongle stand-in's state file.</summary>
-        private string State(string key)
-        {
-            return File.ReadAllLines(m_Program.DongleState).Single(l => l.StartsWith(key + "=")).Substring(key.Length + 1);
-        }
-
-        /// <summary>The bytes of a memory zone the dongle stand-in holds.</summary>
-        private byte[] Zone(string address, int id)
-        {
-            string hex = State("zone." + address + "." + id);
-            return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
         }
 
         [Fact]

@@ -141,7 +141,7 @@ namespace Braroren.Security.TwinLoad.Tests
         [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=1002&deviceindex=0", LoadingDevice.Loaded, "TransmittorGeneral TransmittorCodes TransmittorPlug TransmittorCorrespondents", 1455,
             "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2 35:202 32:1 30:1")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
-        [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 1:0")]
+        [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 33:0")]
         [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502 33:500 35:501 32:1")]
         public void EachDeviceScreenLoadsItsDeviceFromTheAlarmSystemAndShowsItsTabs(string uri, LoadingDevice loading, string tabs, int slot = 0, string zones = null)
         {
