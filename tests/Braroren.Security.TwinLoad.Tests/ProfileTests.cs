@@ -12,7 +12,6 @@ using Braroren.Security.TwinLoad.Infrastructure.Enums;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
 using Braroren.Security.TwinLoad.Infrastructure.Services.DialogService;
 using Braroren.Security.TwinLoad.Localization;
-using Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -132,12 +131,12 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Empty(m_Installers.FindAll());
         }
 
-        /// <summary>The user's OK to the status bar's n-th old firmware warning (the test dialogs answer no information box).</summary>
-        private CustomDialogResult UpgradeDongleFirmware(StatusBarViewModel statusBar, int warnings)
+        /// <summary>The user's OK to the status bar's n-th old firmware warning.</summary>
+        private CustomDialogResult UpgradeDongleFirmware(int warnings)
         {
             TestDialogs.Wait(() => m_Dialogs.Shown.Count(s => s.StartsWith(LocalizationStrings.DongleFirmwareVersionDeprecatedTitle + ": ")) == warnings);
             int closed = m_Dialogs.Closed.Length;
-            typeof(StatusBarViewModel).GetMethod("DongleFirmwareSoftwareVersionDeprecatedWarningCallback", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(statusBar, new object[] { CustomDialogResult.Ok });
+            m_Dialogs.Answer(CustomDialogResult.Ok);
             TestDialogs.Wait(() => m_Dialogs.Closed.Length > closed);
             return m_Dialogs.Closed.Last();
         }
@@ -146,7 +145,7 @@ namespace Braroren.Security.TwinLoad.Tests
         public void DongleFirmwareIsUpgradedWithTheHighestFileAndNotWithoutFileOrDongle()
         {
             var dongle = m_Program.Resolve<IDongleService>();
-            StatusBarViewModel statusBar = m_Program.Shell.StatusBarManager;
+            Assert.NotNull(m_Program.Shell.StatusBarManager);     // the status bar, as the window binds it
             Assert.True(m_Program.Resolve<IDongleFirmwareService>().IsDongleAtTheMinimalVersion());     // 1.0.15
             File.WriteAllText(State, File.ReadAllText(State).Replace("dongle.firmware=010015", "dongle.firmware=010014"));
             // Unplugged or plugged, as the dongle service's detection tells the status bar.
@@ -154,10 +153,10 @@ namespace Braroren.Security.TwinLoad.Tests
             plug(0);
             plug(1);
             plug(0);     // unplugged before the user's OK
-            Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware(statusBar, 1));
+            Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware(1));
             Assert.False(m_Program.Resolve<IDongleFirmwareService>().IsDongleAtTheMinimalVersion());
             plug(1);
-            Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware(statusBar, 2));     // no firmware file: the service throws
+            Assert.Equal(CustomDialogResult.Error, UpgradeDongleFirmware(2));     // no firmware file: the service throws
             // The firmware files are taken from Application.StartupPath (under the test host, its own folder).
             string folder = (string)Type.GetType("System.Windows.Forms.Application, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089").GetProperty("StartupPath").GetValue(null);
             string[] files = new[] { "V010016.Dongle", "V010102.Dongle" }.Select(f => Path.Combine(folder, "TwinDongle" + Guid.NewGuid().ToString("N") + f)).ToArray();
@@ -166,7 +165,7 @@ namespace Braroren.Security.TwinLoad.Tests
                 Array.ForEach(files, f => File.WriteAllBytes(f, new byte[300]));
                 plug(0);
                 plug(1);
-                Assert.Equal(CustomDialogResult.Ok, UpgradeDongleFirmware(statusBar, 3));
+                Assert.Equal(CustomDialogResult.Ok, UpgradeDongleFirmware(3));
                 Assert.Equal(new Version(1, 1, 2), dongle.GetDongleVersion());
             }
             finally

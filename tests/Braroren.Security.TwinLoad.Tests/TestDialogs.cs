@@ -65,11 +65,21 @@ namespace Braroren.Security.TwinLoad.Tests
         public bool HasNoPopupDisplayed { get { return Opened.Length == 0; } }
         public Action PopupChanged { get; set; }
 
+        private Action<CustomDialogResult> m_Unanswered;
+
         private Guid Show(string caption, string content, Action<CustomDialogResult> callback, CustomDialogResult answer)
         {
-            lock (m_Shown) m_Shown.Add(caption + ": " + content);
+            lock (m_Shown) { m_Shown.Add(caption + ": " + content); if (answer == CustomDialogResult.None && callback != null) m_Unanswered = callback; }
             if (callback != null && answer != CustomDialogResult.None) callback(answer);
             return Guid.NewGuid();
+        }
+
+        /// <summary>The user's answer to the last error, information or warning box shown with a callback (those are not answered otherwise).</summary>
+        public void Answer(CustomDialogResult answer)
+        {
+            Action<CustomDialogResult> callback;
+            lock (m_Shown) callback = m_Unanswered;
+            callback(answer);
         }
 
         public Guid ShowError(string caption, string content, Action<CustomDialogResult> callback) { return Show(caption, content, callback, CustomDialogResult.None); }
