@@ -164,7 +164,7 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Fact]
-        public void PanelsAccessCodesAreTransferredToTheKeypadChosenInTheDialog()
+        public void PanelsAccessCodesAreTransferredToTheKeypadAndTheTransmittorChosenInTheDialog()
         {
             // A keypad (TL-KB601, coded reference 1007) at AA0001 with its own areas, learned by the panel as its first
             // command configurable remotely (learning: address, reference, remote configuration bit, count).
@@ -173,11 +173,19 @@ namespace Braroren.Security.TwinLoad.Tests
                 SetZone("AA0001", area.Item1, area.Item2, 512, z => { });
             SetZone("AA0001", TypeMemoryArea.UserParameters, 0x0601, 512, z => z[16] = 6);        // codes of 6 digits
             SetZone("AA0001", TypeMemoryArea.AccessCodes, 0x0603, 640, z => { for (int i = 0; i < 32; i++) z[124 + 11 * i + 9] = z[124 + 11 * i + 10] = (byte)AlarmSystemFunctionKey.OffComplete; });
+            // A transmittor (207, coded reference 1002) at DD0001 with its own areas, as D1's row learns it: codes of 4 digits.
+            foreach (var area in new[] { Tuple.Create(TypeMemoryArea.Learning, 0x0200), Tuple.Create(TypeMemoryArea.Status, 0x0201), Tuple.Create(TypeMemoryArea.UserParametersPlug, 3),
+                Tuple.Create(TypeMemoryArea.UserParametersVideo, 5), Tuple.Create(TypeMemoryArea.FactoryOptionsPlug, 2), Tuple.Create(TypeMemoryArea.FactoryOptions, 0x0202),
+                Tuple.Create(TypeMemoryArea.Production, 1), Tuple.Create(TypeMemoryArea.ProductionPlug, 1) })
+                SetZone("DD0001", area.Item1, area.Item2, 1024, z => { });
+            SetZone("DD0001", TypeMemoryArea.UserParameters, 0x0207, 1024, z => z[16] = 4);
+            SetZone("DD0001", TypeMemoryArea.AccessCodes, 0x0203, 1024, z => { for (int i = 16; i < 40; i++) z[i] = (byte)'0'; });
             byte[] learning = Zone("12AB34", 33);
             SetZone("12AB34", TypeMemoryArea.Learning, 0x0100, learning.Length, z =>
             {
                 Array.Copy(learning, 16, z, 16, learning.Length - 16);
                 z[987] = 0xAA; z[988] = 0x00; z[989] = 0x01; z[1391] = 0xEF; z[1392] = 0x03; z[27] = 0x08; z[1871] = 1;
+                z[1035] = 0xDD; z[1036] = 0x00; z[1037] = 0x01; z[1455] = 0xEA; z[1456] = 0x03; z[156] = 0x55; z[1872] = 1;
             });
             var panel = (IAlarmSystemDeviceBo)ConnectToAPanelWithServiceCodes();
             dynamic codes = m_Program.Container.Resolve(Module("Devices.AlarmSystem.ViewModels.AlarmSystemCodesViewModel"));
@@ -186,17 +194,23 @@ namespace Braroren.Security.TwinLoad.Tests
             codes.TransferAccessCodesCommand.Execute();
             dynamic selection = m_Dialogs.Dialog("TransferAccessCodesSelectionViewModel");
             selection.OnNavigatedTo(new NavigationContext(null, new Uri("TransferAccessCodesSelectionView", UriKind.Relative)));
-            dynamic command = ((IEnumerable)selection.DevicesFound).Cast<dynamic>().Single();
-            command.LoadingCommand.Execute();       // not loaded with the configuration: loaded from its row
-            TestDialogs.Wait(() => (bool)command.IsChecked);
+            foreach (dynamic row in ((IEnumerable)selection.DevicesFound).Cast<dynamic>().ToList())
+            {
+                row.LoadingCommand.Execute();       // not loaded with the configuration: loaded from its row
+                TestDialogs.Wait(() => (bool)row.IsChecked);
+            }
             selection.ValidationCommand.Execute();
 
             TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.TransferAccessCodesWithSuccess)));
             // The panel's installer and monitoring codes (1234, 5678), then padded with the keypad's defaults.
             byte[] transferred = Zone("AA0001", (int)TypeMemoryArea.AccessCodes);
             Assert.Equal(new byte[] { 0x12, 0x34, 0x11, 0x56, 0x78, 0x22 }, transferred.Skip(19).Take(6));
-            Assert.Equal(transferred, m_Program.Resolve<IDeviceService>().FindByInstallationId(m_Configuration.InstallationConfiguration.Id)
-                .Single(d => d.Type == TypeDevice.Command).MemoryBlocks[TypeMemoryArea.AccessCodes].Content);
+            var saved = m_Program.Resolve<IDeviceService>().FindByInstallationId(m_Configuration.InstallationConfiguration.Id);
+            Assert.Equal(transferred, saved.Single(d => d.Type == TypeDevice.Command).MemoryBlocks[TypeMemoryArea.AccessCodes].Content);
+            // The transmittor's, in digits, padded with its own defaults.
+            transferred = Zone("DD0001", (int)TypeMemoryArea.AccessCodes);
+            Assert.Equal("123411567822", Encoding.ASCII.GetString(transferred, 22, 12));
+            Assert.Equal(transferred, saved.Single(d => d.Type == TypeDevice.TT).MemoryBlocks[TypeMemoryArea.AccessCodes].Content);
             codes.Cleanup();
             // Codes come only from a panel, a command or a transmittor.
             Assert.Throws<ArgumentException>(() => m_Program.Resolve<IAccessCodesService>().TransferAccessCodes("12AB34", TypeDevice.Detector, new List<Tuple<string, TypeDevice>>()));

@@ -192,6 +192,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 case TypeDevice.CentralCieBrarorenTechnology:
                     result = alarmControlPanel.AddressInova;
                     break;
+                case TypeDevice.TT:
                 case TypeDevice.UltrasonicsCieBrarorenTechnology:
                 {
                     // BitConverter.ToString gives "0A-1B"; removing the dashes gives the compact
