@@ -163,8 +163,8 @@ namespace Braroren.Security.TwinLoad.Tests
             codes.Cleanup();
         }
 
-        [Fact]
-        public void PanelsAccessCodesAreTransferredToTheKeypadAndTheTransmittorChosenInTheDialog()
+        /// <summary>The panel learns a keypad and a transmittor, each with its own areas in the dongle stand-in.</summary>
+        private void LearnAKeypadAndATransmittor()
         {
             // A keypad (TL-KB601, coded reference 1007) at AA0001 with its own areas, learned by the panel as its first
             // command configurable remotely (learning: address, reference, remote configuration bit, count).
@@ -187,6 +187,12 @@ namespace Braroren.Security.TwinLoad.Tests
                 z[987] = 0xAA; z[988] = 0x00; z[989] = 0x01; z[1391] = 0xEF; z[1392] = 0x03; z[27] = 0x08; z[1871] = 1;
                 z[1035] = 0xDD; z[1036] = 0x00; z[1037] = 0x01; z[1455] = 0xEA; z[1456] = 0x03; z[156] = 0x55; z[1872] = 1;
             });
+        }
+
+        [Fact]
+        public void PanelsAccessCodesAreTransferredToTheKeypadAndTheTransmittorChosenInTheDialog()
+        {
+            LearnAKeypadAndATransmittor();
             var panel = (IAlarmSystemDeviceBo)ConnectToAPanelWithServiceCodes();
             dynamic codes = m_Program.Container.Resolve(Module("Devices.AlarmSystem.ViewModels.AlarmSystemCodesViewModel"));
             codes.Initialize(panel);
