@@ -12,6 +12,7 @@ using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesCon
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Transmittor;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem;
@@ -220,6 +221,33 @@ namespace Braroren.Security.TwinLoad.Tests
             codes.Cleanup();
             // Codes come only from a panel, a command or a transmittor.
             Assert.Throws<ArgumentException>(() => m_Program.Resolve<IAccessCodesService>().TransferAccessCodes("12AB34", TypeDevice.Detector, new List<Tuple<string, TypeDevice>>()));
+        }
+
+        [Fact]
+        public void TransmittorsAccessCodesAreTransferredToThePanelTickedInTheDialog()
+        {
+            LearnAKeypadAndATransmittor();
+            var panel = (IAlarmSystemDeviceBo)ConnectToAPanelWithServiceCodes();
+            var learned = panel.TransmittorDevices.Single();
+            m_Configuration.LoadDevice(learned.InovaId, learned.RefCode, learned.DeviceIndex, TypeDevice.TT);      // as DeviceLoadingViewModel loads it
+            dynamic codes = m_Program.Container.Resolve(Module("Devices.Transmittor.ViewModels.TransmittorCodesViewModel"));
+            codes.Initialize((ITransmittorDeviceBo)m_Configuration.GetDevice(learned.InovaId, TypeDevice.TT));
+
+            codes.TransferAccessCodesCommand.Execute();
+            dynamic selection = m_Dialogs.Dialog("TransferAccessCodesSelectionViewModel");
+            selection.OnNavigatedTo(new NavigationContext(null, new Uri("TransferAccessCodesSelectionView", UriKind.Relative)));
+            Assert.True((bool)((IEnumerable)selection.DevicesFound).Cast<dynamic>().Single(row => row.DevicePresented == panel).IsChecked);
+            selection.ValidationCommand.Execute();
+            TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.TransferAccessCodesWarningAboutHandBadgesPopup)));
+            m_Dialogs.Answer(CustomDialogResult.Ok);
+
+            TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.TransferAccessCodesWithSuccess)));
+            // The transmittor's installer and monitoring codes (0000), padded with the panel's defaults.
+            byte[] transferred = Zone("12AB34", (int)TypeMemoryArea.AccessCodes);
+            Assert.Equal(new byte[] { 0x00, 0x00, 0x11, 0x00, 0x00, 0x22 }, transferred.Skip(19).Take(6));
+            var saved = m_Program.Resolve<IDeviceService>().FindByInstallationId(m_Configuration.InstallationConfiguration.Id);
+            Assert.Equal(transferred, saved.Single(d => d.Type == TypeDevice.AlarmSystem).MemoryBlocks[TypeMemoryArea.AccessCodes].Content);
+            codes.Cleanup();
         }
 
         /// <summary>A panel with service codes (3103), installer and monitoring codes 1234 and 5678: its first code a hand badge,

@@ -184,11 +184,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             switch (type)
             {
                 // These types have no address of their own here, so they return an empty string.
-                case TypeDevice.AlarmSystem:
                 case TypeDevice.BackgroundDetector:
                 case TypeDevice.Barriers:
                 case TypeDevice.DetectorsCieBrarorenTechnology://For the moment Hagercom simple detectors have no address, only in alarm system
                     break;
+                case TypeDevice.AlarmSystem:
                 case TypeDevice.CentralCieBrarorenTechnology:
                     result = alarmControlPanel.AddressInova;
                     break;
