@@ -468,6 +468,33 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Fact]
+        public void CameraIsConfiguredForUseInHighDefinitionWhenTheInstallationsTransmittorPlugUsesIt()
+        {
+            LearnAKeypadAndATransmittor();
+            // The transmittor's plug (firmware 4.2.0) with its cameras in high definition.
+            SetZone("DD0001", TypeMemoryArea.UserParametersPlug, 3, 1024, z => { z[815] = 4; z[816] = 2; z[387] = (byte)AlarmSystemFunctionState.Active; });
+            ConnectAndLoad();
+            // The transmittor loaded as its row does, then its screen makes its plug the installation's remote serial number.
+            AlarmSystemLearnedDeviceBo transmittor = m_Configuration.CurrentAlarmSystem.TransmittorDevices.Single();
+            m_Configuration.LoadDevice(transmittor.InovaId, transmittor.RefCode, transmittor.DeviceIndex, TypeDevice.TT);
+            m_Configuration.SetRemoteSerialNumber(m_Configuration.GetDevice(transmittor.InovaId, TypeDevice.TT));
+            dynamic cameras = m_Program.Container.Resolve(Module("Services.Contract.ICameraCommunicationService"));
+            // The catalog's SNC-STANDIN (high definition 720p), as the researching screen makes it.
+            dynamic camera = Activator.CreateInstance(Module("Devices.Camera.Models.CameraModel"), "Door", "Sony", "SNC-STANDIN", "uuid:1",
+                new PlugNetworkAddress("127.0.0.1"), 80, "/oneshotimage2", false, m_Configuration.InstallationConfiguration.Id);
+            var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(camera.GetType()));
+            list.Add(camera);
+            camera.Login = "admin"; camera.Password = "admin";
+            m_Program.Camera.Settings["ImageSize2"] = "320,240";
+
+            cameras.ConfigureCamerasForUse((dynamic)list);
+
+            Assert.Equal("640,480", m_Program.Camera.Settings["ImageSize2"]);
+            // Configured once the still image comes back at the asked size (640 x 480).
+            Assert.Equal("Configurated", camera.ConfigurationState.ToString());
+        }
+
+        [Fact]
         public void DetectorSnapshotIsDownloadedAndShownWithTheLensBundlesOfItsLens()
         {
             byte[] video = Enumerable.Range(0, 200).Select(i => (byte)(i * 7)).ToArray();

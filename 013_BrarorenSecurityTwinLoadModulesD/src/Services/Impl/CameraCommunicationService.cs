@@ -496,6 +496,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                     case PlugCameraResolutionType.FreeVGA:
                     case PlugCameraResolutionType.FreeMaxReso:
                     case PlugCameraResolutionType.FreeWide:
+                    case PlugCameraResolutionType.Hd720P:
                         expectedHeight = cameraHighResolutionUsage? CAMERA_USUAL_IMAGE_EXPECTEDHEIGHT_HIGH : CAMERA_USUAL_IMAGE_EXPECTEDHEIGHT_LOW;
                         expectedWidth = cameraHighResolutionUsage ? CAMERA_USUAL_IMAGE_EXPECTEDWIDTH_HIGH : CAMERA_USUAL_IMAGE_EXPECTEDWIDTH_LOW;
 
