@@ -282,6 +282,39 @@ namespace Braroren.Security.TwinLoad.Tests
         }
 
         [Fact]
+        public void KeypadsHandBadgeIsDeletedThenTheDeviceTreeIsAskedForTheKeypad()
+        {
+            LearnAKeypadAndATransmittor();
+            byte[] keypadCodes = Zone("AA0001", (int)TypeMemoryArea.AccessCodes);
+            SetZone("AA0001", TypeMemoryArea.AccessCodes, 0x0603, keypadCodes.Length, z => { Array.Copy(keypadCodes, 16, z, 16, keypadCodes.Length - 16); z[127] = 0x09; });     // its first code a hand badge
+            SetZone("AA0001", TypeMemoryArea.Production, 0x0001, 512, z => { z[16] = 0xAA; z[17] = 0x00; z[18] = 0x01; });      // its own address
+            ConnectToAPanelWithServiceCodes();
+            m_Configuration.LoadDevice("AA0001", 1007, 0, TypeDevice.Command);        // as its loading screen does
+            var keypad = (IDeviceWithServiceCodes)m_Configuration.GetDevice("AA0001", TypeDevice.Command);
+            AlarmSystemServiceCode badge = keypad.GetServiceCodes()[0];
+            Assert.True(badge.HandBadge);
+            var requested = new List<Tuple<int, string>>();
+            var navigation = m_Program.Resolve<IEventAggregator>().GetEvent<DeviceNavigationRequestEvent>();
+            SubscriptionToken token = navigation.Subscribe(r => { lock (requested) requested.Add(r); });
+            dynamic deleting = m_Program.Container.Resolve(Module("Services.Contract.ILaunchingDeleteHandBadgeService"));
+            try
+            {
+                deleting.DeleteHandBadge(keypad, badge, false);
+
+                TestDialogs.Wait(() => m_Dialogs.Shown.Any(s => s.EndsWith(LocalizationStrings.DeleteHandbadgePopupSuccess)));
+                Assert.False(keypad.GetServiceCodes()[0].HandBadge);
+                Assert.Equal(0, Zone("AA0001", (int)TypeMemoryArea.AccessCodes)[127] & 0x08);
+                m_Dialogs.Answer(CustomDialogResult.Ok);
+                TestDialogs.Wait(() => { lock (requested) return requested.Count > 0; });
+                Assert.Equal(Tuple.Create((int)TreeViewNodeCategory.Command, "AA0001"), requested.Single());
+            }
+            finally
+            {
+                navigation.Unsubscribe(token);
+            }
+        }
+
+        [Fact]
         public void TypicalConfigurationIsWrittenThenReadBackAndAnInvalidFileIsRefused()
         {
             var alarmSystem = (AlarmSystemDevice103Bo)ConnectAndLoad();

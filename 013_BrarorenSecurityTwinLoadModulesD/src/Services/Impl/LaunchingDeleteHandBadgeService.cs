@@ -231,6 +231,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
             {
                 case TypeDevice.AlarmSystem:
                     return TreeViewNodeCategory.AlarmSystem;
+                case TypeDevice.Command:
+                    return TreeViewNodeCategory.Command;
+                case TypeDevice.Detector:
+                    return TreeViewNodeCategory.Detector;
                 case TypeDevice.CentralCieBrarorenTechnology:
                     return TreeViewNodeCategory.CiePanelBraroren;
                 case TypeDevice.ControlCieBrarorenTechnology:
