@@ -532,8 +532,8 @@ namespace Braroren.Security.TwinLoad.Tests
         public void CameraIsConfiguredForUseInHighDefinitionWhenTheInstallationsTransmittorPlugUsesIt()
         {
             LearnAKeypadAndATransmittor();
-            // The transmittor's plug (firmware 4.2.0) with its cameras in high definition.
-            SetZone("DD0001", TypeMemoryArea.UserParametersPlug, 3, 1024, z => { z[815] = 4; z[816] = 2; z[387] = (byte)AlarmSystemFunctionState.Active; });
+            // The transmittor's plug with its cameras in high definition.
+            SetZone("DD0001", TypeMemoryArea.UserParametersPlug, 3, 1024, z => z[387] = (byte)AlarmSystemFunctionState.Active);
             ConnectAndLoad();
             // The transmittor loaded as its row does, then its screen makes its plug the installation's remote serial number.
             AlarmSystemLearnedDeviceBo transmittor = m_Configuration.CurrentAlarmSystem.TransmittorDevices.Single();
