@@ -498,16 +498,24 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.True((bool)association.IsCamerasAssociationValid);
         }
 
+        /// <summary>The catalog's SNC-STANDIN (high definition 720p; sixth generation Sony: stills at /oneshotimage2), as the
+        /// researching screen makes it, in a list of its own.</summary>
+        private IList CatalogCamera()
+        {
+            dynamic camera = Activator.CreateInstance(Module("Devices.Camera.Models.CameraModel"), "Door", "Sony", "SNC-STANDIN", "uuid:1",
+                new PlugNetworkAddress("127.0.0.1"), 80, "/oneshotimage2", false, m_Configuration.InstallationConfiguration.Id);
+            var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(camera.GetType()));
+            list.Add(camera);
+            return list;
+        }
+
         [Fact]
         public void CameraIsConfiguredForUseWithItsCredentialsThenPreviewedByItsSecondChannelStillImage()
         {
             ConnectAndLoad();
             dynamic cameras = m_Program.Container.Resolve(Module("Services.Contract.ICameraCommunicationService"));
-            // As the researching screen makes it from the catalog's SNC-STANDIN (sixth generation Sony: stills at /oneshotimage2).
-            dynamic camera = Activator.CreateInstance(Module("Devices.Camera.Models.CameraModel"), "Door", "Sony", "SNC-STANDIN", "uuid:1",
-                new PlugNetworkAddress("127.0.0.1"), 80, "/oneshotimage2", false, m_Configuration.InstallationConfiguration.Id);
-            var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(camera.GetType()));
-            list.Add(camera);
+            IList list = CatalogCamera();
+            dynamic camera = list[0];
             camera.Login = "admin"; camera.Password = "wrong";
 
             cameras.ConfigureCamerasForUse((dynamic)list);
@@ -540,11 +548,8 @@ namespace Braroren.Security.TwinLoad.Tests
             m_Configuration.LoadDevice(transmittor.InovaId, transmittor.RefCode, transmittor.DeviceIndex, TypeDevice.TT);
             m_Configuration.SetRemoteSerialNumber(m_Configuration.GetDevice(transmittor.InovaId, TypeDevice.TT));
             dynamic cameras = m_Program.Container.Resolve(Module("Services.Contract.ICameraCommunicationService"));
-            // The catalog's SNC-STANDIN (high definition 720p), as the researching screen makes it.
-            dynamic camera = Activator.CreateInstance(Module("Devices.Camera.Models.CameraModel"), "Door", "Sony", "SNC-STANDIN", "uuid:1",
-                new PlugNetworkAddress("127.0.0.1"), 80, "/oneshotimage2", false, m_Configuration.InstallationConfiguration.Id);
-            var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(camera.GetType()));
-            list.Add(camera);
+            IList list = CatalogCamera();
+            dynamic camera = list[0];
             camera.Login = "admin"; camera.Password = "admin";
             m_Program.Camera.Settings["ImageSize2"] = "320,240";
 
