@@ -237,7 +237,7 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels
             var commandsUrl = string.Format(CultureInfo.CurrentCulture, pageUrls, treeViewNodeCategory, m_InstallationId);
             var commandsNavigationRequest = new NavigationLink("MainConfigurationRegion", commandsUrl);
             var commandsNode = new HierarchicalNavigationLink(treeViewNodeCategory.ToString(), commandsNavigationRequest, treeViewNodeCategory, false, string.Empty);
-            foreach (var alarmSystemLearnedDevice in devices)
+            foreach (var alarmSystemLearnedDevice in devices ?? Enumerable.Empty<AlarmSystemLearnedDeviceBo>())
             {
                 // m_InstallationId is passed as a fourth argument, but the child URL templates use
                 // only indices 0 to 2, so it is ignored. Example:
