@@ -25,7 +25,7 @@ namespace Braroren.Security.TwinLoad.Behaviors
         /// Identifies the TextBoxSegmentedBehavior.AutoTab dependency property.
         /// </summary>
         public static readonly DependencyProperty AutoTabProperty = DependencyProperty.RegisterAttached("AutoTab",
-            typeof(Boolean), typeof(TextBoxBase), new UIPropertyMetadata(false));
+            typeof(Boolean), typeof(TextBoxSegmentedBehavior), new UIPropertyMetadata(false));
 
         #endregion
 
