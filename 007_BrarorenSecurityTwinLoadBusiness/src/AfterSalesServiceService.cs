@@ -341,6 +341,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
             // Perform the load operation.
             IsBusy = true;
+            try
+            {
 
             #region Load Memory Areas
 
@@ -541,7 +543,11 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 
             #endregion
 
-            IsBusy = false;
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         /// <summary>Loads the memory area from database.</summary>
