@@ -345,7 +345,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 				// drives the reload.
 				foreach (DeviceBo device in m_DevicesLoaded.Values)
 				{
-					device.Cleanup();
+					if (device != null)
+					{
+						device.Cleanup();
+					}
 				}
 
 				m_DevicesLoaded.Clear();
@@ -435,6 +438,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 			if (m_Logger.IsInfoEnabled) m_Logger.Info(this.GetType().Name + " - LoadConfiguration called.");
 
 			IsBusy = true;
+			try
+			{
 
 			if (currentInstallation == null)
 			{
@@ -520,7 +525,11 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 				throw new ConfigurationServiceException(exceptionMessage, disconex);
 			}
 
-			IsBusy = false;
+			}
+			finally
+			{
+				IsBusy = false;
+			}
 			if (m_Logger.IsInfoEnabled) m_Logger.Info(this.GetType().Name + " - LoadConfiguration finished.");
 		}
 
@@ -2645,7 +2654,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 					{
 						foreach (DeviceBo device in m_DevicesLoaded.Values)
 						{
-							device.Cleanup();
+							if (device != null)
+							{
+								device.Cleanup();
+							}
 						}
 						m_DevicesLoaded.Clear();
 					}
