@@ -236,6 +236,8 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             String key = addressInova;
 
             IsBusy = true;
+            try
+            {
 
             MemoryAreaBo eventLog = null;
 
@@ -382,7 +384,11 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
                 }
             }
 
-            IsBusy = false;
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         /// <summary>
