@@ -764,6 +764,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             // The exact full codes must be matched before the prefix checks. "900" and "9FF" both
             // start with "9" and would otherwise be reported as Groups instead of Stopped or
             // Total.
+            mode = mode ?? string.Empty;
             switch (mode)
             {
                 case MODE_TEST:
@@ -833,6 +834,12 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         public AlarmSystemSystemMode ConvertToAlarmSystemSystemMode(string mode, BinaryZoneContainer activesZones,
                                                                              IAlarmSystemDeviceBo currentAlarmSystem)
         {
+            // Without a known alarm system the zone count is unknown, so the plain mode is returned.
+            if (currentAlarmSystem == null)
+            {
+                return ConvertToAlarmSystemSystemMode(mode, currentAlarmSystem);
+            }
+
             // Get the 2 power number of all zone.
             // Ex : if zone number is 1 -> return 1, if 2 -> return 3, if 4 -> return 15, if 5 -> return 31 and if 8 -> return 255
             int alarmSystemWorkingZonesNumber = currentAlarmSystem.WorkingZonesNumber;
