@@ -197,6 +197,7 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
                 if (installationId != m_InstallationId)
                 {
                     m_InstallationId = installationId;
+                    m_CamerasNode = null;
                     m_InstallationDeviceWithUserParametersVideo = m_ConfigurationService.GetInstallationDeviceWithUserParametersVideo(m_InstallationId);
                     // The inhibition handler is attached to the current alarm system each time the
                     // installation changes. Cleanup detaches it only from the alarm system held at
@@ -228,6 +229,18 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationInstallation.ViewModel
 
             // These subscriptions are made on every navigation to the view and are released in
             // Cleanup when navigating away.
+            m_CameraInformationsService.CameraChanged -= OnCameraChanged;
+            m_CameraInformationsService.CameraChanged += OnCameraChanged;
+            m_ConfigurationService.ConfigurationReloaded -= OnConfigurationReloaded;
+            m_ConfigurationService.ConfigurationReloaded += OnConfigurationReloaded;
+            EventAggregator.GetEvent<CultureInfoChangedEvent>().Unsubscribe(m_LanguageChangedToken);
+            m_LanguageChangedToken = EventAggregator.GetEvent<CultureInfoChangedEvent>().Subscribe(OnCultureInfoChangedEvent);
+            EventAggregator.GetEvent<InstallationActionEvent>().Unsubscribe(m_InstallationActionToken);
+            m_InstallationActionToken = EventAggregator.GetEvent<InstallationActionEvent>().Subscribe(OnInstallationActionEvent);
+            EventAggregator.GetEvent<DeviceUpdatedEvent>().Unsubscribe(m_DeviceUpdatedToken);
+            m_DeviceUpdatedToken = EventAggregator.GetEvent<DeviceUpdatedEvent>().Subscribe(OnDeviceUpdatedEvent);
+            EventAggregator.GetEvent<InstallationRenamedEvent>().Unsubscribe(m_InstallationRenamedToken);
+            m_InstallationRenamedToken = EventAggregator.GetEvent<InstallationRenamedEvent>().Subscribe(OnInstallationRenamed);
             m_DeviceNavigationRequestToken = EventAggregator.GetEvent<DeviceNavigationRequestEvent>().Subscribe(OnDeviceNavigationRequestEvent);
             m_HandBadgeDeletedToken = EventAggregator.GetEvent<HandBadgeDeletedEvent>().Subscribe(OnHandBadgeDeleted);
             m_HandBadgeDeviceLoadedToken = EventAggregator.GetEvent<HandBadgeDeviceLoadedEvent>().Subscribe(OnHandBadgeDeviceLoaded);
