@@ -94,10 +94,10 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
         public Version TranscapSoftwareVersion
         {
-            // The arguments are passed in the order build, major, minor, so the bytes at 32, 30
-            // and 31 fill the Version's major, minor and build parts; for example bytes 30=1,
-            // 31=2, 32=3 give 3.1.2.
-            get { return new Version(GetByte(FACTOOP_COMMAND_TRANSCAPVERSION_BUILD_ADDR), GetByte(FACTOOP_COMMAND_TRANSCAPVERSION_MAJOR_ADDR), GetByte(FACTOOP_COMMAND_TRANSCAPVERSION_MINOR_ADDR)); }
+            // The arguments are passed in the order major, minor, build, so the bytes at 30, 31
+            // and 32 fill the Version's major, minor and build parts; for example bytes 30=1,
+            // 31=2, 32=3 give 1.2.3.
+            get { return new Version(GetByte(FACTOOP_COMMAND_TRANSCAPVERSION_MAJOR_ADDR), GetByte(FACTOOP_COMMAND_TRANSCAPVERSION_MINOR_ADDR), GetByte(FACTOOP_COMMAND_TRANSCAPVERSION_BUILD_ADDR)); }
         }
 
         /// <summary>
