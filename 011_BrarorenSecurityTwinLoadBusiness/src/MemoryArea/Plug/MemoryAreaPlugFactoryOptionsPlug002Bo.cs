@@ -51,7 +51,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// </summary>
         public bool MediaSupervisionRTCLock
         {
-            // Reads bit 0 of byte 0x11, the common-2 lock byte. The 1002 descriptor adds bit 3 and
+            // Reads bit 2 of byte 0x11, the common-2 lock byte. The 1002 descriptor adds bit 3 and
             // the 2002 descriptor adds bits 5 and 6 of this same byte, so keep the bit numbers
             // apart when adding locks here.
             get
@@ -621,7 +621,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// Indexe du champ aménagement des verrous de supervision du paramètre commun 2.
         /// </summary>
-        protected const int FACTOOP_PLUG_PARAMETERSLOCKSCOMMON2_MEDIASUPERVISIONRTC_BIT = 0;
+        protected const int FACTOOP_PLUG_PARAMETERSLOCKSCOMMON2_MEDIASUPERVISIONRTC_BIT = 2;
 
         /// <summary>
         /// Addresse du champ aménagement des verrous du paramètre commun 3.

@@ -55,7 +55,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // lock. The 002 class does not give bit 3 of byte 0x11 a meaning.
             get
             {
-                // Bit 3 of common byte 2 at 0x11. Within that byte it sits alongside bit 0, the
+                // Bit 3 of common byte 2 at 0x11. Within that byte it sits alongside bit 2, the
                 // phone-line supervision lock inherited from the 002 class.
                 return GetBit(FACTOOP_PLUG_PARAMETERSLOCKSCOMMON2_ADDR, FACTOOP_PLUG_PARAMETERSLOCKSCOMMON2_SECTORTRANSMISSIONDELAY_BIT);
             }
