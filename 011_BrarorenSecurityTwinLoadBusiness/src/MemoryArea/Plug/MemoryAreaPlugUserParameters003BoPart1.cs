@@ -151,8 +151,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
 						m_Logger.Error(errorMessage);
 
-						// The cache is left partly filled when this throws, so a later call may
-						// index beyond the decoded entries.
+						// The cache is cleared before this throws, so a later call decodes the
+						// memory image again.
+						m_Correspondents = null;
 						throw new MemoryAreaException(string.Concat("The value 'correspondentActivated' does not match the expected rules for correspondent ", i));
 
 					}
