@@ -311,7 +311,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// <summary>
         /// System objects.
         /// </summary>
-        private IList<PlugCamera> m_PlugCameras;
+        protected IList<PlugCamera> m_PlugCameras;
 
         #region VideoMode
 
@@ -817,6 +817,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_LOGIN_GAP;
             SetString(position, login, VIDEO_CAMERA_LOGIN_LENGTH);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -866,6 +867,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_PASSWORD_GAP;
             SetString(position, password, VIDEO_CAMERA_PASSWORD_LENGTH);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -915,6 +917,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_MANUFACTURER_GAP;
             SetString(position, manufacturer, VIDEO_CAMERA_MANUFACTURER_LENGTH);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -964,6 +967,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_REFERENCE_GAP;
             SetString(position, reference, VIDEO_CAMERA_REFERENCE_LENGTH);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -1016,6 +1020,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // must use ':' as separator to round-trip.
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_UUID_GAP;
             SetStringFromHardwareAddresses(position, VIDEO_CAMERA_UUID_HARDWAREADDRESS_LENGTH, uuid, VIDEO_CAMERA_UUID_LENGTH, VIDEO_CAMERA_UUID_HARDWAREADDRESS_SEPARATOR);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -1072,6 +1077,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             SetByte(VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_IPADDRESS_BLOCK2_GAP, ipAddress.Block2);
             SetByte(VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_IPADDRESS_BLOCK3_GAP, ipAddress.Block3);
             SetByte(VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_IPADDRESS_BLOCK4_GAP, ipAddress.Block4);
+            m_PlugCameras = null;
         }
 
         #endregion
@@ -1117,6 +1123,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // any byte of the area is changed.
             AssertValueIsBetweenBounds(startPosition, VIDEO_CAMERA_REMOTEPORT_MAXVALUE, VIDEO_CAMERA_REMOTEPORT_MINVALUE, remotePort);
             SetBytesFromNumber(startPosition, VIDEO_CAMERA_REMOTEPORT_LENGTH, remotePort);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -1200,6 +1207,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_STILLIMAGEURL_GAP;
             SetString(position, stillImageUrl, VIDEO_CAMERA_STILLIMAGEURL_LENGTH);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -1247,6 +1255,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_STILLIMAGESTREAMINGTYPE_GAP;
             SetByte(position, stillImageStreamingType);
+            m_PlugCameras = null;
         }
 
         #endregion
@@ -1286,6 +1295,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_HIGHDEFINITIONSTREAMINGURL_GAP;
             SetString(position, highDefinitionStreamingUrl, VIDEO_CAMERA_HIGHDEFINITIONSTREAMINGURL_LENGTH);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -1333,6 +1343,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_HIGHDEFINITIONSTREAMINGTYPE_GAP;
             SetByte(position, highDefinitionStreamingType);
+            m_PlugCameras = null;
         }
 
         #endregion
@@ -1371,6 +1382,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_LOWDEFINITIONSTREAMINGURL_GAP;
             SetString(position, lowDefinitionStreamingUrl, VIDEO_CAMERA_LOWDEFINITIONSTREAMINGURL_LENGTH);
+            m_PlugCameras = null;
         }
 
         /// <summary>
@@ -1417,6 +1429,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             int position = VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_LOWDEFINITIONSTREAMINGTYPE_GAP;
             SetByte(position, lowDefinitionStreamingType);
+            m_PlugCameras = null;
         }
 
         #endregion
@@ -1458,8 +1471,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 m_Logger.Info(GetType().Name + " - GetPlugCameras called.");
             }
 
-            // The list is built once and kept until a setter that clears it (SetNameCamera,
-            // SetPlugCamera, SetPlugCameras) sets it back to null. Until then the same list
+            // The list is built once and kept until a setter that clears it (the per-camera field
+            // setters, SetPlugCamera, SetPlugCameras) sets it back to null. Until then the same list
             // instance is returned.
             if (m_PlugCameras == null)
             {

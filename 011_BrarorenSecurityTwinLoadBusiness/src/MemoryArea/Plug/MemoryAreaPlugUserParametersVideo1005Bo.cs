@@ -78,6 +78,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // Writes at most 32 bytes at the same offset as the getter, so read and write stay in
             // step.
             SetString(VIDEO_CAMERA_START + connectedCameraIndex * CameraLength + VIDEO_CAMERA_SERIALNUMBER_GAP, serialNumber, VIDEO_CAMERA_SERIALNUMBER_LENGTH);
+            m_PlugCameras = null;
         }
 
         public static int SerialNumberCameraMaxLength { get { return VIDEO_CAMERA_SERIALNUMBER_LENGTH; } }
