@@ -753,8 +753,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
         private void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
         {
             // The update counts only when both the device type and the Inova address match. Any
-            // other device's update is ignored. m_Alarm must not be null here.
-            if ((int)this.m_Alarm.Type == deviceChanged.Item1 && this.m_Alarm.AddressInova == deviceChanged.Item2)
+            // other device's update is ignored. Nothing is done while no alarm is set.
+            if (this.m_Alarm != null && (int)this.m_Alarm.Type == deviceChanged.Item1 && this.m_Alarm.AddressInova == deviceChanged.Item2)
             {
                 this.m_IsEdited = true;
             }
@@ -768,8 +768,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
         {
             // After an import, the edited flag is taken from the business object instead of from
             // events. Other actions leave it unchanged.
-            if (installationAction == InstallationAction.ImportInstallationBySimpleCopy ||
-                installationAction == InstallationAction.ImportInstallationComplete)
+            if (this.m_Alarm != null && (installationAction == InstallationAction.ImportInstallationBySimpleCopy ||
+                installationAction == InstallationAction.ImportInstallationComplete))
             {
                 this.m_IsEdited = this.m_Alarm.IsEdited;
             }
