@@ -306,9 +306,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
         /// </param>
         protected override void OnDeviceRequestInhibitionEvent(SendInhibitionCommandEventArgs args)
         {
-            // Only requests for this siren are handled; this dereferences the current alarm, so it
-            // must have been set by Initialize first.
-            if (args.DeviceType == TypeDevice.Alarm && this.m_CurrentAlarm.DeviceIndex == args.DeviceIndex)
+            // Only requests for this siren are handled; requests arriving before Initialize has
+            // set the current alarm are ignored.
+            if (args.DeviceType == TypeDevice.Alarm && this.m_CurrentAlarm != null && this.m_CurrentAlarm.DeviceIndex == args.DeviceIndex)
             {
                 if (this.IsEdited)
                 {
@@ -343,6 +343,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Alarm.View
                 ThreadingHelper.ExecuteOnUiThread(() =>
                 {
                     this.CleanupViewModelChilds();
+                    this.Tabs.Remove(this.AlarmGeneralDataContext);
+                    this.Tabs.Remove(this.AlarmNotificationDataContext);
                     this.Initialize(false);
                 });
             }
