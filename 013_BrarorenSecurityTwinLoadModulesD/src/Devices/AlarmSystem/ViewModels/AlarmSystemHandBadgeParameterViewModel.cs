@@ -386,7 +386,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 			// indexes are read before the rebuild.
 			Int32 firstSelectedIndex = SelectedIndexFirstKeyGenericCode;
 			Int32 secondSelectedIndex = SelectedIndexSecondKeyGenericCode;
-			LoadGenericCodes();
+			if (GenericCode != null)
+			{
+				LoadGenericCodes();
+			}
 			SelectedIndexFirstKeyGenericCode = firstSelectedIndex;
 			SelectedIndexSecondKeyGenericCode = secondSelectedIndex;
 
