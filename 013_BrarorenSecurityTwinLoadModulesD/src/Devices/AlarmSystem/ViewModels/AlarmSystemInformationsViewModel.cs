@@ -1146,7 +1146,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             // A missing culture or a missing designation shows the error text instead of throwing.
             CultureInfo culture = LocalizationService.CurrentCulture;
-            if (culture != null && m_AlarmSystem.CommercialDesignations.ContainsKey(culture.Name))
+            if (culture != null && m_AlarmSystem != null && m_AlarmSystem.CommercialDesignations.ContainsKey(culture.Name))
             {
                 CommercialDesignation = m_AlarmSystem.CommercialDesignations[culture.Name];
             }
