@@ -321,6 +321,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 // The current device may be of another type. In that case the cast yields null and
                 // the else branch reports FailedToLoad instead of building tabs.
                 m_CurrentAlarmSystem = device as IAlarmSystemDeviceBo;
+                RaisePropertyChanged(() => FunctionKeysIsVisible);
 
                 if (m_CurrentAlarmSystem != null)
                 {
