@@ -141,7 +141,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
 
             // Snapshot of the detectors affected at load time, restored on cancel. If the alarm
             // system is null, InitializeIssues never ran, so this list is null here.
-            m_AffectedtedIssues.ToList().ForEach(x => m_AffectedtedIssuesCopy.Add(x));
+            if (m_AffectedtedIssues != null)
+            {
+                m_AffectedtedIssues.ToList().ForEach(x => m_AffectedtedIssuesCopy.Add(x));
+            }
         }
 
         /// <summary>
@@ -162,10 +165,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         private void InitializeDetectors(IAlarmSystemDeviceBo alarmSystem)
         {
             m_Detectors = alarmSystem.DetectorDevices;
+            m_OpeningDetector = new Dictionary<int, string>();
 
             if (m_Detectors != null)
             {
-                m_OpeningDetector = new Dictionary<int, string>();
                 foreach (AlarmSystemLearnedDeviceBo device in m_Detectors)
                 {
                     // Only opening detectors are offered as choices. The entry is keyed by
@@ -257,7 +260,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             Dictionary<int, IList<int>> relations = new Dictionary<int, IList<int>>();
 
-            foreach (AlarmSystemLearnedDeviceBo detector in m_Detectors)
+            foreach (AlarmSystemLearnedDeviceBo detector in m_Detectors ?? new List<AlarmSystemLearnedDeviceBo>())
             {
                 // Each detector maps to a one-element list holding its associated zone. A
                 // duplicate DeviceNumber among the detectors makes Add throw.
