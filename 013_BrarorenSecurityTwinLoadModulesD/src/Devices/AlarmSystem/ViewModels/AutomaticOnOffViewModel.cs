@@ -271,6 +271,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 x.CancelEdit();
                 Triggers.Add(x);
                 x.OnRemoved = (Remove)Delegate.Combine(x.OnRemoved, new Remove(OnTriggerRemoved));
+                x.ValueChanged = (ValueChangedDelegate)Delegate.Combine(Delegate.Remove(x.ValueChanged, new ValueChangedDelegate(OnValueChanged)), new ValueChangedDelegate(OnValueChanged));
             });
 
             AddTriggerCommand.RaiseCanExecuteChanged();
