@@ -349,7 +349,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             }
 
             // Set Camera
-            if (m_InstallationDeviceWithUserParametersVideo != null)
+            if (m_InstallationDeviceWithUserParametersVideo != null && m_Camera != null)
             {
                 // The camera is written back even if no field changed or all fields were skipped,
                 // using its DeviceIndex as the slot.
