@@ -460,12 +460,24 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             UpdateValues();
 
             // Change checkmanager titles
-            m_ArmedSystem1Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
+            if (m_ArmedSystem1Setting != null)
+            {
+                m_ArmedSystem1Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
+            }
             // Each slot gets the same group title, so all four stay consistent after a language
             // change.
-            m_ArmedSystem2Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
-            m_StoppedSystem1Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
-            m_StoppedSystem2Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
+            if (m_ArmedSystem2Setting != null)
+            {
+                m_ArmedSystem2Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
+            }
+            if (m_StoppedSystem1Setting != null)
+            {
+                m_StoppedSystem1Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
+            }
+            if (m_StoppedSystem2Setting != null)
+            {
+                m_StoppedSystem2Setting.CheckManagerTitle = LocalizationStrings.CameraOnOffAssociationsGroupsChoice;
+            }
         }
 
         /// <summary>
