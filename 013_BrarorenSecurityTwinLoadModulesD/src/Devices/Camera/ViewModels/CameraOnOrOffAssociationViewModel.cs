@@ -589,9 +589,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
         {
             m_SelectedValueIndexCopy = m_SelectedValueIndex;
             m_SelectedCameraIndexCopy = m_SelectedCameraIndex;
-            // Copies are appended to the existing copy lists.
+            // Copy lists are rebuilt from the current state.
+            m_CamerasCopy.Clear();
             m_Cameras.ToList().ForEach(x => m_CamerasCopy.Add(x));
+            m_ComboBoxValuesCopy.Clear();
             ComboBoxValues.ToList().ForEach(x => m_ComboBoxValuesCopy.Add(x));
+            m_CamerasValuesCopy.Clear();
             CamerasValues.ToList().ForEach(x => m_CamerasValuesCopy.Add(x));
             CheckManager.BeginEdit();
         }
