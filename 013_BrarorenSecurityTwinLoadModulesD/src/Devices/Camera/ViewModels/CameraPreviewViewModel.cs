@@ -168,6 +168,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                             }));
                 }
             }
+            else if (Application.Current != null && Application.Current.Dispatcher != null)
+            {
+                Application.Current.Dispatcher.BeginInvoke(new Action(() => StreamResponse = false));
+            }
         }
 
         public override void Cleanup()
