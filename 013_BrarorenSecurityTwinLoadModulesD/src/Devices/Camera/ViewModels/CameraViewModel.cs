@@ -309,10 +309,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
                     DeviceName = m_CameraFound.Name;
 
                 // Fallback name joins the localized camera word and the number, e.g. "Camera 3";
-                // with no camera and no number DeviceNumber is null and the ToString call throws.
+                // with no camera and no number DeviceNumber is null and only the camera word is used.
                 if (String.IsNullOrEmpty(DeviceName))
                 {
-                    DeviceName = LocalizationStrings.Camera + " " + DeviceNumber.ToString(CultureInfo.InvariantCulture);
+                    DeviceName = LocalizationStrings.Camera + " " + DeviceNumber;
                 }
            
                 // Set last so an exception above leaves the page preparable again.
