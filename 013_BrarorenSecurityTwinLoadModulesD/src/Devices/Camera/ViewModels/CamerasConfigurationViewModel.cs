@@ -568,9 +568,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
             if (m_CamerasVideoParametersReadingSimulationThread != null &&
                 m_CamerasVideoParametersReadingSimulationThread.IsAlive)
             {
-                // This waits for background readers before leaving, because their dispatcher
-                // callbacks use fields that are cleared just below.
-                m_CamerasVideoParametersReadingSimulationThread.Join();
+                // Background readers are stopped before leaving, because their dispatcher
+                // callbacks use fields that are cleared just below. Returning reloads and reads again.
+                m_CamerasVideoParametersReadingSimulationThread.Abort();
+                EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, string.Empty, string.Empty));
             }
 
             if (m_DisplayNetworkDiscoveryNoResultWarningThread != null &&
@@ -1363,6 +1364,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
 
         private void OnLaunchCamerasVideoParametersReadingThreadFinished()
         {
+            // A callback posted before the view was left finds the device released and stops here.
+            if (m_InstallationDeviceWithUserParametersVideo == null)
+            {
+                return;
+            }
+
             UpdateIsAnyUnconfiguratedCamerasAndVideoMode();
             
             this.Logger.Log("Cameras Video Parameters Reading finished",
@@ -2069,7 +2076,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Camera.Vie
         {
             // Changing the language rebuilds the modes so their labels are translated again, while
             // the current selection is kept.
-            InitializeModes(SelectedMode.VideoMode);
+            if (SelectedMode != null)
+            {
+                InitializeModes(SelectedMode.VideoMode);
+            }
         }
         
         protected override void OnApplyEvent()
