@@ -1068,7 +1068,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         protected void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
         {
             // A change counts only when both the device type and the address match this command.
-            if ((int)m_Command.Type == deviceChanged.Item1 && m_Command.AddressInova == deviceChanged.Item2)
+            if (m_Command != null && (int)m_Command.Type == deviceChanged.Item1 && m_Command.AddressInova == deviceChanged.Item2)
             {
                 m_IsEdited = true;
             }
@@ -1080,7 +1080,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         /// <param name="installationAction">The installation action.</param>
         protected void OnInstallationActionEvent(InstallationAction installationAction)
         {
-            if (installationAction == InstallationAction.Save || installationAction == InstallationAction.UploadConfiguration)
+            if (m_Command != null && (installationAction == InstallationAction.Save || installationAction == InstallationAction.UploadConfiguration))
             {
                 // After a save or upload, the edited flag follows the command itself.
                 m_IsEdited = m_Command.IsEdited;
