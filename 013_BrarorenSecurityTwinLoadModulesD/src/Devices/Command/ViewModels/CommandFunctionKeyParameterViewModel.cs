@@ -361,9 +361,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
         /// <summary>
         /// Counts the position the configured function has in Commands. Names skipped by
-        /// IsCommandFunctionOldOrInactive are not counted, matching how LoadsCommands filters them.
-        /// Names hidden for the device are still counted, though. On a non gate extended device, an
-        /// earlier keypad command would push the index one past its real slot.
+        /// IsCommandFunctionOldOrInactive or hidden for the device are not counted, matching how
+        /// LoadsCommands filters them.
         /// </summary>
         private void UpdateSelectedIndexCommand()
         {
@@ -379,7 +378,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
                 {
                     break;
                 }
-                else if (!IsCommandFunctionOldOrInactive(command))
+                else if (!IsCommandFunctionOldOrInactive(command) && !IsCommandHiddenForDevice(command))
                 {
                     i++;
                 }
