@@ -79,6 +79,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             // Clear first so that calling Initialize again does not stack a second set of editors
             // on the list.
             Parameters.Clear();
+            m_BacklightViewModel = m_SoundIndicationLevelViewModel = m_LEDFunctionViewModel = m_VocaleLanguage = m_KeyboardGroupAssociationViewModel = m_WarningFunctionViewModel = m_EnvelopeNumber = null;
+            m_MessageOrWarningFunctionActivationViewModel = m_OldRangeCompatibilityViewModel = m_PartialActiveArea1 = m_PartialActiveArea2 = m_FrostProtectionFunctionViewModel = m_BacklightOnIrDetectionViewModel = m_NormalModeVocaleLanguageActivationViewModel = null;
             m_CurrentAlarmSystem = alarmSystem;
             m_Command = command;
 
