@@ -314,7 +314,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         /// </summary>
         protected override void OnDeviceRequestInhibitionEvent(SendInhibitionCommandEventArgs args)
         {
-            if (args.DeviceType == TypeDevice.Command && m_CurrentCommand.DeviceIndex == args.DeviceIndex)
+            if (args.DeviceType == TypeDevice.Command && m_CurrentCommand != null && m_CurrentCommand.DeviceIndex == args.DeviceIndex)
             {
                 if (IsEdited)
                 {
@@ -618,12 +618,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             if (CommandMainGeneral != null)
             {
                 CommandMainGeneral.ValueChanged -= OnValueChanged;
+                Tabs.Remove(CommandMainGeneral);
                 CommandMainGeneral.Cleanup();
             }
 
             if (CommandCodes != null)
             {
                 CommandCodes.ValueChanged -= OnValueChanged;
+                Tabs.Remove(CommandCodes);
                 CommandCodes.Cleanup();
                 CommandCodes = null;
             }
@@ -631,6 +633,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
             if (CommandFunctionKeys != null)
             {
                 CommandFunctionKeys.ValueChanged -= OnValueChanged;
+                Tabs.Remove(CommandFunctionKeys);
                 CommandFunctionKeys.Cleanup();
                 CommandFunctionKeys = null;
             }
