@@ -231,8 +231,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             m_CharacterNumberCopy = CharacterNumber;
             m_IsEnabledCopy = IsEnabled;
             m_CurrentValueCopy = CurrentValue;
-            // The copy list is not cleared first, so calling BeginEdit twice without EndEdit or
-            // CancelEdit leaves duplicate entries in it.
+            // The copy list is cleared first, so calling BeginEdit twice without EndEdit or
+            // CancelEdit leaves no duplicate entries in it.
+            m_InvalidPasswordsCopy.Clear();
             m_InvalidPasswords.ToList().ForEach(x => 
             {
                 m_InvalidPasswordsCopy.Add(x);
