@@ -80,8 +80,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             {
                 if (value != this.m_SelectedMonthIndex)
                 {
-                    // The old value passed on is one based while the new value is zero based; for
-                    // a change from March to April the handler receives 3 and 3.
+                    // Both the old and the new value passed on are zero based indexes.
                     Int32 lastSelectedMonth = this.m_SelectedMonthIndex;
                     this.m_SelectedMonthIndex = value;
                     // Rebuilds the day list first, which may clamp the day, for example 31 becomes
@@ -90,7 +89,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
 
                     if (this.ValueChanged != null && !this.m_IsReloadingData)
                     {
-                        this.ValueChanged(this, lastSelectedMonth + 1, this.m_SelectedMonthIndex);
+                        this.ValueChanged(this, lastSelectedMonth, this.m_SelectedMonthIndex);
                     }
                 }
             }
@@ -137,8 +136,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         public NextYearDateChooserViewModel(String title, String description, DateTime value)
             : base(title, description)
         {
-            // A 29 February input throws here, because the fixed year is not a leap year.
-            this.Date = new DateTime(NOT_BISEXTIL_YEAR, value.Month, value.Day, value.Hour, 1, 1);
+            // The day is clamped to the month's length in the fixed year, so 29 February becomes 28.
+            this.Date = new DateTime(NOT_BISEXTIL_YEAR, value.Month, Math.Min(value.Day, DateTime.DaysInMonth(NOT_BISEXTIL_YEAR, value.Month)), value.Hour, 1, 1);
             this.Days = new System.Collections.ObjectModel.ObservableCollection<Int32>();
             this.Months = new System.Collections.ObjectModel.ObservableCollection<String>();
 
