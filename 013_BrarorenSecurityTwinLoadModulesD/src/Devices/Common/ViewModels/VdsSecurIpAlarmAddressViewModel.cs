@@ -196,11 +196,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             // Set the first returned error
             if (NumericValue.IsValid)
             {
-                Error = string.Empty;
+                Error = ActivationValue.IsValid ? string.Empty : ActivationValue.Error;
             }
             else
             {
-                Error = NumericValue.Error;
+                Error = ActivationValue.IsValid ? NumericValue.Error : ActivationValue.Error;
             }
 
 
