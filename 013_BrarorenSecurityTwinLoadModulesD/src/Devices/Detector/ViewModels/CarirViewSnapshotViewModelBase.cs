@@ -389,8 +389,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                            Microsoft.Practices.Prism.Logging.Category.Exception,
                            Microsoft.Practices.Prism.Logging.Priority.None);
 
-                // IsLoading is not reset on this path, so Refresh stays disabled after a generic
+                // IsLoading is reset on this path so that Refresh is enabled again after a generic
                 // error.
+                IsLoading = false;
                 DialogService.ShowError(LocalizationStrings.Loading, LocalizationStrings.ViewSnapshotRefreshError,
                                         result =>
                                             {
@@ -429,8 +430,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
             // On XP or lower no video is loaded, so the screen is not kept in the loading state;
-            // this reads the stored flag before it is recomputed below.
-            IsLoading = !IsWinXPOrLower; 
+            // this reads the current system version.
+            IsLoading = !GetIsWinXPOrLower(); 
 
             base.OnNavigatedTo(navigationContext);
 
