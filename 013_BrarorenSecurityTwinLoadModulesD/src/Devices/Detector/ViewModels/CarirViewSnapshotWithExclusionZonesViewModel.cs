@@ -380,6 +380,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
         {
             if (exclusionZone != null)
             {
+                foreach (CarirViewSnapshotExclusionZone zone in m_ConfiguratedExclusionZones)
+                {
+                    zone.IsSelected = false;
+                }
                 exclusionZone.IsSelected = true;
             }
         }
