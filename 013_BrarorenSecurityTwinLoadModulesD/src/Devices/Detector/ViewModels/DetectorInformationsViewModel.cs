@@ -701,10 +701,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                 // maximum length depends on detector type
                 if (IsCarirWithVideo())
                 {
-                    // A detector that is not the video variant keeps the default limit here, even
-                    // when an alarm system exists; the alarm system limit is used only when there
-                    // is no detector.
                     detectorNameMaxLength = ((DetectorDevice704Bo)m_Detector).ModuleSystemIdMaxLength();
+                }
+                else if (this.m_AlarmSystem != null)
+                {
+                    detectorNameMaxLength = this.m_AlarmSystem.GetNameDetectorMaxLength();
                 }
             }
             else if (this.m_AlarmSystem != null)
@@ -812,9 +813,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 
         private void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
         {
-            // Assumes a detector has been set; an event received before Initialize would
-            // dereference null.
-            if (((int)m_Detector.Type == deviceChanged.Item1) &&
+            // Ignored until a detector has been set.
+            if (m_Detector != null && ((int)m_Detector.Type == deviceChanged.Item1) &&
                 m_Detector.AddressInova == deviceChanged.Item2)
             {
                 this.m_IsEdited = true;
@@ -823,8 +823,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
 
         private void OnInstallationActionEvent(Infrastructure.Enums.InstallationAction installationAction)
         {
-            if (installationAction == Infrastructure.Enums.InstallationAction.Modified ||
-                installationAction == Infrastructure.Enums.InstallationAction.ModifiedAndGeneratedOccult)
+            if (this.m_Detector != null &&
+                (installationAction == Infrastructure.Enums.InstallationAction.Modified ||
+                installationAction == Infrastructure.Enums.InstallationAction.ModifiedAndGeneratedOccult))
             {
                 // The edit flag is copied from the detector after the installation is modified,
                 // replacing any flag set by a device update event.
