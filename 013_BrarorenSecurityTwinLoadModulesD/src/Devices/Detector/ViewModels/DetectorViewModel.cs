@@ -390,9 +390,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
       /// <param name="args">The <see cref="SendInhibitionCommandEventArgs"/> instance containing the event data.</param>
       protected override void OnDeviceRequestInhibitionEvent(SendInhibitionCommandEventArgs args)
       {
-         // m_CurrentDetector is dereferenced without a null check, so this assumes Initialize has
-         // already found the detector.
-         if (args.DeviceType == TypeDevice.Detector &&
+         // The request is ignored until Initialize has found the detector.
+         if (args.DeviceType == TypeDevice.Detector && m_CurrentDetector != null &&
             m_CurrentDetector.DeviceIndex == args.DeviceIndex)
          {
 
@@ -584,6 +583,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                // Children are unsubscribed and cleaned before Initialize creates new ones;
                // otherwise the old children would keep raising OnValueChanged.
+               Tabs.Remove(DetectorGeneral);
+               Tabs.Remove(DetectorNotification);
+               Tabs.Remove(DetectorSnapshot);
                CleanupViewModelChilds();
                Initialize(false);
             });
