@@ -198,7 +198,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
 
             if (command != null)
             {
-                bool isVisibleCurrentParameter = true;
+                bool isVisibleCurrentParameter = false;
 
                 switch (functionKey)
                 {
@@ -235,7 +235,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
                         break;
                 }
 
-                isVisible = !isVisibleCurrentParameter;
+                isVisible = isVisibleCurrentParameter;
             }
 
             return isVisible;
