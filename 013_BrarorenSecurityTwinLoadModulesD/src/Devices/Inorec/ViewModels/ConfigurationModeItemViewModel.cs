@@ -16,6 +16,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
         private InorecRelayConfigurationMode m_SelectedConfigurationMode;
         private int m_SelectedConfigurationModeIndex;
         private int m_SelectedAssociatedTempoModeIndex;
+        private int m_LastAssociatedTempoModeIndex;
         private bool m_NotifyValueHasChanged;
         private bool m_AssociatedTempoModeVisible;
 
@@ -38,11 +39,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
             set
             {
                 // Setting the index refreshes the duration list, which resets the duration index
-                // to 0 silently when notifications are on. The reported old and new values
-                // therefore use the previous duration index with both the old and new mode.
+                // to 0 without reporting it. The reported old value uses the previous duration
+                // index with the old mode, and the new value uses the reset one with the new mode.
                 if (value != this.m_SelectedConfigurationModeIndex)
                 {
                     var lastValue = this.m_SelectedConfigurationModeIndex;
+                    this.m_LastAssociatedTempoModeIndex = this.m_SelectedAssociatedTempoModeIndex;
                     this.m_SelectedConfigurationModeIndex = value;
                    this.RaisePropertyChanged(() => this.SelectedConfigurationModeIndex);
                    this.RefreshAssociatedTempoModes();
@@ -76,9 +78,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     this.m_SelectedAssociatedTempoModeIndex = value;
                     this.RaisePropertyChanged(() => this.SelectedAssociatedTempoModeIndex);
 
-                    // When this setter is reached through RefreshAssociatedTempoModes with
-                    // notifications on, the reported old value pairs the new mode index with the
-                    // old duration index.
+                    // When this setter is reached through RefreshAssociatedTempoModes,
+                    // notifications are off and nothing is reported here.
                     if (this.m_NotifyValueHasChanged)
                     {
                         this.SelectedAssociatedTempoModeIndexChanged(lastValue, this.m_SelectedAssociatedTempoModeIndex);
@@ -199,10 +200,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
         {
             if (this.ValueChanged != null)
             {
-                // Both values are built with the current duration index. Since the mode index has
-                // already changed and the list has been refilled, this index is the one held
-                // before the reset in RefreshAssociatedTempoModes.
-                this.ValueChanged(this, this.GetConfigurationModeValueAtIndex(lastIndexValue, this.m_SelectedAssociatedTempoModeIndex), this.GetConfigurationModeValueAtIndex(selectedConfigurationModeIndex, this.m_SelectedAssociatedTempoModeIndex));
+                // The old value uses the duration index held before the reset in
+                // RefreshAssociatedTempoModes; the new value uses the current one.
+                this.ValueChanged(this, this.GetConfigurationModeValueAtIndex(lastIndexValue, this.m_LastAssociatedTempoModeIndex), this.GetConfigurationModeValueAtIndex(selectedConfigurationModeIndex, this.m_SelectedAssociatedTempoModeIndex));
             }
         }
 
@@ -360,15 +360,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
                     break;
             }
 
+            var notify = this.m_NotifyValueHasChanged;
+            this.m_NotifyValueHasChanged = false;
             this.SelectedAssociatedTempoModeIndex = 0;
+            this.m_NotifyValueHasChanged = notify;
         }
        
         public override void BeginEdit()
         {
             base.BeginEdit();
-            // Saves the stored field, not the current indices. After the user edits through the
-            // indices, this field may lag until EndEdit or a culture change refreshes it.
-            this.m_SelectedConfigurationModeCopy = this.m_SelectedConfigurationMode;
+            // Saves the value derived from the current indices, which reflect the latest choice.
+            this.m_SelectedConfigurationModeCopy = this.GetConfigurationModeValueAtIndex(this.m_SelectedConfigurationModeIndex, this.m_SelectedAssociatedTempoModeIndex);
         }
 
         public override void CancelEdit()
