@@ -64,6 +64,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
             RaisePropertyChanged(() => Relays);
             m_CanalByRelay.Clear();
             m_ConfigurationModeByRelay.Clear();
+            m_AcknowledgmentReport = null;
+            m_RadioAntiTamperSystem = null;
+            m_DualBandControl = null;
+            m_LineSwitchingRTC = null;
+            m_InhibitionSelfProtectionMagnetoresistive = null;
             // Apply, relay creation and the channel view models all read this field. It must be
             // set before anything below runs.
             m_Inorec = inorec;
