@@ -207,9 +207,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
 
         protected override void OnDeviceRequestInhibitionEvent(Braroren.Security.TwinLoad.Infrastructure.EventArgs.SendInhibitionCommandEventArgs args)
         {
-            // Only requests for this receiver type and index are handled; m_CurrentInorec is
-            // dereferenced, so a request arriving before Initialize has set it throws.
+            // Only requests for this receiver type and index are handled; a request arriving
+            // before Initialize has set m_CurrentInorec is ignored.
             if (args.DeviceType == TypeDevice.Inorec &&
+                this.m_CurrentInorec != null &&
                 this.m_CurrentInorec.DeviceIndex == args.DeviceIndex)
             {
                 // With pending edits, the command is published from the ManageModifications
@@ -297,12 +298,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
 
                     if (inorecSpain != null && this.m_CurrentAlarmSystem!=null)
                     {
+                        if (this.InorecMainGeneral != null)
+                        {
+                            this.Tabs.Remove(this.InorecMainGeneral);
+                        }
+
                         this.InorecMainGeneral = Container.Resolve<InorecMainGeneralViewModel>();
                         this.InorecMainGeneral.Initialize(this.m_CurrentAlarmSystem, inorecSpain);
                         this.InorecMainGeneral.ValueChanged +=
                             this.OnValueChanged;
-                        // Tabs is only added to here, never cleared, so each rebuild after an
-                        // inhibition change adds another tab.
+                        // The previous general settings tab is removed above, so each rebuild
+                        // after an inhibition change keeps a single tab.
                         this.Tabs.Add(this.InorecMainGeneral);
                     }
                 }
