@@ -549,9 +549,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
         /// <returns>Date formatted as viewmodel expect it</returns>
         private DateTime FormatPlugSimValidityDate(PlugSimValidityDate date)
         {
-            // Only month, day and hour are kept, so year 1 serves as a placeholder and minutes and
-            // seconds are zero. For example, month 3, day 15, hour 8 becomes 0001-03-15 08:00.
-            return new DateTime(1, date.Month, date.Day, date.Hour, 0, 0);
+            // Only month, day and hour are kept, so year 4 (a leap year, so February 29 exists)
+            // serves as a placeholder and minutes and seconds are zero. For example, month 3,
+            // day 15, hour 8 becomes 0004-03-15 08:00.
+            return new DateTime(4, date.Month, date.Day, date.Hour, 0, 0);
         }
 
         /// <summary>
