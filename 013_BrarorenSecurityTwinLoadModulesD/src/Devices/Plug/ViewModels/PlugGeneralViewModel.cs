@@ -915,6 +915,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
             // only those.
             foreach (TextBoxHexadecimalValidatorViewModel value in values)
             {
+                if (i >= returnList.Length)
+                {
+                    break;
+                }
+
                 returnList[i] = byte.Parse(value.Value, System.Globalization.NumberStyles.HexNumber);
                 i++;
             }
