@@ -170,7 +170,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
             // When there are unsaved edits, the command is republished only through
             // ManageModifications. When there are none, it is republished at once with the same
             // type, number, index and state.
-            if (args.DeviceType == TypeDevice.Relay && m_CurrentRelay.DeviceIndex == args.DeviceIndex)
+            if (args.DeviceType == TypeDevice.Relay && m_CurrentRelay != null && m_CurrentRelay.DeviceIndex == args.DeviceIndex)
             {
                 if (IsEdited)
                 {
@@ -245,6 +245,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
 
                     RelayStatus = BrarorenViewModelBase.Container.Resolve<RelayStatusViewModel>();
                     RelayStatus.Initialize(m_CurrentAlarmSystem, m_CurrentRelay, isPrinting);
+
+                    if (RelayGeneral != null)
+                    {
+                        Tabs.Remove(RelayGeneral);
+                    }
 
                     // Only a RelayDevice403Bo has general settings, so the general tab is added
                     // for that type alone.

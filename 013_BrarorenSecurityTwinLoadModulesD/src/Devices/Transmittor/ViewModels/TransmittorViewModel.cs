@@ -415,7 +415,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         {
             // Reacts only to requests aimed at this transmitter type and index. Requests for other
             // devices are left to their own screens.
-            if (args.DeviceType == TypeDevice.TT && m_CurrentTransmittor.DeviceIndex == args.DeviceIndex)
+            if (args.DeviceType == TypeDevice.TT && m_CurrentTransmittor != null && m_CurrentTransmittor.DeviceIndex == args.DeviceIndex)
             {
                 // With unsaved edits, the request is republished only through ManageModifications,
                 // so pending changes are handled first. Without edits, it is republished at once.
@@ -448,6 +448,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
                     // Old children are detached from OnValueChanged before new ones are created.
                     // Otherwise edits in discarded tabs would still mark this screen as edited.
                     CleanupViewModelChilds();
+                    Tabs.Clear();
 
                     Initialize();
                 });
