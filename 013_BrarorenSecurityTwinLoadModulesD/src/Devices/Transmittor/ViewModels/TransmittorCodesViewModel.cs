@@ -656,7 +656,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         {
             // The event carries the device type as an int and its address; both must match this
             // transmitter.
-            if ((int)m_Transmittor.Type == deviceChanged.Item1 && // Transmittor 207 or others
+            if (m_Transmittor != null &&
+                (int)m_Transmittor.Type == deviceChanged.Item1 && // Transmittor 207 or others
                 m_Transmittor.AddressInova == deviceChanged.Item2)
             {
                 m_IsEdited = true;
@@ -669,7 +670,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         /// <param name="installationAction">The InstallationAction raised</param>
         protected void OnInstallationActionEvent(InstallationAction installationAction)
         {
-            if(installationAction == InstallationAction.Save || installationAction == InstallationAction.Restore)
+            if(m_Transmittor != null && (installationAction == InstallationAction.Save || installationAction == InstallationAction.Restore))
             {
                 //Take the management of modified devices in the archive
                 m_IsEdited = m_Transmittor.IsEdited;
