@@ -520,10 +520,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         /// <returns>The date with its month, day and hour</returns>
         private DateTime FormatPlugSimValidityDate(PlugSimValidityDate date)
         {
-            // Year 1 is a placeholder because the device stores no year; an hour of 25 or a day of
-            // 31 in a 30-day month makes this constructor throw ArgumentOutOfRangeException. For
-            // example, month 6, day 15, hour 8 gives 15 June of year 1 at 08:00.
-            return new DateTime(1, date.Month, date.Day, date.Hour, 0, 0);
+            // Year 4 (a leap year, so February 29 exists) is a placeholder because the device
+            // stores no year; an hour of 25 or a day of 31 in a 30-day month makes this constructor
+            // throw ArgumentOutOfRangeException. For example, month 6, day 15, hour 8 gives 15 June
+            // of year 4 at 08:00.
+            return new DateTime(4, date.Month, date.Day, date.Hour, 0, 0);
         }
 
         /// <summary>
