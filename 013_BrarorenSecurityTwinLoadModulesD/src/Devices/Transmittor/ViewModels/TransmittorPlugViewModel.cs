@@ -523,8 +523,12 @@ using System.Windows;
                 // The index is read before any insert, and both port inserts use it. The IP port
                 // takes the connection port's slot and the GPRS port goes right after it, so the
                 // order becomes IP, GPRS, connection. If the connection port was not created,
-                // IndexOf returns -1 and Insert at -1 fails.
+                // the ports are added at the end of the list.
                 int vds2465connexionPortIndex = this.Parameters.IndexOf(m_Vds2465ConnexionPort);
+                if (vds2465connexionPortIndex < 0)
+                {
+                    vds2465connexionPortIndex = this.Parameters.Count;
+                }
 
                 if (transmittorDevice.GetParameterVisibility(x => x.VDSIPPort) != ParameterVisibility.NotVisible)
                 {
@@ -541,7 +545,7 @@ using System.Windows;
                     title = LocalizationStrings.VDSGPRSPort;
                     description = LocalizationStrings.VDSGPRSPortDescription;
                     m_Vds2465GPRSPort = InstantiateParameter(title, description, () => new TextBoxIntegerValidatorViewModel(title, description, transmittorDevice.VDSGPRSPort, string.Empty, 0, ushort.MaxValue));
-                    this.Parameters.Insert(vds2465connexionPortIndex + 1, m_Vds2465GPRSPort);
+                    this.Parameters.Insert(Math.Min(vds2465connexionPortIndex + 1, this.Parameters.Count), m_Vds2465GPRSPort);
                 }
 
                 // The index is read after the port inserts because they shifted the list. Address
@@ -597,9 +601,13 @@ using System.Windows;
                 }
 
                 // The initialization key is inserted at the encryption key number's current slot,
-                // so it shows just before that field. This relies on the 2003 section having
-                // created that field, because IndexOf returns -1 otherwise.
+                // so it shows just before that field. If the 2003 section did not create that
+                // field, the initialization key is added at the end of the list.
                 int vds2465EncryptionKeyNumberIndex = this.Parameters.IndexOf(m_Vds2465EncryptionKeyNumber);
+                if (vds2465EncryptionKeyNumberIndex < 0)
+                {
+                    vds2465EncryptionKeyNumberIndex = this.Parameters.Count;
+                }
 
                 if (transmittorDevice.GetParameterVisibility(x => x.VdsSecurIpInitializationKey) != ParameterVisibility.NotVisible)
                 {
