@@ -161,8 +161,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                 {
                     OpenFileDialog dlg = null;
                     // The helper checks pick the dialog. If radio or video is requested but not
-                    // allowed for this device, control falls to the principal check, so a
-                    // principal filter can be offered for a radio or video request.
+                    // allowed for this device, no dialog is created, since the principal check
+                    // applies only to a principal request.
                     if (typeFirmware == TypeFirmware.Radio && DeviceBoHelper.CanUpdateRadioFirmware(device) == true)
                     {
                         dlg = new OpenFileDialog
@@ -181,7 +181,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         };
                     }
                     else
-                    if (DeviceBoHelper.CanUpdatePrincipalFirmware(device, forTransmissionModule) == true)
+                    if (typeFirmware == TypeFirmware.Principal && DeviceBoHelper.CanUpdatePrincipalFirmware(device, forTransmissionModule) == true)
                     {
                         dlg = new OpenFileDialog
                         {
@@ -190,8 +190,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
                         };
                     }
 
-                    // A null dialog means no firmware kind is updatable for this device, and the
-                    // call ends without feedback.
+                    // A null dialog means the requested firmware kind is not updatable for this
+                    // device, and the call ends without feedback.
                     if (dlg != null)
                     {
                         if (dlg.ShowDialog() == true)
