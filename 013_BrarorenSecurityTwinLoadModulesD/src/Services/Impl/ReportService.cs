@@ -1975,10 +1975,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Services.Impl
 
             // Sets the print date here, so it is known before the dialog opens;
             // GenerateInstallationReport reuses it and Cleanup clears it.
-            if (!this.m_ReportPrintDate.HasValue)
-            {
-                this.m_ReportPrintDate = DateTime.Now;
-            }
+            this.m_ReportPrintDate = DateTime.Now;
 
             return StringHelper.CleanWindowsForbiddenCharacters(string.Format("{0}-{1}-{2}-{3}",
                  PREFIX_REPORT_FILENAME, installationName,
