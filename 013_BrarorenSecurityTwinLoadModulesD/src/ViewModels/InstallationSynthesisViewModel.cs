@@ -909,10 +909,11 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 
                 alarmSystem.Name = currentAlarmSystem.NameAlarmSystem;
                 alarmSystem.IsInAnomaly = isAnomalyAlarmSystem;
-                // The indexer throws KeyNotFoundException if CommercialDesignations has no entry
-                // for the current culture name, unlike InitializePlug, which checks ContainsKey
-                // first.
-                alarmSystem.CommercialDesignation = currentAlarmSystem.CommercialDesignations[currentCulture.Name];
+                // As in InitializePlug, a culture without an entry leaves the designation unset.
+                if (currentAlarmSystem.CommercialDesignations.ContainsKey(currentCulture.Name))
+                {
+                    alarmSystem.CommercialDesignation = currentAlarmSystem.CommercialDesignations[currentCulture.Name];
+                }
                 alarmSystem.CommercialReference = currentAlarmSystem.CommercialReference;
                 alarmSystem.SerialNumber = m_ConfigurationService.GetSerialNumberDisplayed(currentAlarmSystem.SerialNumber);
                 alarmSystem.IsConnectedMode = m_IsConnectedMode;
@@ -1040,10 +1041,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                         {
                             CultureInfo currentCulture = LocalizationService.CurrentCulture;
 
-                            // Throws KeyNotFoundException when the device has no designation for
-                            // the current culture; the plug path guards this with ContainsKey but
-                            // this path does not.
-                            commercialDesignation = device.CommercialDesignations[currentCulture.Name];
+                            // A device without a designation for the current culture gets none.
+                            device.CommercialDesignations.TryGetValue(currentCulture.Name, out commercialDesignation);
                             commercialReference = product.RefCom;
                             serialNumber = m_ConfigurationService.GetSerialNumberDisplayed(device.SerialNumber);
 
@@ -1129,7 +1128,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                         {
                             CultureInfo currentCulture = LocalizationService.CurrentCulture;
 
-                            commercialDesignation = device.CommercialDesignations[currentCulture.Name];
+                            device.CommercialDesignations.TryGetValue(currentCulture.Name, out commercialDesignation);
                             commercialReference = product.RefCom;
                             serialNumber = m_ConfigurationService.GetSerialNumberDisplayed(device.SerialNumber);
 
@@ -1209,7 +1208,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                     {
                         CultureInfo culture = LocalizationService.CurrentCulture;
 
-                        commercialDesignation = device.CommercialDesignations[culture.Name];
+                        device.CommercialDesignations.TryGetValue(culture.Name, out commercialDesignation);
                         commercialReference = product.RefCom;
                         serialNumber = device.SerialNumber;
 
@@ -1223,10 +1222,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
                                 LoadPlugCommercialInformation(device);
                             }
 
-                            // The indexer throws if the culture is not among the six keys added by
-                            // LoadPlugCommercialInformation, or if that method found no catalogue
-                            // product and added none.
-                            string tempPlugCommercialDesignation = device.CommercialDesignationsPlug[culture.Name];
+                            // A culture not among the six keys added by LoadPlugCommercialInformation,
+                            // or no catalogue product, leaves it null and the error text is shown.
+                            string tempPlugCommercialDesignation;
+                            device.CommercialDesignationsPlug.TryGetValue(culture.Name, out tempPlugCommercialDesignation);
                             string tempPlugCommercialReference = device.CommercialReferencePlug;
 
                             StringBuilder sb = new StringBuilder();

@@ -262,7 +262,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
                 // error text in both catalogue fields.
                 if (productXmlBo != null && cultureInfo != null)
                 {
-                    // Only these six culture names are mapped; en-US takes the NameGb text.
+                    // Only these six culture names are mapped; en-US and any other culture take
+                    // the NameGb text.
                     IDictionary<string, string> cultureNames = new Dictionary<string, string>()
                     {
                         {"de-DE", productXmlBo.NameDe},
@@ -277,7 +278,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
                     this.CommercialReference = productXmlBo.RefCom;
 
                     // Commercial designation (language depending)
-                    this.CommercialDesignation = cultureNames[cultureInfo.Name];
+                    string designation;
+                    this.CommercialDesignation = cultureNames.TryGetValue(cultureInfo.Name, out designation) ? designation : productXmlBo.NameGb;
                 }
                 else
                 {

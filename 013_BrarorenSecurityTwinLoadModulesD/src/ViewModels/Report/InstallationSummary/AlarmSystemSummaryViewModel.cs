@@ -270,11 +270,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.
                     }
 
                     // The designation is looked up in a dictionary keyed by the current culture
-                    // name, for example "fr-FR".
+                    // name, for example "fr-FR"; a culture without an entry leaves it unset.
                     var cultureTypeSelected = LocalizationService.CurrentCulture;
                     Name = alarmSystem.NameAlarmSystem;
                     IsInAnomaly = anomalyAlarmSystem;
-                    CommercialDesignation = alarmSystem.CommercialDesignations[cultureTypeSelected.Name];
+                    if (alarmSystem.CommercialDesignations.ContainsKey(cultureTypeSelected.Name))
+                    {
+                        CommercialDesignation = alarmSystem.CommercialDesignations[cultureTypeSelected.Name];
+                    }
                     CommercialReference = alarmSystem.CommercialReference;
                     SerialNumber = m_ConfigurationService.GetSerialNumberDisplayed(alarmSystem.SerialNumber);
                     // The summary counts as connected only over a real link: an emulator never

@@ -192,7 +192,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.
                 if (product != null && currentCulture != null)
                 {
                     // Only these six cultures are mapped; en-US takes the English name. A current
-                    // culture outside this list makes the lookup below throw KeyNotFoundException.
+                    // culture outside this list takes the English name as well.
                     IDictionary<string, string> designationByCurrentCulture = new Dictionary<string, string>();
                     designationByCurrentCulture.Add("de-DE", product.NameDe);
                     designationByCurrentCulture.Add("es-ES", product.NameEs);
@@ -202,7 +202,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.
                     designationByCurrentCulture.Add("en-US", product.NameGb);
 
                     CommercialReference = product.RefCom;
-                    CommercialDesignation = designationByCurrentCulture[currentCulture.Name];
+                    string designation;
+                    CommercialDesignation = designationByCurrentCulture.TryGetValue(currentCulture.Name, out designation) ? designation : product.NameGb;
                 }
                 else
                 {
