@@ -164,7 +164,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report
         private void SetAsPrintableDetailedConfigurationViewModel(IDictionary<string, string> parameters)
         {
             // The cast yields null when the current system is not an IAlarmSystemDeviceBo. Later
-            // steps check for that and skip personalised names, except the plug name lookup.
+            // steps check for that and skip personalised names.
             m_CurrentAlarmSystem = m_ConfigurationService.CurrentAlarmSystem as IAlarmSystemDeviceBo;
             // Without a category the device path runs with None. That maps to Device.None and to
             // an empty default name.
@@ -535,8 +535,13 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report
             StringBuilder plugName = new StringBuilder();
             plugName.Append(LocalizationStrings.Plug);
 
-            // This reads m_CurrentAlarmSystem without a null check. Callers reach this only
-            // through GetDefaultName for PlugGSMRTCIP.
+            // Without a current alarm system only the bare plug name is returned. Callers reach
+            // this only through GetDefaultName for PlugGSMRTCIP.
+            if (m_CurrentAlarmSystem == null)
+            {
+                return plugName.ToString();
+            }
+
             if (m_CurrentAlarmSystem.IsPlugRTCConnected)
             {
                 plugName.Append(" (");
