@@ -231,7 +231,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
 				IsAllEnabled = DevicesFound.Count == devicesEnabled.Count;
 				// An empty enabled list leaves the select-all box unchecked rather than vacuously
 				// true.
-				IsAllChecked = devicesEnabled.Count > 0 && devicesEnabled.All(x => x.IsChecked);
+				m_IsAllChecked = devicesEnabled.Count > 0 && devicesEnabled.All(x => x.IsChecked);
+				RaisePropertyChanged(() => IsAllChecked);
 				// Any checked row counts, including a disabled one that starts checked, so
 				// validation can be allowed even with no enabled row.
 				IsDevicesAssociationValid = DevicesFound.Any(x => x.IsChecked);
