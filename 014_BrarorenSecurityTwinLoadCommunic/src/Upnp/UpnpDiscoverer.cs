@@ -257,9 +257,12 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Discoverer.Upnp
 
             if (!string.IsNullOrEmpty(presentationURL))
             {
-                // A malformed or relative URL makes the Uri constructor throw UriFormatException.
-                Uri url = new Uri(presentationURL);
-                contactAddress = url.Host;
+                // A malformed or relative URL is not parsed and leaves the address empty.
+                Uri url;
+                if (Uri.TryCreate(presentationURL, UriKind.Absolute, out url))
+                {
+                    contactAddress = url.Host;
+                }
             }
 
             // An empty result is returned for a null or empty URL.
