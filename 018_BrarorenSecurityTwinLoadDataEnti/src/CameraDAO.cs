@@ -201,6 +201,13 @@ namespace Braroren.Security.TwinLoad.Data.EntityDAO
                     m_Logger.Error(message);
                     throw new CameraDAOException(message, exception);
                 }
+                    // --- Exceptions from the data access layer ---------------
+                catch (DatabaseContextException exception)
+                {
+                    String message = GetType().Name + " - Method Update - A database context exception occurs.";
+                    m_Logger.Error(message);
+                    throw new CameraDAOException(message, exception);
+                }
             }
         }
 
@@ -446,9 +453,8 @@ namespace Braroren.Security.TwinLoad.Data.EntityDAO
                         // Only applied when uuid is non-empty; a null or empty uuid returns every
                         // camera of the installation. The narrowing runs in memory after the
                         // database query, so the whole installation's cameras are loaded first. A
-                        // stored camera whose Uuid is null throws NullReferenceException here,
-                        // which none of the catch blocks below translate.
-                        tEntities = tEntities.Where(d => d != null && d.Uuid.Equals(uuid)).ToList();
+                        // stored camera whose Uuid is null does not match and is skipped.
+                        tEntities = tEntities.Where(d => d != null && uuid.Equals(d.Uuid)).ToList();
                     }
                     if (tEntities != null)
                     {
