@@ -388,9 +388,17 @@ namespace Braroren.Security.TwinLoad.Data.EntityDAO
                             updatedEntity.PostalCode = modifiedEntity.PostalCode;
                             updatedEntity.Country = modifiedEntity.Country;
                             updatedEntity.Fax = modifiedEntity.Fax;
-                            // Subtype fields such as BralaraSystemNumber, Password and ATSENumber
-                            // are not copied, so an update never changes them; Id is left alone
-                            // because it is the key.
+                            // Subtype fields are copied when both entities share the subtype;
+                            // Id is left alone because it is the key.
+                            if (updatedEntity is INSTALLER && modifiedEntity is INSTALLER)
+                            {
+                                ((INSTALLER)updatedEntity).BralaraSystemNumber = ((INSTALLER)modifiedEntity).BralaraSystemNumber;
+                                ((INSTALLER)updatedEntity).Password = ((INSTALLER)modifiedEntity).Password;
+                            }
+                            if (updatedEntity is MONITORINGOPERATOR && modifiedEntity is MONITORINGOPERATOR)
+                            {
+                                ((MONITORINGOPERATOR)updatedEntity).ATSENumber = ((MONITORINGOPERATOR)modifiedEntity).ATSENumber;
+                            }
                             updatedEntity.ContactNumber = modifiedEntity.ContactNumber;
                             updatedEntity.DateLastEdition = modifiedEntity.DateLastEdition;
                         }
