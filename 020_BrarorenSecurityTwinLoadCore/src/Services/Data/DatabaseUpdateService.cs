@@ -277,11 +277,11 @@ namespace Braroren.Security.TwinLoad.Core.Services.Data
 
                                 // Get the new database version
                                 Version newDatabaseVersion;
-                                // The new version is the last entry left in document order, or the
-                                // first version when none is left.
+                                // The new version is the first entry left in document order, which
+                                // lists versions newest first, or the first version when none is left.
                                 if (this.DatabaseVersions.Count > 0)
                                 {
-                                    newDatabaseVersion = this.DatabaseVersions[this.DatabaseVersions.Count - 1].Item1;
+                                    newDatabaseVersion = this.DatabaseVersions[0].Item1;
                                 }
                                 else
                                 {
