@@ -947,7 +947,7 @@ namespace Braroren.Security.TwinLoad.Core.Services.EventLog
                     if (m_DeviceSelected != null && currentPlatform != null
                         && m_DeviceSelected.CommercialDesignations.ContainsKey(currentPlatform.Name))
                     {
-                        commercialDesignation = m_DeviceSelected.CommercialDesignations[CultureInfo.CurrentCulture.Name];
+                        commercialDesignation = m_DeviceSelected.CommercialDesignations[currentPlatform.Name];
                     }
                 }
 
