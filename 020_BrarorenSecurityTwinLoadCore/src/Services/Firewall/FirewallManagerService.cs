@@ -186,8 +186,8 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                 }
 
                 ProcessStartInfo processStartInfo = new ProcessStartInfo("netsh", sArgument);
-                processStartInfo.RedirectStandardOutput = true;
-                processStartInfo.UseShellExecute = false;
+                processStartInfo.RedirectStandardOutput = false;
+                processStartInfo.UseShellExecute = true;
                 processStartInfo.CreateNoWindow = true;
                 processStartInfo.Verb = "runas";
 
@@ -258,8 +258,8 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                         , portName, portProtocol, portNumber);
 
                     ProcessStartInfo processStartInfo1 = new ProcessStartInfo("netsh", arg1);
-                    processStartInfo1.RedirectStandardOutput = true;
-                    processStartInfo1.UseShellExecute = false;
+                    processStartInfo1.RedirectStandardOutput = false;
+                    processStartInfo1.UseShellExecute = true;
                     processStartInfo1.CreateNoWindow = true;
                     processStartInfo1.Verb = "runas";
 
@@ -273,8 +273,8 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                         , portName, portProtocol, portNumber);
 
                     ProcessStartInfo processStartInfo2 = new ProcessStartInfo("netsh", arg2);
-                    processStartInfo2.RedirectStandardOutput = true;
-                    processStartInfo2.UseShellExecute = false;
+                    processStartInfo2.RedirectStandardOutput = false;
+                    processStartInfo2.UseShellExecute = true;
                     processStartInfo2.CreateNoWindow = true;
                     processStartInfo2.Verb = "runas";
 
@@ -288,8 +288,8 @@ namespace Braroren.Security.TwinLoad.Core.Services.Firewall
                     string arg = string.Format("firewall add portopening {0} {1} \"{2}\"", portProtocol, portNumber, portName);
 
                     ProcessStartInfo processStartInfo = new ProcessStartInfo("netsh", arg);
-                    processStartInfo.RedirectStandardOutput = true;
-                    processStartInfo.UseShellExecute = false;
+                    processStartInfo.RedirectStandardOutput = false;
+                    processStartInfo.UseShellExecute = true;
                     processStartInfo.CreateNoWindow = true;
                     processStartInfo.Verb = "runas";
 
