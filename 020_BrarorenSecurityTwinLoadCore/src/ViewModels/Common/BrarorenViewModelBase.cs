@@ -409,7 +409,16 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
                 {
                     // This runs on the worker thread. Any UI objects it touches must be marshalled
                     // back, for example through ExecuteOnUiThread.
-                    asynchronousAction();
+                    try
+                    {
+                        asynchronousAction();
+                    }
+                    catch
+                    {
+                        // Close the loading window
+                        ThreadingHelper.ExecuteOnUiThread(() => EventAggregator.GetEvent<IsBusyChangedEvent>().Publish(new IsBusyChangedEventArgs(false, String.Empty, String.Empty)));
+                        throw;
+                    }
                 }
 
                 // synchronousAction runs before the closing IsBusyChangedEvent, so the indicator
