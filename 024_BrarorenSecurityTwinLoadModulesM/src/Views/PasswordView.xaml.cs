@@ -32,8 +32,8 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.Views
         }
 
         /// <summary>
-        /// Runs for every input event in the application while the view is loaded, not only for
-        /// this view, and swallows every Space key-down.
+        /// Runs for every input event in the application while the view is loaded, and swallows
+        /// a Space key-down only while keyboard focus is within this view.
         /// </summary>
         private void PreNotifyInput(object sender, NotifyInputEventArgs e)
         {
@@ -50,7 +50,7 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.Views
                 return;
             }
 
-            if (keyArgs.Key != Key.Space)
+            if (keyArgs.Key != Key.Space || !IsKeyboardFocusWithin)
             {
                 return;
             }
@@ -66,7 +66,7 @@ namespace Braroren.Security.TwinLoad.Modules.MyProfile.Views
         private void OnViewLoaded(object sender, RoutedEventArgs e)
         {
             // The global handler is attached only while the view is loaded, so Space is blocked
-            // application-wide only for that time.
+            // within this view only for that time.
             InputManager.Current.PreNotifyInput += PreNotifyInput;
             oldPasswordBox.Focus();
         }
