@@ -105,7 +105,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Onvif
         }
 
         /// <summary>
-        /// Convert the specified URI : http://192.168.1.102/onvif/device_service => https://192.168.1.102:80.
+        /// Convert the specified URI : http://192.168.1.102/onvif/device_service => https://192.168.1.102.
         /// </summary>
         /// <param name="address">The specific URI to convert.</param>
         /// <param name="isSecureConnection">true to convert the URI with HTTPS, false to convert the URI with HTTP.</param>
@@ -146,7 +146,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Onvif
                 // a secure base is never downgraded to HTTP. The non-short-circuit '|' gives the
                 // same result here because both sides are plain bool values.
                 if ((address.Scheme == Uri.UriSchemeHttps) | isSecureConnection)
-                    convertedAddress = new Uri("https://" + string.Format("{0}:{1}", address.Host, address.Port) + localPath);
+                    convertedAddress = new Uri("https://" + (address.IsDefaultPort ? address.Host : string.Format("{0}:{1}", address.Host, address.Port)) + localPath);
                 else
                     convertedAddress = new Uri("http://" + string.Format("{0}:{1}", address.Host, address.Port) + localPath);
             }
@@ -161,7 +161,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Onvif
         }
     
         /// <summary>
-        /// Convert the specified URI: http://192.168.1.102/onvif/device_service => https://192.168.1.102:80.
+        /// Convert the specified URI: http://192.168.1.102/onvif/device_service => https://192.168.1.102.
         /// </summary>
         /// <param name="address">The specific URI to convert.</param>
         /// <param name="isSecureConnection">true to convert the URI with HTTPS, false to convert the URI with HTTP.</param>
