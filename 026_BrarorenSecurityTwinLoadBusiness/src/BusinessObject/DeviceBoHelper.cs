@@ -124,7 +124,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
                 // Counts from the end, so the position depends on the address length after the
                 // dashes are removed.
                 var index = characterArray.Length - SIZE_STRING_ADDRESS_INOVA;
-                if (characterArray[index] == charToReplace)
+                if (index >= 0 && characterArray[index] == charToReplace)
                 {
                     characterArray[index] = charReplaced;
                     result = new string(characterArray);
