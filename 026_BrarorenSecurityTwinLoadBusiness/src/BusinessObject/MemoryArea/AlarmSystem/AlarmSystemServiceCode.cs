@@ -620,9 +620,13 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
         /// </returns>
         public object Clone()
         {
-            // Shallow copy: the clone shares the same BinaryZoneContainer and function-key
-            // objects, so a bit set through one is seen by the other until a setter replaces them.
-            return MemberwiseClone();
+            // The clone gets its own BinaryZoneContainer and function-key objects, copied through
+            // the setters, so a bit set through one is not seen by the other.
+            AlarmSystemServiceCode clone = (AlarmSystemServiceCode)MemberwiseClone();
+            clone.AccessibleGroups = m_AccessibleGroups;
+            clone.FirstFunctionKeys = m_FirstFunctionKeys;
+            clone.SecondFunctionKeys = m_SecondFunctionKeys;
+            return clone;
         }
 
         #endregion
