@@ -114,6 +114,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
                 if (!isSame)
                 {
                     m_Content = value;
+                    Header = CreateHeader();
                     IsEdited = true;
                 }
             }
@@ -1902,7 +1903,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
         /// <summary>
         /// Only this helper replaces the array itself. The new array is kept only when the utility
         /// reports a change and returns a non-null array; otherwise the content is left as is.
-        /// Header still holds the values parsed at construction.
+        /// Header is not parsed again here.
         /// </summary>
         protected void SetNewMemoryAreaLength(Int32 newLength)
         {
