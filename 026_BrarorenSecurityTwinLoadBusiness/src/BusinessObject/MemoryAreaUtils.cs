@@ -1216,7 +1216,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
                 }
 
                 // The whole area is first filled with 0xFF, so unused nibbles read back as 'F'.
-                // needSave is taken from this step only; the bit writes below do not update it.
+                // needSave is taken from this step and from the bit writes below.
                 needSave = SetBytes(array, byteIndex, temporaryArray);
 
                 for (int i = 0; i < bitStructNumber; i++)
@@ -1226,7 +1226,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
 
                     // Each character is parsed as one hex digit (base 16 through HEADER_AREASIZE).
                     // A non-hex character throws FormatException, which is not wrapped here.
-                    SetBitsFromNumber(array, dataByteIndex, dataBit, bitStructLength + dataBit, Convert.ToByte(value[i].ToString(CultureInfo.InvariantCulture), HEADER_AREASIZE));
+                    needSave = SetBitsFromNumber(array, dataByteIndex, dataBit, bitStructLength + dataBit, Convert.ToByte(value[i].ToString(CultureInfo.InvariantCulture), HEADER_AREASIZE)) || needSave;
                 }
             }
 
@@ -1786,13 +1786,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
         {
             int difference = maximumValueLength - length;
             // The padding zone starts right after the used part and runs to maximumValueLength.
-            string valuesAsString = GetString(array, index + length, difference);
+            string valuesAsString = m_Encoding.GetString(GetBytes(array, index + length, difference));
 
             string expectedValueAsString = new string(m_Encoding.GetChars(new byte[] { paddingCharacter }).FirstOrDefault(), difference);
 
-            // GetString strips the padding character, so the comparison only succeeds when the
-            // zone is empty and difference is 0. Any other padding value makes the two strings
-            // differ.
+            // The zone is decoded without stripping any character, so the comparison succeeds
+            // only when every byte of the zone equals the padding character.
             return valuesAsString.Equals(expectedValueAsString);
         }
 
