@@ -88,11 +88,11 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesContract.Business
                 return null;
             }
 
-            // InvokeMember is called with only GetProperty, which means default public instance
-            // binding, so a non-public or static property found above may fail to bind here.
+            // InvokeMember is called with the same binding flags as the lookup, so a non-public
+            // or static property found above binds here too.
             return srcObj.GetType().InvokeMember(
                 property.Name,
-                BindingFlags.GetProperty,
+                bindingFlags | BindingFlags.GetProperty,
                 null,
                 srcObj,
                 null);
