@@ -161,6 +161,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Add - A database context exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     // The DAO or context exception is kept as InnerException. Only the generic
                     // message is logged, not the details of the inner exception.
@@ -169,6 +170,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Add - A camera DAO exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -256,12 +258,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Remove - A database context exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Remove - A camera DAO exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -356,12 +360,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationId - A database context exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationId - A camera DAO exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -451,12 +457,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationIdAndUuid - A database context exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationIdAndUuid - An camera DAO exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -551,12 +559,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Set - A database context exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Set - An camera DAO exception occurs.";
+                    this.CloseContextQuietly();
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -609,6 +619,15 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             // The method either returns true or throws, so the if statements that call it never
             // skip their body and return quietly.
             return true;
+        }
+
+        /// <summary>
+        /// Close the database context after a failure, without hiding the original exception.
+        /// </summary>
+        private void CloseContextQuietly()
+        {
+            try { m_CameraDAO.Context.Close(); }
+            catch (DatabaseContextException) { }
         }
 
         /// <summary>
