@@ -174,6 +174,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             // transaction and the connection stay open after the lock is released,
                             // and the caller has to commit and close them through the DAO context.
                             m_ClientDAO.Context.Open();
+                            try
+                            {
                             m_ClientDAO.Context.BeginTransaction();
                             // Add client object in the database
                             m_ClientDAO.Insert(this.ConvertClientBoToClientDO(client));
@@ -184,6 +186,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                                 // transaction is still open.
                                 m_ClientDAO.Context.CommitTransaction();
                                 m_ClientDAO.Context.Close();
+                            }
+                            }
+                            catch
+                            {
+                                this.CloseContextAfterFailure();
+                                throw;
                             }
                         }
                     }
@@ -289,6 +297,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (DataServiceBase.m_AccessLockDAO)
                         {
                             m_ClientDAO.Context.Open();
+                            try
+                            {
                             m_ClientDAO.Context.BeginTransaction();
                             // Update client object in the database
                             m_ClientDAO.Update(this.ConvertClientBoToClientDO(client));
@@ -297,6 +307,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             {
                                 m_ClientDAO.Context.CommitTransaction();
                                 m_ClientDAO.Context.Close();
+                            }
+                            }
+                            catch
+                            {
+                                this.CloseContextAfterFailure();
+                                throw;
                             }
                         }
                     }
@@ -365,6 +381,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         // committed and the connection is closed. Otherwise both stay open for the
                         // caller.
                         m_ClientDAO.Context.Open();
+                        try
+                        {
                         m_ClientDAO.Context.BeginTransaction();
                         // Load informations
                         IList<ClientDO> clients = m_ClientDAO.FindAll();
@@ -386,6 +404,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             m_ClientDAO.Context.CommitTransaction();
                             m_ClientDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -468,6 +492,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         // No format check runs before Delete, so a record whose fields exceed the
                         // length limits can still be removed.
                         m_ClientDAO.Context.Open();
+                        try
+                        {
                         m_ClientDAO.Context.BeginTransaction();
                         // Remove client object from database
                         m_ClientDAO.Delete(this.ConvertClientBoToClientDO(client));
@@ -476,6 +502,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             m_ClientDAO.Context.CommitTransaction();
                             m_ClientDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -565,6 +597,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (DataServiceBase.m_AccessLockDAO)
                     {
                         m_ClientDAO.Context.Open();
+                        try
+                        {
                         m_ClientDAO.Context.BeginTransaction();
                         // Load informations
                         IList<ClientDO> clients = m_ClientDAO.FindByIds(ids);
@@ -582,6 +616,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             m_ClientDAO.Context.CommitTransaction();
                             m_ClientDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -708,6 +748,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (DataServiceBase.m_AccessLockDAO)
                     {
                         m_ClientDAO.Context.Open();
+                        try
+                        {
                         m_ClientDAO.Context.BeginTransaction();
                         // Load informations
                         IList<ClientDO> contacts = m_ClientDAO.FindByGeographicalData(firstName, lastName, address, postalCode, city, country);
@@ -725,6 +767,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             m_ClientDAO.Context.CommitTransaction();
                             m_ClientDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -813,6 +861,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Close the database context after a failed operation, without committing.
+        /// </summary>
+        private void CloseContextAfterFailure()
+        {
+            try
+            {
+                m_ClientDAO.Context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(this.GetType().Name + " - Method CloseContextAfterFailure - The context can't be closed.");
+            }
         }
 
         /// <summary>
