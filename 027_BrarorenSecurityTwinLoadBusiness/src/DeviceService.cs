@@ -200,6 +200,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (m_AccessLockDAO)
                         {
                             this.m_DeviceDAO.Context.Open();
+                            try
+                            {
                             this.m_DeviceDAO.Context.BeginTransaction();
 
                             // AddFromImport passes false here so the DateLastLogin carried by the
@@ -237,6 +239,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             {
                                 this.m_DeviceDAO.Context.CommitTransaction();
                                 this.m_DeviceDAO.Context.Close();
+                            }
+                            }
+                            catch
+                            {
+                                this.CloseContextAfterFailure();
+                                throw;
                             }
                         }
                     }
@@ -350,6 +358,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // MemoryBlocks acts only as a switch. The areas removed are the ones
@@ -376,6 +386,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -453,6 +469,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // The type is stored as a byte, so the same table used on writes converts
@@ -480,6 +498,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }                    
                 }
@@ -953,6 +977,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (m_AccessLockDAO)
                         {
                             this.m_DeviceDAO.Context.Open();
+                            try
+                            {
                             this.m_DeviceDAO.Context.BeginTransaction();
 
                             // Unlike Add, an update always stamps the current local time, whatever
@@ -1010,6 +1036,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             {
                                 this.m_DeviceDAO.Context.CommitTransaction();
                                 this.m_DeviceDAO.Context.Close();
+                            }
+                            }
+                            catch
+                            {
+                                this.CloseContextAfterFailure();
+                                throw;
                             }
                         }
                     }
@@ -1105,6 +1137,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             }
             
             return true;
+        }
+
+        /// <summary>
+        /// Closes the database context after a failed operation, without commit.
+        /// </summary>
+        private void CloseContextAfterFailure()
+        {
+            try
+            {
+                this.m_DeviceDAO.Context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
+            }
         }
 
         /// <summary>
