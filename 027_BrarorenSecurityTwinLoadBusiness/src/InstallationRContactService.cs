@@ -469,19 +469,19 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         // without an error.
                         IList<InstallationBo> installations = m_InstallationService.FindByIds(new List<Guid>() { installationRContact.InstallationId });
 
-                        // Each link is then removed through the one-argument Remove, which commits
-                        // and closes for every link on its own.
+                        // The installation, then each link, is removed with this method's
+                        // commitTransaction, so it commits and closes only when asked to.
                         if (null != installations && installations.Any())
-                            m_InstallationService.Remove(installations.FirstOrDefault());
+                            m_InstallationService.Remove(installations.FirstOrDefault(), commitTransaction);
                     }
 
                     // Remove installationRContact
-                    Remove(installationRContact);
+                    Remove(installationRContact, commitTransaction);
                 }
             }
 
             // Remove client
-            m_ClientService.Remove(clientBo);
+            m_ClientService.Remove(clientBo, commitTransaction);
         }
 
         /// <summary>
