@@ -105,17 +105,25 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (m_AccessLockDAO)
                         {
                             m_MemoryAreaDAO.Context.Open();
-                            m_MemoryAreaDAO.Context.BeginTransaction();
-
-                            // Only Add honours this flag. Set always overwrites DateLastLogin.
-                            if (updateDateLastLogin)
-                                memoryArea.DateLastLogin = DateTime.Now;
-                            m_MemoryAreaDAO.Insert(ConvertMemoryAreaBoToMemoryAreaDO(memoryArea));
-
-                            if (commitTransaction)
+                            try
                             {
-                                m_MemoryAreaDAO.Context.CommitTransaction();
+                                m_MemoryAreaDAO.Context.BeginTransaction();
+
+                                // Only Add honours this flag. Set always overwrites DateLastLogin.
+                                if (updateDateLastLogin)
+                                    memoryArea.DateLastLogin = DateTime.Now;
+                                m_MemoryAreaDAO.Insert(ConvertMemoryAreaBoToMemoryAreaDO(memoryArea));
+
+                                if (commitTransaction)
+                                {
+                                    m_MemoryAreaDAO.Context.CommitTransaction();
+                                    m_MemoryAreaDAO.Context.Close();
+                                }
+                            }
+                            catch
+                            {
                                 m_MemoryAreaDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
@@ -185,16 +193,24 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         m_MemoryAreaDAO.Context.Open();
-                        m_MemoryAreaDAO.Context.BeginTransaction();
-
-                        #region Convert MemoryAreaBo to MemoryAreaDO
-                        m_MemoryAreaDAO.Delete(ConvertMemoryAreaBoToMemoryAreaDO(memoryArea));
-                        #endregion convert MemoryAreaBo to MemoryAreaDO
-
-                        if (commitTransaction)
+                        try
                         {
-                            m_MemoryAreaDAO.Context.CommitTransaction();
+                            m_MemoryAreaDAO.Context.BeginTransaction();
+
+                            #region Convert MemoryAreaBo to MemoryAreaDO
+                            m_MemoryAreaDAO.Delete(ConvertMemoryAreaBoToMemoryAreaDO(memoryArea));
+                            #endregion convert MemoryAreaBo to MemoryAreaDO
+
+                            if (commitTransaction)
+                            {
+                                m_MemoryAreaDAO.Context.CommitTransaction();
+                                m_MemoryAreaDAO.Context.Close();
+                            }
+                        }
+                        catch
+                        {
                             m_MemoryAreaDAO.Context.Close();
+                            throw;
                         }
                     }
                 }
@@ -253,26 +269,34 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         m_MemoryAreaDAO.Context.Open();
-                        m_MemoryAreaDAO.Context.BeginTransaction();
-
-                        #region Convert IList<MemoryAreaDO> to IList<MemoryAreaBo>
-                        // No check is made on deviceId, so Guid.Empty is passed straight to the
-                        // DAO.
-                        IList<MemoryAreaDO> memoryAreas = m_MemoryAreaDAO.FindByDeviceId(deviceId);
-                        if (memoryAreas != null)
+                        try
                         {
-                            result = new List<MemoryAreaBo>();
-                            // Each record is converted one by one. A null entry in the DAO list
-                            // makes ConvertMemoryAreaDOToMemoryAreaBo throw ArgumentNullException,
-                            // which is not wrapped by the catches below.
-                            memoryAreas.ToList().ForEach(d => result.Add(ConvertMemoryAreaDOToMemoryAreaBo(d)));
+                            m_MemoryAreaDAO.Context.BeginTransaction();
+
+                            #region Convert IList<MemoryAreaDO> to IList<MemoryAreaBo>
+                            // No check is made on deviceId, so Guid.Empty is passed straight to the
+                            // DAO.
+                            IList<MemoryAreaDO> memoryAreas = m_MemoryAreaDAO.FindByDeviceId(deviceId);
+                            if (memoryAreas != null)
+                            {
+                                result = new List<MemoryAreaBo>();
+                                // Each record is converted one by one. A null entry in the DAO list
+                                // makes ConvertMemoryAreaDOToMemoryAreaBo throw ArgumentNullException,
+                                // which is not wrapped by the catches below.
+                                memoryAreas.ToList().ForEach(d => result.Add(ConvertMemoryAreaDOToMemoryAreaBo(d)));
+                            }
+                            #endregion Convert IList<MemoryAreaDO> to IList<MemoryAreaBo>
+
+                            if (commitTransaction)
+                            {
+                                m_MemoryAreaDAO.Context.CommitTransaction();
+                                m_MemoryAreaDAO.Context.Close();
+                            }
                         }
-                        #endregion Convert IList<MemoryAreaDO> to IList<MemoryAreaBo>
-
-                        if (commitTransaction)
+                        catch
                         {
-                            m_MemoryAreaDAO.Context.CommitTransaction();
                             m_MemoryAreaDAO.Context.Close();
+                            throw;
                         }
                     }
                 }
@@ -352,15 +376,23 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (m_AccessLockDAO)
                         {
                             m_MemoryAreaDAO.Context.Open();
-                            m_MemoryAreaDAO.Context.BeginTransaction();
-
-                            memoryArea.DateLastLogin = DateTime.Now;
-                            m_MemoryAreaDAO.Update(ConvertMemoryAreaBoToMemoryAreaDO(memoryArea));
-
-                            if (commitTransaction)
+                            try
                             {
-                                m_MemoryAreaDAO.Context.CommitTransaction();
+                                m_MemoryAreaDAO.Context.BeginTransaction();
+
+                                memoryArea.DateLastLogin = DateTime.Now;
+                                m_MemoryAreaDAO.Update(ConvertMemoryAreaBoToMemoryAreaDO(memoryArea));
+
+                                if (commitTransaction)
+                                {
+                                    m_MemoryAreaDAO.Context.CommitTransaction();
+                                    m_MemoryAreaDAO.Context.Close();
+                                }
+                            }
+                            catch
+                            {
                                 m_MemoryAreaDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
