@@ -158,19 +158,27 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             // Open and BeginTransaction run on every call, before the DAO write,
                             // and both run inside the shared lock.
                             this.m_MonitoringOperatorDAO.Context.Open();
-                            this.m_MonitoringOperatorDAO.Context.BeginTransaction();
-
-                            // Insert
-                            this.m_MonitoringOperatorDAO.Insert(this.ConvertMonitoringOperatorBoToMonitoringOperatorDO(monitoringOperator));
-
-                            // When commitTransaction is false, the context stays open with the
-                            // transaction begun, and nothing is committed or closed here. The
-                            // caller then owns the commit and the close. Set, Remove, FindAll and
-                            // FindByIds follow the same rule.
-                            if (commitTransaction == true)
+                            try
                             {
-                                this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                this.m_MonitoringOperatorDAO.Context.BeginTransaction();
+
+                                // Insert
+                                this.m_MonitoringOperatorDAO.Insert(this.ConvertMonitoringOperatorBoToMonitoringOperatorDO(monitoringOperator));
+
+                                // When commitTransaction is false and the write succeeds, the context
+                                // stays open with the transaction begun, and nothing is committed or
+                                // closed here. The caller then owns the commit and the close. Set,
+                                // Remove, FindAll and FindByIds follow the same rule.
+                                if (commitTransaction == true)
+                                {
+                                    this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                    this.m_MonitoringOperatorDAO.Context.Close();
+                                }
+                            }
+                            catch
+                            {
                                 this.m_MonitoringOperatorDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
@@ -262,15 +270,23 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (DataServiceBase.m_AccessLockDAO)
                         {
                             this.m_MonitoringOperatorDAO.Context.Open();
-                            this.m_MonitoringOperatorDAO.Context.BeginTransaction();
-
-                            // Update
-                            this.m_MonitoringOperatorDAO.Update(this.ConvertMonitoringOperatorBoToMonitoringOperatorDO(monitoringOperator));
-
-                            if (commitTransaction == true)
+                            try
                             {
-                                this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                this.m_MonitoringOperatorDAO.Context.BeginTransaction();
+
+                                // Update
+                                this.m_MonitoringOperatorDAO.Update(this.ConvertMonitoringOperatorBoToMonitoringOperatorDO(monitoringOperator));
+
+                                if (commitTransaction == true)
+                                {
+                                    this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                    this.m_MonitoringOperatorDAO.Context.Close();
+                                }
+                            }
+                            catch
+                            {
                                 this.m_MonitoringOperatorDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
@@ -329,32 +345,40 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (DataServiceBase.m_AccessLockDAO)
                     {
                         this.m_MonitoringOperatorDAO.Context.Open();
-                        this.m_MonitoringOperatorDAO.Context.BeginTransaction();
-                        IList<MonitoringOperatorDO> monitoringOperatorsDO = this.m_MonitoringOperatorDAO.FindAll();
-
-                        // A null list from the DAO leaves the result null rather than empty, so
-                        // callers must test for null. The log below prints 0 for both null and
-                        // empty.
-                        if (monitoringOperatorsDO != null)
+                        try
                         {
-                            monitoringOperatorsBo = new List<MonitoringOperatorBo>();
-                            // IList has no ForEach, so ToList makes a List copy first. Items are
-                            // converted in the order the DAO returned them.
-                            monitoringOperatorsDO.ToList().ForEach(d => monitoringOperatorsBo.Add(this.ConvertMonitoringOperatorDOToMonitoringOperatorBo(d)));
+                            this.m_MonitoringOperatorDAO.Context.BeginTransaction();
+                            IList<MonitoringOperatorDO> monitoringOperatorsDO = this.m_MonitoringOperatorDAO.FindAll();
+
+                            // A null list from the DAO leaves the result null rather than empty, so
+                            // callers must test for null. The log below prints 0 for both null and
+                            // empty.
+                            if (monitoringOperatorsDO != null)
+                            {
+                                monitoringOperatorsBo = new List<MonitoringOperatorBo>();
+                                // IList has no ForEach, so ToList makes a List copy first. Items are
+                                // converted in the order the DAO returned them.
+                                monitoringOperatorsDO.ToList().ForEach(d => monitoringOperatorsBo.Add(this.ConvertMonitoringOperatorDOToMonitoringOperatorBo(d)));
+                            }
+
+                            if (commitTransaction == true)
+                            {
+                                this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                this.m_MonitoringOperatorDAO.Context.Close();
+                            }
                         }
-
-                        if (commitTransaction == true)
+                        catch
                         {
-                            this.m_MonitoringOperatorDAO.Context.CommitTransaction();
                             this.m_MonitoringOperatorDAO.Context.Close();
+                            throw;
                         }
                     }
                 }
                 catch (DatabaseContextException e)
                 {
                     // Open, BeginTransaction and FindAll failures of these two types are
-                    // rewrapped. If one of them throws, the commit below is skipped and the
-                    // context is left as the failing call left it.
+                    // rewrapped. If one of them throws after Open, the commit is skipped and the
+                    // context is closed.
                     string error = this.GetType().Name + " - Method FindAll - A database context exception occurs.";
                     DataServiceBase.m_Logger.Error(error);
                     throw new MonitoringOperatorServiceException(error, e);
@@ -427,13 +451,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             // The context is opened and the transaction begun only after the
                             // existence check has found the record.
                             this.m_MonitoringOperatorDAO.Context.Open();
-                            this.m_MonitoringOperatorDAO.Context.BeginTransaction();
-                            this.m_MonitoringOperatorDAO.Delete(this.ConvertMonitoringOperatorBoToMonitoringOperatorDO(monitoringOperator));
-
-                            if (commitTransaction == true)
+                            try
                             {
-                                this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                this.m_MonitoringOperatorDAO.Context.BeginTransaction();
+                                this.m_MonitoringOperatorDAO.Delete(this.ConvertMonitoringOperatorBoToMonitoringOperatorDO(monitoringOperator));
+
+                                if (commitTransaction == true)
+                                {
+                                    this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                    this.m_MonitoringOperatorDAO.Context.Close();
+                                }
+                            }
+                            catch
+                            {
                                 this.m_MonitoringOperatorDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
@@ -519,20 +551,28 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (DataServiceBase.m_AccessLockDAO)
                     {
                         this.m_MonitoringOperatorDAO.Context.Open();
-                        this.m_MonitoringOperatorDAO.Context.BeginTransaction();
-                        // The ids list is passed to the DAO as given, including any duplicates.
-                        IList<MonitoringOperatorDO> monitoringOperatorsDO = this.m_MonitoringOperatorDAO.FindByIds(ids);
-
-                        if (monitoringOperatorsDO != null)
+                        try
                         {
-                            monitoringOperatorsBo = new List<MonitoringOperatorBo>();
-                            monitoringOperatorsDO.ToList().ForEach(d => monitoringOperatorsBo.Add(this.ConvertMonitoringOperatorDOToMonitoringOperatorBo(d)));
+                            this.m_MonitoringOperatorDAO.Context.BeginTransaction();
+                            // The ids list is passed to the DAO as given, including any duplicates.
+                            IList<MonitoringOperatorDO> monitoringOperatorsDO = this.m_MonitoringOperatorDAO.FindByIds(ids);
+
+                            if (monitoringOperatorsDO != null)
+                            {
+                                monitoringOperatorsBo = new List<MonitoringOperatorBo>();
+                                monitoringOperatorsDO.ToList().ForEach(d => monitoringOperatorsBo.Add(this.ConvertMonitoringOperatorDOToMonitoringOperatorBo(d)));
+                            }
+
+                            if (commitTransaction == true)
+                            {
+                                this.m_MonitoringOperatorDAO.Context.CommitTransaction();
+                                this.m_MonitoringOperatorDAO.Context.Close();
+                            }
                         }
-
-                        if (commitTransaction == true)
+                        catch
                         {
-                            this.m_MonitoringOperatorDAO.Context.CommitTransaction();
                             this.m_MonitoringOperatorDAO.Context.Close();
+                            throw;
                         }
                     }
                 }
