@@ -144,21 +144,29 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             // Begin a transaction.
                             m_ParameterSoftDAO.Context.Open();
-                            // The context must be open before the transaction starts, and Insert
-                            // then runs inside that transaction.
-                            m_ParameterSoftDAO.Context.BeginTransaction();
-
-                            // Insert software parameter in database.
-                            m_ParameterSoftDAO.Insert(ConvertParameterSoftBoToParameterSoftDO(parameterSoft));
-
-                            // Commit and close the current transaction.
-                            if (commitTransaction)
+                            try
                             {
-                                // With commitTransaction false, the transaction and the context
-                                // are still open on return. This lets a caller group several
-                                // calls, but the caller must then commit and close itself.
-                                m_ParameterSoftDAO.Context.CommitTransaction();
+                                // The context must be open before the transaction starts, and Insert
+                                // then runs inside that transaction.
+                                m_ParameterSoftDAO.Context.BeginTransaction();
+
+                                // Insert software parameter in database.
+                                m_ParameterSoftDAO.Insert(ConvertParameterSoftBoToParameterSoftDO(parameterSoft));
+
+                                // Commit and close the current transaction.
+                                if (commitTransaction)
+                                {
+                                    // With commitTransaction false, the transaction and the context
+                                    // are still open on return. This lets a caller group several
+                                    // calls, but the caller must then commit and close itself.
+                                    m_ParameterSoftDAO.Context.CommitTransaction();
+                                    m_ParameterSoftDAO.Context.Close();
+                                }
+                            }
+                            catch
+                            {
                                 m_ParameterSoftDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
@@ -241,18 +249,26 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             // Begin a transaction.
                             m_ParameterSoftDAO.Context.Open();
-                            m_ParameterSoftDAO.Context.BeginTransaction();
-
-                            // Delete software parameter in database.
-                            m_ParameterSoftDAO.Delete(ConvertParameterSoftBoToParameterSoftDO(parameterSoft));
-
-                            // Commit and close the current transaction.
-                            if (commitTransaction)
+                            try
                             {
-                                // The same rule as in Add applies: without a commit, the
-                                // transaction and context stay open for the caller to finish.
-                                m_ParameterSoftDAO.Context.CommitTransaction();
+                                m_ParameterSoftDAO.Context.BeginTransaction();
+
+                                // Delete software parameter in database.
+                                m_ParameterSoftDAO.Delete(ConvertParameterSoftBoToParameterSoftDO(parameterSoft));
+
+                                // Commit and close the current transaction.
+                                if (commitTransaction)
+                                {
+                                    // The same rule as in Add applies: without a commit, the
+                                    // transaction and context stay open for the caller to finish.
+                                    m_ParameterSoftDAO.Context.CommitTransaction();
+                                    m_ParameterSoftDAO.Context.Close();
+                                }
+                            }
+                            catch
+                            {
                                 m_ParameterSoftDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
@@ -321,32 +337,40 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     {
                         // Begin a transaction.
                         m_ParameterSoftDAO.Context.Open();
-                        // The read runs inside a transaction like the writes, so with
-                        // commitTransaction false the caller can read and write in one
-                        // transaction.
-                        m_ParameterSoftDAO.Context.BeginTransaction();
-
-                        // Find all software parameters saved in database.
-                        IList<ParameterSoftDO> listOfParaSofDO = m_ParameterSoftDAO.FindAll();
-
-                        // Check that at least one software parameter.
-                        if (listOfParaSofDO != null)
+                        try
                         {
-                            // Convert DO to BO objects.
-                            parameterSofts = new List<ParameterSoftBo>();
-                            // A null list from the DAO leaves the result null, while an empty list
-                            // yields an empty collection, so callers must handle both. Elements
-                            // are converted in the DAO's order.
-                            listOfParaSofDO.ToList().ForEach(d => parameterSofts.Add(ConvertParameterSoftDOToParameterSoftBo(d)));
+                            // The read runs inside a transaction like the writes, so with
+                            // commitTransaction false the caller can read and write in one
+                            // transaction.
+                            m_ParameterSoftDAO.Context.BeginTransaction();
+
+                            // Find all software parameters saved in database.
+                            IList<ParameterSoftDO> listOfParaSofDO = m_ParameterSoftDAO.FindAll();
+
+                            // Check that at least one software parameter.
+                            if (listOfParaSofDO != null)
+                            {
+                                // Convert DO to BO objects.
+                                parameterSofts = new List<ParameterSoftBo>();
+                                // A null list from the DAO leaves the result null, while an empty list
+                                // yields an empty collection, so callers must handle both. Elements
+                                // are converted in the DAO's order.
+                                listOfParaSofDO.ToList().ForEach(d => parameterSofts.Add(ConvertParameterSoftDOToParameterSoftBo(d)));
+                            }
+
+                            // Commit and close the current transaction.
+                            if (commitTransaction)
+                            {
+                                // Without a commit, the transaction and context stay open after the
+                                // query, the same as for the writes.
+                                m_ParameterSoftDAO.Context.CommitTransaction();
+                                m_ParameterSoftDAO.Context.Close();
+                            }
                         }
-
-                        // Commit and close the current transaction.
-                        if (commitTransaction)
+                        catch
                         {
-                            // Without a commit, the transaction and context stay open after the
-                            // query, the same as for the writes.
-                            m_ParameterSoftDAO.Context.CommitTransaction();
                             m_ParameterSoftDAO.Context.Close();
+                            throw;
                         }
                     }        
                 }
@@ -449,18 +473,26 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             // Begin a transaction.
                             m_ParameterSoftDAO.Context.Open();
-                            m_ParameterSoftDAO.Context.BeginTransaction();
+                            try
+                            {
+                                m_ParameterSoftDAO.Context.BeginTransaction();
 
                             // Update software parameter in database.                        
-                            m_ParameterSoftDAO.Update(ConvertParameterSoftBoToParameterSoftDO(parameterSoft));
+                                m_ParameterSoftDAO.Update(ConvertParameterSoftBoToParameterSoftDO(parameterSoft));
 
-                            // Commit and close the current transaction.
-                            if (commitTransaction)
+                                // Commit and close the current transaction.
+                                if (commitTransaction)
+                                {
+                                    // With commitTransaction false, the update stays uncommitted and
+                                    // the context open until the caller commits and closes.
+                                    m_ParameterSoftDAO.Context.CommitTransaction();
+                                    m_ParameterSoftDAO.Context.Close();
+                                }
+                            }
+                            catch
                             {
-                                // With commitTransaction false, the update stays uncommitted and
-                                // the context open until the caller commits and closes.
-                                m_ParameterSoftDAO.Context.CommitTransaction();
                                 m_ParameterSoftDAO.Context.Close();
+                                throw;
                             }
                         }
                     }
