@@ -197,6 +197,8 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                 // Cleared before the checks so a failed or non-editing navigation starts with an
                 // empty name and a disabled Apply.
                 Name = string.Empty;
+                m_IsEditingMode = false;
+                m_EditingItem = null;
 
                 // Without a valid installation id, channel type and group type nothing is loaded
                 // and Initialize is skipped, leaving both lists empty.
