@@ -293,6 +293,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             // The connection state is read once per navigation. CanAddReceptorCommandsTagCommand
             // returns this cached value and does not query the service again.
             m_IsConnectedMode = CheckIfIsConnectedMode();
+            AddReceptorCommandsTagsCommand.RaiseCanExecuteChanged();
 
             InitializeTags();
         }
