@@ -344,6 +344,14 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         /// </summary>
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
+            // Subscriptions dropped by Cleanup on a previous navigation away are restored here.
+            m_LaunchingCommandService.SystemModeChanged  -= OnSystemModeChanged;
+            m_LaunchingCommandService.SystemModeChanged  += OnSystemModeChanged;
+            if (m_CultureInfoChangedEvent == null)
+            {
+                m_CultureInfoChangedEvent = EventAggregator.GetEvent<CultureInfoChangedEvent>().Subscribe(OnCultureInfoChangedEvent);
+            }
+
             if (m_ConfigurationService != null && m_ConfigurationService.CurrentAlarmSystem != null)
             {
                 // Re-read on every navigation so that a different configured system is picked up.
@@ -355,9 +363,8 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
         public override void OnNavigatedFrom(NavigationContext navigationContext)
         {
             base.OnNavigatedFrom(navigationContext);
-            // The mode-change subscription is dropped here and the service reference is set to
-            // null. The constructor is the only place that sets it, so a later OnNavigatedTo on
-            // this same instance builds commands with a null launching service.
+            // The mode-change and culture subscriptions are dropped here. A later OnNavigatedTo on
+            // this same instance subscribes them again.
             Cleanup();
         }
 
@@ -539,6 +546,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             if (m_CultureInfoChangedEvent != null)
             {
                 EventAggregator.GetEvent<CultureInfoChangedEvent>().Unsubscribe(m_CultureInfoChangedEvent);
+                m_CultureInfoChangedEvent = null;
             }
 
             if(AvailableCommands != null)
@@ -554,7 +562,6 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             if(m_LaunchingCommandService != null)
             {
                 m_LaunchingCommandService.SystemModeChanged  -= OnSystemModeChanged;
-                m_LaunchingCommandService = null;
             }
 
             // Dropped so a pending anomaly is not shown after leaving the screen.
