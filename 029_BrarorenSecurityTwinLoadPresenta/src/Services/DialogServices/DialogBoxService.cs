@@ -181,11 +181,10 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.DialogServic
         {
             ExecuteOnUiThread(() =>
             {
-                // Only message-box popups are removed from the region here; module popups are
-                // untracked but stay in the region.
+                // Message-box and module popups are removed from the region here and untracked.
                 foreach (var popUp in _activePopUps)
                 {
-                    var messageBoxViewModel = popUp.DataContext as MessageBoxViewModel;
+                    var messageBoxViewModel = popUp.DataContext as DialogBoxViewModel;
                     if (messageBoxViewModel != null)
                     {
                         messageBoxViewModel.CloseEvent -= OnMessageBoxViewModelCloseEvent;
