@@ -201,9 +201,9 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
 					// DTDs or entities.
 					m_XmlDoc.XmlResolver = null;
 
-					// Any failure while creating or loading the file is swallowed, which leaves an
-					// empty document. Later lookups then fail and fall back to defaults, and the
-					// first save can overwrite the file with that empty document.
+					// Any failure while creating or loading the file is logged and the document is
+					// discarded, so the next access tries again. Lookups meanwhile fall back to
+					// defaults and the file on disk is left untouched.
 					try
 					{
 						// Load the XML document
@@ -221,8 +221,13 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
 
 						m_XmlDoc.Load(SettingsFilePath);
 					}
-					catch (Exception)
+					catch (Exception exception)
 					{
+						m_XmlDoc = null;
+						if (Logger != null)
+						{
+							Logger.Log(exception.Message, Category.Exception, Priority.Medium);
+						}
 					}
 				}
 
@@ -391,9 +396,9 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
 					strColl.AddRange(list);
 					return strColl;
 				}
-				// Xml-serialised properties of any type other than StringCollection come back as
-				// an empty string, even when the file holds a value.
-				return String.Empty;
+				// Xml-serialised properties of any type other than StringCollection return the
+				// stored XML for the base class to deserialise.
+				return innerXml;
 			}
 			catch (Exception)
 			{
@@ -411,16 +416,16 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
 						// More complex data type, including string collections
 						string fullTypeName = setProp.PropertyType.ToString();
 						string serializedValue = setProp.DefaultValue.ToString();
-						var xs = new XmlSerializer(typeof(string[]));
-						var list = (string[])xs.Deserialize(new XmlTextReader(serializedValue, XmlNodeType.Element, null));
 
 						if (fullTypeName == "System.Collections.Specialized.StringCollection")
 						{
+							var xs = new XmlSerializer(typeof(string[]));
+							var list = (string[])xs.Deserialize(new XmlTextReader(serializedValue, XmlNodeType.Element, null));
 							var strColl = new StringCollection();
 							strColl.AddRange(list);
 							return strColl;
 						}
-						return String.Empty;
+						return serializedValue;
 					}
 				}
 				// With neither a stored value nor a default, every property type receives an empty
@@ -500,7 +505,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
 				// Update existing setting
 				if (setProp.Property.SerializeAs.ToString() == "String")
 				{
-					currentNode.InnerText = setProp.SerializedValue.ToString();
+					currentNode.InnerText = Convert.ToString(setProp.SerializedValue);
 				}
 				else
 				{
@@ -531,7 +536,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
 				XmlElement valueElement = m_XmlDoc.CreateElement("value");
 				if (setProp.Property.SerializeAs.ToString() == "String")
 				{
-					valueElement.InnerText = setProp.SerializedValue.ToString();
+					valueElement.InnerText = Convert.ToString(setProp.SerializedValue);
 				}
 				else
 				{
