@@ -27,11 +27,8 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
             }
 
             // An unknown key gets a temporary user-scoped property whose default is defaultValue;
-            // the reload makes the provider supply either the stored value or that default.
+            // the provider then supplies either the stored value or that default on the read.
             CreateSettingsProperty(key, defaultValue);
-            // This second reload runs after the one inside CreateSettingsProperty, so values for
-            // the new property are loaded twice before the read.
-            Reload();
             // The cast throws InvalidCastException if the stored or default value is not a T.
             var result = (T)Properties.Settings.Default[key];
             // The property is dropped again, so a later GetValue for the same key repeats the
@@ -136,9 +133,9 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.Services.SettingsServ
             //Add the new property
             Properties.Settings.Default.Properties.Add(property);
             
-            // Reload clears cached values so the newly added property is loaded through the
-            // provider on the next read.
-            Properties.Settings.Default.Reload();
+            // Clearing any cached value for this key makes the newly added property load through
+            // the provider on the next read, without discarding other unsaved values.
+            Properties.Settings.Default.PropertyValues.Remove(propertyName);
         }
 
 
