@@ -770,7 +770,7 @@ namespace Braroren.Security.TwinLoad.Presentation.TwinLoad.ViewModels.Ribbon
         {
             // The confirmed list is rebuilt for each import. m_AllInstallations is reloaded
             // through OnInstallationsUpdated, so duplicate detection sees the current database.
-            if ((result == CustomDialogResult.No)
+            if ((result == CustomDialogResult.Yes)
                 && !String.IsNullOrEmpty(m_CompleteFilenameForImport)
                 && (m_InstallationsSelectedForImport != null))
             {
