@@ -273,8 +273,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 														  " - Method OpenSession - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -283,6 +283,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method OpenSession - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
@@ -418,8 +419,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 														  " - Method CloseSession - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -428,6 +429,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method CloseSession - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
@@ -545,8 +547,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 														  " - Method Ping - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -555,6 +557,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method Ping - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
@@ -675,8 +678,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 														  " - Method GetDeviceInfo - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -685,6 +688,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method GetDeviceInfo - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
@@ -813,8 +817,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 														  " - Method ReadBlockData - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -823,6 +827,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method ReadBlockData - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
@@ -957,8 +962,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 														  " - Method WriteBlockData - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -967,6 +972,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method WriteBlockData - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
@@ -1239,8 +1245,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 														  " - Method SetDate - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -1249,6 +1255,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method SetDate - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
@@ -1379,8 +1386,8 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
                                                           " - Method SendCommand - A SoapException occurs with the code : " +
 														  soapException.Code + ".";
 								m_Logger.Error(exceptionMessage, soapException);
+								throw new WebServiceException(exceptionMessage, soapException);
 							}
-							break;
 					}
 				}
 				else
@@ -1389,6 +1396,7 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.WebService
 											  " - Method SendCommand - A SoapException occurs with the code : " +
 											  soapException.Code + ".";
 					m_Logger.Error(exceptionMessage, soapException);
+					throw new WebServiceException(exceptionMessage, soapException);
 				}
 			}
 			catch (System.TimeoutException timeoutException)
