@@ -5,6 +5,7 @@ using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Detector;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Command;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
@@ -81,6 +82,19 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal(3, detector.MemoryBlocks[TypeMemoryArea.UserParameters].Content[0x26]);
             Assert.True(detector.IsEdited);
             Assert.Equal(CarirLensChoice.TwelveMeters, detector.LensChoice);
+        }
+
+        [Fact]
+        public void CodeWrittenIntoAKeypadsEmptySlotIsMarkedForSaving()
+        {
+            byte[] bytes = Raw.Area(TypeMemoryArea.AccessCodes, 0x0603, 640);
+            for (int i = 16; i < 28; i++) bytes[i] = 0xFF;      // no access code set
+            var codes = Assert.IsType<MemoryAreaCommandAccessCodes603Bo>(m_Areas.GetVersionedMemoryArea(TypeDevice.Command, new MemoryAreaBo(bytes), TypeMemoryArea.AccessCodes, true));
+
+            codes.SetAccessCode(AccessCodeTypes.Installer, "123456");
+
+            Assert.Equal("123456", codes.GetAccessCode(AccessCodeTypes.Installer));
+            Assert.True(codes.IsEdited);
         }
 
         [Fact]
