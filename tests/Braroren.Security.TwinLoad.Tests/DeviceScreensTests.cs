@@ -161,6 +161,16 @@ namespace Braroren.Security.TwinLoad.Tests
 
             Assert.Equal(loading, (LoadingDevice)screen.Loading);
             Assert.Equal(tabs, string.Join(" ", ((IEnumerable<object>)screen.Tabs).Select(t => t.GetType().Name.Replace("ViewModel", ""))));
+
+            // The siren or transmittor disabled while its screen is open: the screen is made again, with the same tabs.
+            if (uri.StartsWith("AlarmView") || uri.StartsWith("TransmittorView"))
+            {
+                object last = ((IEnumerable<object>)screen.Tabs).Last();
+                var alarmSystem = (IAlarmSystemDeviceBo)m_Configuration.CurrentAlarmSystem;
+                if (uri.StartsWith("AlarmView")) alarmSystem.SetConnectedAlarmInhibitionState(0, true); else alarmSystem.SetConnectedTTInhibitionState(0, true);
+                TestDialogs.Wait(() => ((IEnumerable<object>)screen.Tabs).LastOrDefault() is object now && now != last && now.GetType() == last.GetType());
+                Assert.Equal(tabs, string.Join(" ", ((IEnumerable<object>)screen.Tabs).Select(t => t.GetType().Name.Replace("ViewModel", ""))));
+            }
         }
 
         [Fact]
