@@ -282,6 +282,9 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal("*190*2*1**", Value("system.lastcommand"));
             Assert.Equal(AlarmSystemFunctionState.Active, ((IAlarmSystemDeviceBo)m_Configuration.CurrentAlarmSystem).GetConnectedDetectorInhibited(0));
             TestDialogs.Wait(() => screen.DetectorInformations.IsInhibited);
+            // The screen rebuilt for the new state shows its tab once.
+            Application.Current.Dispatcher.BeginInvoke(new Action(() => { })).Wait();
+            Assert.Equal("DetectorGeneralViewModel", string.Join(" ", ((IEnumerable<object>)screen.Tabs).Select(t => t.GetType().Name)));
         }
 
         [Fact]
