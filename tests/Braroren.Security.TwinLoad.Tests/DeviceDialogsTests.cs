@@ -434,6 +434,11 @@ namespace Braroren.Security.TwinLoad.Tests
             dynamic summary = m_Program.Container.Resolve(Module("ViewModels.Report.InstallationSummary.AlarmSystemCompleteSummaryViewModel"));
             try
             {
+                localization.ChangeCulture(new CultureInfo("en-GB"));     // as the start sets a Windows language when none is saved
+                dynamic british = m_Program.Container.Resolve(Module("ViewModels.Report.InstallationSummary.AlarmSystemCompleteSummaryViewModel"));
+                british.SetAsPrintableViewModel(new Dictionary<string, string>());
+                Assert.Equal("TL-CU100", (string)british.AlarmSystemSummaryContext.CommercialReference);
+
                 localization.ChangeCulture(localization.AvailableCultures.Single(c => c.Name == "en-US"));     // as the ribbon's language choice
                 header.SetAsPrintableViewModel(new Dictionary<string, string> { { "reportprintdate", "13/12/2026" }, { "reportheadertype", "FrontPageHeader" } });
                 summary.SetAsPrintableViewModel(new Dictionary<string, string>());
