@@ -161,6 +161,9 @@ namespace Braroren.Security.TwinLoad.Tests
         {
             ConnectAndLoad();
             dynamic content = Navigate("CommandSystemContentView");
+            var screen = new NavigationContext(null, new Uri("CommandSystemContentView", UriKind.Relative));
+            content.OnNavigatedFrom(screen);    // left for another screen, then shown again
+            content.OnNavigatedTo(screen);
             dynamic[] commands = ((IEnumerable<object>)content.AvailableCommands).ToArray();
             m_Dialogs.Agree = false;
             commands[0].LaunchActionCommand.Execute();
