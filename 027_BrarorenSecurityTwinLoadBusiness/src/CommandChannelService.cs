@@ -150,12 +150,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method Add - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method Add - A command channel DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -259,18 +261,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method Remove - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method Remove - A command channel DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandDeviceServiceException e)
                 {
                     string message = GetType().Name + " - Method Remove - A command device service exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -355,12 +360,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationId - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationId - An command channel DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -445,12 +452,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationIdAndTypeCommandDevice - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationIdAndTypeCommandDevice - An command channel DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -542,18 +551,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method Set - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (NullReferenceException e)
                 {
                     string message = GetType().Name + " - Method Set - A null reference exception occurs: " + e.Message;
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method Set - An command channel DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -613,6 +625,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Closes the database context after a failed operation, without commit.
+        /// </summary>
+        private void CloseContextAfterFailure()
+        {
+            try
+            {
+                m_CommandChannelDAO.Context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
+            }
         }
 
         /// <summary>

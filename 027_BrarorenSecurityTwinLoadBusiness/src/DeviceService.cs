@@ -613,6 +613,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // Each type is converted to its stored byte. An empty list is passed on
@@ -637,6 +639,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -741,6 +749,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // No argument check is made; the installation id, Guid.Empty included,
@@ -767,6 +777,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -847,6 +863,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // The coded reference goes to the DAO unchecked, null and empty included.
@@ -870,6 +888,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }

@@ -176,12 +176,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     // exception. The null-argument check runs before the try, so its
                     // ArgumentNullException reaches the caller as it is.
                     string errorMsg = GetType().Name + " - Method Add - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method Add - An installationRContact DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -310,12 +312,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindAll - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindAll - An installationRContact DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -387,12 +391,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method Remove - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method Remove - An installationRContact DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -552,12 +558,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByInstallationIds - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByInstallationIds - An installationRContact DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -648,12 +656,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByClientIds - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByClientIds - An installationRContact DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -702,6 +712,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 m_Logger.Info(GetType().Name + " - IsCorrectlyFormatted returns true.");
 
             return true;
+        }
+
+        /// <summary>
+        /// Closes the database context after a failed operation, without commit.
+        /// </summary>
+        private void CloseContextAfterFailure()
+        {
+            try
+            {
+                m_InstallationRContactDAO.Context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
+            }
         }
         #endregion
 

@@ -220,12 +220,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method Add - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method Add - An installation DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -298,12 +300,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindAll - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindAll - An installation DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -407,12 +411,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method Remove - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method Remove - An installation DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -499,12 +505,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method Set - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method Set - An installation DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -587,12 +595,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindByIds - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindByIds - An installation DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -667,12 +677,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindByPartialLocalSerialNumbers - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindByPartialLocalSerialNumbers - An installation DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -747,12 +759,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindByLocalSerialNumbers - A database context exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindByLocalSerialNumbers - An installation DAO exception occurs.";
+                    CloseContextAfterFailure();
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -866,12 +880,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     catch (DatabaseContextException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeName - A database context exception occurs.";
+                        CloseContextAfterFailure();
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
                     catch (InstallationDAOException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeName - An installation DAO exception occurs.";
+                        CloseContextAfterFailure();
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
@@ -928,12 +944,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     catch (DatabaseContextException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeReminder - A database context exception occurs.";
+                        CloseContextAfterFailure();
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
                     catch (InstallationDAOException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeReminder - An installation DAO exception occurs.";
+                        CloseContextAfterFailure();
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
@@ -1098,6 +1116,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             if (m_Logger.IsInfoEnabled) m_Logger.Info(GetType().Name + @" - IsCorrectlyFormatted returns true.");
 
             return true;
+        }
+
+        /// <summary>
+        /// Closes the database context after a failed operation, without commit.
+        /// </summary>
+        private void CloseContextAfterFailure()
+        {
+            try
+            {
+                m_InstallationDAO.Context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
+            }
         }
 
         /// <summary>

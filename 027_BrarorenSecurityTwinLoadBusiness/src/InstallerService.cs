@@ -123,12 +123,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Add - A database context exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Add - A installer DAO exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -204,12 +206,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Set - A database context exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Set - A installer DAO exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -276,12 +280,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindAll - A database context exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindAll - A installer DAO exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -344,12 +350,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Remove - A database context exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Remove - A installer DAO exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -437,12 +445,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindByIds - A database context exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindByIds - A installer DAO exception occurs.");
+                    this.CloseContextAfterFailure();
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -487,6 +497,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 m_Logger.Info(this.GetType().Name + " - IsCorrectlyFormatted returns true.");
 
             return true;
+        }
+
+        /// <summary>
+        /// Closes the database context after a failed operation, without commit.
+        /// </summary>
+        private void CloseContextAfterFailure()
+        {
+            try
+            {
+                m_InstallerDAO.Context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(this.GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
+            }
         }
 
         /// <summary>
