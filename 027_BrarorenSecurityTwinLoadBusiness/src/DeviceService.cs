@@ -200,6 +200,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (m_AccessLockDAO)
                         {
                             this.m_DeviceDAO.Context.Open();
+                            try
+                            {
                             this.m_DeviceDAO.Context.BeginTransaction();
 
                             // AddFromImport passes false here so the DateLastLogin carried by the
@@ -237,6 +239,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             {
                                 this.m_DeviceDAO.Context.CommitTransaction();
                                 this.m_DeviceDAO.Context.Close();
+                            }
+                            }
+                            catch
+                            {
+                                this.CloseContextAfterFailure();
+                                throw;
                             }
                         }
                     }
@@ -350,6 +358,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // MemoryBlocks acts only as a switch. The areas removed are the ones
@@ -376,6 +386,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -453,6 +469,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // The type is stored as a byte, so the same table used on writes converts
@@ -480,6 +498,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }                    
                 }
@@ -589,6 +613,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // Each type is converted to its stored byte. An empty list is passed on
@@ -613,6 +639,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -717,6 +749,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // No argument check is made; the installation id, Guid.Empty included,
@@ -743,6 +777,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -823,6 +863,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     lock (m_AccessLockDAO)
                     {
                         this.m_DeviceDAO.Context.Open();
+                        try
+                        {
                         this.m_DeviceDAO.Context.BeginTransaction();
 
                         // The coded reference goes to the DAO unchecked, null and empty included.
@@ -846,6 +888,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         {
                             this.m_DeviceDAO.Context.CommitTransaction();
                             this.m_DeviceDAO.Context.Close();
+                        }
+                        }
+                        catch
+                        {
+                            this.CloseContextAfterFailure();
+                            throw;
                         }
                     }
                 }
@@ -953,6 +1001,8 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         lock (m_AccessLockDAO)
                         {
                             this.m_DeviceDAO.Context.Open();
+                            try
+                            {
                             this.m_DeviceDAO.Context.BeginTransaction();
 
                             // Unlike Add, an update always stamps the current local time, whatever
@@ -1010,6 +1060,12 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             {
                                 this.m_DeviceDAO.Context.CommitTransaction();
                                 this.m_DeviceDAO.Context.Close();
+                            }
+                            }
+                            catch
+                            {
+                                this.CloseContextAfterFailure();
+                                throw;
                             }
                         }
                     }
@@ -1105,6 +1161,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             }
             
             return true;
+        }
+
+        /// <summary>
+        /// Closes the database context after a failed operation, without commit.
+        /// </summary>
+        private void CloseContextAfterFailure()
+        {
+            try
+            {
+                this.m_DeviceDAO.Context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
+            }
         }
 
         /// <summary>
