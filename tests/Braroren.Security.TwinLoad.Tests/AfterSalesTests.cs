@@ -119,7 +119,7 @@ namespace Braroren.Security.TwinLoad.Tests
         }
     }
 
-    /// <summary>[S] The after-sales module (001) as the installation workspace opens it: its tree, then the alarm
+    /// <summary>The after-sales module (001) as the installation workspace opens it: its tree, then the alarm
     /// system's page, whose loading dialog reads the after-sales areas through IAfterSalesServiceService from the
     /// dongle stand-in (connected) or the database (consulted); the debug event log exported.</summary>
     public class AfterSalesTests : WorkspaceFixture

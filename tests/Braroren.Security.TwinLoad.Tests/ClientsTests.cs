@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[N] The clients module (004) the program initialises: the clients list, the client screens reached by
+    /// <summary>The clients module (004) the program initialises: the clients list, the client screens reached by
     /// navigation of the main region, deletion and consultation, down to the database (and the dongle stand-in).</summary>
     public class ClientsTests : IClassFixture<ProgramFixture>, IDisposable
     {

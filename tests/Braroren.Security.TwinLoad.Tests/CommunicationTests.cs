@@ -50,7 +50,7 @@ namespace Braroren.Security.TwinLoad.Tests
     {
     }
 
-    /// <summary>[H] The alarm system reached through the dongle and through the remote web service, by the
+    /// <summary>The alarm system reached through the dongle and through the remote web service, by the
     /// communication and dongle services (027) the program's container resolves.</summary>
     [Collection(ProgramOrder.WEB_SERVICE_LAST)]
     public class CommunicationTests : IDisposable

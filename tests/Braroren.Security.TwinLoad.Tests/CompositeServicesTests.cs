@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[G] The composite services (007) the program's container resolves, over the dongle stand-in
+    /// <summary>The composite services (007) the program's container resolves, over the dongle stand-in
     /// (its own state file, back to its defaults after each test) and a fresh database.</summary>
     public class CompositeServicesTests : IClassFixture<CommunicationFixture>, IDisposable
     {

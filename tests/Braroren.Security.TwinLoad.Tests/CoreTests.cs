@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[K] Core's services (020) as the program's bootstrapper registers them: culture, firewall, database update.</summary>
+    /// <summary>Core's services (020) as the program's bootstrapper registers them: culture, firewall, database update.</summary>
     public class CoreTests : IClassFixture<ProgramFixture>
     {
         private readonly ProgramFixture m_Program;

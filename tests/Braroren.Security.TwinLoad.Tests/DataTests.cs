@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[D] [E] Installations, devices, memory areas, contacts and command channels kept in the database
+    /// <summary>Installations, devices, memory areas, contacts and command channels kept in the database
     /// through the data services (027) and DAOs (018) the program's container resolves.</summary>
     public class DataTests : IClassFixture<ProgramFixture>
     {

@@ -54,7 +54,7 @@ namespace Braroren.Security.TwinLoad.Tests
         }
     }
 
-    /// <summary>[R] The dialogs and launching jobs of the device-configuration module (013), through its launching
+    /// <summary>The dialogs and launching jobs of the device-configuration module (013), through its launching
     /// services, or (where a file dialog comes first) their view models resolved from the program's container as those
     /// services resolve them and shown in their launching view, down to the stand-ins.</summary>
     public class DeviceDialogsTests : IClassFixture<DeviceDialogsFixture>, IDisposable
@@ -174,7 +174,7 @@ namespace Braroren.Security.TwinLoad.Tests
                 SetZone("AA0001", area.Item1, area.Item2, 512, z => { });
             SetZone("AA0001", TypeMemoryArea.UserParameters, 0x0601, 512, z => z[16] = 6);        // codes of 6 digits
             SetZone("AA0001", TypeMemoryArea.AccessCodes, 0x0603, 640, z => { for (int i = 0; i < 32; i++) z[124 + 11 * i + 9] = z[124 + 11 * i + 10] = (byte)AlarmSystemFunctionKey.OffComplete; });
-            // A transmittor (207, coded reference 1002) at DD0001 with its own areas, as D1's row learns it: codes of 4 digits.
+            // A transmittor (207, coded reference 1002) at DD0001 with its own areas, as its row in the devices found learns it: codes of 4 digits.
             foreach (var area in new[] { Tuple.Create(TypeMemoryArea.Learning, 0x0200), Tuple.Create(TypeMemoryArea.Status, 0x0201), Tuple.Create(TypeMemoryArea.UserParametersPlug, 3),
                 Tuple.Create(TypeMemoryArea.UserParametersVideo, 5), Tuple.Create(TypeMemoryArea.FactoryOptionsPlug, 2), Tuple.Create(TypeMemoryArea.FactoryOptions, 0x0202),
                 Tuple.Create(TypeMemoryArea.Production, 1), Tuple.Create(TypeMemoryArea.ProductionPlug, 1) })

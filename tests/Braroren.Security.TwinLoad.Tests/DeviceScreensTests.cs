@@ -26,7 +26,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[Q] The device screens of the device-configuration module (013): each view built by the container and
+    /// <summary>The device screens of the device-configuration module (013): each view built by the container and
     /// its view model told of the navigation with the URI of the installation tree, the device loaded through the
     /// module's loading service from the configuration read from the dongle stand-in (its own state file, whose
     /// alarm system is given learned devices and visible parameters), the user at the dialogs (TestDialogs).</summary>

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[F] Device and memory-area objects built from raw bytes, and the catalogs, through the device
+    /// <summary>Device and memory-area objects built from raw bytes, and the catalogs, through the device
     /// services (012) the program's container resolves.</summary>
     public class DeviceServicesTests : IClassFixture<ProgramFixture>
     {

@@ -28,7 +28,7 @@ namespace Braroren.Security.TwinLoad.Tests
         }
     }
 
-    /// <summary>[I] Cameras and gateways found through the discovery service (027) the program's container
+    /// <summary>Cameras and gateways found through the discovery service (027) the program's container
     /// resolves.</summary>
     public class DiscoveryTests : IClassFixture<DiscoveryFixture>
     {

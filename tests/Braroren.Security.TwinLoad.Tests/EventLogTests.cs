@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[T] The event-log module (019) as the installation workspace opens it: its device tree, then the
+    /// <summary>The event-log module (019) as the installation workspace opens it: its device tree, then the
     /// alarm system's content page, whose loading dialog reads the event log through IEventLogService from the
     /// dongle stand-in (connected) or the database (consulted), decoded by EventLogInformationService; reload, export.</summary>
     public class EventLogTests : WorkspaceFixture

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[M] The installations module (022): its screens' view models as the program builds them (the
+    /// <summary>The installations module (022): its screens' view models as the program builds them (the
     /// list, the dialogs it opens by URI), over the database and the dongle stand-in (alarm system 12AB34, code 1234).</summary>
     public class InstallationsTests : IClassFixture<ProgramFixture>, IDisposable
     {
@@ -94,7 +94,7 @@ namespace Braroren.Security.TwinLoad.Tests
             return m_Dialogs.Dialog("AlarmSystemsDiscoveredViewModel");
         }
 
-        /// <summary>I8 + I2 + I1: the alarm system heard is added with its access code checked, then listed.</summary>
+        /// <summary>The alarm system heard is added with its access code checked, then listed.</summary>
         [Fact]
         public void AlarmSystemHeardIsAddedWithItsAccessCodeCheckedThenListed()
         {
@@ -125,7 +125,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.NotNull(Item(List(), name));
         }
 
-        /// <summary>I2: the remote add needs a name and a serial number before the access code.</summary>
+        /// <summary>The remote add needs a name and a serial number before the access code.</summary>
         [Fact]
         public void RemoteAddNeedsANameAndASerialNumber()
         {
@@ -146,7 +146,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.False(add.IsBusy);
         }
 
-        /// <summary>I2 error paths: a code the alarm system refuses, an alarm system already added.</summary>
+        /// <summary>The remote add's error paths: a code the alarm system refuses, an alarm system already added.</summary>
         [Fact]
         public void AddRefusedByTheAlarmSystemOrOfAnInstallationAlreadyThereIsReportedAndNotKept()
         {
@@ -167,7 +167,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal("Home", m_Installations.FindAll().Single().Name);
         }
 
-        /// <summary>I3: the selected installation is connected (through the dongle) and its configuration downloaded.</summary>
+        /// <summary>The selected installation is connected (through the dongle) and its configuration downloaded.</summary>
         [Fact]
         public void InstallationIsConnectedAndItsConfigurationDownloaded()
         {
@@ -185,7 +185,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.NotNull(m_Installations.FindAll().Single().DateLastConnection);
         }
 
-        /// <summary>I4: the installation is connected again and its configuration downloaded anew.</summary>
+        /// <summary>The installation is connected again and its configuration downloaded anew.</summary>
         [Fact]
         public void InstallationIsRefreshed()
         {
@@ -204,7 +204,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal("12AB34", m_Program.Resolve<IConfigurationService>().CurrentAlarmSystem.AddressInova);
         }
 
-        /// <summary>I5: a new, non-empty name is applied and the list shows it.</summary>
+        /// <summary>A new, non-empty name is applied and the list shows it.</summary>
         [Fact]
         public void InstallationIsRenamed()
         {
@@ -224,7 +224,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.NotNull(Item(list, "Office"));
         }
 
-        /// <summary>I6: a reminder note is set then deleted; the overdue ones are warned of (singular / plural).</summary>
+        /// <summary>A reminder note is set then deleted; the overdue ones are warned of (singular / plural).</summary>
         [Fact]
         public void ReminderNoteIsSetAndDeletedAndOverdueOnesAreWarnedOf()
         {
@@ -262,7 +262,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal(LocalizationStrings.InstallationReminderNoteWarningText, m_Dialogs.Dialog("InstallationReminderNoteWarningViewModel").Content);
         }
 
-        /// <summary>I7: the installations selected are deleted once the user says yes, not when they say no.</summary>
+        /// <summary>The installations selected are deleted once the user says yes, not when they say no.</summary>
         [Fact]
         public void InstallationsAreDeletedOnlyOnceTheUserAgrees()
         {
@@ -283,7 +283,7 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Empty(m_Installations.FindAll());
         }
 
-        /// <summary>I8: an alarm system heard that is already an installation is offered to connect to.</summary>
+        /// <summary>An alarm system heard that is already an installation is offered to connect to.</summary>
         [Fact]
         public void AlarmSystemHeardThatIsAnInstallationIsOfferedToConnect()
         {

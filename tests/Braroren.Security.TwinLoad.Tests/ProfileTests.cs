@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[P] The small modules the program initialises: the installer's profile (024) down to the database,
+    /// <summary>The small modules the program initialises: the installer's profile (024) down to the database,
     /// the dongle firmware upgrade (016) down to the dongle stand-in, the cameras menu (003).</summary>
     public class ProfileTests : IClassFixture<ProgramFixture>, IDisposable
     {

@@ -34,7 +34,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[L] The program started by its bootstrapper: container, modules, database, settings, password
+    /// <summary>The program started by its bootstrapper: container, modules, database, settings, password
     /// check, language and status bar, through the shell and the services it resolves.</summary>
     public class StartTests : IClassFixture<ProgramFixture>
     {

@@ -117,7 +117,7 @@ namespace Braroren.Security.TwinLoad.Tests
         }
     }
 
-    /// <summary>[K] Jobs K1-K6 through the dongle: command menu, system, relay and receptor commands, channel labels,
+    /// <summary>Through the dongle: the command menu, system, relay and receptor commands, channel labels,
     /// inhibition, and a command the communication refuses as restricted.</summary>
     public class SystemCommandTests : ASystemCommandTests, IClassFixture<CommunicationFixture>
     {
@@ -329,7 +329,7 @@ namespace Braroren.Security.TwinLoad.Tests
         }
     }
 
-    /// <summary>[K] K2 through the web service, the only side that reports the mode a command sets.</summary>
+    /// <summary>The system commands through the web service, the only side that reports the mode a command sets.</summary>
     [Collection(ProgramOrder.WEB_SERVICE_LAST)]
     public class SystemCommandWebServiceTests : ASystemCommandTests
     {

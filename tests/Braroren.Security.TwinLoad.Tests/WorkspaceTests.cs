@@ -25,7 +25,7 @@ using Xunit;
 
 namespace Braroren.Security.TwinLoad.Tests
 {
-    /// <summary>[O] The installation workspace: the configuration manager (009) navigated to in MainRegion, its
+    /// <summary>The installation workspace: the configuration manager (009) navigated to in MainRegion, its
     /// ribbon modules, the device tree (008) in its menu region, the alarm system's screen (013) beside it, the
     /// shell's ribbon for Apply / Cancel / leave, over the dongle stand-in's alarm system and a fresh database.
     /// (Copy / paste, W4: nothing publishes UserAction.Copy / Paste nor handles InstallationAction.Copy / Paste.)</summary>
