@@ -35,15 +35,15 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 				for (int i = 0; i <= 7; i++)
 				{
 					// The call protocol byte sits at offset 0 of the correspondent block.
-					var correspondentAddr = i * 38 + USERPARAMS_CORRESPONDENT_START;
+					var correspondentAddr = i * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START;
 					// The id starts 5 bytes into the block; for correspondent 0 that is address
 					// 397.
-					var correspondentIdAddr = i * 38 + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_ID_GAP;
+					var correspondentIdAddr = i * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_ID_GAP;
 					// The listener state byte sits 1 byte into the block.
-					var correspondentListenerAddr = i * 38 + USERPARAMS_CORRESPONDENT_START + 1;
+					var correspondentListenerAddr = i * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_LISTENER_GAP;
 					// The number starts 13 bytes into the block and spans 25 bytes, so it ends
 					// exactly at the 38 byte block boundary.
-					var correspondentNumberAddr = i * 38 + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_NUMBER_GAP;
+					var correspondentNumberAddr = i * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_NUMBER_GAP;
 
 					var plugVariableCorrespondentCallProtocol = GetByteAsEnum<PlugVariableCorrespondentCallProtocol>(correspondentAddr);
 
@@ -424,10 +424,10 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 				throw new MemoryAreaException("The parameter 'plugCorrespondent' does not match the expected rules");
 			}
 
-			var correspondentAddr = (int)correspondentIndex * 38 + USERPARAMS_CORRESPONDENT_START;
-			var correspondentIdAddr = (int)correspondentIndex * 38 + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_ID_GAP;
-			var correspondentListenerAddr = (int)correspondentIndex * 38 + USERPARAMS_CORRESPONDENT_START + 1;
-			var correspondentNumberAddr = (int)correspondentIndex * 38 + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_NUMBER_GAP;
+			var correspondentAddr = (int)correspondentIndex * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START;
+			var correspondentIdAddr = (int)correspondentIndex * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_ID_GAP;
+			var correspondentListenerAddr = (int)correspondentIndex * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_LISTENER_GAP;
+			var correspondentNumberAddr = (int)correspondentIndex * USERPARAMS_CORRESPONDENT_LENGTH + USERPARAMS_CORRESPONDENT_START + USERPARAMS_CORRESPONDENT_NUMBER_GAP;
 
 			// The activation bit is written together with the protocol byte, so GetCorrespondent's
 			// consistency check holds after a write.
