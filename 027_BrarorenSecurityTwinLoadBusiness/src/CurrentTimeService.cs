@@ -49,8 +49,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
         {
             get
             {
-                DateTime currentTime = m_CurrentTime;
-                return currentTime;
+                return m_CurrentTime;
             }
             set
             {
