@@ -729,8 +729,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
                 index++;
             }
 
-            AlarmSystemServiceCodeFunctionKeys result = new AlarmSystemServiceCodeFunctionKeys(code);
-            return result;
+            return new AlarmSystemServiceCodeFunctionKeys(code);
         }
 
         /// <summary>
