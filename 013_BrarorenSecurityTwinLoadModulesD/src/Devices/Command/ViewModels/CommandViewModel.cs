@@ -454,18 +454,18 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
 
                             var deviceServiceCodes = command601 as IDeviceWithServiceCodes;
 
-                            var hbSummary = deviceServiceCodes.GetServiceCodes().Where(x => x.HandBadge && !string.IsNullOrEmpty(x.Code)).ToList();
+                            var handBadgeServiceCodes = deviceServiceCodes.GetServiceCodes().Where(x => x.HandBadge && !string.IsNullOrEmpty(x.Code)).ToList();
 
-                            if (hbSummary.Any())
+                            if (handBadgeServiceCodes.Any())
                             {
                                 HasHandBadges = true;
                             }
 
-                            foreach (var serviceCode in hbSummary)
+                            foreach (var serviceCode in handBadgeServiceCodes)
                             {
-                                var hbSummm = BrarorenViewModelBase.Container.Resolve<HandBadgeSummaryViewModel>();
-                                hbSummm.Initialize(deviceServiceCodes, serviceCode);
-                                HandBadgeSummaryContexts.Add(hbSummm);
+                                var handBadgeSummary = BrarorenViewModelBase.Container.Resolve<HandBadgeSummaryViewModel>();
+                                handBadgeSummary.Initialize(deviceServiceCodes, serviceCode);
+                                HandBadgeSummaryContexts.Add(handBadgeSummary);
                             }
                         }
                     }
