@@ -854,10 +854,10 @@ namespace Braroren.Security.TwinLoad.Modules.ConfigurationManager.ViewModels
                 if (this.RegionManager != null
                     && this.RegionManager.Regions.ContainsRegionWithName("MainConfigurationRegion"))
                 {
-                    var universe = this.RegionManager.Regions["MainConfigurationRegion"];
+                    var mainConfigurationRegion = this.RegionManager.Regions["MainConfigurationRegion"];
                     // The main configuration region's navigation service is kept so the Navigated
                     // handler can be removed in OnNavigatedFrom.
-                    this.navigationService = universe.NavigationService;
+                    this.navigationService = mainConfigurationRegion.NavigationService;
                 }
 
                 this.navigationService.Navigated += this.OnNavigationServiceNavigated;
