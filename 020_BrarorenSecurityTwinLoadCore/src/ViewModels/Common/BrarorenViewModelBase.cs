@@ -546,8 +546,8 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
         /// </summary>
         /// <param name="regionName">The name of the region.</param>
         /// <param name="pageUrl">The url of the page to go to.</param>
-        /// <param name="actionCallBbck">The action callback invoked when navigation has succeeded or failed with the result, if implemented by the caller.</param>
-        public void SendRelativeNavigationRequest(String regionName, String pageUrl, Action<NavigationResult> actionCallBbck)
+        /// <param name="actionCallback">The action callback invoked when navigation has succeeded or failed with the result, if implemented by the caller.</param>
+        public void SendRelativeNavigationRequest(String regionName, String pageUrl, Action<NavigationResult> actionCallback)
         {
             // Check the region name
             if (String.IsNullOrEmpty(regionName))
@@ -576,7 +576,7 @@ namespace Braroren.Security.TwinLoad.Core.ViewModels.Common
             }
 
             // Navigate relatively to the region name
-            RegionManager.RequestNavigate(regionName, new Uri(pageUrl, UriKind.Relative), actionCallBbck);
+            RegionManager.RequestNavigate(regionName, new Uri(pageUrl, UriKind.Relative), actionCallback);
         }
 
         #endregion
