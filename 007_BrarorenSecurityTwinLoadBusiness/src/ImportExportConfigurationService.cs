@@ -1349,13 +1349,13 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         /// <param name="memoryAreaBoToApply">Memory area bo.</param>
         private void ChangePlugSpecificalInformation(IPluggableDevice003Bo deviceWithHiddenData, IDictionary<TypeMemoryArea, MemoryAreaBo> memoryAreaBoToApply)
         {
-            MemoryAreaBo mmoryAreaBo;
-            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParametersPlug, out mmoryAreaBo))
+            MemoryAreaBo memoryAreaBo;
+            if (memoryAreaBoToApply.TryGetValue(TypeMemoryArea.UserParametersPlug, out memoryAreaBo))
             {
                 // The imported area is reinterpreted as the versioned plug layout, so that named
                 // fields can be overwritten with the values currently on the device before the
                 // area is applied.
-                var versionedMemoryArea = (MemoryAreaPlugUserParameters003Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.Plug, mmoryAreaBo, TypeMemoryArea.UserParametersPlug, mmoryAreaBo.Loaded);
+                var versionedMemoryArea = (MemoryAreaPlugUserParameters003Bo)DeviceUtils.GetVersionedMemoryArea(TypeDevice.Plug, memoryAreaBo, TypeMemoryArea.UserParametersPlug, memoryAreaBo.Loaded);
                 if (versionedMemoryArea != null && deviceWithHiddenData != null)
                 {
                     versionedMemoryArea.PlugFirmwareSoftwareVersion =
