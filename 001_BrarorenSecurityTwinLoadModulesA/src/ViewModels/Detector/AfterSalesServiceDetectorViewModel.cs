@@ -325,13 +325,13 @@ namespace Braroren.Security.TwinLoad.Modules.AfterSalesService.ViewModels.Detect
                 {
                     // Only GenericEventViewModel entries carry an Index. Any other entry type
                     // keeps its current title.
-                    var generEvent = item as Modules.AfterSalesService.ViewModels.Common.GenericEventViewModel;
-                    if (generEvent != null)
+                    var genericEvent = item as Modules.AfterSalesService.ViewModels.Common.GenericEventViewModel;
+                    if (genericEvent != null)
                     {
-                        // generEvent.Index already holds the one-based number given at creation
+                        // genericEvent.Index already holds the one-based number given at creation
                         // (item.Index + 1), so no further +1 is added here. Adding one would shift
                         // every event title by one.
-                        var detectorEventTitle = string.Format(AfterSalesServiceResources.EventNumber, generEvent.Index);
+                        var detectorEventTitle = string.Format(AfterSalesServiceResources.EventNumber, genericEvent.Index);
 
                         this.UpdateDefaultsLabels(item, detectorEventTitle, string.Empty);
                     }
