@@ -139,7 +139,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         CameraBo GetCamera(string uuid);
 
         /// <summary>
-        /// Méthode utilisée pour obtenir la carte électronique qui implémente les sous-projets #9532 #9587 #9579
+        /// Méthode utilisée pour obtenir la carte électronique qui porte les paramètres utilisateur vidéo
         /// </summary>
         /// <param name="currentInstallationId">L'installation en cours.</param>
         /// <returns>Une carte électronique si tout s'est bien passé sinon null.</returns>
@@ -212,13 +212,13 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
         void LoadCamera(string uuid);
          
         /// <summary>
-        /// Méthode permettant de charger la carte électronique qui implémente les sous-projets #9532 #9587 #9579
+        /// Méthode permettant de charger la carte électronique qui porte les paramètres utilisateur vidéo
         /// </summary>
         /// <param name="currentInstallationId">L'installation en cours.</param>
         void LoadInstallationDeviceWithUserParametersVideo(Guid currentInstallationId);
 
         /// <summary>
-        /// Méthode permettant de charger la carte électronique qui implémente les sous-projets #9532 #9587 #9579
+        /// Méthode permettant de charger la carte électronique qui porte les paramètres utilisateur vidéo
         /// </summary>
         /// <param name="currentInstallationId">L'installation en cours.</param>
         /// <param name="callback">La méthode a utiliser en callact.</param>
