@@ -270,12 +270,12 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
             if (navigationContext != null)
             {
                 Guid installationId;
-                bool isGuidSucces = Guid.TryParse(navigationContext.Parameters["installationid"], out installationId);
+                bool isParseInstallationIdSuccess = Guid.TryParse(navigationContext.Parameters["installationid"], out installationId);
 
                 TypeCommandDevice typeCommandDevice;
                 bool isParseCommandDeviceTypeSuccess = Enum.TryParse(navigationContext.Parameters["typecommanddevice"], out typeCommandDevice);
 
-                if (isGuidSucces && isParseCommandDeviceTypeSuccess)
+                if (isParseInstallationIdSuccess && isParseCommandDeviceTypeSuccess)
                 {
                     m_InstallationId = installationId;
                     m_TypeCommandDevice = typeCommandDevice;
