@@ -7,9 +7,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Objet métier zone mémoire des paramètres utilisateur de l'alarm (base 303)
     /// </summary>
-    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute((TypeDevice)3)]
+    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute(TypeDevice.Alarm)]
     [Services.ServicesContract.BusinessObject.DescriptorAttribute(771)]
-    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute((TypeMemoryArea)4)]
+    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmUserParameters303Bo : MemoryAreaAlarmUserParameters300Bo
     {
         /// <summary>

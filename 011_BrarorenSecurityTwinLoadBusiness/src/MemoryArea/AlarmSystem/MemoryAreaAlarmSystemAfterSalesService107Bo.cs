@@ -7,9 +7,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Objet métier de la zone mémoire des services après vente de la centrale d'alarme - base 107
     /// </summary>
-    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeDeviceAttribute((TypeDevice)1)]
+    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.DescriptorAttribute(263)]
-    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute((TypeMemoryArea)5)]
+    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute(TypeMemoryArea.AfterSalesService)]
     public class MemoryAreaAlarmSystemAfterSalesService107Bo : Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem.MemoryAreaAlarmSystemAfterSalesServiceBo
     {
         #region Adresse

@@ -6,9 +6,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Memory Area DEVICE_DEBUG_EVENTLOG version 000
     /// </summary>
-    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeDeviceAttribute((TypeDevice)1)]
+    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.DescriptorAttribute(0)]
-    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute((TypeMemoryArea)34)]
+    [Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute(TypeMemoryArea.EventLogDebug)]
     public class MemoryAreaAlarmSystemEventLogDebug000Bo : Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.AlarmSystem.MemoryAreaAlarmSystemEventLogDebugBo
     {
         /// <summary>

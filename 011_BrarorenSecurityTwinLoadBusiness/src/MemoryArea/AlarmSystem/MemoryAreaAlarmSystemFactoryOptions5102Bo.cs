@@ -6,9 +6,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Objet métier de la zone mémoire des options usines de l'alarme confort (5100) base 5102
     /// </summary>
-    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute((TypeDevice)1)]
+    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     [Services.ServicesContract.BusinessObject.DescriptorAttribute(20738)]
-    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute((TypeMemoryArea)35)]
+    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaAlarmSystemFactoryOptions5102Bo : MemoryAreaAlarmSystemFactoryOptions4102Bo
     {
         /// <summary>

@@ -7,9 +7,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Objet métier de la zone mémoire des options usines de l'alarme confort (5100) base 6102
     /// </summary>
-    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute((TypeDevice)1)]
+    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     [Services.ServicesContract.BusinessObject.DescriptorAttribute(24834)]
-    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute((TypeMemoryArea)35)]
+    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute(TypeMemoryArea.FactoryOptions)]
     public class MemoryAreaAlarmSystemFactoryOptions6102Bo : MemoryAreaAlarmSystemFactoryOptions5102Bo
     {
         #region Variables locales

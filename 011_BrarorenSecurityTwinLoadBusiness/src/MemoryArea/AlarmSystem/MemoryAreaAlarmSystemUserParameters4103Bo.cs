@@ -6,9 +6,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
     /// <summary>
     /// Business object class of user parameters from the alarme system - base 4103
     /// </summary>
-    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute((TypeDevice)1)]
+    [Services.ServicesContract.BusinessObject.TypeDeviceAttribute(TypeDevice.AlarmSystem)]
     [Services.ServicesContract.BusinessObject.DescriptorAttribute(16643)]
-    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute((TypeMemoryArea)4)]
+    [Services.ServicesContract.BusinessObject.TypeMemoryAreaAttribute(TypeMemoryArea.UserParameters)]
     public class MemoryAreaAlarmSystemUserParameters4103Bo : MemoryAreaAlarmSystemUserParameters3103Bo
     {
         /// <summary>
