@@ -97,7 +97,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // The fallback -1 is outside the normal enum values, so an unmapped device shows
                 // no language rather than the first one.
-                return AlarmUserParameters != null ? AlarmUserParameters.VocalLanguage : (AlarmSystemVocalLanguage)(-1);
+                return AlarmUserParameters != null ? AlarmUserParameters.VocalLanguage : AlarmSystemVocalLanguage.Unknown;
             }
             set
             {
@@ -158,7 +158,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // Most enum settings fall back to the value 0 when no user parameters block is
                 // mapped.
-                return AlarmUserParameters != null ? AlarmUserParameters.IntrusionTriggerType : (AlarmIntrusionTriggerType)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.IntrusionTriggerType : AlarmIntrusionTriggerType.Inactive;
             }
             set
             {
@@ -174,7 +174,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.SelfProtectionSignalization : (AlarmSelfProtectionSignalization)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.SelfProtectionSignalization : AlarmSelfProtectionSignalization.Always;
             }
             set
             {
@@ -188,7 +188,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.TriggerOnMedicalAlert : (AlarmSystemFunctionState)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.TriggerOnMedicalAlert : AlarmSystemFunctionState.Inactive;
             }
             set
             {
@@ -202,7 +202,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.TriggerOnTechnicalAlarms : (AlarmSystemFunctionState)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.TriggerOnTechnicalAlarms : AlarmSystemFunctionState.Inactive;
             }
             set
             {
@@ -218,7 +218,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // This setting falls back to 2 rather than 0, so the default shown before mapping
                 // differs from the other enums.
-                return AlarmUserParameters != null ? AlarmUserParameters.SelfMonitoringDisconnectionHandling : (AlarmSelfMonitoringDisconnectionHandling)2;
+                return AlarmUserParameters != null ? AlarmUserParameters.SelfMonitoringDisconnectionHandling : AlarmSelfMonitoringDisconnectionHandling.TriggeringAlways;
             }
             set
             {
@@ -232,7 +232,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.RadioAntiTamperSystem : (AlarmSystemFunctionState)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.RadioAntiTamperSystem : AlarmSystemFunctionState.Inactive;
             }
             set
             {
@@ -246,7 +246,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.AntiMaskSystem : (AlarmSystemFunctionState)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.AntiMaskSystem : AlarmSystemFunctionState.Inactive;
             }
             set
             {
@@ -260,7 +260,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.DualBandControlInInstallationMode : (DualBandControlType)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.DualBandControlInInstallationMode : DualBandControlType.SingleBandControl;
             }
             set
             {
@@ -318,7 +318,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.IntrusionPresenceIndication : (AlarmIntrusionPresenceIndication)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.IntrusionPresenceIndication : AlarmIntrusionPresenceIndication.Inactive;
             }
             set
             {
@@ -332,7 +332,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.IntrusionLocalization : (AlarmIntrusionLocalization)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.IntrusionLocalization : AlarmIntrusionLocalization.Inactive;
             }
             set
             {
@@ -360,7 +360,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.OnOffSignalizationType : (AlarmVariableOnOffSignalizationType)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.OnOffSignalizationType : AlarmVariableOnOffSignalizationType.Inactive;
             }
             set
             {
@@ -374,7 +374,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.ActiveProtectionWarning : (AlarmVariableProtectionWarning)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.ActiveProtectionWarning : AlarmVariableProtectionWarning.Inactive;
             }
             set
             {
@@ -388,7 +388,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.TriggeringInArmedPresence : (AlarmVariableTriggeringInArmedPresence)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.TriggeringInArmedPresence : AlarmVariableTriggeringInArmedPresence.Inactive;
             }
             set
             {
@@ -402,7 +402,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.FireAlarmSignalization : (AlarmVariableFireAlarmSignalization)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.FireAlarmSignalization : AlarmVariableFireAlarmSignalization.Audible;
             }
             set
             {
@@ -416,7 +416,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.IndicationTypeWarning : (AlarmVariableIndicationType)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.IndicationTypeWarning : AlarmVariableIndicationType.Inactive;
             }
             set
             {
@@ -430,7 +430,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.IndicationTypeDeterrence : (AlarmVariableIndicationType)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.IndicationTypeDeterrence : AlarmVariableIndicationType.Inactive;
             }
             set
             {
@@ -444,7 +444,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.IndicationTypePrealarm : (AlarmVariableIndicationType)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.IndicationTypePrealarm : AlarmVariableIndicationType.Inactive;
             }
             set
             {
@@ -458,7 +458,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.BellSoundingAttenuatedPower : (AlarmSystemFunctionState)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.BellSoundingAttenuatedPower : AlarmSystemFunctionState.Inactive;
             }
             set
             {
@@ -472,7 +472,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         {
             get
             {
-                return AlarmUserParameters != null ? AlarmUserParameters.ModulationType : (AlarmModulationType)0;
+                return AlarmUserParameters != null ? AlarmUserParameters.ModulationType : AlarmModulationType.Interior;
             }
             set
             {
