@@ -76,7 +76,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // This is a 2-byte count at 0x10 (EVENTLOGDEBUG_EVENTSNUMBER_START). It can exceed
                 // the 5000-slot capacity, so Events caps it.
-                return base.GetNumberFromBytes(0x10, 2);
+                return base.GetNumberFromBytes(EVENTLOGDEBUG_EVENTSNUMBER_START, EVENTLOGDEBUG_EVENTSNUMBER_LENGTH);
             }
         }
         public int WritingIndex
@@ -85,7 +85,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // This is a 2-byte slot position at 0x12 that splits the log for event numbering
                 // in Events.
-                return base.GetNumberFromBytes(0x12, 2);
+                return base.GetNumberFromBytes(EVENTLOGDEBUG_WRITINGINDEX_START, EVENTLOGDEBUG_WRITINGINDEX_LENGTH);
             }
         }
         public IList<EventLogItem> Events
@@ -101,7 +101,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     // records, however large the stored count is. With a zero count the loop never
                     // runs and the list stays empty. The 5000 cap keeps the last record read at
                     // offset 20 + 4999 * 10 = 50010, so the byte range used ends at 50019.
-                    for (int i = Math.Min(this.EventsNumber, 0x1388), j = 0; j < i; j++)
+                    for (int i = Math.Min(this.EventsNumber, EVENTLOGDEBUG_EVENTS_MAXNUMBER), j = 0; j < i; j++)
                     {
                         int eventIndex;
                         // The writing index splits the slots into two runs. Slots below it are
@@ -122,7 +122,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                         // Each record is EVENTLOGDEBUG_EVENTS_LENGTH (10) bytes, and the records
                         // start at EVENTLOGDEBUG_EVENTS_START (20), just after the two 2-byte
                         // header fields at 0x10 and 0x12. Slot 3 therefore starts at byte 50.
-                        int index = (j * 10) + 20;
+                        int index = (j * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
                         // The date is stored as year, month, day at record offsets 0, 1, 2, so the
                         // read order here differs from the storage order. Hour, minute and event
                         // type follow at offsets 3, 4 and 5. Offsets 6 to 9 hold the type-specific
@@ -148,7 +148,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             get
             {
                 // This returns the same 5000 cap that Events applies to EventsNumber.
-                return 0x1388;
+                return EVENTLOGDEBUG_EVENTS_MAXNUMBER;
             }
         }
         public MemoryAreaAlarmSystemEventLogDebug108Bo(byte[] content) : base(content)
@@ -173,7 +173,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             // The eventIndex parameter here and in every GetEvent* method is the slot position
             // (EventLogItem's first argument), not the wrapped event number. Passing the wrapped
             // number would read a different record.
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             // Each event type stores its details at its own offset, so the same field sits at
             // different bytes depending on the type. Any type not listed is logged as an error and
             // raises MemoryAreaException.
@@ -215,7 +215,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventAccessIdent called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.ServiceEnd:
@@ -247,7 +247,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventAccessIdentEdited called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.ServiceStart:
@@ -265,7 +265,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventAccessIdentAction called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.InviteToCoilDown:
@@ -285,7 +285,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventAccessType called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.ReEnrolArmingFailure:
@@ -316,7 +316,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventActiveZones called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             // Only DetectionConfirmationStart carries active zones. Every other type is rejected
             // before any byte is read.
             if (eventType != AlarmSystemEventLogEventType.DetectionConfirmationStart)
@@ -335,7 +335,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventAppearance called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.LowBatteryLevel:
@@ -378,7 +378,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventArmedForcedCondition called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if ((eventType == AlarmSystemEventLogEventType.ArmingOnExceededForcedDelay) || (eventType == AlarmSystemEventLogEventType.ArmingOnExceededForcedDelayCancelDetection))
             {
                 // Both forced-delay arming types store the condition at byte 8.
@@ -394,7 +394,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventCalledNumber called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if ((eventType == AlarmSystemEventLogEventType.CallMade) || (eventType == AlarmSystemEventLogEventType.ConfigurationSent))
             {
                 // The called number is byte 6, and the call type is byte 8.
@@ -410,7 +410,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventCameraID called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.CameraAlarm)
             {
                 // The camera ID is the raw byte 6, returned undecoded.
@@ -426,7 +426,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventCyclicCallsAcknowledgedNumber called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if ((eventType == AlarmSystemEventLogEventType.SupervisionStarted) || (eventType == AlarmSystemEventLogEventType.ConfigurationReceived))
             {
                 // The acknowledged count is the 2-byte number at bytes 8 to 9. The made count
@@ -443,7 +443,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventCyclicCallsMadeNumber called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if ((eventType == AlarmSystemEventLogEventType.SupervisionStarted) || (eventType == AlarmSystemEventLogEventType.ConfigurationReceived))
             {
                 // The made count is the 2-byte number at bytes 6 to 7 of the same record that
@@ -460,7 +460,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventDetectorEnvelopeNumber called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.ExceededTamperingTime)
             {
                 // The envelope number is at byte 8, and the device number is at byte 7.
@@ -476,7 +476,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventDetectorType called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.DetectorTriggered)
             {
                 // The detector type is at byte 8, and the device number and type are at bytes 7
@@ -493,7 +493,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventDeviceNumber called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.UnarmingValid:
@@ -562,7 +562,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventDeviceType called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.UnarmingValid:
@@ -630,7 +630,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventGroups called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.UnarmingValid:
@@ -659,7 +659,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventNewDay called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.EditedData)
             {
                 // The day is at byte 8 and is passed with bounds 31 and 1
@@ -676,7 +676,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventNewMonth called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.EditedData)
             {
                 // The month is at byte 7 and is passed with bounds 12 and 0.
@@ -692,7 +692,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventNewYear called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.EditedData)
             {
                 // The year is at byte 6 and is passed with bounds 99 (0x63) and 0, so it fits in a
@@ -710,7 +710,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventNewHour called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.EditedDate)
             {
                 // The new hour and minute are available only for EditedDate. The new day, month
@@ -727,7 +727,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventNewMinute called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.EditedDate)
             {
                 return base.GetByte(indexEvent + 7);
@@ -742,7 +742,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventParameterNumber called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.IdentificationEnabled)
             {
                 // The parameter number is a 2-byte number at bytes 6 to 7.
@@ -758,7 +758,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventPlugCallProtocol called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.IncomingCall:
@@ -783,7 +783,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventPlugCallType called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if ((eventType == AlarmSystemEventLogEventType.CallMade) || (eventType == AlarmSystemEventLogEventType.ConfigurationSent))
             {
                 // The call type is byte 8 taken as a bit container.
@@ -799,7 +799,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventPlugCommunicationResult called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if ((eventType == AlarmSystemEventLogEventType.CallMade) || (eventType == AlarmSystemEventLogEventType.ConfigurationSent))
             {
                 // The communication result is at byte 9.
@@ -815,7 +815,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventPlugMedia called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             switch (eventType)
             {
                 case AlarmSystemEventLogEventType.IncomingCall:
@@ -841,7 +841,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventPlugSIMAnomaly called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.SIMCardAnomaly)
             {
                 // The SIM anomaly is at byte 9.
@@ -857,7 +857,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventReceivedCommand called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.DetectionConfirmationStart)
             {
                 // This shares byte 6 with GetEventSystemState. This call reads the 4-bit field,
@@ -875,7 +875,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventServiceCodeNumber called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (((eventType == AlarmSystemEventLogEventType.InviteToCoilDown) || (eventType == AlarmSystemEventLogEventType.ServiceStart)) || (eventType == AlarmSystemEventLogEventType.ServiceEnd))
             {
                 // The service code number is at byte 9 for all three types.
@@ -891,7 +891,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventSystemState called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.DetectionConfirmationStart)
             {
                 // The arguments match the SYSTEMSTATE constants and read byte 6, the same byte
@@ -908,7 +908,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventTiming called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.IncomingCall)
             {
                 // Bit 0 of byte 9 (EVENTLOGDEBUG_EVENTS_TIMING_BIT): set means Long, clear means
@@ -925,7 +925,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventVersionMajor called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.VersionUpdated)
             {
                 // The major, minor and revision values occupy bytes 6, 7 and 8. The device type
@@ -942,7 +942,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventVersionMinor called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.VersionUpdated)
             {
                 return base.GetByte(indexEvent + 7);
@@ -957,7 +957,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventVersionRevision called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.VersionUpdated)
             {
                 return base.GetByte(indexEvent + 8);
@@ -972,7 +972,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo1 called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
                 // For jdbINFO_DEBUG the four raw detail bytes 6 to 9 are returned one per
@@ -989,7 +989,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo2 called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
                 return base.GetByte(indexEvent + 7);
@@ -1004,7 +1004,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo3 called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
                 return base.GetByte(indexEvent + 8);
@@ -1019,7 +1019,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaBo.m_Logger.Info(base.GetType().Name + " - GetEventInfo4 called.");
             }
-            int indexEvent = (eventIndex * 10) + 20;
+            int indexEvent = (eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START;
             if (eventType == AlarmSystemEventLogEventType.jdbINFO_DEBUG)
             {
                 return base.GetByte(indexEvent + 9);
@@ -1036,7 +1036,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             }
             // The first 5 record bytes (date and time) are skipped. The 5 bytes returned are the
             // event type followed by the four detail bytes.
-            int indexEvent = ((eventIndex * 10) + 20) + 5;
+            int indexEvent = ((eventIndex * EVENTLOGDEBUG_EVENTS_LENGTH) + EVENTLOGDEBUG_EVENTS_START) + EVENTLOGDEBUG_EVENTS_EVENTTYPE_GAP;
             return base.GetBytes(indexEvent, 5);
         }
         /// <summary>
