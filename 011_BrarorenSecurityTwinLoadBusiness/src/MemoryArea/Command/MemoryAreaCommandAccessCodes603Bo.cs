@@ -264,14 +264,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     int serviceCodeLocation = serviceCodeIndex * ACCESSCODES_ACCESSCODE_LENGTH + ACCESSCODES_SERVICECODE_START;
 
                     int firstFunctionKeysLocation = serviceCodeRestrictionLocation;
-                    int secondFunctionKeysLocation = serviceCodeRestrictionLocation + 1;
-                    int accessibleGroupsLocation = serviceCodeRestrictionLocation + 2;
-                    int infoLocation = serviceCodeRestrictionLocation + 3;
-                    int identificationNumberLocation = serviceCodeRestrictionLocation + 4;
-                    int turningCodeLocation = serviceCodeRestrictionLocation + 5;
-                    int cryptedKeyLoccation = serviceCodeRestrictionLocation + 7;
-                    int firstKeyGenericCodeLocation = serviceCodeRestrictionLocation + 9;
-                    int secondKeyGenericCodeLocation = serviceCodeRestrictionLocation + 10;
+                    int secondFunctionKeysLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_SECONDFUNCTIONKEYS_GAP;
+                    int accessibleGroupsLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_ACCESSIBLEGROUPS_GAP;
+                    int infoLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_INFO_GAP;
+                    int identificationNumberLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_IDENTIFICATIONNUMBER_GAP;
+                    int turningCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_TURNINGCODE_GAP;
+                    int cryptedKeyLoccation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_GAP;
+                    int firstKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_FIRSTKEYGENERICCODE_GAP;
+                    int secondKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_SECONDKEYGENERICCODE_GAP;
 
                     bool proxyBadge = GetBit(infoLocation, ACCESSCODES_SERVICECODERESTRICTION_INFO_PROXYBADGE_BIT);
                     bool serviceCode = GetBit(infoLocation, ACCESSCODES_SERVICECODERESTRICTION_INFO_SERVICECODE_BIT);
@@ -353,14 +353,14 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 int serviceCodeLocation = alarmSystemServiceCode.ServiceCodeIndex * ACCESSCODES_ACCESSCODE_LENGTH + ACCESSCODES_SERVICECODE_START;
 
                 int firstFunctionKeysLocation = serviceCodeRestrictionLocation;
-                int secondFunctionKeysLocation = serviceCodeRestrictionLocation + 1;
-                int accessibleGroupsLocation = serviceCodeRestrictionLocation + 2;
-                int infoLocation = serviceCodeRestrictionLocation + 3;
-                int identificationNumberLocation = serviceCodeRestrictionLocation + 4;
-                int turningCodeLocation = serviceCodeRestrictionLocation + 5;
-                int cryptedKeyLoccation = serviceCodeRestrictionLocation + 7;
-                int firstKeyGenericCodeLocation = serviceCodeRestrictionLocation + 9;
-                int secondKeyGenericCodeLocation = serviceCodeRestrictionLocation + 10;
+                int secondFunctionKeysLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_SECONDFUNCTIONKEYS_GAP;
+                int accessibleGroupsLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_ACCESSIBLEGROUPS_GAP;
+                int infoLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_INFO_GAP;
+                int identificationNumberLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_IDENTIFICATIONNUMBER_GAP;
+                int turningCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_TURNINGCODE_GAP;
+                int cryptedKeyLoccation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_GAP;
+                int firstKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_FIRSTKEYGENERICCODE_GAP;
+                int secondKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_SECONDKEYGENERICCODE_GAP;
 
                 bool service = alarmSystemServiceCode.ProxyBadge || alarmSystemServiceCode.HandBadge;
                 
