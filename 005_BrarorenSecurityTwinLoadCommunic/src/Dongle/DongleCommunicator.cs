@@ -752,9 +752,9 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.Dongle
                 {
                     return CommunicatorState.Connected;
                 }
-                // 0xFF is the same as CONNECTION_STATE_CONNECTION_ALREADY_OPENED and is mapped to
-                // Disconnected, just like every other failure state.
-                case 0xFF:
+                // An already opened connection is mapped to Disconnected, just like every other
+                // failure state.
+                case CONNECTION_STATE_CONNECTION_ALREADY_OPENED:
                 {
                     return CommunicatorState.Disconnected;
                 }
