@@ -269,7 +269,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     int infoLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_INFO_GAP;
                     int identificationNumberLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_IDENTIFICATIONNUMBER_GAP;
                     int turningCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_TURNINGCODE_GAP;
-                    int cryptedKeyLoccation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_GAP;
+                    int cryptedKeyLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_GAP;
                     int firstKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_FIRSTKEYGENERICCODE_GAP;
                     int secondKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_SECONDKEYGENERICCODE_GAP;
 
@@ -294,7 +294,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                     // The turning code (offsets 5 and 6) and the crypted key (offsets 7 and 8) are
                     // each two bytes long. That is why the next fields begin at 7 and at 9.
                     int turningCode = GetNumberFromBytes(turningCodeLocation, ACCESSCODES_SERVICECODERESTRICTION_TURNINGCODE_LENGTH);
-                    int cryptedKey = GetNumberFromBytes(cryptedKeyLoccation, ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_LENGTH);
+                    int cryptedKey = GetNumberFromBytes(cryptedKeyLocation, ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_LENGTH);
                     AlarmSystemFunctionKey firstKeyGenericCode = GetByteAsEnum<AlarmSystemFunctionKey>(firstKeyGenericCodeLocation);
                     AlarmSystemFunctionKey secondKeyGenericCode = GetByteAsEnum<AlarmSystemFunctionKey>(secondKeyGenericCodeLocation);
 
@@ -358,7 +358,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
                 int infoLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_INFO_GAP;
                 int identificationNumberLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_IDENTIFICATIONNUMBER_GAP;
                 int turningCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_TURNINGCODE_GAP;
-                int cryptedKeyLoccation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_GAP;
+                int cryptedKeyLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_GAP;
                 int firstKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_FIRSTKEYGENERICCODE_GAP;
                 int secondKeyGenericCodeLocation = serviceCodeRestrictionLocation + ACCESSCODES_SERVICECODERESTRICTION_SECONDKEYGENERICCODE_GAP;
 
@@ -383,7 +383,7 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
                 SetByte(identificationNumberLocation, alarmSystemServiceCode.IdentificationNumber);
                 SetBytesFromNumber(turningCodeLocation, ACCESSCODES_SERVICECODERESTRICTION_TURNINGCODE_LENGTH, alarmSystemServiceCode.TurningCode);
-                SetBytesFromNumber(cryptedKeyLoccation, ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_LENGTH, alarmSystemServiceCode.CryptedKey);
+                SetBytesFromNumber(cryptedKeyLocation, ACCESSCODES_SERVICECODERESTRICTION_CRYPTEDKEY_LENGTH, alarmSystemServiceCode.CryptedKey);
                 SetByte(firstKeyGenericCodeLocation, (byte)alarmSystemServiceCode.FirstKeyGenericCode);
                 SetByte(secondKeyGenericCodeLocation, (byte)alarmSystemServiceCode.SecondKeyGenericCode);
             }
