@@ -161,7 +161,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Add - A database context exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     // The DAO or context exception is kept as InnerException. Only the generic
                     // message is logged, not the details of the inner exception.
@@ -170,7 +170,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Add - A camera DAO exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -258,14 +258,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Remove - A database context exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Remove - A camera DAO exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -360,14 +360,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationId - A database context exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationId - A camera DAO exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -457,14 +457,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationIdAndUuid - A database context exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method FindByInstallationIdAndUuid - An camera DAO exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -559,14 +559,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Set - A database context exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
                 catch (CameraDAOException exception)
                 {
                     string errorMessage = this.GetType().Name + " - Method Set - An camera DAO exception occurs.";
-                    this.CloseContextQuietly();
+                    this.CloseContextAfterFailure(m_CameraDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new CameraServiceException(errorMessage, exception);
                 }
@@ -621,14 +621,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Close the database context after a failure, without hiding the original exception.
-        /// </summary>
-        private void CloseContextQuietly()
-        {
-            try { m_CameraDAO.Context.Close(); }
-            catch (DatabaseContextException) { }
-        }
 
         /// <summary>
         /// Check if the camera exists in the data storage.

@@ -190,7 +190,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             }
                             catch
                             {
-                                this.CloseContextAfterFailure();
+                                this.CloseContextAfterFailure(m_ClientDAO.Context);
                                 throw;
                             }
                         }
@@ -311,7 +311,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             }
                             catch
                             {
-                                this.CloseContextAfterFailure();
+                                this.CloseContextAfterFailure(m_ClientDAO.Context);
                                 throw;
                             }
                         }
@@ -408,7 +408,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_ClientDAO.Context);
                             throw;
                         }
                     }
@@ -506,7 +506,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_ClientDAO.Context);
                             throw;
                         }
                     }
@@ -620,7 +620,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_ClientDAO.Context);
                             throw;
                         }
                     }
@@ -771,7 +771,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_ClientDAO.Context);
                             throw;
                         }
                     }
@@ -863,20 +863,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Close the database context after a failed operation, without committing.
-        /// </summary>
-        private void CloseContextAfterFailure()
-        {
-            try
-            {
-                m_ClientDAO.Context.Close();
-            }
-            catch (DatabaseContextException)
-            {
-                m_Logger.Error(this.GetType().Name + " - Method CloseContextAfterFailure - The context can't be closed.");
-            }
-        }
 
         /// <summary>
         /// Verification data integrity.

@@ -150,14 +150,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method Add - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method Add - A command channel DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -261,21 +261,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method Remove - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method Remove - A command channel DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandDeviceServiceException e)
                 {
                     string message = GetType().Name + " - Method Remove - A command device service exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -360,14 +360,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationId - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationId - An command channel DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -452,14 +452,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationIdAndTypeCommandDevice - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method FindByInstallationIdAndTypeCommandDevice - An command channel DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -551,21 +551,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException e)
                 {
                     string message = GetType().Name + " - Method Set - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (NullReferenceException e)
                 {
                     string message = GetType().Name + " - Method Set - A null reference exception occurs: " + e.Message;
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
                 catch (CommandChannelDAOException e)
                 {
                     string message = GetType().Name + " - Method Set - An command channel DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandChannelDAO.Context);
                     m_Logger.Error(message);
                     throw new CommandChannelServiceException(message, e);
                 }
@@ -627,20 +627,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Closes the database context after a failed operation, without commit.
-        /// </summary>
-        private void CloseContextAfterFailure()
-        {
-            try
-            {
-                m_CommandChannelDAO.Context.Close();
-            }
-            catch (DatabaseContextException)
-            {
-                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
-            }
-        }
 
         /// <summary>
         /// Checks if the command channel is already existing.

@@ -143,14 +143,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     catch (DatabaseContextException databaseContextException)
                     {
                         string logMessage = GetType().Name + " - " + "Method Add - A database context exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                         m_Logger.Error(logMessage);
                         throw new CommandDeviceServiceException(logMessage, databaseContextException);
                     }
                     catch (CommandDeviceDAOException commandDeviceDAOException)
                     {
                         string logMessage = GetType().Name + " - " + "Method Add - A command device DAO exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                         m_Logger.Error(logMessage);
                         throw new CommandDeviceServiceException(logMessage, commandDeviceDAOException);
                     }
@@ -252,14 +252,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException databaseContextException)
                 {
                     string logMessage = GetType().Name + " - " + "Method Remove - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                     m_Logger.Error(logMessage);
                     throw new CommandDeviceServiceException(logMessage, databaseContextException);
                 }
                 catch (CommandDeviceDAOException commandDeviceDAOException)
                 {
                     string logMessage = GetType().Name + " - " + "Method Remove - A command device DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                     m_Logger.Error(logMessage);
                     throw new CommandDeviceServiceException(logMessage, commandDeviceDAOException);
                 }
@@ -346,14 +346,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException databaseContextException)
                 {
                     string logMessage = GetType().Name + " - " + "Method FindByCommandChannelId - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                     m_Logger.Error(logMessage);
                     throw new CommandDeviceServiceException(logMessage, databaseContextException);
                 }
                 catch (CommandDeviceDAOException commandDeviceDAOException)
                 {
                     string logMessage = GetType().Name + " - " + "Method FindByCommandChannelId - An command device DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                     m_Logger.Error(logMessage);
                     throw new CommandDeviceServiceException(logMessage, commandDeviceDAOException);
                 }
@@ -449,7 +449,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     catch (DatabaseContextException databaseContextException)
                     {
                         string logMessage = GetType().Name + " - " + "Method Set - A database context exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                         m_Logger.Error(logMessage);
                         throw new CommandDeviceServiceException(logMessage, databaseContextException);
                     }
@@ -458,14 +458,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         // The message of the NullReferenceException is kept in the log line and in
                         // the wrapping service exception.
                         string logMessage = GetType().Name + " - " + "Method Set - A null reference exception occurs: " + nullReferenceException.Message;
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                         m_Logger.Error(logMessage);
                         throw new CommandDeviceServiceException(logMessage, nullReferenceException);
                     }
                     catch (CommandDeviceDAOException commandDeviceDAOException)
                     {
                         string logMessage = GetType().Name + " - " + "Method Set - An command device DAO exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_CommandDeviceDAO.Context);
                         m_Logger.Error(logMessage);
                         throw new CommandDeviceServiceException(logMessage, commandDeviceDAOException);
                     }
@@ -531,20 +531,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Closes the database context after a failed operation, without commit.
-        /// </summary>
-        private void CloseContextAfterFailure()
-        {
-            try
-            {
-                m_CommandDeviceDAO.Context.Close();
-            }
-            catch (DatabaseContextException)
-            {
-                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
-            }
-        }
 
         /// <summary>
         /// Indicates whether a command device is already added or not.

@@ -2,6 +2,8 @@ using System;
 using log4net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using Braroren.Security.TwinLoad.Data.DAO;
+using Braroren.Security.TwinLoad.Data.DAO.Exception;
 
 
 namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
@@ -21,5 +23,21 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
         /// access locked on it is serialised process-wide.
         /// </summary>
         protected static readonly Object m_AccessLockDAO = new Object();
+
+        /// <summary>
+        /// Close the database context after a failed operation, without committing.
+        /// </summary>
+        /// <param name="context">The context of the DAO whose operation failed.</param>
+        protected void CloseContextAfterFailure(IDatabaseContext context)
+        {
+            try
+            {
+                context.Close();
+            }
+            catch (DatabaseContextException)
+            {
+                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
+            }
+        }
     }
 }

@@ -243,7 +243,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             }
                             catch
                             {
-                                this.CloseContextAfterFailure();
+                                this.CloseContextAfterFailure(m_DeviceDAO.Context);
                                 throw;
                             }
                         }
@@ -390,7 +390,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_DeviceDAO.Context);
                             throw;
                         }
                     }
@@ -502,7 +502,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_DeviceDAO.Context);
                             throw;
                         }
                     }                    
@@ -643,7 +643,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_DeviceDAO.Context);
                             throw;
                         }
                     }
@@ -781,7 +781,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_DeviceDAO.Context);
                             throw;
                         }
                     }
@@ -892,7 +892,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                         }
                         catch
                         {
-                            this.CloseContextAfterFailure();
+                            this.CloseContextAfterFailure(m_DeviceDAO.Context);
                             throw;
                         }
                     }
@@ -1064,7 +1064,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                             }
                             catch
                             {
-                                this.CloseContextAfterFailure();
+                                this.CloseContextAfterFailure(m_DeviceDAO.Context);
                                 throw;
                             }
                         }
@@ -1163,20 +1163,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Closes the database context after a failed operation, without commit.
-        /// </summary>
-        private void CloseContextAfterFailure()
-        {
-            try
-            {
-                this.m_DeviceDAO.Context.Close();
-            }
-            catch (DatabaseContextException)
-            {
-                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
-            }
-        }
 
         /// <summary>
         /// Determines whether device is already existing.

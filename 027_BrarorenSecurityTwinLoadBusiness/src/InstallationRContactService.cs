@@ -176,14 +176,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     // exception. The null-argument check runs before the try, so its
                     // ArgumentNullException reaches the caller as it is.
                     string errorMsg = GetType().Name + " - Method Add - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method Add - An installationRContact DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -312,14 +312,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindAll - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindAll - An installationRContact DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -391,14 +391,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method Remove - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method Remove - An installationRContact DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -558,14 +558,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByInstallationIds - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByInstallationIds - An installationRContact DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -656,14 +656,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByClientIds - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
                 catch (InstallationRContactDAOException ex)
                 {
                     string errorMsg = GetType().Name + " - Method FindByClientIds - An installationRContact DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationRContactDAO.Context);
                     m_Logger.Error(errorMsg);
                     throw new InstallationRContactServiceException(errorMsg, ex);
                 }
@@ -714,20 +714,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Closes the database context after a failed operation, without commit.
-        /// </summary>
-        private void CloseContextAfterFailure()
-        {
-            try
-            {
-                m_InstallationRContactDAO.Context.Close();
-            }
-            catch (DatabaseContextException)
-            {
-                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
-            }
-        }
         #endregion
 
         #region Functions utils

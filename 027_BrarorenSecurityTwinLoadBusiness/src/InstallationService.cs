@@ -220,14 +220,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method Add - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method Add - An installation DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -300,14 +300,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindAll - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindAll - An installation DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -411,14 +411,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method Remove - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method Remove - An installation DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -505,14 +505,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method Set - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method Set - An installation DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -595,14 +595,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindByIds - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindByIds - An installation DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -677,14 +677,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindByPartialLocalSerialNumbers - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindByPartialLocalSerialNumbers - An installation DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -759,14 +759,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException exception)
                 {
                     string message = GetType().Name + @" - Method FindByLocalSerialNumbers - A database context exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
                 catch (InstallationDAOException exception)
                 {
                     string message = GetType().Name + @" - Method FindByLocalSerialNumbers - An installation DAO exception occurs.";
-                    CloseContextAfterFailure();
+                    CloseContextAfterFailure(m_InstallationDAO.Context);
                     m_Logger.Error(message);
                     throw new InstallationServiceException(message, exception);
                 }
@@ -880,14 +880,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     catch (DatabaseContextException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeName - A database context exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_InstallationDAO.Context);
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
                     catch (InstallationDAOException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeName - An installation DAO exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_InstallationDAO.Context);
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
@@ -944,14 +944,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                     catch (DatabaseContextException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeReminder - A database context exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_InstallationDAO.Context);
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
                     catch (InstallationDAOException exception)
                     {
                         string message = GetType().Name + @" - Method ChangeReminder - An installation DAO exception occurs.";
-                        CloseContextAfterFailure();
+                        CloseContextAfterFailure(m_InstallationDAO.Context);
                         m_Logger.Error(message);
                         throw new InstallationServiceException(message, exception);
                     }
@@ -1118,20 +1118,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Closes the database context after a failed operation, without commit.
-        /// </summary>
-        private void CloseContextAfterFailure()
-        {
-            try
-            {
-                m_InstallationDAO.Context.Close();
-            }
-            catch (DatabaseContextException)
-            {
-                m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
-            }
-        }
 
         /// <summary>
         ///     Return the state of an installation if it's already existing or not

@@ -123,14 +123,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Add - A database context exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Add - A installer DAO exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -206,14 +206,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Set - A database context exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Set - A installer DAO exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -280,14 +280,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindAll - A database context exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindAll - A installer DAO exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -350,14 +350,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Remove - A database context exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method Remove - A installer DAO exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -445,14 +445,14 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
                 catch (DatabaseContextException dbcex)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindByIds - A database context exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, dbcex);
                 }
                 catch (InstallerDAOException instDaoEx)
                 {
                     string errorMessage = string.Concat(this.GetType().Name, " - Method FindByIds - A installer DAO exception occurs.");
-                    this.CloseContextAfterFailure();
+                    this.CloseContextAfterFailure(m_InstallerDAO.Context);
                     m_Logger.Error(errorMessage);
                     throw new InstallerServiceException(errorMessage, instDaoEx);
                 }
@@ -499,20 +499,6 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             return true;
         }
 
-        /// <summary>
-        /// Closes the database context after a failed operation, without commit.
-        /// </summary>
-        private void CloseContextAfterFailure()
-        {
-            try
-            {
-                m_InstallerDAO.Context.Close();
-            }
-            catch (DatabaseContextException)
-            {
-                m_Logger.Error(this.GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
-            }
-        }
 
         /// <summary>
         /// Only used before the lock is taken, by Add, Set and Remove.
