@@ -116,6 +116,7 @@ namespace Braroren.Security.TwinLoad.Tests
 
         [Theory]
         [InlineData(CommunicationType.Dongle, "XXXXXXXX12AB34", "1234", CommunicationUserType.Installer)]
+        [InlineData(CommunicationType.Dongle, "XXXXXXXX12AB34", "5678", CommunicationUserType.MonitoringOperator)]
         [InlineData(CommunicationType.WebService, "TTV12AB34", "1234", CommunicationUserType.Installer)]
         [InlineData(CommunicationType.WebService, "TTV12AB34", "5678", CommunicationUserType.MonitoringOperator)]
         public void SessionIsRefusedWithAWrongCodeAndOpenedWithTheRightOne(CommunicationType type, string serialNumber, string accessCode, CommunicationUserType user)

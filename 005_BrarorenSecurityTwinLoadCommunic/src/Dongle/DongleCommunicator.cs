@@ -261,6 +261,7 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.Dongle
                 switch (reponse.EtatConnexion)
                 {
                     case CONNECTION_STATE_OK_INSTALLER:
+                    case CONNECTION_STATE_OK_MONITORING_OPERATOR:
                     {
                         this.DongleSelected = CommunicatorFactory.ConvertMediaComToUsbDongle(media);
 
@@ -271,10 +272,6 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.Dongle
 
                         break;
                     }
-                    // A monitoring operator login is reported to the caller as IncorrectCode, just
-                    // like a wrong code, and the session is closed again. Only installer access
-                    // opens a usable session here.
-                    case CONNECTION_STATE_OK_MONITORING_OPERATOR:
                     case CONNECTION_STATE_INCORRECT_CODE:
                     {
                         // The dongle is selected before CloseCommunicator because that method
