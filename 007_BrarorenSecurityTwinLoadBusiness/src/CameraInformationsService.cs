@@ -345,7 +345,7 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
             if (isConnected)
             {
                 isConnected &= m_CommunicationService.Type != CommunicationType.None;
-                isConnected &= (m_CommunicationService.State != CommunicationState.Connecting ||
+                isConnected &= (m_CommunicationService.State != CommunicationState.Connecting &&
                                 m_CommunicationService.State != CommunicationState.Disconnected);
             }
             return isConnected;
