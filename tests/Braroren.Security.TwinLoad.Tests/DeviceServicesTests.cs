@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Detector;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Plug;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.MemoryArea.Command;
@@ -95,6 +96,30 @@ namespace Braroren.Security.TwinLoad.Tests
 
             Assert.Equal("123456", codes.GetAccessCode(AccessCodeTypes.Installer));
             Assert.True(codes.IsEdited);
+        }
+
+        [Fact]
+        public void PlugsVdsInitializationKeyIsMarkedValidWhenGivenAndInvalidWhenReset()
+        {
+            // A 4003 plug holding the default key (869 to 900) marked valid (901).
+            var areas = new Dictionary<TypeMemoryArea, byte[]>
+            {
+                { TypeMemoryArea.UserParametersPlug, Raw.Area(TypeMemoryArea.UserParametersPlug, 0x4003, 1024) },
+                { TypeMemoryArea.ProductionPlug, Raw.Area(TypeMemoryArea.ProductionPlug, 0x0001, 512) },
+                { TypeMemoryArea.FactoryOptionsPlug, Raw.Area(TypeMemoryArea.FactoryOptionsPlug, 0x0002, 512) },
+                { TypeMemoryArea.UserParametersVideo, Raw.Area(TypeMemoryArea.UserParametersVideo, 0x0005, 512) }
+            };
+            byte[] user = areas[TypeMemoryArea.UserParametersPlug];
+            for (int i = 869; i < 901; i++) user[i] = 0xFF;
+            user[901] = 1;
+            DeviceBo device = m_Devices.GetVersionedDevice(areas.ToDictionary(a => a.Key, a => new MemoryAreaBo(Guid.NewGuid(), Guid.Empty, DateTime.Now, a.Value, true)), 0x4003, "000000", TypeDevice.Plug, 0, null, true, DateTime.Now);
+            var plug = Assert.IsType<PlugDevice4003Bo>(device);
+
+            plug.ResetVdsSecurIpInitializationKey();
+            Assert.Equal(0, plug.MemoryBlocks[TypeMemoryArea.UserParametersPlug].Content[901]);
+            // The stored key given again: marked valid.
+            plug.VdsSecurIpInitializationKey = plug.VdsSecurIpInitializationKeyDefault();
+            Assert.Equal(1, plug.MemoryBlocks[TypeMemoryArea.UserParametersPlug].Content[901]);
         }
 
         [Fact]

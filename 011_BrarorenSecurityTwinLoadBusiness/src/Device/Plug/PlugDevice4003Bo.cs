@@ -72,10 +72,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             set
             {
                 MemoryAreaPlugUserParameters4003Bo memoryAreaPlugUser = PlugUserParameters as MemoryAreaPlugUserParameters4003Bo;
-                // SequenceEqual compares the stored key with the new bytes element by element, so
-                // an equal key is not written again. A null value makes SequenceEqual throw before
-                // anything is stored.
-                if (null != memoryAreaPlugUser && false == memoryAreaPlugUser.GetVdsSecurIpInitializationKey().SequenceEqual(value))
+                // An equal key is not written again by the area, but it is still marked valid. A
+                // null value makes the area throw before anything is stored.
+                if (null != memoryAreaPlugUser)
                     memoryAreaPlugUser.SetVdsSecurIpInitializationKey(value, true);
             }
         }
@@ -154,9 +153,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             if (m_Logger.IsInfoEnabled) m_Logger.Info(this.GetType().Name + " - ResetVdsSecurIpInitializationKey called.");
 
             MemoryAreaPlugUserParameters4003Bo memoryAreaPlugUser = PlugUserParameters as MemoryAreaPlugUserParameters4003Bo;
-            // The reset runs only when 4003 parameters exist and the stored key differs from the
-            // default, so a key that already matches is not rewritten.
-            if (null != memoryAreaPlugUser && false == memoryAreaPlugUser.GetVdsSecurIpInitializationKey().SequenceEqual(MemoryAreaPlugUserParameters4003Bo.VdsSecurIpInitializationKeyDefault))
+            // The reset runs whenever 4003 parameters exist, so a key that already matches the
+            // default is still marked invalid.
+            if (null != memoryAreaPlugUser)
                 memoryAreaPlugUser.ResetVdsSecurIpInitializationKey();
         }
 

@@ -936,9 +936,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
 
             MemoryAreaPlugUserParameters4003Bo userParameters4003Bo = PlugUserParameters as MemoryAreaPlugUserParameters4003Bo;
 
-            // The key is reset only when it differs from the default byte for byte. Areas older
-            // than 4003 are left untouched.
-            if (userParameters4003Bo != null && !userParameters4003Bo.GetVdsSecurIpInitializationKey().SequenceEqual(MemoryAreaPlugUserParameters4003Bo.VdsSecurIpInitializationKeyDefault))
+            // The key is reset, and marked invalid, even when it already equals the default.
+            // Areas older than 4003 are left untouched.
+            if (userParameters4003Bo != null)
             {
                 userParameters4003Bo.ResetVdsSecurIpInitializationKey();
             }
@@ -3771,10 +3771,9 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 MemoryAreaPlugUserParameters4003Bo userParameters4003Bo = PlugUserParameters as MemoryAreaPlugUserParameters4003Bo;
 
-                if (userParameters4003Bo != null && !userParameters4003Bo.GetVdsSecurIpInitializationKey().SequenceEqual(value))
+                if (userParameters4003Bo != null)
                 {
-                    // The second argument is passed as true to the area's setter. This class does
-                    // not show what that argument does.
+                    // The second argument marks the key valid, also when it equals the stored one.
                     userParameters4003Bo.SetVdsSecurIpInitializationKey(value, true);
                 }
             }

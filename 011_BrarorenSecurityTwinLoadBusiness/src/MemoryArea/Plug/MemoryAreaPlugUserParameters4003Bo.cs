@@ -164,12 +164,10 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
             {
                 // on set la valeurs
                 SetBytes(USERPARAMS_VDSSECURIPINITIALIZATIONKEY_START, value);
-                // The validity byte is written only when the key bytes actually change. Calling
-                // this again with the same key and a different setKeyValidity leaves validity as
-                // it was. The length compared and written is value.Length, not the 32-byte key
-                // length.
-                VdsSecurIpInitializationKeyValidity = setKeyValidity ? AlarmSystemFunctionState.Active : AlarmSystemFunctionState.Inactive;
             }
+            // The validity byte follows setKeyValidity even when the key bytes are unchanged. The
+            // length compared and written is value.Length, not the 32-byte key length.
+            VdsSecurIpInitializationKeyValidity = setKeyValidity ? AlarmSystemFunctionState.Active : AlarmSystemFunctionState.Inactive;
         }
 
         /// <summary>
@@ -178,8 +176,8 @@ namespace Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContr
         /// </summary>
         public void ResetVdsSecurIpInitializationKey()
         {
-            // Writes the all-255 default key and marks it invalid. If the stored key already
-            // equals the default, the validity byte is not touched.
+            // Writes the all-255 default key and marks it invalid, also when the stored key
+            // already equals the default.
             SetVdsSecurIpInitializationKey(VdsSecurIpInitializationKeyDefault, false);
         }
 
