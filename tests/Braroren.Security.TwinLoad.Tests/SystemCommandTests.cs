@@ -154,6 +154,7 @@ namespace Braroren.Security.TwinLoad.Tests
             HierarchicalNavigationLink root = ((IList<HierarchicalNavigationLink>)menu.FoundDevices).Single();
             Assert.Equal(installation.Name, root.DefaultName);
             Assert.Equal(new[] { TreeViewNodeCategory.ReceptorCommand, TreeViewNodeCategory.RelayCommand }, root.Children.Select(c => c.Category).ToArray());
+            Assert.EndsWith("&typecommanddevice=Relay", root.Children[1].Link.PageUrl);
         }
 
         [Fact]
@@ -193,7 +194,7 @@ namespace Braroren.Security.TwinLoad.Tests
                 alarmSystem.SetRelayConfiguration1(new InputCardRelayConfiguration(InputCardRelayActivationType.Bistable, InputCardRelayConfigurationOnEvent.Manual, InputCardRelayConfigurationOffEvent.Manual, 1));
                 alarmSystem.SetRelayConfiguration2(new InputCardRelayConfiguration(relay2, InputCardRelayConfigurationOnEvent.Manual, InputCardRelayConfigurationOffEvent.Manual, 1));
                 // As the menu's relay node navigates.
-                dynamic relays = Navigate("CommandRelayContentView?addressinova=&typecommanddevice=CommandReceptor");
+                dynamic relays = Navigate("CommandRelayContentView?addressinova=&typecommanddevice=Relay");
                 object[] rows = ((IEnumerable<object>)relays.RelayCommands).ToArray();
                 Assert.Equal(new[] { TypeCommandGroup.OnOff, relay2 == InputCardRelayActivationType.Timer ? TypeCommandGroup.Timer : TypeCommandGroup.Pulse }, rows.Select(r => (TypeCommandGroup)((dynamic)r).TypeCommandGroup).ToArray());
                 foreach (string launch in relay2 == InputCardRelayActivationType.Timer ? new[] { "LaunchTimerCommand 1" } : new[] { "LaunchRunCommand 0", "LaunchStopCommand 0", "LaunchPulseCommand 1" })

@@ -279,7 +279,7 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.ViewModels
                 inovaId = m_AlarmSystemFound.InputCardDevices.First().InovaId;
             }
 
-            string parameter = string.Format("CommandRelayContentView?addressinova={0}&typecommanddevice={1}", inovaId, TypeCommandDevice.CommandReceptor);
+            string parameter = string.Format("CommandRelayContentView?addressinova={0}&typecommanddevice={1}", inovaId, TypeCommandDevice.Relay);
 
             var navigationLink = new NavigationLink("MainConfigurationRegion", parameter);
 
