@@ -13,6 +13,7 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObje
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug;
 using Braroren.Security.TwinLoad.Core.Services.Localization;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
@@ -139,7 +140,7 @@ namespace Braroren.Security.TwinLoad.Tests
             "17:603/7C=FFFFFF00FFFFFFFFFFC3C2*20 4:601/10=04 33:600 35:602/11=FF 16:0 5:604 1:0 32:1")]
         [InlineData("AlarmView?addressinova=CC0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "AlarmGeneral AlarmNotification")]
         [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=1002&deviceindex=0", LoadingDevice.Loaded, "TransmittorGeneral TransmittorCodes TransmittorPlug TransmittorCorrespondents", 1455,
-            "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2 35:202 32:1 30:1")]
+            "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2/1B=02 35:202 32:1 30:1")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
         [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 33:0")]
         [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502 33:500 35:501 32:1")]
@@ -161,6 +162,14 @@ namespace Braroren.Security.TwinLoad.Tests
 
             Assert.Equal(loading, (LoadingDevice)screen.Loading);
             Assert.Equal(tabs, string.Join(" ", ((IEnumerable<object>)screen.Tabs).Select(t => t.GetType().Name.Replace("ViewModel", ""))));
+
+            // The transmittor's call cycle 1 hidden, its cycle 2 shown: an edit of cycle 2 reaches the device on apply.
+            if (uri.StartsWith("TransmittorView"))
+            {
+                screen.TransmittorCorrespondentsDataContext.Cycles[0].Cycle2 = true;
+                m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
+                Assert.True(((dynamic)m_Configuration.GetDevice("DD0001", TypeDevice.TT)).CorrespondentCallCycle2.GetOptionValue(PlugCorrespondentCallCycleOption.Fire));
+            }
 
             // The siren or transmittor disabled while its screen is open: the screen is made again, with the same tabs.
             if (uri.StartsWith("AlarmView") || uri.StartsWith("TransmittorView"))

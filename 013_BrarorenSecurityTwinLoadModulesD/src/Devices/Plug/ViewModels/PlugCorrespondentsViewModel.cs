@@ -708,12 +708,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
             this.m_Correspondents.ToList().ForEach(x => x.Value.EndEdit());
             this.SystemCycle.ToList().ForEach(x => x.EndEdit());
 
-            // All three cycles are written or none are, and the choice rests on cycle 1's
-            // visibility alone; a hidden cycle 2 or 3 is still rebuilt from the rows' flags.
+            // Each call cycle is written only when its own parameter is not hidden.
             if (m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle1) != ParameterVisibility.NotVisible)
             {
                 m_PlugDevice.CorrespondentCallCycle1 = CreateCorrespondentCallCycle1();
+            }
+            if (m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle2) != ParameterVisibility.NotVisible)
+            {
                 m_PlugDevice.CorrespondentCallCycle2 = CreateCorrespondentCallCycle2();
+            }
+            if (m_PlugDevice.GetParameterVisibility<PlugCallCycle>(x => x.CorrespondentCallCycle3) != ParameterVisibility.NotVisible)
+            {
                 m_PlugDevice.CorrespondentCallCycle3 = CreateCorrespondentCallCycle3();
             }
 

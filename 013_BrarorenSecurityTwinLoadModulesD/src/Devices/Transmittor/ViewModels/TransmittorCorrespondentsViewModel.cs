@@ -507,12 +507,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
             m_Correspondents.ToList().ForEach(x => x.Value.EndEdit());
             this.SystemCycle.ToList().ForEach(x => x.EndEdit());
 
-            // Cycles 2 and 3 are written only when cycle 1 is not hidden, so the visibility of
-            // cycle 1 controls whether any call-cycle option reaches the device on apply.
+            // Each call cycle is written only when its own parameter is not hidden.
             if (m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle1) != ParameterVisibility.NotVisible)
             {
                 m_TransmittorDevice.CorrespondentCallCycle1 = CreateCorrespondentCallCycle1();
+            }
+            if (m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle2) != ParameterVisibility.NotVisible)
+            {
                 m_TransmittorDevice.CorrespondentCallCycle2 = CreateCorrespondentCallCycle2();
+            }
+            if (m_TransmittorDevice.GetParameterVisibility(x => x.CorrespondentCallCycle3) != ParameterVisibility.NotVisible)
+            {
                 m_TransmittorDevice.CorrespondentCallCycle3 = CreateCorrespondentCallCycle3();
             }
 
