@@ -56,76 +56,76 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 			// the list and SelectedItem.
 			switch (SelectedIndex)
 			{
-				case 0:
+				case 23:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus1;
 					break;
-				case 1:
+				case 0:
 					m_Selecteditem = PlugTimezoneInformation.Utc;
 					break;
-				case 2:
+				case 1:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus1;
 					break;
-				case 3:
+				case 2:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus2;
 					break;
-				case 4:
+				case 3:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus3;
 					break;
-				case 5:
+				case 4:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus4;
 					break;
-				case 6:
+				case 5:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus5;
 					break;
-				case 7:
+				case 6:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus6;
 					break;
-				case 8:
+				case 7:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus7;
 					break;
-				case 9:
+				case 8:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus8;
 					break;
-				case 10:
+				case 9:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus9;
 					break;
-				case 11:
+				case 10:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus10;
 					break;
-				case 12:
+				case 11:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus11;
 					break;
-				case 13:
+				case 12:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus12;
 					break;
-				case 14:
+				case 13:
 					m_Selecteditem = PlugTimezoneInformation.UtcPlus13;
 					break;
-				case 15:
+				case 14:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus10;
 					break;
-				case 16:
+				case 15:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus9;
 					break;
-				case 17:
+				case 16:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus8;
 					break;
-				case 18:
+				case 17:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus7;
 					break;
-				case 19:
+				case 18:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus6;
 					break;
-				case 20:
+				case 19:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus5;
 					break;
-				case 21:
+				case 20:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus4;
 					break;
-				case 22:
+				case 21:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus3;
 					break;
-				case 23:
+				case 22:
 					m_Selecteditem = PlugTimezoneInformation.UtcMinus2;
 					break;
 				// An index outside 0..23, such as -1 when nothing is selected, falls back to Utc.
@@ -174,95 +174,95 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
 		void ApplySelection()
 		{
 			// Turns the stored offset into a list position. Each case must mirror the matching
-			// case in SetSelectedEnum. For example, UtcPlus1 maps to 2 here and 2 maps back to
+			// case in SetSelectedEnum. For example, UtcPlus1 maps to 1 here and 1 maps back to
 			// UtcPlus1 there.
 			switch (m_Selecteditem)
 			{
 				case PlugTimezoneInformation.UtcMinus1:
-					SelectedIndex = 0;
+					SelectedIndex = 23;
 					break;
 				case PlugTimezoneInformation.Utc:
-					SelectedIndex = 1;
+					SelectedIndex = 0;
 					break;
 				case PlugTimezoneInformation.UtcPlus1:
-					SelectedIndex = 2;
+					SelectedIndex = 1;
 					break;
 				case PlugTimezoneInformation.UtcPlus2:
-					SelectedIndex = 3;
+					SelectedIndex = 2;
 					break;
 				case PlugTimezoneInformation.UtcPlus3:
-					SelectedIndex = 4;
+					SelectedIndex = 3;
 					break;
 				case PlugTimezoneInformation.UtcPlus4:
-					SelectedIndex = 5;
+					SelectedIndex = 4;
 					break;
 				case PlugTimezoneInformation.UtcPlus5:
-					SelectedIndex = 6;
+					SelectedIndex = 5;
 					break;
 				case PlugTimezoneInformation.UtcPlus6:
-					SelectedIndex = 7;
+					SelectedIndex = 6;
 					break;
 				case PlugTimezoneInformation.UtcPlus7:
-					SelectedIndex = 8;
+					SelectedIndex = 7;
 					break;
 				case PlugTimezoneInformation.UtcPlus8:
-					SelectedIndex = 9;
+					SelectedIndex = 8;
 					break;
 				case PlugTimezoneInformation.UtcPlus9:
-					SelectedIndex = 10;
+					SelectedIndex = 9;
 					break;
 				case PlugTimezoneInformation.UtcPlus10:
 
-					SelectedIndex = 11;
+					SelectedIndex = 10;
 					break;
 				case PlugTimezoneInformation.UtcPlus11:
 
-					SelectedIndex = 12;
+					SelectedIndex = 11;
 					break;
 				case PlugTimezoneInformation.UtcPlus12:
 
-					SelectedIndex = 13;
+					SelectedIndex = 12;
 					break;
 				case PlugTimezoneInformation.UtcPlus13:
 
-					SelectedIndex = 14;
+					SelectedIndex = 13;
 					break;
 				case PlugTimezoneInformation.UtcMinus10:
 
-					SelectedIndex = 15;
+					SelectedIndex = 14;
 					break;
 				case PlugTimezoneInformation.UtcMinus9:
 
-					SelectedIndex = 16;
+					SelectedIndex = 15;
 					break;
 				case PlugTimezoneInformation.UtcMinus8:
 
-					SelectedIndex = 17;
+					SelectedIndex = 16;
 					break;
 				case PlugTimezoneInformation.UtcMinus7:
 
-					SelectedIndex = 18;
+					SelectedIndex = 17;
 					break;
 				case PlugTimezoneInformation.UtcMinus6:
 
-					SelectedIndex = 19;
+					SelectedIndex = 18;
 					break;
 				case PlugTimezoneInformation.UtcMinus5:
 
-					SelectedIndex = 20;
+					SelectedIndex = 19;
 					break;
 				case PlugTimezoneInformation.UtcMinus4:
 
-					SelectedIndex = 21;
+					SelectedIndex = 20;
 					break;
 
 				case PlugTimezoneInformation.UtcMinus3:
 
-					SelectedIndex = 22;
+					SelectedIndex = 21;
 					break;
 				case PlugTimezoneInformation.UtcMinus2:
 
-					SelectedIndex = 23;
+					SelectedIndex = 22;
 					break;
 				// An offset with no case here selects position 0.
 				default:
