@@ -8,11 +8,13 @@ using System.Windows;
 using System.Windows.Input;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Core.Services.Localization;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
@@ -135,6 +137,8 @@ namespace Braroren.Security.TwinLoad.Tests
         [Theory]
         [InlineData("AlarmSystemView?addressinova=12AB34", LoadingDevice.Loaded, "GeneralAlarmSystem AlarmSystemCodes NotificationAlarmSystem SirenAlarmSystem FunctionKeys AutomaticOnOff")]
         [InlineData("DetectorView?addressinova=AA0001&devicerefcode=0&deviceindex=0", LoadingDevice.DoneOpeningOnly, "DetectorGeneral")]
+        [InlineData("DetectorView?addressinova=AA0001&devicerefcode=1009&deviceindex=0", LoadingDevice.Loaded, "DetectorGeneral DetectorNotification DetectorSnapshot", 1467,
+            "4:704/1C=01*19 33:703 35:701 6:702/BF=FF 5:705 2:0 32:1")]
         [InlineData("CommandView?addressinova=AA0001&devicerefcode=1007&deviceindex=0", LoadingDevice.Loaded, "CommandMainGeneral CommandCodes CommandFunctionKeys", 1391,
             "17:603/7C=FFFFFF00FFFFFFFFFFC3C2*20 4:601/10=04 33:600 35:602/11=FF 16:0 5:604 1:0 32:1")]
         [InlineData("AlarmView?addressinova=CC0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "AlarmGeneral AlarmNotification")]
@@ -170,6 +174,16 @@ namespace Braroren.Security.TwinLoad.Tests
                 if (uri.StartsWith("AlarmView")) alarmSystem.SetConnectedAlarmInhibitionState(0, true); else alarmSystem.SetConnectedTTInhibitionState(0, true);
                 TestDialogs.Wait(() => ((IEnumerable<object>)screen.Tabs).LastOrDefault() is object now && now != last && now.GetType() == last.GetType());
                 Assert.Equal(tabs, string.Join(" ", ((IEnumerable<object>)screen.Tabs).Select(t => t.GetType().Name.Replace("ViewModel", ""))));
+            }
+
+            // The outdoor detector's fifteen-metre lens picked in its list and applied: the detector is given that lens.
+            if (uri.Contains("devicerefcode=1009"))
+            {
+                dynamic lens = ((IEnumerable<dynamic>)screen.DetectorGeneral.CarirGeneralParameters.Parameters).First();
+                lens.SelectedIndex = ((IList<string>)lens.Values).IndexOf(LocalizationStrings.DetectorLensChoiceFifteenMeters);
+                Application.Current.Dispatcher.BeginInvoke(new Action(() => { })).Wait();
+                m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
+                Assert.Equal(CarirLensChoice.FifteenMeters, ((DetectorDevice704Bo)m_Configuration.GetDevice("AA0001", TypeDevice.Detector)).LensChoice);
             }
         }
 

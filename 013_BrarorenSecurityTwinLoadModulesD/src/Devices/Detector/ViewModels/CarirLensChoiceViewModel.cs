@@ -229,7 +229,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             {
                 case 0:
                     {
-                        m_SelectedState = CarirLensChoice.FifteenMeters;
+                        m_SelectedState = CarirLensChoice.FourMeters;
                         break;
                     }
                 case 1:
@@ -244,7 +244,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                     }
                 case 3:
                     {
-                        m_SelectedState = CarirLensChoice.FourMeters;
+                        m_SelectedState = CarirLensChoice.FifteenMeters;
                         break;
                     }
                 default:
@@ -280,7 +280,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
             // Inverse of SetSelectedEnum; the two switches must stay in step.
             switch (m_SelectedState)
             {
-                case CarirLensChoice.FifteenMeters:
+                case CarirLensChoice.FourMeters:
                     {
                         // When the index is already 0, for example on first construction, the
                         // setter does nothing and no ValueChanged is raised.
@@ -297,7 +297,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Detector.V
                         SelectedIndex = 2;
                         break;
                     }
-                case CarirLensChoice.FourMeters:
+                case CarirLensChoice.FifteenMeters:
                     {
                         SelectedIndex = 3;
                         break;
