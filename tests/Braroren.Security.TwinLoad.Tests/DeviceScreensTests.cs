@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
@@ -16,6 +17,7 @@ using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Core.Services.Localization;
+using Braroren.Security.TwinLoad.Core.Services.Settings;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
@@ -257,6 +259,24 @@ namespace Braroren.Security.TwinLoad.Tests
             screen.Validate();
             Assert.False(screen.IsValid);
             Assert.Contains(m_Dialogs.Shown, s => s.StartsWith(LocalizationStrings.InputError + ":"));
+
+            // The screen left so while the settings say "save on leaving", as the region asks it: leaving is refused, once.
+            var settings = m_Program.Resolve<ISettingsService>();
+            var answers = new List<bool>();
+            settings.SetValue("UseSavedConfigurationOnExit", true);
+            settings.SetValue("IsSaveConfigurationOnExit", true);
+            try
+            {
+                ((IConfirmNavigationRequest)screen).ConfirmNavigationRequest(null, answers.Add);
+                TestDialogs.Wait(() => answers.Count > 0);
+                Assert.False(SpinWait.SpinUntil(() => answers.Count > 1, 2000));
+                Assert.Equal(new[] { false }, answers);
+            }
+            finally
+            {
+                settings.SetValue("UseSavedConfigurationOnExit", false);
+                settings.Save();
+            }
             ((ICommand)delay.ValidateValueFailedCommand).Execute(null);
             Assert.Equal("45", delay.Value);
 

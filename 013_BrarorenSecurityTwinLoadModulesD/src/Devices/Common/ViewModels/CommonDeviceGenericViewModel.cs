@@ -414,14 +414,18 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
                 if (m_SettingsService.GetValue("IsSaveConfigurationOnExit", false))
                 {
                     Save();
+
+                    // Save has already called back with false when it found invalid tabs.
+                    if (!IsValid)
+                    {
+                        return;
+                    }
                 }
                 else
                 {
                     Cancel();
                 }
 
-                // This is reached even when Save found invalid tabs and already called back with
-                // false, so the callback may run twice (false, then true).
                 ManageCallbacks(callbacks, true);
             }
             else
@@ -446,6 +450,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             {
                 case CustomDialogResult.Yes:
                     Save();
+
+                    // Save has already called back with false when it found invalid tabs.
+                    if (!IsValid)
+                    {
+                        return;
+                    }
                     break;
                 case CustomDialogResult.Cancel:
                 // Any result other than Yes, including a dialog that was closed, discards the
