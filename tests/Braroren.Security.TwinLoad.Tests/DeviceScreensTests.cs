@@ -148,7 +148,7 @@ namespace Braroren.Security.TwinLoad.Tests
             "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2 35:202 32:1 30:1")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
         [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 33:0")]
-        [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502 33:500 35:501 32:1")]
+        [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502/16=0225 33:500 35:501/10=03 32:1")]
         public void EachDeviceScreenLoadsItsDeviceFromTheAlarmSystemAndShowsItsTabs(string uri, LoadingDevice loading, string tabs, int slot = 0, string zones = null)
         {
             if (zones != null)
@@ -186,6 +186,16 @@ namespace Braroren.Security.TwinLoad.Tests
                 Application.Current.Dispatcher.BeginInvoke(new Action(() => { })).Wait();
                 m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
                 Assert.Equal(CarirLensChoice.FifteenMeters, ((DetectorDevice704Bo)m_Configuration.GetDevice("AA0001", TypeDevice.Detector)).LensChoice);
+            }
+
+            // The Inorec's relay 1, on / off when zone 1 is armed: its change popup opens on that channel and output, nothing changed.
+            if (uri.StartsWith("InorecView"))
+            {
+                dynamic channel = ((IEnumerable<dynamic>)screen.InorecMainGeneral.Relays[0].Parameters).Last();
+                channel.ChangeChannelItemCommand.Execute();
+                dynamic popup = m_Dialogs.Dialog("ChangeChannelItemPopupViewModel");
+                Assert.Equal(1, (int)popup.SelectedAssociatedCommandChannelIndex);
+                Assert.False(popup.ValidateCommand.CanExecute());
             }
         }
 

@@ -249,17 +249,18 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
             m_CurrentMode = currentMode;
             // The device is used only for its type check in GetPulseSelectedItem.
             m_InorecDevice = inorecDevice;
+            // The channel index setter only refreshes the command-output list when the index
+            // actually changes. A channel left at index 0, its starting value, would otherwise
+            // leave the list empty and the combo hidden. Filled before the selection is set, so
+            // that the command-output index of a channel at index 0 is not clamped against an
+            // empty list.
+            RefreshAssociatedCommandChannels();
             // Throws NotImplementedException for Undefined, OPIVInactif or any mode outside OnOff,
             // ToggleSwitch and the seven Pulse modes, so the popup can only be built for those
             // modes. It must run after both collections are created, because SetSelectedItem goes
             // through the index setters, and they read AvailableChannels.Count and
             // AssociatedCommandChannel.Count.
             UpdateCollectionWithSelectedMode();
-            // The channel index setter only refreshes the command-output list when the index
-            // actually changes. A channel left at index 0, its starting value, would otherwise
-            // leave the list empty and the combo hidden. This call also leaves the command-output
-            // index at 0.
-            RefreshAssociatedCommandChannels();
         }
 
         #endregion Constructor
