@@ -433,15 +433,12 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         {
             base.IsEnabledChanged();
 
-            // Children are only forced off when disabled. Re-enabling leaves them as they are.
-            if (!base.IsEnabled)
-            {
-                // To ensure update on UI
-                AccessibleGroups.Groups.ToList().ForEach(x => x.IsEnabled = base.IsEnabled);
-                FirstFunctionKeys.Groups.ToList().ForEach(x => x.IsEnabled = base.IsEnabled);
+            // The children follow the parameter both ways, so re-enabling unlocks them again.
+            // To ensure update on UI
+            AccessibleGroups.Groups.ToList().ForEach(x => x.IsEnabled = base.IsEnabled);
+            FirstFunctionKeys.Groups.ToList().ForEach(x => x.IsEnabled = base.IsEnabled);
 
-                AccessCodeEditor.IsEnabled = base.IsEnabled;
-            }
+            AccessCodeEditor.IsEnabled = base.IsEnabled;
         }
 
         public override void Cleanup()
