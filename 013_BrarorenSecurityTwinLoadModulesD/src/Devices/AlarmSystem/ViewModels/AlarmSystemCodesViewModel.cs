@@ -922,7 +922,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             // This only marks the view as edited when the event's type and address match this
             // alarm system. The flag is never cleared here.
-            if ((int)this.m_AlarmSystem.Type == deviceChanged.Item1 && this.m_AlarmSystem.AddressInova == deviceChanged.Item2)
+            if (this.m_AlarmSystem != null && (int)this.m_AlarmSystem.Type == deviceChanged.Item1 && this.m_AlarmSystem.AddressInova == deviceChanged.Item2)
             {
                 this.m_IsEdited = true;
             }
@@ -936,7 +936,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             // After a new installation or a data load, the edited flag is copied from the device
             // instead of being left as set by earlier events.
-            if (installationAction == InstallationAction.New || installationAction == InstallationAction.Load)
+            if (this.m_AlarmSystem != null && (installationAction == InstallationAction.New || installationAction == InstallationAction.Load))
             {
                 this.m_IsEdited = this.m_AlarmSystem.IsEdited;
             }

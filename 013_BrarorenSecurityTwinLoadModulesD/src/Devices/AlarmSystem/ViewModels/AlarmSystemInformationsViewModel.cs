@@ -1572,7 +1572,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         {
             // Item1 is compared with the device type as an integer and Item2 with the Inova
             // address. A match marks the panel as edited for later export and import.
-            if ((int)m_AlarmSystem.Type == deviceChanged.Item1 && m_AlarmSystem.AddressInova == deviceChanged.Item2)
+            if (m_AlarmSystem != null && (int)m_AlarmSystem.Type == deviceChanged.Item1 && m_AlarmSystem.AddressInova == deviceChanged.Item2)
             {
                 m_IsEdited = true;
             }
@@ -1584,7 +1584,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.AlarmSyste
         /// <param name="installationAction">The installation action.</param>
         protected virtual void OnInstallationActionEvent(InstallationAction installationAction)
         {
-            if (installationAction == InstallationAction.New || installationAction == InstallationAction.Open)
+            if (m_AlarmSystem != null && (installationAction == InstallationAction.New || installationAction == InstallationAction.Open))
             {
                 // After a new or opened installation, the edited flag is taken from the device
                 // again, discarding the state from earlier update events.

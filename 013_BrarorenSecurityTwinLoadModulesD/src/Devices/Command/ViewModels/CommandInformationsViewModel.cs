@@ -584,8 +584,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         private void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
         {
             // Marks this command edited only when both the device type and its address match the
-            // updated device.
-            if ((int)m_Command.Type == deviceChanged.Item1 && m_Command.AddressInova == deviceChanged.Item2)
+            // updated device. Ignored while no command is set.
+            if (m_Command != null && (int)m_Command.Type == deviceChanged.Item1 && m_Command.AddressInova == deviceChanged.Item2)
             {
                 m_IsEdited = true;
             }
@@ -595,7 +595,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.Vi
         {
             // After a new installation or an update read from the device, the edited flag follows
             // the command's own flag.
-            if (installationAction == InstallationAction.New || installationAction == InstallationAction.OnUpdateFromDevice)
+            if (m_Command != null && (installationAction == InstallationAction.New || installationAction == InstallationAction.OnUpdateFromDevice))
             {
                 m_IsEdited = m_Command.IsEdited;
             }

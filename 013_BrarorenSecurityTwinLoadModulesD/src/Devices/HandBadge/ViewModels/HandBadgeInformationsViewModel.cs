@@ -321,10 +321,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
 
         private void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
         {
-            // Throws NullReferenceException if the event arrives before Initialize has set the
-            // mother device. The match needs both the device type, as an int, and the address to
-            // be equal.
-            if ((int)this.m_MotherDevice.Type == deviceChanged.Item1 && this.m_MotherDevice.AddressInova == deviceChanged.Item2) 
+            // Ignored while no mother device is set. The match needs both the device type, as an
+            // int, and the address to be equal.
+            if (this.m_MotherDevice != null && (int)this.m_MotherDevice.Type == deviceChanged.Item1 && this.m_MotherDevice.AddressInova == deviceChanged.Item2) 
             {
                 // Stays true until an Apply or Cancel action copies the device's own edited state
                 // back.
@@ -334,8 +333,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.HandBadge.
 
         private void OnInstallationActionEvent(InstallationAction installationAction)
         {
-            if (installationAction == InstallationAction.Cancel
-                || installationAction == InstallationAction.Apply)
+            if (this.m_MotherDevice != null && (installationAction == InstallationAction.Cancel
+                || installationAction == InstallationAction.Apply))
             {
                 // After Apply or Cancel, the mother device's flag becomes the source of truth
                 // again; other actions leave the flag untouched.

@@ -632,9 +632,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
         {
             // Both the device type and the Inova address must match before the flag is set. Once
             // set, m_IsEdited stays true until an import or load event copies the business
-            // object's flag back. m_Inorec must already be set by Initialize when this event
-            // arrives.
-            if ((int)m_Inorec.Type == deviceChanged.Item1 && m_Inorec.AddressInova == deviceChanged.Item2)
+            // object's flag back. Ignored while no Inorec is set.
+            if (m_Inorec != null && (int)m_Inorec.Type == deviceChanged.Item1 && m_Inorec.AddressInova == deviceChanged.Item2)
             {
                 m_IsEdited = true;
             }
@@ -645,7 +644,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Inorec.Vie
         {
             // Only import and load resync the edited flag. All other installation actions leave it
             // unchanged.
-            if (installationAction == InstallationAction.ImportInstallation || installationAction == InstallationAction.Load)
+            if (m_Inorec != null && (installationAction == InstallationAction.ImportInstallation || installationAction == InstallationAction.Load))
             {
                 m_IsEdited = m_Inorec.IsEdited;
             }

@@ -1041,11 +1041,10 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         /// <param name="deviceChanged">The device changed</param>
         private void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
         {
-            // Assumes m_Transmittor is set; this handler is subscribed in the constructor, so a
-            // device updated event arriving before Initialize reaches this line with m_Transmittor
-            // still null. A device matches only when both its type, compared as an int, and its
-            // AddressInova equal the event tuple.
-            if ((int)m_Transmittor.Type == deviceChanged.Item1
+            // Ignored while no transmitter is set, as this handler is subscribed in the constructor,
+            // before Initialize. A device matches only when both its type, compared as an int, and
+            // its AddressInova equal the event tuple.
+            if (m_Transmittor != null && (int)m_Transmittor.Type == deviceChanged.Item1
                     && m_Transmittor.AddressInova == deviceChanged.Item2)
             {
                 m_IsEdited = true;
@@ -1058,7 +1057,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
         /// <param name="installationAction">Instalation action</param>
         private void OnInstallationActionEvent(InstallationAction installationAction)
         {
-            if (installationAction == InstallationAction.ImportInstallation || installationAction == InstallationAction.ImportInstallationLocked)
+            if (m_Transmittor != null && (installationAction == InstallationAction.ImportInstallation || installationAction == InstallationAction.ImportInstallationLocked))
             {
                 // Only the two import actions are handled here: after an import the edited flag is
                 // taken from the device itself instead of accumulating from device updated events,
