@@ -4,17 +4,21 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.BusinessObject.MemoryArea.Plug;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.AlarmSystem;
+using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract.Enumeration.Plug;
 using Braroren.Security.TwinLoad.Core.Services.Localization;
+using Braroren.Security.TwinLoad.Core.Services.Settings;
 using Braroren.Security.TwinLoad.Core.ViewModels.Common;
 using Braroren.Security.TwinLoad.Infrastructure.Enums;
 using Braroren.Security.TwinLoad.Infrastructure.Events;
@@ -136,6 +140,8 @@ namespace Braroren.Security.TwinLoad.Tests
         [Theory]
         [InlineData("AlarmSystemView?addressinova=12AB34", LoadingDevice.Loaded, "GeneralAlarmSystem AlarmSystemCodes NotificationAlarmSystem SirenAlarmSystem FunctionKeys AutomaticOnOff")]
         [InlineData("DetectorView?addressinova=AA0001&devicerefcode=0&deviceindex=0", LoadingDevice.DoneOpeningOnly, "DetectorGeneral")]
+        [InlineData("DetectorView?addressinova=AA0001&devicerefcode=1009&deviceindex=0", LoadingDevice.Loaded, "DetectorGeneral DetectorNotification DetectorSnapshot", 1467,
+            "4:704/1C=01*19 33:703 35:701 6:702/BF=FF 5:705 2:0 32:1")]
         [InlineData("CommandView?addressinova=AA0001&devicerefcode=1007&deviceindex=0", LoadingDevice.Loaded, "CommandMainGeneral CommandCodes CommandFunctionKeys", 1391,
             "17:603/7C=FFFFFF00FFFFFFFFFFC3C2*20 4:601/10=04 33:600 35:602/11=FF 16:0 5:604 1:0 32:1")]
         [InlineData("AlarmView?addressinova=CC0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "AlarmGeneral AlarmNotification")]
@@ -143,7 +149,7 @@ namespace Braroren.Security.TwinLoad.Tests
             "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2/1B=02 35:202 32:1 30:1")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
         [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 33:0")]
-        [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502 33:500 35:501 32:1")]
+        [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502/16=0225 33:500 35:501/10=03 32:1")]
         public void EachDeviceScreenLoadsItsDeviceFromTheAlarmSystemAndShowsItsTabs(string uri, LoadingDevice loading, string tabs, int slot = 0, string zones = null)
         {
             if (zones != null)
@@ -180,6 +186,26 @@ namespace Braroren.Security.TwinLoad.Tests
                 TestDialogs.Wait(() => ((IEnumerable<object>)screen.Tabs).LastOrDefault() is object now && now != last && now.GetType() == last.GetType());
                 Assert.Equal(tabs, string.Join(" ", ((IEnumerable<object>)screen.Tabs).Select(t => t.GetType().Name.Replace("ViewModel", ""))));
             }
+
+            // The outdoor detector's fifteen-metre lens picked in its list and applied: the detector is given that lens.
+            if (uri.Contains("devicerefcode=1009"))
+            {
+                dynamic lens = ((IEnumerable<dynamic>)screen.DetectorGeneral.CarirGeneralParameters.Parameters).First();
+                lens.SelectedIndex = ((IList<string>)lens.Values).IndexOf(LocalizationStrings.DetectorLensChoiceFifteenMeters);
+                Application.Current.Dispatcher.BeginInvoke(new Action(() => { })).Wait();
+                m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
+                Assert.Equal(CarirLensChoice.FifteenMeters, ((DetectorDevice704Bo)m_Configuration.GetDevice("AA0001", TypeDevice.Detector)).LensChoice);
+            }
+
+            // The Inorec's relay 1, on / off when zone 1 is armed: its change popup opens on that channel and output, nothing changed.
+            if (uri.StartsWith("InorecView"))
+            {
+                dynamic channel = ((IEnumerable<dynamic>)screen.InorecMainGeneral.Relays[0].Parameters).Last();
+                channel.ChangeChannelItemCommand.Execute();
+                dynamic popup = m_Dialogs.Dialog("ChangeChannelItemPopupViewModel");
+                Assert.Equal(1, (int)popup.SelectedAssociatedCommandChannelIndex);
+                Assert.False(popup.ValidateCommand.CanExecute());
+            }
         }
 
         [Fact]
@@ -214,6 +240,10 @@ namespace Braroren.Security.TwinLoad.Tests
             var alarmSystem = (AlarmSystemDevice103Bo)m_Configuration.CurrentAlarmSystem;
             var updated = new List<Tuple<int, string>>();
             SubscriptionToken token = m_Events.GetEvent<DeviceUpdatedEvent>().Subscribe(updated.Add);
+            // A keypad's information panel given no keypad, as its Initialize allows, hears the update too.
+            dynamic keypad = m_Program.Container.Resolve(((object)screen).GetType().Assembly.GetType("Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.ViewModels.CommandInformationsViewModel", true));
+            m_Screens.Add(keypad);
+            keypad.Initialize(null, null);
             try
             {
                 Parameter(screen, LocalizationStrings.StartingLocker).SelectedIndex = 2;
@@ -252,6 +282,24 @@ namespace Braroren.Security.TwinLoad.Tests
             screen.Validate();
             Assert.False(screen.IsValid);
             Assert.Contains(m_Dialogs.Shown, s => s.StartsWith(LocalizationStrings.InputError + ":"));
+
+            // The screen left so while the settings say "save on leaving", as the region asks it: leaving is refused, once.
+            var settings = m_Program.Resolve<ISettingsService>();
+            var answers = new List<bool>();
+            settings.SetValue("UseSavedConfigurationOnExit", true);
+            settings.SetValue("IsSaveConfigurationOnExit", true);
+            try
+            {
+                ((IConfirmNavigationRequest)screen).ConfirmNavigationRequest(null, answers.Add);
+                TestDialogs.Wait(() => answers.Count > 0);
+                Assert.False(SpinWait.SpinUntil(() => answers.Count > 1, 2000));
+                Assert.Equal(new[] { false }, answers);
+            }
+            finally
+            {
+                settings.SetValue("UseSavedConfigurationOnExit", false);
+                settings.Save();
+            }
             ((ICommand)delay.ValidateValueFailedCommand).Execute(null);
             Assert.Equal("45", delay.Value);
 
