@@ -240,10 +240,13 @@ namespace Braroren.Security.TwinLoad.Tests
             var alarmSystem = (AlarmSystemDevice103Bo)m_Configuration.CurrentAlarmSystem;
             var updated = new List<Tuple<int, string>>();
             SubscriptionToken token = m_Events.GetEvent<DeviceUpdatedEvent>().Subscribe(updated.Add);
-            // A keypad's information panel given no keypad, as its Initialize allows, hears the update too.
+            // A keypad's and a relay's information panels given no device, as their Initialize allows, hear the update too.
             dynamic keypad = m_Program.Container.Resolve(((object)screen).GetType().Assembly.GetType("Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Command.ViewModels.CommandInformationsViewModel", true));
             m_Screens.Add(keypad);
             keypad.Initialize(null, null);
+            dynamic relay = m_Program.Container.Resolve(((object)screen).GetType().Assembly.GetType("Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.ViewModels.RelayInformationsViewModel", true));
+            m_Screens.Add(relay);
+            relay.Initialize(null);
             try
             {
                 Parameter(screen, LocalizationStrings.StartingLocker).SelectedIndex = 2;

@@ -529,10 +529,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
         /// <param name="deviceChanged">the device updated</param>
         private void OnDeviceUpdatedEvent(Tuple<int, string> deviceChanged)
         {
-            // A device matches only when both its type and its AddressInova agree. m_Relay must
-            // already be initialized, because these handlers are subscribed in the constructor,
-            // before Initialize runs.
-            if ((int)this.m_Relay.Type == deviceChanged.Item1 && this.m_Relay.AddressInova == deviceChanged.Item2)
+            // A device matches only when both its type and its AddressInova agree. Ignored while
+            // no relay is set: these handlers are subscribed in the constructor, before Initialize.
+            if (this.m_Relay != null && (int)this.m_Relay.Type == deviceChanged.Item1 && this.m_Relay.AddressInova == deviceChanged.Item2)
             {
                 this.m_IsEdited = true;
             }
@@ -542,7 +541,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Relay.View
         /// <param name="installationAction">the installation action done</param>
         private void OnInstallationActionEvent(Infrastructure.Enums.InstallationAction installationAction)
         {
-            if (installationAction == Infrastructure.Enums.InstallationAction.CancelEdit || installationAction == Infrastructure.Enums.InstallationAction.Save)
+            if (this.m_Relay != null && (installationAction == Infrastructure.Enums.InstallationAction.CancelEdit || installationAction == Infrastructure.Enums.InstallationAction.Save))
             {
                 // After a save or discard, the edited flag follows the relay's own state; other
                 // installation actions leave it unchanged.
