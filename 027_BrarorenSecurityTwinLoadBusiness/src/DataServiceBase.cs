@@ -25,7 +25,7 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
         protected static readonly Object m_AccessLockDAO = new Object();
 
         /// <summary>
-        /// Close the database context after a failed operation, without committing.
+        /// Close the database context after a failed operation, rolling back its transaction.
         /// </summary>
         /// <param name="context">The context of the DAO whose operation failed.</param>
         protected void CloseContextAfterFailure(IDatabaseContext context)
@@ -36,6 +36,9 @@ namespace Braroren.Security.TwinLoad.Business.Services.ServicesImpl
             }
             catch (DatabaseContextException)
             {
+                // Close saves the pending changes first; when that save fails the connection stays
+                // open, so the transaction is rolled back here.
+                context.RollbackTransaction();
                 m_Logger.Error(GetType().Name + " - Method CloseContextAfterFailure - A database context exception occurs.");
             }
         }
