@@ -160,6 +160,9 @@ namespace Braroren.Security.TwinLoad.Tests
         [Fact]
         public void SystemCommandsConfirmedReachTheAlarmSystemWhichTakesTheirMode()
         {
+            // Before any alarm system is loaded, a group command has no groups.
+            Assert.Null(m_Configuration.CurrentAlarmSystem);
+            Assert.Empty(((dynamic)Activator.CreateInstance(Type("Models.GroupRunCommandModel"), m_Configuration, m_Program.Communication, m_Program.Container.Resolve(Type("Services.ILaunchingCommandService")))).GroupsCheck);
             ConnectAndLoad();
             dynamic content = Navigate("CommandSystemContentView");
             var screen = new NavigationContext(null, new Uri("CommandSystemContentView", UriKind.Relative));

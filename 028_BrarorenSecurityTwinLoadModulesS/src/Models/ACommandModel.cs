@@ -191,10 +191,10 @@ namespace Braroren.Security.TwinLoad.Modules.SystemCommand.Models
         protected Dictionary<int, bool> GroupsInitialize(BinaryZoneContainer groupsState)
         {
             Dictionary<int, bool> groups = new Dictionary<int, bool>();
-            IDictionary<int, bool> groupsValue = GetGroupsValue(groupsState);
 
             if (m_CurrentAlarmSystem != null)
             {
+                IDictionary<int, bool> groupsValue = GetGroupsValue(groupsState);
                 for (int groupIndex = 1, zoneNumber = m_CurrentAlarmSystem.WorkingZonesNumber; groupIndex <= zoneNumber; groupIndex++)
                 {
                     groups.Add(groupIndex, groupsValue[groupIndex]);
