@@ -101,9 +101,10 @@ namespace Braroren.Security.TwinLoad.Business.CompositeServices.CompositeService
 		private string m_ConnectedByWebServiceTransmittorMainInovaId = null;
 
 		/// <summary>
-		/// Represents the list of the <b>devices</b> loaded.
+		/// Represents the list of the <b>devices</b> loaded. LoadDeviceAsync writes it from a pool
+		/// thread while the UI thread reads it, hence a concurrent dictionary.
 		/// </summary>
-		private IDictionary<Tuple<TypeDevice, string>, DeviceBo> m_DevicesLoaded = new Dictionary<Tuple<TypeDevice, string>, DeviceBo>();
+		private IDictionary<Tuple<TypeDevice, string>, DeviceBo> m_DevicesLoaded = new System.Collections.Concurrent.ConcurrentDictionary<Tuple<TypeDevice, string>, DeviceBo>();
 
 		/// <summary>
 		/// Represents the list of the <b>cameras</b> loaded.
