@@ -463,13 +463,20 @@ namespace Braroren.Security.TwinLoad.Communication.Concrete.Dongle
 
             IntPtr reponseProgressStatusIntPtr = Unmanaged.CopyStructToUnmanagedMemory(reponseProgressStatus);
 
-            // This native return value is overwritten by the struct copied back two lines later.
-            // The method therefore always returns a value, never null.
-            reponse = NativeMethods.LaunchProgressStatus(idDongle, reponseProgressStatusIntPtr);
+            try
+            {
+                // This native return value is overwritten by the struct copied back two lines later.
+                // The method therefore always returns a value, never null.
+                reponse = NativeMethods.LaunchProgressStatus(idDongle, reponseProgressStatusIntPtr);
 
-            reponseProgressStatus = Unmanaged.CopyUnmanagedMemoryToStruct<ReponseProgressStatus>(reponseProgressStatusIntPtr);
+                reponseProgressStatus = Unmanaged.CopyUnmanagedMemoryToStruct<ReponseProgressStatus>(reponseProgressStatusIntPtr);
 
-            reponse = reponseProgressStatus;
+                reponse = reponseProgressStatus;
+            }
+            finally
+            {
+                Unmanaged.Free(reponseProgressStatusIntPtr);
+            }
 
             if (m_Logger.IsInfoEnabled)
             {
