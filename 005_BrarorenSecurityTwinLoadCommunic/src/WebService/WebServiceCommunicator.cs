@@ -657,8 +657,8 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
                             // so the next action is not cut short.
                             m_PendingLoopMustAbort = false;
 
-                            // Unlike Read, the reply is used without a null check.
-                            switch (transactionInfosDataContract.Status)
+                            // As in Read, a null reply completes nothing: the action is left as it is.
+                            switch (transactionInfosDataContract?.Status)
                             {
                                 case TransactionStatus.Pending:
                                     {
