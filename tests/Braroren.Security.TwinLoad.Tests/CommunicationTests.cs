@@ -178,5 +178,24 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Throws<UnexpectedDisconnectionException>(() => m_Communication.GetDate());
             Assert.Throws<UnexpectedDisconnectionException>(() => m_Communication.SendCommand("#2##"));
         }
+
+        [Fact]
+        public void WebServiceAbortOfACommandDoesNotAbortTheNextRead()
+        {
+            ICommunicator communicator = CommunicatorFactory.CreateCommunicator(CommunicatorType.WebService);
+            Assert.True(communicator.Open(Codes("1234", "TTV12AB34")).IsOpen);
+            try
+            {
+                Action<IActionCommunicator> abort = a => communicator.ClearPendingActions();
+                communicator.ActionInProgress += abort;
+                communicator.Send(new SendCommandAction("#2##", 100, 20, 10));
+                communicator.ActionInProgress -= abort;
+                Assert.Equal(ResultCode.Done, communicator.Send(new ReadAction((ushort)TypeMemoryArea.UserParameters, SYSTEM, 100, 20, 10)).Result.Code);
+            }
+            finally
+            {
+                communicator.Close();
+            }
+        }
     }
 }

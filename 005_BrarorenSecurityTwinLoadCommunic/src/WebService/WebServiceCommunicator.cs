@@ -31,8 +31,8 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
         private bool m_IsConnected;
 
         /// <summary>
-        /// Set by AbortAction and read by the Read and Write polling loops. It is cleared after a
-        /// loop ends without throwing.
+        /// Set by AbortAction and read by the Read and Write polling loops. It is cleared when a
+        /// Read or Write starts and after a loop ends without throwing.
         /// </summary>
         private bool m_PendingLoopMustAbort;
 
@@ -403,6 +403,9 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
             {
                 try
                 {
+                    // An abort raised for an earlier action (a command, or a loop that ended by
+                    // throwing) must not cut this one short.
+                    m_PendingLoopMustAbort = false;
                     // When the returned object is not a ReadAction, nothing is sent and the action
                     // is not completed in this method.
                     action = SetActionInProgress(action) as ReadAction;
@@ -447,9 +450,9 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
                                 throw new SessionClosedException(exceptionMessage);
                             }
 
-                            // The abort flag is cleared only after a polling loop ends normally,
-                            // so the next action starts unaborted. The throw above leaves the flag
-                            // as it was.
+                            // The abort flag is also cleared after a polling loop ends normally.
+                            // The throw above leaves the flag as it was until the next Read or
+                            // Write starts.
                             m_PendingLoopMustAbort = false;
 
                             if (transactionInfosDataContract != null)
@@ -613,6 +616,8 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
             {
                 try
                 {
+                    // As in Read, an abort raised for an earlier action is cleared first.
+                    m_PendingLoopMustAbort = false;
                     action = SetActionInProgress(action) as WriteAction;
                     if (action != null)
                     {
@@ -653,8 +658,7 @@ namespace Braroren.Security.TwinLoad.Communication.Generic.Communicator.WebServi
                                 throw new SessionClosedException(exceptionMessage);
                             }
 
-                            // The abort flag is cleared only here, after the loop ends normally,
-                            // so the next action is not cut short.
+                            // The abort flag is also cleared here, after the loop ends normally.
                             m_PendingLoopMustAbort = false;
 
                             // As in Read, a null reply completes nothing: the action is left as it is.
