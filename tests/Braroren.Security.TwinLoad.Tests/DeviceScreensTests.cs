@@ -211,6 +211,7 @@ namespace Braroren.Security.TwinLoad.Tests
         [Fact]
         public void ParametersShowTheStandInValuesEditableOnlyWhileConnected()
         {
+            Patch(17, 40, "393939393939");     // service code 1: 999999
             dynamic screen = AlarmSystemScreen();
 
             Assert.Equal("45", Parameter(screen, LocalizationStrings.InputDelay).Groups[0].Value.Value);
@@ -231,6 +232,12 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal(LoadingDevice.NotLoaded, (LoadingDevice)screen.Loading);
             Assert.Equal("45", Parameter(screen, LocalizationStrings.InputDelay).Groups[0].Value.Value);
             Assert.False(Parameter(screen, LocalizationStrings.StartingLocker).IsEnabled);
+
+            // Cancel on the read-only screen keeps a set service code active, as it shows once enabled again.
+            dynamic code = ((IEnumerable<dynamic>)screen.AlarmSystemCodes.ServicesCodes).First();
+            m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Cancel);
+            code.IsEnabled = true;
+            Assert.True(code.IsActiveAccess);
         }
 
         [Fact]

@@ -112,8 +112,8 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
         public bool IsActiveAccess
         {
             // Reads as inactive whenever the base parameter is disabled, even if the stored flag
-            // is true. BeginEdit copies this combined value, so CancelEdit can write back false
-            // while the view model is disabled.
+            // is true. BeginEdit and EndEdit copy the stored flag, so CancelEdit restores it as it
+            // was even while the view model is disabled.
             get { return m_IsActiveAccess && base.IsEnabled; }
             set
             {
@@ -526,7 +526,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             FirstFunctionKeys.BeginEdit();
 
             m_ActivationStateCopy = ActivationState;
-            m_IsActiveAccessCopy = IsActiveAccess;
+            m_IsActiveAccessCopy = m_IsActiveAccess;
             m_IdentificationNumberCopy = IdentificationNumber;
         }
 
@@ -548,7 +548,7 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Common.Vie
             FirstFunctionKeys.EndEdit();
 
             m_ActivationStateCopy = ActivationState;
-            m_IsActiveAccessCopy = IsActiveAccess;
+            m_IsActiveAccessCopy = m_IsActiveAccess;
             m_IdentificationNumberCopy = IdentificationNumber;
         }
 
