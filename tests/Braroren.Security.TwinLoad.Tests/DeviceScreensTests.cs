@@ -147,6 +147,8 @@ namespace Braroren.Security.TwinLoad.Tests
         [InlineData("AlarmView?addressinova=CC0001&devicerefcode=0&deviceindex=0", LoadingDevice.DeviceOldLoaded, "AlarmGeneral AlarmNotification")]
         [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=1002&deviceindex=0", LoadingDevice.Loaded, "TransmittorGeneral TransmittorCodes TransmittorPlug TransmittorCorrespondents", 1455,
             "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2/1B=02 35:202 32:1 30:1")]
+        [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=1002&deviceindex=0", LoadingDevice.Loaded, "TransmittorGeneral TransmittorCodes TransmittorPlug TransmittorCorrespondents", 1455,
+            "17:203/10=30*18 33:200 4:207/10=04 26:201 29:4003 43:5 40:2/1B=02 35:202 32:1 30:1")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
         [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 33:0")]
         [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502/16=0225 33:500 35:501/10=03 32:1")]
@@ -175,6 +177,13 @@ namespace Braroren.Security.TwinLoad.Tests
                 screen.TransmittorCorrespondentsDataContext.Cycles[0].Cycle2 = true;
                 m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
                 Assert.True(((dynamic)m_Configuration.GetDevice("DD0001", TypeDevice.TT)).CorrespondentCallCycle2.GetOptionValue(PlugCorrespondentCallCycleOption.Fire));
+            }
+
+            // The transmittor's SecurIp alarm addresses (4003 plug parameters), locked so not shown, keep their value on apply.
+            if (uri.StartsWith("TransmittorView"))
+            {
+                m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
+                Assert.Equal(0, ((dynamic)m_Configuration.GetDevice("DD0001", TypeDevice.TT)).GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress.OnOffSystem));
             }
 
             // The siren or transmittor disabled while its screen is open: the screen is made again, with the same tabs.

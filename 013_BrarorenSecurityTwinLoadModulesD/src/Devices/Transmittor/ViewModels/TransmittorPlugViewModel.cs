@@ -1291,8 +1291,9 @@ using System.Windows;
                     }
                 }
 
-                if (m_VdsSecurIpAlarmAddresses != null)
+                if (m_VdsSecurIpAlarmAddresses != null && m_VdsSecurIpAlarmAddresses.Count != 0)
                 {
+                    // Only when the SecurIp rows were built; otherwise the device keeps its values.
                     // This goes over every enum member, not only the displayed ones. Addresses
                     // filtered out by the zone count are written as disabled, so a reduced zone
                     // count clears the groups that are no longer available.
