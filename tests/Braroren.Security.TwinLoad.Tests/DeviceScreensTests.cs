@@ -149,6 +149,7 @@ namespace Braroren.Security.TwinLoad.Tests
             "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2/1B=02 35:202 32:1 30:1")]
         [InlineData("TransmittorView?addressinova=DD0001&devicerefcode=1002&deviceindex=0", LoadingDevice.Loaded, "TransmittorGeneral TransmittorCodes TransmittorPlug TransmittorCorrespondents", 1455,
             "17:203/10=30*18 33:200 4:207/10=04 26:201 29:4003 43:5 40:2/1B=02 35:202 32:1 30:1")]
+        [InlineData("PlugView?addressinova=DE0001&devicerefcode=1013&deviceindex=1", LoadingDevice.Loaded, "PlugGeneral PlugCorrespondents", 1459, "29:4003 30:1 40:2 43:5")]
         [InlineData("InputCardView?addressinova=AB0001", LoadingDevice.Loaded, "InputData OutputData")]
         [InlineData("RelayView?addressinova=F10001&devicerefcode=1011&deviceindex=0", LoadingDevice.Loaded, "RelayGeneral", 1831, "4:403 35:401 32:1 5:0 33:0")]
         [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502/16=0225 33:500 35:501/10=03 32:1")]
@@ -157,7 +158,7 @@ namespace Braroren.Security.TwinLoad.Tests
             if (zones != null)
             {
                 Match device = Regex.Match(uri, "addressinova=(\\w+)&devicerefcode=(\\d+)");
-                string address = device.Groups[1].Value;
+                string address = uri.StartsWith("PlugView") ? "12AB34" : device.Groups[1].Value;      // a plug's zones are the alarm system's
                 int reference = int.Parse(device.Groups[2].Value);
                 Patch(33, slot, ((reference & 0xFF) << 8 | reference >> 8).ToString("X4"));
                 foreach (string[] zone in zones.Split(' ').Select(z => z.Split(':', '/', '=')))
@@ -166,6 +167,8 @@ namespace Braroren.Security.TwinLoad.Tests
                     if (zone.Length > 2) Patch(int.Parse(zone[0]), Convert.ToInt32(zone[2], 16), Regex.Replace(zone[3], "(\\w+)\\*(\\w+)", m => string.Concat(Enumerable.Repeat(m.Groups[1].Value, Convert.ToInt32(m.Groups[2].Value, 16)))), address);
                 }
             }
+            // The plug in the second transmittor slot.
+            if (uri.StartsWith("PlugView")) { Patch(33, 1038, "DE0001"); Patch(33, 164, "99"); Patch(33, 1872, "02"); }
             dynamic screen = Navigate(uri + ID + ConnectAndLoad().Id);
 
             Assert.Equal(loading, (LoadingDevice)screen.Loading);
@@ -179,11 +182,11 @@ namespace Braroren.Security.TwinLoad.Tests
                 Assert.True(((dynamic)m_Configuration.GetDevice("DD0001", TypeDevice.TT)).CorrespondentCallCycle2.GetOptionValue(PlugCorrespondentCallCycleOption.Fire));
             }
 
-            // The transmittor's SecurIp alarm addresses (4003 plug parameters), locked so not shown, keep their value on apply.
-            if (uri.StartsWith("TransmittorView"))
+            // The transmittor's or plug's SecurIp alarm addresses (4003 plug parameters), locked so not shown, keep their value on apply.
+            if (uri.StartsWith("TransmittorView") || uri.StartsWith("PlugView"))
             {
                 m_Events.GetEvent<InstallationActionEvent>().Publish(InstallationAction.Apply);
-                Assert.Equal(0, ((dynamic)m_Configuration.GetDevice("DD0001", TypeDevice.TT)).GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress.OnOffSystem));
+                Assert.Equal(0, ((dynamic)m_Configuration.GetDevice(uri.Substring(uri.IndexOf('=') + 1, 6), uri.StartsWith("PlugView") ? TypeDevice.Plug : TypeDevice.TT)).GetVdsSecurIpAlarmAddress(PlugVdsSecurIpAlarmAddress.OnOffSystem));
             }
 
             // The siren or transmittor disabled while its screen is open: the screen is made again, with the same tabs.

@@ -1172,8 +1172,9 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Plug.ViewM
                     }
                 }
 
-                if (m_VdsSecurIpAlarmAddresses != null)
+                if (m_VdsSecurIpAlarmAddresses != null && m_VdsSecurIpAlarmAddresses.Count != 0)
                 {
+                    // Only when the SecurIp rows were built; otherwise the device keeps its values.
                     // Walks every enum value, not only the keys that were shown. An address
                     // filtered out by GetAvailableVdsSecurIpAlarmAddresses (for example a group
                     // above the working zone count) is written back as disabled, so the device
