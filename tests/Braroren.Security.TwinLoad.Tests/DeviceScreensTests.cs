@@ -8,6 +8,8 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using Braroren.Security.TwinLoad.Business.CompositeServices.CompositeServicesContract;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract;
+using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Data;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.AlarmSystem;
 using Braroren.Security.TwinLoad.Business.DeviceServices.DeviceServicesContract.BusinessObject.Device.Detector;
 using Braroren.Security.TwinLoad.Business.Services.ServicesContract;
@@ -137,6 +139,20 @@ namespace Braroren.Security.TwinLoad.Tests
         /// <summary>A row's device learned in a newer version: the catalog reference of its URI in its slot of the
         /// alarm system's learning area (offset of the slot's reference), and its own zones, "id:descriptor" followed by
         /// "/offset=bytes" where some are not zero (hex; "bytes*n" repeats them n times).</summary>
+        private void Learn(string uri, int slot, string zones)
+        {
+            Match device = Regex.Match(uri, "addressinova=(\\w+)&devicerefcode=(\\d+)");
+            string address = device.Groups[1].Value;
+            int reference = int.Parse(device.Groups[2].Value);
+            Patch(33, slot, ((reference & 0xFF) << 8 | reference >> 8).ToString("X4"));
+            foreach (string[] zone in zones.Split(' ').Select(z => z.Split(':', '/', '=')))
+            {
+                File.AppendAllLines(State(), new[] { "zone." + address + "." + zone[0] + "=" + BitConverter.ToString(Raw.Area((TypeMemoryArea)int.Parse(zone[0]), Convert.ToInt32(zone[1], 16), 1024)).Replace("-", "") });
+                if (zone.Length > 2) Patch(int.Parse(zone[0]), Convert.ToInt32(zone[2], 16), Regex.Replace(zone[3], "(\\w+)\\*(\\w+)", m => string.Concat(Enumerable.Repeat(m.Groups[1].Value, Convert.ToInt32(m.Groups[2].Value, 16)))), address);
+            }
+        }
+
+        /// <summary>Each device screen, for the rows below.</summary>
         [Theory]
         [InlineData("AlarmSystemView?addressinova=12AB34", LoadingDevice.Loaded, "GeneralAlarmSystem AlarmSystemCodes NotificationAlarmSystem SirenAlarmSystem FunctionKeys AutomaticOnOff")]
         [InlineData("DetectorView?addressinova=AA0001&devicerefcode=0&deviceindex=0", LoadingDevice.DoneOpeningOnly, "DetectorGeneral")]
@@ -152,18 +168,7 @@ namespace Braroren.Security.TwinLoad.Tests
         [InlineData("InorecView?addressinova=F20001&devicerefcode=1012&deviceindex=1", LoadingDevice.Loaded, "InorecMainGeneral", 1835, "4:502/16=0225 33:500 35:501/10=03 32:1")]
         public void EachDeviceScreenLoadsItsDeviceFromTheAlarmSystemAndShowsItsTabs(string uri, LoadingDevice loading, string tabs, int slot = 0, string zones = null)
         {
-            if (zones != null)
-            {
-                Match device = Regex.Match(uri, "addressinova=(\\w+)&devicerefcode=(\\d+)");
-                string address = device.Groups[1].Value;
-                int reference = int.Parse(device.Groups[2].Value);
-                Patch(33, slot, ((reference & 0xFF) << 8 | reference >> 8).ToString("X4"));
-                foreach (string[] zone in zones.Split(' ').Select(z => z.Split(':', '/', '=')))
-                {
-                    File.AppendAllLines(State(), new[] { "zone." + address + "." + zone[0] + "=" + BitConverter.ToString(Raw.Area((TypeMemoryArea)int.Parse(zone[0]), Convert.ToInt32(zone[1], 16), 1024)).Replace("-", "") });
-                    if (zone.Length > 2) Patch(int.Parse(zone[0]), Convert.ToInt32(zone[2], 16), Regex.Replace(zone[3], "(\\w+)\\*(\\w+)", m => string.Concat(Enumerable.Repeat(m.Groups[1].Value, Convert.ToInt32(m.Groups[2].Value, 16)))), address);
-                }
-            }
+            if (zones != null) Learn(uri, slot, zones);
             dynamic screen = Navigate(uri + ID + ConnectAndLoad().Id);
 
             Assert.Equal(loading, (LoadingDevice)screen.Loading);
@@ -368,7 +373,13 @@ namespace Braroren.Security.TwinLoad.Tests
         [Fact]
         public void SynthesisPageListsTheAlarmSystemAndSwitchesItToTestThenInstallationMode()
         {
-            dynamic synthesis = Navigate("InstallationSynthesisView?installationid=" + ConnectAndLoad().Id);
+            // Transmittor DD0001 loaded, its plug's catalog product (TL-PL003) without a commercial reference.
+            Learn("addressinova=DD0001&devicerefcode=1002", 1455, "17:203/10=30*18 33:200 4:207/10=04 26:201 29:3 43:5 40:2/1B=02 35:202 32:1 30:1/17=03F5");
+            Guid id = ConnectAndLoad().Id;
+            m_Configuration.LoadDevice("DD0001", 1002, 0, TypeDevice.TT);
+            ProductXmlBo plug = m_Program.Resolve<IDeviceCatalogService>().GetProduct(1013);
+            plug.RefCom = "";
+            dynamic synthesis = Navigate("InstallationSynthesisView?installationid=" + id);
             var devices = (IEnumerable<dynamic>)synthesis.AlarmSystemDevices;
             Assert.Equal(new[] { TreeViewNodeCategory.AlarmSystem, TreeViewNodeCategory.InputCard }, devices.Select(d => (TreeViewNodeCategory)d.Category).ToArray());
             Assert.Equal("TL-CU100", devices.First().CommercialReference);
@@ -383,6 +394,9 @@ namespace Braroren.Security.TwinLoad.Tests
             ((ICommand)synthesis.SystemStateTestSwitchingCommand).Execute(null);
             Assert.Equal("000", Value("system.mode"));
             Assert.Equal(AlarmSystemSystemMode.Test, ((IAlarmSystemDeviceBo)m_Configuration.CurrentAlarmSystem).SystemMode);
+            // The lists rebuilt in the new mode: the plug's designations read again from the catalog.
+            Assert.Contains("Plug-in transmission card", (string)((IEnumerable<dynamic>)synthesis.TransmittorDevices).Single().ToolTipPlug);
+            plug.RefCom = "TL-PL003";
             ((ICommand)synthesis.SystemStateInstallationSwitchingCommand).Execute(null);
             Assert.Equal("100", Value("system.mode"));
             // The mode is kept in the alarm system's status, saved in the database.

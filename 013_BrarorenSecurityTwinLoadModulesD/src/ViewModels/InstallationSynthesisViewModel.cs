@@ -1290,15 +1290,15 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels
             if (productXmlBo != null)
             {
                 transmittor.CommercialReferencePlug = productXmlBo.RefCom;
-                // Dictionary.Add throws ArgumentException if a key already exists, so this must
-                // only run while the plug designations are still unset; the empty-reference check
-                // at the call site is what keeps that.
-                transmittor.CommercialDesignationsPlug.Add("de-DE", productXmlBo.NameDe);
-                transmittor.CommercialDesignationsPlug.Add("es-ES", productXmlBo.NameEs);
-                transmittor.CommercialDesignationsPlug.Add("fr-FR", productXmlBo.NameFr);
-                transmittor.CommercialDesignationsPlug.Add("it-IT", productXmlBo.NameIt);
-                transmittor.CommercialDesignationsPlug.Add("nl-NL", productXmlBo.NameNl);
-                transmittor.CommercialDesignationsPlug.Add("en-US", productXmlBo.NameGb);
+                // The designations are set by key, because a catalogue product with an empty
+                // reference leaves the call site's empty-reference check true and brings the
+                // transmittor here again on each refresh.
+                transmittor.CommercialDesignationsPlug["de-DE"] = productXmlBo.NameDe;
+                transmittor.CommercialDesignationsPlug["es-ES"] = productXmlBo.NameEs;
+                transmittor.CommercialDesignationsPlug["fr-FR"] = productXmlBo.NameFr;
+                transmittor.CommercialDesignationsPlug["it-IT"] = productXmlBo.NameIt;
+                transmittor.CommercialDesignationsPlug["nl-NL"] = productXmlBo.NameNl;
+                transmittor.CommercialDesignationsPlug["en-US"] = productXmlBo.NameGb;
             }
         }
 
