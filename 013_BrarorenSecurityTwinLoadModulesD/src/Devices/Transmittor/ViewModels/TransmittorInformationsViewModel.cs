@@ -883,17 +883,17 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.Devices.Transmitto
             if (productXml != null)
             {
                 device.CommercialReferencePlug = productXml.RefCom;
-                // Dictionary.Add throws on a key that already exists. This path runs only while
+                // The keys are set rather than added. This path runs only while
                 // CommercialReferencePlug is empty, so if the product has an empty RefCom, a
-                // second call tries to add the same keys again.
-                device.CommercialDesignationsPlug.Add("de-DE", productXml.NameDe);
-                device.CommercialDesignationsPlug.Add("es-ES", productXml.NameEs);
-                device.CommercialDesignationsPlug.Add("fr-FR", productXml.NameFr);
-                device.CommercialDesignationsPlug.Add("it-IT", productXml.NameIt);
-                device.CommercialDesignationsPlug.Add("nl-NL", productXml.NameNl);
+                // second call sets the same keys again.
+                device.CommercialDesignationsPlug["de-DE"] = productXml.NameDe;
+                device.CommercialDesignationsPlug["es-ES"] = productXml.NameEs;
+                device.CommercialDesignationsPlug["fr-FR"] = productXml.NameFr;
+                device.CommercialDesignationsPlug["it-IT"] = productXml.NameIt;
+                device.CommercialDesignationsPlug["nl-NL"] = productXml.NameNl;
                 // The English name is stored under "en-US", so a culture named en-GB finds no
                 // designation.
-                device.CommercialDesignationsPlug.Add("en-US", productXml.NameGb);
+                device.CommercialDesignationsPlug["en-US"] = productXml.NameGb;
             }
         }
 
