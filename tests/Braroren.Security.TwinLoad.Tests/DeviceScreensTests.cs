@@ -396,6 +396,8 @@ namespace Braroren.Security.TwinLoad.Tests
             Assert.Equal(AlarmSystemSystemMode.Test, ((IAlarmSystemDeviceBo)m_Configuration.CurrentAlarmSystem).SystemMode);
             // The lists rebuilt in the new mode: the plug's designations read again from the catalog.
             Assert.Contains("Plug-in transmission card", (string)((IEnumerable<dynamic>)synthesis.TransmittorDevices).Single().ToolTipPlug);
+            // The installation report's plug of that transmittor, after the page: its designation too.
+            Assert.Equal("Plug-in transmission card", (string)Navigate("TransmittorSummaryView?addressinova=DD0001&devicerefcode=1002&deviceindex=0" + ID + id).PlugInformations.CommercialDesignation);
             plug.RefCom = "TL-PL003";
             ((ICommand)synthesis.SystemStateInstallationSwitchingCommand).Execute(null);
             Assert.Equal("100", Value("system.mode"));

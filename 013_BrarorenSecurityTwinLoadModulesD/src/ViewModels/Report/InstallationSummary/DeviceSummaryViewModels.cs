@@ -471,13 +471,14 @@ namespace Braroren.Security.TwinLoad.Modules.DeviceViewFinder.ViewModels.Report.
             {
                 device.CommercialReferencePlug = plugDeviceRef.RefCom;
                 // The keys here are full culture names so that they match the lookup by
-                // CurrentCulture.Name in Initialize; the English name is stored under "en-US".
-                device.CommercialDesignationsPlug.Add("de-DE", plugDeviceRef.NameDe);
-                device.CommercialDesignationsPlug.Add("es-ES", plugDeviceRef.NameEs);
-                device.CommercialDesignationsPlug.Add("fr-FR", plugDeviceRef.NameFr);
-                device.CommercialDesignationsPlug.Add("it-IT", plugDeviceRef.NameIt);
-                device.CommercialDesignationsPlug.Add("nl-NL", plugDeviceRef.NameNl);
-                device.CommercialDesignationsPlug.Add("en-US", plugDeviceRef.NameGb);
+                // CurrentCulture.Name in Initialize; the English name is stored under "en-US". They
+                // are set by key, because a product with an empty reference brings the device here again.
+                device.CommercialDesignationsPlug["de-DE"] = plugDeviceRef.NameDe;
+                device.CommercialDesignationsPlug["es-ES"] = plugDeviceRef.NameEs;
+                device.CommercialDesignationsPlug["fr-FR"] = plugDeviceRef.NameFr;
+                device.CommercialDesignationsPlug["it-IT"] = plugDeviceRef.NameIt;
+                device.CommercialDesignationsPlug["nl-NL"] = plugDeviceRef.NameNl;
+                device.CommercialDesignationsPlug["en-US"] = plugDeviceRef.NameGb;
             }
         }
         /// <summary>
